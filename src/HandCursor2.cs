@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class HandCursor2 : MonoBehaviour
+{
+    private void OnMouseEnter()
+    {
+        CursorControllerStatic.CursorToFinger();
+
+    }
+
+    private void OnMouseExit()
+    {
+        CursorControllerStatic.CursorToDefault();
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementers start their own celebration when this is called.
+/// </summary>
+public interface ICelebrationForBookSteps
+{
+    void StartCelebration();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Called when the items are found in the correct order.
+/// </summary>
+public interface ISetItemsInCorrectOrder
+{
+    void TheItemsAreInTheCorrectOrder();
+}

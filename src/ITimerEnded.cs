@@ -1,0 +1,7 @@
+/// <summary>
+/// Called when a timer reaches its end.
+/// </summary>
+public interface ITimerEnded
+{
+    void TimerHasEnded();
+}

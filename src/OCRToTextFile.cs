@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class OCRToTextFile : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+public class WhoStoppedMyaudio : MonoBehaviour
+{
+    private AudioSource audioSource;
+    private bool trigger1 = false;
+    public void Start()
+    {
+        // Cached once; Update reads it every frame, so the object needs an AudioSource.
+        audioSource = GetComponent<AudioSource>();
+    }
+    void Update()
+    {
+        // trigger1 flips to true on the first frame audio is playing and is never reset.
+        if(audioSource.isPlaying && !trigger1)
+        {
+            trigger1 = true;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+public class WordListImageButton : MonoBehaviour, IPointerDownHandler
+{
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        // Needs a WordListComponent on the parent object.
+        transform.parent.GetComponent<WordListComponent>().AskTheModuleToShowPicture();
+    }
+
+}
