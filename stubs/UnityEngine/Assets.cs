@@ -1,0 +1,117 @@
+// Stand-in for Unity asset types (Texture2D with real pixels, Sprite, AudioClip, TextAsset, Material, Shader) and Resources.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, BGRA32 = 14 }
+    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
+    public enum SpriteMeshType { FullRect, Tight }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        internal Color[] pixels;
+        public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain)
+        {
+            this.width = width; this.height = height; this.format = format;
+            pixels = Enumerable.Repeat(new Color(0.804f, 0.804f, 0.804f, 1f), width * height).ToArray();
+        }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height, format, mipChain) { }
+        internal Texture2D() { }
+        public bool isReadable => true;
+        public Color GetPixel(int x, int y) => pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
+        public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
+        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
+        public Color[] GetPixels() => (Color[])pixels.Clone();
+        public Color[] GetPixels(int x, int y, int w, int h)
+        {
+            var r = new Color[w * h];
+            for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) r[j * w + i] = GetPixel(x + i, y + j);
+            return r;
+        }
+        public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
+        public void SetPixels(int x, int y, int w, int h, Color[] colors) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]); }
+        public Color32[] GetPixels32() => pixels.Select(c => (Color32)c).ToArray();
+        public void SetPixels32(Color32[] colors) { for (int i = 0; i < pixels.Length && i < colors.Length; i++) pixels[i] = colors[i]; }
+        public void Apply() { }
+        public void Apply(bool updateMipmaps) { }
+        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
+        public bool Reinitialize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
+        public bool Resize(int w, int h) => Reinitialize(w, h);
+        public void ReadPixels(Rect source, int destX, int destY) { }
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
+        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.white, 16).ToArray()); return t; } }
+        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.black, 16).ToArray()); return t; } }
+    }
+
+    public sealed class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Vector2 pivot { get; private set; }
+        public float pixelsPerUnit { get; private set; } = 100;
+        public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
+        public Vector4 border => Vector4.zero;
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f);
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
+            new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) => Create(texture, rect, pivot, pixelsPerUnit);
+    }
+
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { data = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
+        public TextAsset(byte[] bytes) { data = bytes; }
+        public string text => System.Text.Encoding.UTF8.GetString(data);
+        public byte[] bytes => data;
+        public long dataSize => data.Length;
+        public override string ToString() => text;
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) => new Shader { name = name };
+        public static int PropertyToID(string name) => name.GetHashCode();
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> props = new Dictionary<string, object>();
+        public Shader shader { get; set; }
+        public Material(Shader shader) { this.shader = shader; }
+        public Material(Material source) { shader = source.shader; foreach (var kv in source.props) props[kv.Key] = kv.Value; name = source.name; }
+        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
+        public void SetFloat(string n, float v) => props[n] = v;
+        public void SetFloat(int id, float v) => props[id.ToString()] = v;
+        public float GetFloat(string n) => props.TryGetValue(n, out var v) && v is float f ? f : 0f;
+        public void SetInt(string n, int v) => props[n] = (float)v;
+        public int GetInt(string n) => (int)GetFloat(n);
+        public void SetColor(string n, Color c) => props[n] = c;
+        public void SetColor(int id, Color c) => props[id.ToString()] = c;
+        public Color GetColor(string n) => props.TryGetValue(n, out var v) && v is Color c ? c : Color.white;
+        public void SetVector(string n, Vector4 v) => props[n] = v;
+        public Vector4 GetVector(string n) => props.TryGetValue(n, out var v) && v is Vector4 x ? x : Vector4.zero;
+        public void SetTexture(string n, Texture t) => props[n] = t;
+        public Texture GetTexture(string n) => props.TryGetValue(n, out var v) ? v as Texture : null;
+        public bool HasProperty(string n) => props.ContainsKey(n);
+        public void EnableKeyword(string k) => props["kw:" + k] = true;
+        public void DisableKeyword(string k) => props.Remove("kw:" + k);
+        public bool IsKeywordEnabled(string k) => props.ContainsKey("kw:" + k);
+    }
+}
