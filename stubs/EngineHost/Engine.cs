@@ -384,7 +384,7 @@ namespace UnityEngine
     public sealed class WaitWhile : CustomYieldInstruction { readonly Func<bool> p; public WaitWhile(Func<bool> predicate) { p = predicate; } public override bool keepWaiting => p(); }
     public sealed class Coroutine : YieldInstruction { internal EngineHost.Engine.CoroutineState state; internal Coroutine(EngineHost.Engine.CoroutineState s) { state = s; } }
 
-    public static class Time
+    public static partial class Time
     {
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }

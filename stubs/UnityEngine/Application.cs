@@ -13,7 +13,7 @@ namespace UnityEngine
     public enum CursorMode { Auto, ForceSoftware }
     public enum CursorLockMode { None, Locked, Confined }
 
-    public static class Application
+    public static partial class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
@@ -45,7 +45,7 @@ namespace UnityEngine
 
     public struct Resolution { public int width, height; public int refreshRate; public override string ToString() => $"{width} x {height}"; }
 
-    public static class Screen
+    public static partial class Screen
     {
         public static int width { get; set; } = 1920;
         public static int height { get; set; } = 1080;
@@ -59,7 +59,7 @@ namespace UnityEngine
         public static int sleepTimeout { get; set; }
     }
 
-    public static class Cursor
+    public static partial class Cursor
     {
         public static bool visible { get; set; } = true;
         public static CursorLockMode lockState { get; set; }
@@ -69,7 +69,7 @@ namespace UnityEngine
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode mode) { CurrentTexture = texture; CurrentHotspot = hotspot; }
     }
 
-    public static class PlayerPrefs
+    public static partial class PlayerPrefs
     {
         static Dictionary<string, JsonElement> values = new Dictionary<string, JsonElement>();
         static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");

@@ -11,7 +11,7 @@ namespace UnityEngine
     public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
     public enum SpriteMeshType { FullRect, Tight }
 
-    public class Texture : Object
+    public partial class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
@@ -19,7 +19,7 @@ namespace UnityEngine
         public TextureWrapMode wrapMode { get; set; }
     }
 
-    public class Texture2D : Texture
+    public partial class Texture2D : Texture
     {
         internal Color[] pixels;
         public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
@@ -57,7 +57,7 @@ namespace UnityEngine
         public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.black, 16).ToArray()); return t; } }
     }
 
-    public sealed class Sprite : Object
+    public sealed partial class Sprite : Object
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
@@ -71,7 +71,7 @@ namespace UnityEngine
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) => Create(texture, rect, pivot, pixelsPerUnit);
     }
 
-    public class TextAsset : Object
+    public partial class TextAsset : Object
     {
         readonly byte[] data;
         public TextAsset() : this("") { }
@@ -83,13 +83,13 @@ namespace UnityEngine
         public override string ToString() => text;
     }
 
-    public class Shader : Object
+    public partial class Shader : Object
     {
         public static Shader Find(string name) => new Shader { name = name };
         public static int PropertyToID(string name) => name.GetHashCode();
     }
 
-    public class Material : Object
+    public partial class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
         public Shader shader { get; set; }

@@ -2,7 +2,7 @@
 namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public class Camera : Behaviour
+    public partial class Camera : Behaviour
     {
         static Camera mainField;
         public static Camera main { get { if (Object.Alive(mainField) && mainField.isActiveAndEnabled) return mainField; foreach (var c in Object.FindObjectsByType<Camera>(FindObjectsSortMode.None)) if (c.CompareTag("MainCamera")) return mainField = c; return null; } }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
     [RequireComponent(typeof(RectTransform))]
-    public sealed class Canvas : Behaviour
+    public sealed partial class Canvas : Behaviour
     {
         public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
         public Camera worldCamera { get; set; }
@@ -20,7 +20,7 @@ namespace UnityEngine
         public Rect pixelRect => new Rect(0, 0, Screen.width, Screen.height);
         public static void ForceUpdateCanvases() { }
     }
-    public sealed class CanvasGroup : Behaviour
+    public sealed partial class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;

@@ -13,7 +13,7 @@ namespace UnityEngine
     public enum FindObjectsInactive { Exclude, Include }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
-    public class Object
+    public partial class Object
     {
         static int nextId;
         [NonSerialized] internal int instanceId = ++nextId;
@@ -66,7 +66,7 @@ namespace UnityEngine
         public static T[] FindObjectsByType<T>(FindObjectsInactive inactive, FindObjectsSortMode sortMode) where T : Object => Engine.FindObjects<T>(inactive == FindObjectsInactive.Include).ToArray();
     }
 
-    public sealed class GameObject : Object
+    public sealed partial class GameObject : Object
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal bool activeSelfField = true;
@@ -151,7 +151,7 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.AllGameObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
     }
 
-    public class Component : Object
+    public partial class Component : Object
     {
         [NonSerialized] internal GameObject gameObjectField;
         public GameObject gameObject => gameObjectField;
@@ -198,7 +198,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions o) => gameObject.SendMessage(methodName, value, o);
     }
 
-    public class Behaviour : Component
+    public partial class Behaviour : Component
     {
         internal bool enabledField = true;
         public bool enabled
@@ -214,7 +214,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabledField && gameObject != null && gameObject.activeInHierarchy;
     }
 
-    public class MonoBehaviour : Behaviour
+    public partial class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal bool awakened, started, onEnableCalled;
         public bool useGUILayout = true;

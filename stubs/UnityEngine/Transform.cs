@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public partial class Transform : Component, IEnumerable
     {
         [NonSerialized] internal Transform parentField;
         [NonSerialized] internal List<Transform> children = new List<Transform>();
@@ -119,7 +119,7 @@ namespace UnityEngine
         public bool hasChanged { get; set; }
     }
 
-    public class RectTransform : Transform
+    public partial class RectTransform : Transform
     {
         public delegate void ReapplyDrivenProperties(RectTransform driven);
         public enum Edge { Left, Right, Top, Bottom }

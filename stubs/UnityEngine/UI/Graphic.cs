@@ -46,7 +46,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
-    public class CanvasRenderer : Component
+    public partial class CanvasRenderer : Component
     {
         Color color = Color.white; float alpha = 1;
         public bool cull { get; set; }
