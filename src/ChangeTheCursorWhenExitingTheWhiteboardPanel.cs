@@ -15,7 +15,7 @@ public class ChangeTheCursorWhenExitingTheWhiteboardPanel : MonoBehaviour, IPoin
     {
         // On leaving, the whiteboard cursor is reapplied only when a non-default tool cursor is
         // chosen.
-        if (whiteboardInteraction.whiteboardCursor != WhiteboardEnums.WhiteboardCursorTypes.Default)
+        if (whiteboardInteraction.whiteboardCursor != WhiteboardCursors.mouse)
             whiteboardInteraction.ChangeTheCursor();
     }
 }

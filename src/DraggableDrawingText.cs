@@ -97,7 +97,7 @@ public class DraggableDrawingText : MonoBehaviour, IPointerDownHandler, IPointer
         // This sets inside on exit, the same value set on pointer down.
         myLastState = LastStateHand.inside;
 
-        if (whiteboardInteraction.whiteboardCursor != WhiteboardCursors.normal)
+        if (whiteboardInteraction.whiteboardCursor != WhiteboardCursors.mouse)
         {
             whiteboardInteraction.ChangeTheCursor();
             // Restores full alpha at once (duration 0) if it was faded on enter.

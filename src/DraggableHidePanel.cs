@@ -100,7 +100,7 @@ public class DraggableHidePanel : MonoBehaviour, IPointerDownHandler, IPointerEn
 
         myLastState = LastStateHand.inside;
 
-        if (whiteboardInteraction.whiteboardCursor != WhiteboardCursors.normal)
+        if (whiteboardInteraction.whiteboardCursor != WhiteboardCursors.mouse)
         {
             whiteboardInteraction.ChangeTheCursor();
             if (clearEffectInAction)

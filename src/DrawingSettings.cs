@@ -13,7 +13,7 @@ public class DrawingSettings : MonoBehaviour
 
     public List<int> BrushSize = new List<int>();
 
-    public void ChangeInDrawingColor(FreeDraw.DrawTools drawtool, Color buttonColor, int index)
+    public void ChangeInDrawingColor(DrawTools drawtool, Color buttonColor, int index)
     {
         myDrawable2.SetDrawColor(drawtool, buttonColor, index);
 
@@ -22,7 +22,7 @@ public class DrawingSettings : MonoBehaviour
     /// <summary>
     /// IndexSize is an index into a size list, not a pixel size.
     /// </summary>
-    public void ChangeInDrawingSize(FreeDraw.DrawTools drawTool, int IndexSize)
+    public void ChangeInDrawingSize(DrawTools drawTool, int IndexSize)
     {
         myDrawable2.SetDrawSize(drawTool, IndexSize);
     }

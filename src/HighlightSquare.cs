@@ -3,7 +3,7 @@ using UnityEngine;
 public class HighlightSquare : MonoBehaviour
 {
     public FreeDraw.Drawable2 myDrawable;
-    public FreeDraw.DrawTools SelectedTool = FreeDraw.DrawTools.Pen;
+    public DrawTools SelectedTool = DrawTools.Pen;
     public bool isForBrushsize = true;
 
     public void HighlightSelection(Transform button)
@@ -25,13 +25,13 @@ public class HighlightSquare : MonoBehaviour
 
         // Pen and marker choices close the options panel and its parent panel; the eraser closes
         // only its own panel.
-        if (SelectedTool == FreeDraw.DrawTools.Pen || SelectedTool == FreeDraw.DrawTools.Marker)
+        if (SelectedTool == DrawTools.Pen || SelectedTool == DrawTools.Marker)
         {
             transform.parent.gameObject.SetActive(false);
             transform.parent.transform.parent.GetComponent<TogglePanel>().CloseMyPanel(false);
         }
 
-        if (SelectedTool == FreeDraw.DrawTools.Eraser)
+        if (SelectedTool == DrawTools.Eraser)
         {
             transform.parent.GetComponent<TogglePanel>().CloseMyPanel(false);
         }

@@ -68,7 +68,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     public Canvas NotePadCanvas;
     public NotePadManager notePadManager;
 
-    [HideInInspector] public XMLManager myXMLManager;
+    [HideInInspector] public XMLManager myXMLManager = new XMLManager();
     [HideInInspector] public DrawTextController drawTextController;
     [HideInInspector] public NotesIndicator notesIndicator;
     [HideInInspector] public bool DrawingFileLoaded = false;
@@ -85,6 +85,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     public void Awake()
     {
         buttonsSetUpController = GetComponent<ButtonsSetUpController>();
+        drawTextController = FindFirstObjectByType<DrawTextController>(FindObjectsInactive.Include);
+        notesIndicator = FindFirstObjectByType<NotesIndicator>(FindObjectsInactive.Include);
 
         if (Directory.Exists(Application.persistentDataPath + "/TempSave/"))
         {
@@ -443,7 +445,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
         switch (drawType)
         {
-            case ((int)DrawTools.Brush):
+            case ((int)WhiteboardCursors.pen):
                 myDrawable.SetPenBrush();
                 if (LastPanelOpened)
                 {
@@ -469,7 +471,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                     LastPanelOpened = SecondaryPanels[drawType - 1];
                 }
                 break;
-            case ((int)DrawTools.Marker):
+            case ((int)WhiteboardCursors.marker):
                 myDrawable.SetMarker();
                 if (LastPanelOpened)
                 {
@@ -491,10 +493,10 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                     LastPanelOpened = SecondaryPanels[drawType - 1];
                 }
                 break;
-            case ((int)DrawTools.Text):
+            case ((int)WhiteboardCursors.text):
                 myDrawable.SetTextPanel();
                 break;
-            case ((int)DrawTools.Eraser):
+            case ((int)WhiteboardCursors.eraser):
                 myDrawable.SetErasor();
                 if (LastPanelOpened)
                 {
@@ -516,10 +518,10 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                     LastPanelOpened = SecondaryPanels[drawType - 1];
                 }
                 break;
-            case ((int)DrawTools.Hide):
+            case ((int)WhiteboardCursors.hide):
                 myDrawable.SetHidePanel();
                 break;
-            case ((int)DrawTools.Peek):
+            case ((int)WhiteboardCursors.peek):
                 // Only one peek panel is kept, so a previously selected one is destroyed before a
                 // new one is placed. Saved pages also hold a single peek panel.
                 if (SelectedPeekPanel != null)
@@ -528,10 +530,10 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                 }
                 myDrawable.SetPeekPanel();
                 break;
-            case ((int)DrawTools.www):
+            case ((int)WhiteboardCursors.wwwLink):
                 myDrawable.SetWWWLink();
                 break;
-            case ((int)DrawTools.Erase):
+            case ((int)WhiteboardCursors.eraseAll):
 
                 if (NotePadCanvas.enabled)
                 {
@@ -544,8 +546,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                 break;
         }
 
-        // The tool number doubles as the cursor enum value, so DrawTools and WhiteboardCursors
-        // must stay in the same order.
+        // The tool number is a WhiteboardCursors value (the cases above), so it doubles as the
+        // cursor.
         whiteboardCursor = (WhiteboardCursors)drawType;
 
         if (SelectedTextPanel)
