@@ -61,7 +61,7 @@ public class ClassBannersManager : MonoBehaviour
     public GameObject DeleteConfirmationPanel;
     public TMP_InputField TMP_Nickname;
 
-    public SchoolClassDetails schoolClassDetails;
+    public BannerDetails schoolClassDetails;
 
     [SerializeField] GameObject BannerBoxPrefab;
     GameObject gameObjectToDelete;
