@@ -58,7 +58,7 @@ namespace UnityEngine
             foreach (var t in chain)
                 foreach (var f in t.GetFields(Fields))
                 {
-                    if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) continue;
+                    if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     if (Supported(f.FieldType, true)) yield return f;
                 }
