@@ -35,44 +35,6 @@ namespace UnityEngine
         public static string TextArea(Rect position, string text) => text;
     }
 
-    [Serializable]
-    public struct Keyframe
-    {
-        public float time, value, inTangent, outTangent;
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
-    }
-
-    /// <summary>A curve of keyframes joined by cubic Hermite segments, clamped outside its keys.</summary>
-    [Serializable]
-    public partial class AnimationCurve
-    {
-        [SerializeField] Keyframe[] m_Curve = new Keyframe[0];
-        public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-        public Keyframe[] keys
-        {
-            get => (Keyframe[])m_Curve.Clone();
-            set { m_Curve = (Keyframe[])(value ?? new Keyframe[0]).Clone(); Array.Sort(m_Curve, (a, b) => a.time.CompareTo(b.time)); }
-        }
-        public int length => m_Curve.Length;
-        public float Evaluate(float time)
-        {
-            var k = m_Curve;
-            if (k.Length == 0) return 0f;
-            if (time <= k[0].time) return k[0].value;
-            if (time >= k[k.Length - 1].time) return k[k.Length - 1].value;
-            int i = 0;
-            while (time > k[i + 1].time) i++;
-            Keyframe a = k[i], b = k[i + 1];
-            float dt = b.time - a.time;
-            if (dt <= 0f) return b.value;
-            if (float.IsInfinity(a.outTangent) || float.IsInfinity(b.inTangent)) return a.value; // stepped key
-            float t = (time - a.time) / dt, t2 = t * t, t3 = t2 * t;
-            return (2 * t3 - 3 * t2 + 1) * a.value + (t3 - 2 * t2 + t) * dt * a.outTangent + (-2 * t3 + 3 * t2) * b.value + (t3 - t2) * dt * b.inTangent;
-        }
-    }
-
     /// <summary>GPU buffer type; the project only names it in a using static directive.</summary>
     public sealed partial class GraphicsBuffer { GraphicsBuffer() { } }
 }
