@@ -22,7 +22,7 @@ public class AVController : MonoBehaviour
         {
             // With a main track loaded and Captions or AVSocket showing, UIButtons[15] becomes
             // clickable again and is untoggled.
-            if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Captions || VisibleWindowModel_static.VisibleWindow == VisibleWindows.AVSocket)
+            if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Captions || VisibleWindowModel_static.VisibleWindow == VisibleWindows.Module)
             {
                 UIButtons[15].GetComponent<RawImage>().raycastTarget = true;
                 UIButtons[15].GetComponent<MyUIAVButton>().SillentyUntoggle();
@@ -95,8 +95,8 @@ public class AVController : MonoBehaviour
     /// </summary>
     public void StopButtonPressed()
     {
-        UIButtons[(int)GrammarPopUpButtons.Stop].GetComponent<MyUIStopButton>().TurnOffButton();
-        UIButtons[(int)GrammarPopUpButtons.PlayPause].GetComponent<MyUIPlayPauseButton>().SetByCodeToPlayState();
+        UIButtons[(int)UIButton.Stop].GetComponent<MyUIStopButton>().TurnOffButton();
+        UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().SetByCodeToPlayState();
         if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Video)
         {
             showVideoManager.StopVideo();
@@ -128,7 +128,7 @@ public class AVController : MonoBehaviour
     /// </summary>
     internal void PlayPauseButtonSetToReady()
     {
-        UIButtons[(int)GrammarPopUpButtons.PlayPause].GetComponent<MyUIPlayPauseButton>().SetByCodeToPlayState();
-        UIButtons[(int)GrammarPopUpButtons.Stop].GetComponent<MyUIStopButton>().TurnOffButton();
+        UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().SetByCodeToPlayState();
+        UIButtons[(int)UIButton.Stop].GetComponent<MyUIStopButton>().TurnOffButton();
     }
 }

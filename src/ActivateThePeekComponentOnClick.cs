@@ -17,7 +17,7 @@ public class ActivateThePeekComponentOnClick : MonoBehaviour, IPointerDownHandle
 
         // Only from the AVSocket view: open the whiteboard panel if hidden, switch to Painting,
         // then enable drawing.
-        if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.AVSocket)
+        if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Module)
         {
             if (!SceneDetails.isWhiteboardPanelVisible)
             {

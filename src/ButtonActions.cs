@@ -58,10 +58,10 @@ public static class ButtonActions
 
         // The play/pause button is reset separately because it uses MyUIPlayPauseButton instead of
         // MyUIToggle.
-        if (UIButtons[(int)UIButton.PlayPause_SinglePages_Lower].GetComponent<MyUIPlayPauseButton>().isToggled)
-            UIButtons[(int)UIButton.PlayPause_SinglePages_Lower].GetComponent<MyUIPlayPauseButton>().SetByCodeToPlayState();
+        if (UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().isToggled)
+            UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().SetByCodeToPlayState();
 
-        UIButtons[(int)UIButton.EdgeSound].GetComponent<MyUIToggle>().TurnOffButton();
+        UIButtons[(int)UIButton.Captions].GetComponent<MyUIToggle>().TurnOffButton();
     }
 
     public static void SilentlyUntoggle(UIButton _button)
@@ -84,7 +84,7 @@ public static class ButtonActions
         index = (int)_button;
         // The play/pause button has no MyUIToggle, so it is set to the play state instead of being
         // toggled.
-        if(index != (int)UIButton.PlayPause_SinglePages_Lower)
+        if(index != (int)UIButton.PlayPause)
         {
             UIButtons[index].GetComponent<MyUIToggle>().SilentlyToggle();
         }else
@@ -120,14 +120,14 @@ public static class ButtonActions
 
     internal static void SetPlayPauseButtonToToggledState()
     {
-        UIButtons[(int)UIButton.PlayPause_SinglePages_Lower].GetComponent<MyUIPlayPauseButton>().TurnOnButton();
-        UIButtons[(int)UIButton.PlayPause_SinglePages_Lower].GetComponent<MyUIPlayPauseButton>().SetButtonToToggledState();
+        UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().TurnOnButton();
+        UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().SetButtonToToggledState();
     }
 
     internal static void UntogglePlayPauseButton()
     {
-        UIButtons[(int)UIButton.PlayPause_SinglePages_Lower].GetComponent<MyUIPlayPauseButton>().TurnOnButton();
-        UIButtons[(int)UIButton.PlayPause_SinglePages_Lower].GetComponent<MyUIPlayPauseButton>().isToggled = false;
+        UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().TurnOnButton();
+        UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().isToggled = false;
     }
 
     internal static void SetToToggledState(UIButton _button)

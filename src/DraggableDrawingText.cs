@@ -34,7 +34,7 @@ public class DraggableDrawingText : MonoBehaviour, IPointerDownHandler, IPointer
     /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {
-        if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Whiteboard) 
+        if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Module) 
         {
             whiteboardInteraction.DeselectTheMouseButton();
             VisibleWindowModel_static.VisibleWindow = VisibleWindows.Painting;

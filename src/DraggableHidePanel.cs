@@ -29,7 +29,7 @@ public class DraggableHidePanel : MonoBehaviour, IPointerDownHandler, IPointerEn
     /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {
-        if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Whiteboard) 
+        if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Module) 
         {
             whiteboardInteraction.DeselectTheMouseButton();
             whiteboardInteraction.DeselectAll();

@@ -43,7 +43,7 @@ public class FourStateTickButtonMultipleTickSentences : MonoBehaviour
    /// For the correct, wrong and default setters, false always shows the selected sprite, whatever
    /// state the button had before.
    /// </summary>
-   public void SetToCorrect(bool isPressed) 
+   public void SetToCorrect(bool isPressed = true) 
    {
         if (isPressed)
         {
@@ -71,7 +71,7 @@ public class FourStateTickButtonMultipleTickSentences : MonoBehaviour
    /// Passing true resets to the unselected icon. It does not change isSelected, so the next click
    /// toggles from whatever isSelected already holds.
    /// </summary>
-   public void SetToDefault(bool isPressed)
+   public void SetToDefault(bool isPressed = true)
    {
         if (isPressed)
         {

@@ -7,4 +7,5 @@ public interface IGrammarGame
 {
     bool ObjectHit(GameObject myObject);
     void EndGame(bool isvictory);
+    void AnswerGiven(int index);
 }

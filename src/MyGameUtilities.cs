@@ -262,4 +262,12 @@ public class MyGameUtilities : MonoBehaviour
         return path.Substring(0, path.LastIndexOf('/'));
 
     }
+
+    /// <summary>
+    /// Components of type T, which may be an interface, on the object and its active children.
+    /// </summary>
+    public static List<T> GetComponentsWithInterface<T>(GameObject _gameObject)
+    {
+        return new List<T>(_gameObject.GetComponentsInChildren<T>());
+    }
 }

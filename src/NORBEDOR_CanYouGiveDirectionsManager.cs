@@ -4,50 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Rotates animatedObject to -171 degrees on Z, then hides it and shows animatedObject12.
-/// Subscribers to the event are notified in between.
-/// </summary>
-public class RotateToNegativeZ : MonoBehaviour
-{
-    public GameObject animatedObject;
-    public float moveDuration = 1.0f;
-    public GameObject animatedObject12;
-    public bool EnabeanimatedObject;
-    public event System.Action OnAnimatedObjectDeactivated;
-
-    public void ButtonStart()
-    {
-        RotateToTargetAngle();
-    }
-
-    void RotateToTargetAngle()
-    {
-        Vector3 endPosition = new Vector3(0, 0, -171);
-        // LeanTween's rotate takes Euler angles, so this is a Z rotation, not a position.
-        LeanTween.rotate(animatedObject, endPosition, moveDuration)
-                 .setEase(LeanTweenType.easeInOutQuad)
-                 .setOnComplete(OnRotationComplete);
-    }
-
-    void OnRotationComplete()
-    {
-        EnabeanimatedObject = false;
-
-        if (!EnabeanimatedObject)
-        {
-            animatedObject.SetActive(false);
-            // The event fires after the object is hidden, so handlers that test activeInHierarchy
-            // see it as inactive.
-            OnAnimatedObjectDeactivated?.Invoke();
-            if (!animatedObject.activeInHierarchy)
-            {
-                animatedObject12.SetActive(true);
-            }
-        }
-    }
-}
-
-/// <summary>
 /// Drives a sequence of Steps. Each Step moves a UI object through pivot points, with optional
 /// rotations along the way, and then unlocks its follow-up buttons.
 /// </summary>

@@ -129,7 +129,7 @@ public class PopUpCanvasesController : MonoBehaviour
             return;
         }
 
-        if (SceneDetails.moduleLogicArray[0].ReturnModuleType() == ModuleType.Speaking)
+        if (SceneDetails.moduleLogicArray[0].ReturnModuleType() == Modules.Speaking)
         {
             ResetWordSearch();
         }

@@ -5,10 +5,6 @@ using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
 
-public interface IGrammarGame
-{
-    public void AnswerGiven(int index);
-}
 public class QuizGrammarGame : MonoBehaviour, IGrammarGame
 {
     public string[] questions, sentences, answer1, answer2, answer3, answer4;
@@ -319,7 +315,7 @@ public class QuizGrammarGame : MonoBehaviour, IGrammarGame
             randomIndexListOfSentences.RemoveAt(wordStep);
             scoreCounter.CounterRequestSetTo(cash[roundCounter]);
             wordStep--;
-            SoundManager_static.PlayExerciseResult(playerCorrect: true);
+            SoundManager_static.PlayExerciseResult(result: true);
 
             // The next question waits until the result bar drains or is tapped.
             while (delayBarScript.timeDelayComplete == false)
@@ -341,7 +337,7 @@ public class QuizGrammarGame : MonoBehaviour, IGrammarGame
 
             // play bad sound
             lifeCounter--;
-            SoundManager_static.PlayExerciseResult(playerCorrect: false);
+            SoundManager_static.PlayExerciseResult(result: false);
 
             // loose a life
             if (lifeCounter > 0)

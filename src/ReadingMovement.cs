@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[ExecuteAlways]
 public enum ReadingMovement
 {
     /// <summary>
@@ -8,5 +7,6 @@ public enum ReadingMovement
     /// </summary>
     auto,
     stepValues,
-    timeValues
+    timeValues,
+    lineHeights
 }

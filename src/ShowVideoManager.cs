@@ -243,7 +243,7 @@ public class ShowVideoManager : MonoBehaviour
 
 
         // In the small window the prepared video is stopped rather than left ready to run.
-        if (VisibleWindowModel_static.VisibleWindow == DisplayMode.SmallWindow)
+        if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.SmallWindow)
         {
             StopVideo();
         }

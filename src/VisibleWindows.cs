@@ -3,5 +3,5 @@
 /// </summary>
 public enum VisibleWindows{
 
-    Module,ShowMore,WordSearch,WordList,GrammarReference,Video,Captions,Painting
+    Module,ShowMore,WordSearch,WordList,GrammarReference,Video,Captions,Painting,SmallWindow
 }
