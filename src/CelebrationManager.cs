@@ -48,7 +48,11 @@ public class CelebrationManager : MonoBehaviour
 
     private void ShowThePanel(string message)
     {
-        characterImage.sprite = characters[_characterSelection];
+        // Games without character pictures leave the image as it is.
+        if (characters.Count > 0)
+        {
+            characterImage.sprite = characters[_characterSelection];
+        }
         messageTMP.text = message;
         celebrationPanel.SetActive(true);
     }
