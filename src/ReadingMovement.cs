@@ -1,6 +1,6 @@
 using UnityEngine;
-[ExecuteAlways]
 
+[ExecuteAlways]
 public enum ReadingMovement
 {
     /// <summary>
