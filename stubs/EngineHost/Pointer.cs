@@ -1,13 +1,331 @@
-// Stand-in host API for pointer input (placeholder; the UI stand-in replaces these with real raycasts and dispatch).
+// Stand-in host API for pointer input: UI raycasts over Graphics (GraphicRaycaster rules) and the mouse processing of Unity's input module (enter/exit, down/up/click, drag/drop, scroll), called directly or polled each frame from Input.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace EngineHost
 {
     public static partial class Host
     {
-        internal static bool PointerOverUI() => RaycastUI(Input.mousePosition).Count > 0;
-        internal static List<RaycastResult> RaycastUI(Vector2 screen) => new List<RaycastResult>();
+        static bool pointerHooked, pointerKnown, scrollSent;
+        static Vector2 pointerPos;
+        static readonly PointerEventData[] pointerData = new PointerEventData[3];
+        static readonly bool[] pointerPressed = new bool[3];
+        static GameObject hoverTarget;
+        static readonly List<GameObject> hovered = new List<GameObject>();
+
+        internal static void EnsurePointer()
+        {
+            if (pointerHooked) return;
+            pointerHooked = true;
+            Engine.AddBeforeUpdate(PollPointer);
+            Engine.AddReset(ResetPointer);
+        }
+        static void ResetPointer()
+        {
+            for (int i = 0; i < 3; i++) { pointerData[i] = null; pointerPressed[i] = false; }
+            hoverTarget = null; hovered.Clear(); pointerPos = Vector2.zero; pointerKnown = scrollSent = false;
+            EventSystem.ResetAll();
+        }
+
+        // ---------- raycast ----------
+
+        /// <summary>Every UI Graphic under a screen point that takes raycasts, topmost first (overlay above camera canvases, higher canvas sorting order above lower, later in hierarchy above earlier).</summary>
+        public static List<RaycastResult> RaycastUI(Vector2 screen)
+        {
+            var hits = new List<(RaycastResult r, bool overlay, float camDepth, int order, Canvas root, int index)>();
+            int index = 0;
+            foreach (var go in SceneManager.OrderedObjects())
+            {
+                index++;
+                if (!go.activeInHierarchy) continue;
+                foreach (var g in go.GetComponents<Graphic>())
+                {
+                    if (!g.isActiveAndEnabled || !g.raycastTarget || !CanvasUpdateLoop.IsDrawn(g)) continue;
+                    var cr = g.GetComponent<CanvasRenderer>();
+                    if (cr != null && cr.cull) continue;
+                    var canvas = g.canvas;
+                    var module = RaycasterFor(canvas, true);
+                    if (module == null) continue;
+                    var cam = canvas.EventCamera;
+                    if (!RectTransformUtility.RectangleContainsScreenPoint(g.rectTransform, screen, cam)) continue;
+                    var look = cam != null ? cam.transform.forward : Vector3.forward;
+                    if (module.ignoreReversedGraphics && Vector3.Dot(look, g.transform.forward) <= 0) continue;
+                    RectTransformUtility.ScreenPointToWorldPointInRectangle(g.rectTransform, screen, cam, out var world);
+                    float distance = cam != null ? Vector3.Dot(world - cam.transform.position, look) : 0;
+                    if (cam != null && (distance < 0 || distance > cam.farClipPlane)) continue;
+                    if (!g.Raycast(screen, cam)) continue;
+                    var root = canvas.rootCanvas;
+                    var r = new RaycastResult
+                    {
+                        gameObject = go, module = module, distance = distance, depth = index, sortingLayer = canvas.sortingLayerID,
+                        sortingOrder = canvas.EffectiveSortingOrder, worldPosition = world, worldNormal = -g.transform.forward, screenPosition = screen
+                    };
+                    bool overlay = cam == null;
+                    hits.Add((r, overlay, overlay ? float.MaxValue : cam.depth, r.sortingOrder, root, index));
+                }
+            }
+            hits.Sort((a, b) =>
+            {
+                if (a.overlay != b.overlay) return a.overlay ? -1 : 1;
+                if (a.camDepth != b.camDepth) return b.camDepth.CompareTo(a.camDepth);
+                if (a.order != b.order) return b.order.CompareTo(a.order);
+                if (!a.overlay && a.root != b.root && a.r.distance != b.r.distance) return a.r.distance.CompareTo(b.r.distance);
+                return b.index.CompareTo(a.index);
+            });
+            var list = new List<RaycastResult>();
+            foreach (var h in hits) { var r = h.r; r.index = list.Count; list.Add(r); }
+            return list;
+        }
+
+        /// <summary>The GraphicRaycaster handling a canvas: the first one found going up the canvases (null when that one is disabled); one is added to the root canvas if there is none.</summary>
+        static GraphicRaycaster RaycasterFor(Canvas canvas, bool enabledOnly)
+        {
+            if (canvas == null) return null;
+            foreach (var c in canvas.GetComponentsInParent<Canvas>(true))
+            {
+                var r = c.GetComponent<GraphicRaycaster>();
+                if (r != null) return r.isActiveAndEnabled || !enabledOnly ? r : null;
+            }
+            return canvas.rootCanvas.gameObject.AddComponent<GraphicRaycaster>();
+        }
+
+        /// <summary>True when a UI object takes raycasts under the current mouse position.</summary>
+        public static bool PointerOverUI() => RaycastUI(Input.mousePosition).Count > 0;
+
+        /// <summary>The topmost UI object under a screen point, or null.</summary>
+        public static GameObject UIObjectAt(Vector2 screen) { var l = RaycastUI(screen); return l.Count > 0 ? l[0].gameObject : null; }
+
+        /// <summary>Screen position (pixels, origin bottom-left) of the centre of an object's rect; for non-UI objects, of its collider or transform through Camera.main.</summary>
+        public static Vector2 ScreenPointOf(GameObject go)
+        {
+            var canvas = go.transform.GetComponentInParent<Canvas>(true);
+            if (go.transform is RectTransform rt && canvas != null)
+                return RectTransformUtility.WorldToScreenPoint(canvas.EventCamera, rt.TransformPoint(rt.rect.center));
+            var c2 = go.GetComponent<Collider2D>(); var c3 = go.GetComponent<Collider>();
+            Vector3 p = c2 != null ? c2.bounds.center : c3 != null ? c3.bounds.center : go.transform.position;
+            var main = Camera.main;
+            return main != null ? (Vector2)main.WorldToScreenPoint(p) : (Vector2)p;
+        }
+
+        // ---------- pointer API ----------
+
+        /// <summary>Moves the pointer: pointer-exit/enter as the object under it changes; with a button held, begin-drag once past the drag threshold, then drag.</summary>
+        public static void MovePointer(Vector2 screen) => MoveTo(screen, null, true);
+        /// <summary>Presses a mouse button at a screen point (pointer moved there first): pointer-down to the hit object (bubbling up), selection, potential drag.</summary>
+        public static void PointerDown(Vector2 screen, int button = 0) => Down(screen, button, null);
+        /// <summary>Releases a mouse button at a screen point: pointer-up to the pressed object, click if released over the same click handler, drop and end-drag after a drag.</summary>
+        public static void PointerUp(Vector2 screen, int button = 0) => Up(screen, button, null);
+        /// <summary>Press and release at a screen point.</summary>
+        public static void Click(Vector2 screen, int button = 0) { Down(screen, button, null); Up(screen, button, null); }
+        /// <summary>Presses at the centre of go; events go to go (bubbling up its parents) even when the raycast there does not reach it.</summary>
+        public static void PointerDown(GameObject go, int button = 0) => Down(ScreenPointOf(go), button, go);
+        /// <summary>Releases at the centre of go, which counts as the object under the pointer.</summary>
+        public static void PointerUp(GameObject go, int button = 0) => Up(ScreenPointOf(go), button, go);
+        /// <summary>Clicks go at the centre of its rect: enter, down, up, click sent to go (or the child hit there) and bubbled up like ExecuteEvents.ExecuteHierarchy.</summary>
+        public static void Click(GameObject go, int button = 0) { var p = ScreenPointOf(go); Down(p, button, go); Up(p, button, go); }
+        /// <summary>Moves the pointer to the centre of go: pointer-enter to go and its parents (exit to what it leaves).</summary>
+        public static void PointerEnter(GameObject go) => MoveTo(ScreenPointOf(go), go, true);
+        /// <summary>Moves the pointer off-screen to (-1, -1): pointer-exit to everything hovered (sent to go directly if it was not hovered).</summary>
+        public static void PointerExit(GameObject go)
+        {
+            bool wasHovered = hovered.Contains(go);
+            MoveTo(new Vector2(-1, -1), null, true);
+            if (!wasHovered) ExecuteEvents.Execute(go, Data(0), ExecuteEvents.pointerExitHandler);
+        }
+        /// <summary>Drags go from its centre to a screen point in steps, running one frame after the press and after each move, then releases (drop on the object under the pointer); no frame after the release.</summary>
+        public static void Drag(GameObject go, Vector2 toScreen, int steps = 5, int button = 0) => DragFrom(ScreenPointOf(go), toScreen, steps, button, go);
+        /// <summary>Drag between two screen points, as Drag(GameObject, ...).</summary>
+        public static void Drag(Vector2 fromScreen, Vector2 toScreen, int steps = 5, int button = 0) => DragFrom(fromScreen, toScreen, steps, button, null);
+        /// <summary>Turns the wheel over go (pointer moved to its centre): scroll event to the first scroll handler from go up; Input.mouseScrollDelta set too.</summary>
+        public static void ScrollOver(GameObject go, Vector2 delta) => ScrollTo(ScreenPointOf(go), delta, go);
+        /// <summary>Turns the wheel at a screen point.</summary>
+        public static void ScrollAt(Vector2 screen, Vector2 delta) => ScrollTo(screen, delta, null);
+
+        // ---------- processing (as the input module does) ----------
+
+        static PointerEventData Data(int b)
+        {
+            var es = EventSystem.current;
+            var d = pointerData[b];
+            if (d == null || d.eventSystem != es)
+            {
+                var n = new PointerEventData(es) { pointerId = -1 - b, button = (PointerEventData.InputButton)b, position = pointerPos };
+                if (d != null)
+                {
+                    n.pointerPress = d.pointerPress; n.rawPointerPress = d.rawPointerPress; n.pointerDrag = d.pointerDrag; n.pointerClick = d.pointerClick;
+                    n.pressPosition = d.pressPosition; n.pointerPressRaycast = d.pointerPressRaycast; n.dragging = d.dragging; n.eligibleForClick = d.eligibleForClick;
+                    n.clickCount = d.clickCount; n.clickTime = d.clickTime; n.useDragThreshold = d.useDragThreshold;
+                }
+                d = pointerData[b] = n;
+            }
+            d.pointerEnter = hoverTarget;
+            d.hovered.Clear(); d.hovered.AddRange(hovered);
+            return d;
+        }
+
+        static RaycastResult HitAt(Vector2 screen, GameObject force)
+        {
+            var list = RaycastUI(screen);
+            var top = list.Count > 0 ? list[0] : default;
+            if (force == null || (top.gameObject != null && top.gameObject.transform.IsChildOf(force.transform))) return top;
+            var canvas = force.transform.GetComponentInParent<Canvas>(true);
+            var module = RaycasterFor(canvas, false);
+            var cam = canvas != null ? canvas.EventCamera : null;
+            Vector3 world = screen;
+            if (force.transform is RectTransform rt) RectTransformUtility.ScreenPointToWorldPointInRectangle(rt, screen, cam, out world);
+            return new RaycastResult { gameObject = force, module = module, screenPosition = screen, worldPosition = world, sortingOrder = canvas != null ? canvas.EffectiveSortingOrder : 0 };
+        }
+
+        static void MoveTo(Vector2 screen, GameObject force, bool drag)
+        {
+            EnsurePointer();
+            var delta = pointerKnown ? screen - pointerPos : Vector2.zero;
+            pointerPos = screen; pointerKnown = true;
+            Input.mousePosition = screen;
+            var hit = HitAt(screen, force);
+            UpdateHover(hit.gameObject);
+            for (int b = 0; b < 3; b++)
+            {
+                var d = Data(b);
+                d.position = screen; d.delta = delta; d.pointerCurrentRaycast = hit; d.scrollDelta = Vector2.zero;
+                if (drag && pointerPressed[b]) ProcessDrag(d);
+            }
+        }
+
+        /// <summary>Pointer-exit to what the pointer left and pointer-enter to what it reached, up to (not including) their common parent.</summary>
+        static void UpdateHover(GameObject target)
+        {
+            if (target != null && target == hoverTarget) return;
+            var d = Data(0);
+            Transform common = null;
+            if (hoverTarget == null)
+            {
+                foreach (var h in hovered.ToArray()) ExecuteEvents.Execute(h, d, ExecuteEvents.pointerExitHandler);
+                hovered.Clear();
+            }
+            else
+            {
+                if (target != null)
+                    for (var t = target.transform; t != null && common == null; t = t.parent) if (hoverTarget.transform.IsChildOf(t)) common = t;
+                for (var t = hoverTarget.transform; t != null && t != common; t = t.parent)
+                {
+                    ExecuteEvents.Execute(t.gameObject, d, ExecuteEvents.pointerExitHandler);
+                    hovered.Remove(t.gameObject);
+                }
+                hovered.RemoveAll(h => h == null);
+            }
+            hoverTarget = target;
+            d.pointerEnter = target;
+            if (target != null)
+                for (var t = target.transform; t != null && t != common; t = t.parent)
+                {
+                    hovered.Add(t.gameObject);
+                    ExecuteEvents.Execute(t.gameObject, d, ExecuteEvents.pointerEnterHandler);
+                }
+        }
+
+        static void Down(Vector2 screen, int b, GameObject force)
+        {
+            MoveTo(screen, force, true);
+            Input.SetMouseButton(b, true);
+            pointerPressed[b] = true;
+            var d = Data(b);
+            var hit = d.pointerCurrentRaycast; var go = hit.gameObject;
+            d.eligibleForClick = true; d.delta = Vector2.zero; d.dragging = false; d.useDragThreshold = true;
+            d.pressPosition = d.position; d.pointerPressRaycast = hit;
+            var es = EventSystem.current;
+            if (es != null && ExecuteEvents.GetEventHandler<ISelectHandler>(go) != es.currentSelectedGameObject) es.SetSelectedGameObject(null, d);
+            var pressed = ExecuteEvents.ExecuteHierarchy(go, d, ExecuteEvents.pointerDownHandler);
+            var click = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+            if (pressed == null) pressed = click;
+            float now = Time.unscaledTime;
+            d.clickCount = pressed == d.lastPress && now - d.clickTime < 0.3f ? d.clickCount + 1 : 1;
+            d.clickTime = now;
+            d.pointerPress = pressed; d.rawPointerPress = go; d.pointerClick = click;
+            d.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
+            if (d.pointerDrag != null) ExecuteEvents.Execute(d.pointerDrag, d, ExecuteEvents.initializePotentialDrag);
+        }
+
+        static void Up(Vector2 screen, int b, GameObject force)
+        {
+            MoveTo(screen, force, false);
+            Input.SetMouseButton(b, false);
+            if (!pointerPressed[b]) return;
+            pointerPressed[b] = false;
+            var d = Data(b);
+            var go = d.pointerCurrentRaycast.gameObject;
+            ExecuteEvents.Execute(d.pointerPress, d, ExecuteEvents.pointerUpHandler);
+            var click = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+            if (d.pointerClick != null && d.pointerClick == click && d.eligibleForClick) ExecuteEvents.Execute(d.pointerClick, d, ExecuteEvents.pointerClickHandler);
+            bool dragged = d.pointerDrag != null && d.dragging;
+            if (dragged) ExecuteEvents.ExecuteHierarchy(go, d, ExecuteEvents.dropHandler);
+            d.eligibleForClick = false; d.pointerPress = null; d.rawPointerPress = null; d.pointerClick = null;
+            if (dragged) ExecuteEvents.Execute(d.pointerDrag, d, ExecuteEvents.endDragHandler);
+            d.dragging = false; d.pointerDrag = null;
+        }
+
+        static void ProcessDrag(PointerEventData d)
+        {
+            if (!d.IsPointerMoving() || d.pointerDrag == null) return;
+            int threshold = EventSystem.current != null ? EventSystem.current.pixelDragThreshold : 10;
+            if (!d.dragging && (!d.useDragThreshold || (d.pressPosition - d.position).sqrMagnitude >= threshold * threshold))
+            {
+                ExecuteEvents.Execute(d.pointerDrag, d, ExecuteEvents.beginDragHandler);
+                d.dragging = true;
+            }
+            if (!d.dragging) return;
+            if (d.pointerPress != d.pointerDrag)
+            {
+                ExecuteEvents.Execute(d.pointerPress, d, ExecuteEvents.pointerUpHandler);
+                d.eligibleForClick = false; d.pointerPress = null; d.rawPointerPress = null;
+            }
+            ExecuteEvents.Execute(d.pointerDrag, d, ExecuteEvents.dragHandler);
+        }
+
+        static void DragFrom(Vector2 from, Vector2 to, int steps, int button, GameObject force)
+        {
+            Down(from, button, force);
+            Engine.Frame();
+            steps = Mathf.Max(1, steps);
+            for (int i = 1; i <= steps; i++) { MoveTo(Vector2.Lerp(from, to, i / (float)steps), null, true); Engine.Frame(); }
+            Up(to, button, null);
+        }
+
+        static void ScrollTo(Vector2 screen, Vector2 delta, GameObject force)
+        {
+            MoveTo(screen, force, true);
+            Input.mouseScrollDelta = delta;
+            scrollSent = true;
+            SendScroll(delta);
+        }
+        static void SendScroll(Vector2 delta)
+        {
+            var d = Data(0);
+            d.scrollDelta = delta;
+            var handler = ExecuteEvents.GetEventHandler<IScrollHandler>(d.pointerCurrentRaycast.gameObject);
+            ExecuteEvents.ExecuteHierarchy(handler, d, ExecuteEvents.scrollHandler);
+        }
+
+        /// <summary>Each frame with an EventSystem: mouse moves, button changes and wheel set through Input (Host.MoveMouse/MouseButton/Scroll) are processed; hover follows UI that moved; the selected object gets OnUpdateSelected.</summary>
+        static void PollPointer()
+        {
+            var es = EventSystem.current;
+            if (es == null) { scrollSent = false; return; }
+            Vector2 pos = Input.mousePosition;
+            if (pointerKnown || pos != pointerPos) MoveTo(pos, null, true);
+            for (int b = 0; b < 3; b++)
+            {
+                bool held = Input.GetMouseButton(b);
+                if (held && !pointerPressed[b]) Down(pos, b, null);
+                else if (!held && pointerPressed[b]) Up(pos, b, null);
+            }
+            if (!scrollSent && Input.mouseScrollDelta.sqrMagnitude > 0) SendScroll(Input.mouseScrollDelta);
+            scrollSent = false;
+            var sel = es.currentSelectedGameObject;
+            if (sel != null) ExecuteEvents.Execute(sel, new BaseEventData(es), ExecuteEvents.updateSelectedHandler);
+        }
     }
 }

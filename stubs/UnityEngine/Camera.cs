@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera: a plain orthographic camera whose world units are screen pixels unless set otherwise.
+// Stand-in for UnityEngine.Camera: plain orthographic or perspective projection (position, rotation, size/fov); an orthographic size of half the screen height makes world units screen pixels.
 namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
@@ -21,21 +21,31 @@ namespace UnityEngine
         public int pixelHeight => Screen.height;
         public float aspect => (float)Screen.width / Screen.height;
         float UnitsPerPixel => orthographicSize * 2f / Screen.height;
+        /// <summary>World units per screen pixel at a given depth in front of the camera.</summary>
+        float UnitsAt(float depth) => orthographic ? UnitsPerPixel : 2f * depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) / Screen.height;
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            var c = transform.position; float u = UnitsPerPixel;
-            return new Vector3(c.x + (p.x - Screen.width / 2f) * u, c.y + (p.y - Screen.height / 2f) * u, c.z + p.z);
+            float u = UnitsAt(p.z);
+            var local = new Vector3((p.x - Screen.width / 2f) * u, (p.y - Screen.height / 2f) * u, p.z);
+            return transform.position + transform.rotation * local;
         }
         public Vector3 WorldToScreenPoint(Vector3 w)
         {
-            var c = transform.position; float u = UnitsPerPixel;
-            return new Vector3((w.x - c.x) / u + Screen.width / 2f, (w.y - c.y) / u + Screen.height / 2f, w.z - c.z);
+            var l = Quaternion.Inverse(transform.rotation) * (w - transform.position);
+            float u = UnitsAt(l.z);
+            if (u == 0) u = 1e-6f;
+            return new Vector3(l.x / u + Screen.width / 2f, l.y / u + Screen.height / 2f, l.z);
         }
         public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
         public Vector3 ViewportToScreenPoint(Vector3 p) => new Vector3(p.x * Screen.width, p.y * Screen.height, p.z);
         public Vector3 ViewportToWorldPoint(Vector3 p) => ScreenToWorldPoint(ViewportToScreenPoint(p));
         public Vector3 WorldToViewportPoint(Vector3 w) => ScreenToViewportPoint(WorldToScreenPoint(w));
-        public Ray ScreenPointToRay(Vector3 p) => new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane)), transform.forward);
+        public Ray ScreenPointToRay(Vector3 p)
+        {
+            var o = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
+            return new Ray(o, orthographic ? transform.forward : o - transform.position);
+        }
+        public int eventMask { get; set; } = -1;
         public void Render() { }
     }
     public struct Ray

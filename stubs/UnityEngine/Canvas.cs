@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Canvas and CanvasGroup: settings kept; overlay canvases use screen pixels as world units.
+// Stand-in for UnityEngine.Canvas and CanvasGroup: settings kept; overlay canvases use screen pixels as world units; groups gate raycasts and interaction.
 namespace UnityEngine
 {
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
@@ -18,13 +18,41 @@ namespace UnityEngine
         public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
         public Canvas rootCanvas { get { var c = this; foreach (var p in GetComponentsInParent<Canvas>(true)) c = p; return c; } }
         public Rect pixelRect => new Rect(0, 0, Screen.width, Screen.height);
-        public static void ForceUpdateCanvases() { }
+        /// <summary>Runs pending layout and mesh rebuilds now.</summary>
+        public static void ForceUpdateCanvases() => UI.CanvasUpdateLoop.Run();
+
+        /// <summary>Camera through which this canvas is seen on screen; null for overlay (world units are screen pixels).</summary>
+        internal Camera EventCamera
+        {
+            get
+            {
+                var root = rootCanvas;
+                if (root.renderMode == RenderMode.ScreenSpaceOverlay || (root.renderMode == RenderMode.ScreenSpaceCamera && root.worldCamera == null)) return null;
+                return root.worldCamera != null ? root.worldCamera : Camera.main;
+            }
+        }
+        /// <summary>The sorting order that applies to this canvas's content: its own if root or overriding, else its parent canvas's.</summary>
+        internal int EffectiveSortingOrder
+        {
+            get
+            {
+                foreach (var c in GetComponentsInParent<Canvas>(true)) if (c.overrideSorting || c.isRootCanvas) return c.sortingOrder;
+                return sortingOrder;
+            }
+        }
     }
+
     public sealed partial class CanvasGroup : Behaviour
     {
+        bool interactableField = true, blocksRaycastsField = true, ignoreParentGroupsField;
         public float alpha { get; set; } = 1f;
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
+        public bool interactable { get => interactableField; set { if (interactableField == value) return; interactableField = value; Notify(); } }
+        public bool blocksRaycasts { get => blocksRaycastsField; set => blocksRaycastsField = value; }
+        public bool ignoreParentGroups { get => ignoreParentGroupsField; set { if (ignoreParentGroupsField == value) return; ignoreParentGroupsField = value; Notify(); } }
+        void Notify()
+        {
+            if (gameObject == null) return;
+            foreach (var s in GetComponentsInChildren<UI.Selectable>()) s.CanvasGroupChanged();
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.EventSystems.EventSystem, UIBehaviour and the raycaster/input-module bases (skeleton; pointer dispatch lives in the host API).
+// Stand-in for UnityEngine.EventSystems.EventSystem, UIBehaviour, ExecuteEvents and the raycaster/input-module bases; pointer processing lives in EngineHost/Pointer.cs.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -23,28 +23,75 @@ namespace UnityEngine.EventSystems
         public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
     }
 
-    public abstract class BaseInputModule : UIBehaviour { }
+    public abstract class BaseInputModule : UIBehaviour
+    {
+        protected EventSystem eventSystem => GetComponent<EventSystem>();
+        public virtual bool IsModuleSupported() => true;
+        public virtual void Process() { }
+    }
+    public abstract class PointerInputModule : BaseInputModule
+    {
+        public const int kMouseLeftId = -1, kMouseRightId = -2, kMouseMiddleId = -3;
+    }
+    /// <summary>The mouse/keyboard module: the stand-in's pointer processing (EngineHost.Host pointer API and the per-frame poll) does its work.</summary>
+    public class StandaloneInputModule : PointerInputModule
+    {
+        public string horizontalAxis { get; set; } = "Horizontal";
+        public string verticalAxis { get; set; } = "Vertical";
+        public string submitButton { get; set; } = "Submit";
+        public string cancelButton { get; set; } = "Cancel";
+        public float inputActionsPerSecond { get; set; } = 10;
+        public float repeatDelay { get; set; } = 0.5f;
+        public bool forceModuleActive { get; set; }
+    }
 
     public class EventSystem : UIBehaviour
     {
+        static readonly List<EventSystem> systems = new List<EventSystem>();
         static EventSystem currentField;
-        public static EventSystem current { get => Object.Alive(currentField) ? currentField : null; set => currentField = value; }
+        /// <summary>The first enabled EventSystem (null if there is none).</summary>
+        public static EventSystem current
+        {
+            get { if (Object.Alive(currentField) && currentField.isActiveAndEnabled) return currentField; systems.RemoveAll(s => !Object.Alive(s)); currentField = systems.Count > 0 ? systems[0] : null; return currentField; }
+            set { currentField = value; }
+        }
         GameObject selected;
-        public GameObject currentSelectedGameObject => selected;
-        public GameObject firstSelectedGameObject { get; set; }
+        public GameObject currentSelectedGameObject => Object.Alive(selected) ? selected : null;
+        public GameObject lastSelectedGameObject { get; private set; }
+        [SerializeField] GameObject m_FirstSelected;
+        public GameObject firstSelectedGameObject { get => m_FirstSelected; set => m_FirstSelected = value; }
         public bool sendNavigationEvents { get; set; } = true;
         public int pixelDragThreshold { get; set; } = 10;
         public bool alreadySelecting { get; private set; }
-        protected override void OnEnable() { current = this; }
+        public BaseInputModule currentInputModule { get { foreach (var m in GetComponents<BaseInputModule>()) if (m.isActiveAndEnabled) return m; return null; } }
+        public bool isFocused => true;
+        protected override void OnEnable()
+        {
+            if (!systems.Contains(this)) systems.Add(this);
+            if (!Object.Alive(currentField) || !currentField.isActiveAndEnabled) currentField = this;
+            EngineHost.Host.EnsurePointer();
+        }
+        protected override void OnDisable()
+        {
+            systems.Remove(this);
+            if (currentField == this) currentField = systems.Count > 0 ? systems[0] : null;
+        }
+        protected override void Start() { if (m_FirstSelected != null && selected == null) SetSelectedGameObject(m_FirstSelected); }
+        internal static void ResetAll() { systems.Clear(); currentField = null; }
         public void SetSelectedGameObject(GameObject go) => SetSelectedGameObject(go, new BaseEventData(this));
         public void SetSelectedGameObject(GameObject go, BaseEventData data)
         {
-            if (selected == go || alreadySelecting) return;
+            if (alreadySelecting) { Debug.LogError("Attempting to select " + go + " while already selecting an object."); return; }
+            if (go == currentSelectedGameObject) return;
             alreadySelecting = true;
-            ExecuteEvents.Execute<IDeselectHandler>(selected, data, (h, d) => h.OnDeselect(d));
-            selected = go;
-            ExecuteEvents.Execute<ISelectHandler>(selected, data, (h, d) => h.OnSelect(d));
-            alreadySelecting = false;
+            try
+            {
+                ExecuteEvents.Execute(currentSelectedGameObject, data, ExecuteEvents.deselectHandler);
+                selected = go;
+                if (go != null) lastSelectedGameObject = go;
+                ExecuteEvents.Execute(selected, data, ExecuteEvents.selectHandler);
+            }
+            finally { alreadySelecting = false; }
         }
         public bool IsPointerOverGameObject() => EngineHost.Host.PointerOverUI();
         public bool IsPointerOverGameObject(int pointerId) => IsPointerOverGameObject();
@@ -53,6 +100,7 @@ namespace UnityEngine.EventSystems
             raycastResults.Clear();
             raycastResults.AddRange(EngineHost.Host.RaycastUI(eventData.position));
         }
+        public override string ToString() => "EventSystem: selected " + (currentSelectedGameObject != null ? currentSelectedGameObject.name : "none");
     }
 
     public static class ExecuteEvents
@@ -95,5 +143,12 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IDropHandler> dropHandler => (h, d) => h.OnDrop((PointerEventData)d);
         public static EventFunction<IScrollHandler> scrollHandler => (h, d) => h.OnScroll((PointerEventData)d);
         public static EventFunction<ISubmitHandler> submitHandler => (h, d) => h.OnSubmit(d);
+        public static EventFunction<ICancelHandler> cancelHandler => (h, d) => h.OnCancel(d);
+        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag => (h, d) => h.OnInitializePotentialDrag((PointerEventData)d);
+        public static EventFunction<IPointerMoveHandler> pointerMoveHandler => (h, d) => h.OnPointerMove((PointerEventData)d);
+        public static EventFunction<ISelectHandler> selectHandler => (h, d) => h.OnSelect(d);
+        public static EventFunction<IDeselectHandler> deselectHandler => (h, d) => h.OnDeselect(d);
+        public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler => (h, d) => h.OnUpdateSelected(d);
+        public static EventFunction<IMoveHandler> moveHandler => (h, d) => h.OnMove((AxisEventData)d);
     }
 }

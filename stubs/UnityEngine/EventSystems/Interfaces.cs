@@ -35,9 +35,9 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData : AbstractEventData
     {
-        public BaseEventData(EventSystem eventSystem) { currentInputModule = null; this.eventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
         public EventSystem eventSystem { get; }
-        public BaseInputModule currentInputModule { get; }
+        public BaseInputModule currentInputModule => eventSystem != null ? eventSystem.currentInputModule : null;
         public GameObject selectedObject { get => eventSystem?.currentSelectedGameObject; set => eventSystem?.SetSelectedGameObject(value); }
     }
 
@@ -66,16 +66,19 @@ namespace UnityEngine.EventSystems
         public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public GameObject pointerEnter { get; set; }
-        public GameObject lastPress { get; internal set; }
+        GameObject press;
+        /// <summary>The object pressed before the current pointerPress (set when pointerPress changes).</summary>
+        public GameObject lastPress { get; private set; }
         public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
         public GameObject pointerClick { get; set; }
-        public GameObject pointerPress { get; set; }
+        public GameObject pointerPress { get => press; set { if (press == value) return; lastPress = press; press = value; } }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
         public List<GameObject> hovered = new List<GameObject>();
         public bool eligibleForClick { get; set; }
         public int pointerId { get; set; } = -1;
+        public float pressure { get; set; } = 1f;
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }

@@ -1,46 +1,129 @@
-// Stand-in for UnityEngine.UI.Graphic / MaskableGraphic: colour, material and raycast target kept; nothing is drawn.
+// Stand-in for UnityEngine.UI.Graphic / MaskableGraphic and CanvasRenderer: colour, material and raycast target kept; meshes built when dirty; cross-fades run on the simulated clock; nothing is drawn.
+using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    [RequireComponent(typeof(RectTransform))]
+    /// <summary>A component that can veto raycasts at a screen point (Image alpha test, Mask, RectMask2D).</summary>
+    public interface ICanvasRaycastFilter { bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera); }
+
+    [RequireComponent(typeof(RectTransform), typeof(CanvasRenderer))]
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] protected Color m_Color = Color.white;
         [SerializeField] protected Material m_Material;
         [SerializeField] bool m_RaycastTarget = true;
+        [System.NonSerialized] internal bool verticesDirty = true;
+        [System.NonSerialized] internal VertexHelper lastMesh;
+        static Texture2D whiteTexture;
         public static Material defaultGraphicMaterial { get; } = new Material((Shader)null) { name = "Default UI Material" };
-        public virtual Color color { get => m_Color; set { m_Color = value; SetVerticesDirty(); } }
+        protected static Texture2D s_WhiteTexture => whiteTexture ??= Texture2D.whiteTexture;
+        public virtual Color color { get => m_Color; set { if (m_Color == value) return; m_Color = value; SetVerticesDirty(); } }
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
-        public virtual Material material { get => m_Material ?? defaultMaterial; set { m_Material = value; SetMaterialDirty(); } }
+        public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); } }
         public virtual Material defaultMaterial => defaultGraphicMaterial;
         public virtual Material materialForRendering => material;
-        public virtual Texture mainTexture => null;
-        public RectTransform rectTransform => (RectTransform)transform;
-        public Canvas canvas => GetComponentInParent<Canvas>();
+        public virtual Texture mainTexture => s_WhiteTexture;
+        public RectTransform rectTransform => transform as RectTransform;
+        /// <summary>The nearest enabled Canvas above (or on) this object.</summary>
+        public Canvas canvas { get { foreach (var c in GetComponentsInParent<Canvas>()) if (c.enabled) return c; return null; } }
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
-        public int depth => 0;
-        public virtual void SetAllDirty() { SetVerticesDirty(); SetMaterialDirty(); SetLayoutDirty(); }
-        public virtual void SetVerticesDirty() { }
+        /// <summary>Draw order within the root canvas (-1 when not drawn).</summary>
+        public int depth => CanvasUpdateLoop.DepthOf(this);
+
+        public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
+        public virtual void SetVerticesDirty() { if (!IsActive()) return; verticesDirty = true; CanvasUpdateLoop.MarkGraphic(this); }
         public virtual void SetMaterialDirty() { }
-        public virtual void SetLayoutDirty() { }
+        public virtual void SetLayoutDirty() { if (IsActive()) LayoutRebuilder.MarkLayoutForRebuild(rectTransform); }
         public virtual void SetNativeSize() { }
-        protected virtual void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
-        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { color = targetColor; }
-        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB) { color = targetColor; }
-        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { var c = color; c.a = alpha; color = c; }
-        public virtual bool Raycast(Vector2 sp, Camera eventCamera) => isActiveAndEnabled;
-        public virtual void Rebuild(CanvasUpdate update) { }
+        public virtual void Rebuild(CanvasUpdate update)
+        {
+            if (update != CanvasUpdate.PreRender || !verticesDirty) return;
+            verticesDirty = false;
+            UpdateGeometry();
+        }
+        protected virtual void UpdateGeometry()
+        {
+            var vh = new VertexHelper();
+            if (rectTransform != null && rectTransform.rect.width >= 0 && rectTransform.rect.height >= 0) OnPopulateMesh(vh); else vh.Clear();
+            foreach (var m in GetComponents<BaseMeshEffect>()) if (m.enabled) m.ModifyMesh(vh);
+            lastMesh = vh;
+        }
+        protected virtual void OnPopulateMesh(VertexHelper vh)
+        {
+            var r = GetPixelAdjustedRect();
+            Color32 c = color;
+            vh.Clear();
+            vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(0, 0));
+            vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(0, 1));
+            vh.AddVert(new Vector3(r.xMax, r.yMax), c, new Vector2(1, 1));
+            vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(1, 0));
+            vh.AddTriangle(0, 1, 2); vh.AddTriangle(2, 3, 0);
+        }
+        public Rect GetPixelAdjustedRect() => rectTransform.rect;
+        public Vector2 PixelAdjustPoint(Vector2 point) => point;
+
+        protected override void OnEnable() { SetAllDirty(); }
+        protected override void OnDisable() { LayoutRebuilder.MarkLayoutForRebuild(rectTransform); }
+        protected override void OnRectTransformDimensionsChange() { if (gameObject.activeInHierarchy) { SetVerticesDirty(); SetLayoutDirty(); } }
+        protected override void OnTransformParentChanged() { SetAllDirty(); }
+
+        /// <summary>Fades the CanvasRenderer colour (not Graphic.color) to the target over duration seconds.</summary>
+        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) => CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true);
+        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB)
+        {
+            if (!useRGB && !useAlpha) return;
+            canvasRenderer.StartFade(targetColor, duration, ignoreTimeScale, useRGB, useAlpha, gameObject.activeInHierarchy);
+        }
+        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => CrossFadeColor(new Color(1, 1, 1, alpha), duration, ignoreTimeScale, true, false);
+
+        /// <summary>True when this graphic takes a raycast at the screen point: inside its rect, no CanvasGroup blocking, every raycast filter above agreeing.</summary>
+        public virtual bool Raycast(Vector2 sp, Camera eventCamera)
+        {
+            if (!isActiveAndEnabled) return false;
+            bool groupsDone = false;
+            for (var t = transform; t != null; t = t.parent)
+            {
+                bool stopAfter = false;
+                foreach (var c in t.GetComponents<Component>())
+                {
+                    if (c is Canvas cv && cv.overrideSorting) stopAfter = true;
+                    if (c is CanvasGroup g)
+                    {
+                        if (groupsDone || !g.enabled) continue;
+                        if (!g.blocksRaycasts) return false;
+                        if (g.ignoreParentGroups) groupsDone = true;
+                    }
+                    else if (c is ICanvasRaycastFilter f && (!(c is Behaviour b) || b.isActiveAndEnabled))
+                    {
+                        if (!f.IsRaycastLocationValid(sp, eventCamera)) return false;
+                    }
+                }
+                if (stopAfter) return true;
+            }
+            return true;
+        }
     }
 
     public enum CanvasUpdate { Prelayout, Layout, PostLayout, PreRender, LatePreRender, MaxUpdateValue }
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
+        [SerializeField] bool m_Maskable = true;
+        public bool maskable { get => m_Maskable; set => m_Maskable = value; }
         public bool isMaskingGraphic { get; set; }
         public virtual void RecalculateMasking() { }
         public virtual void RecalculateClipping() { }
+    }
+
+    /// <summary>Base of mesh modifiers (Shadow, Outline, ...): called after a Graphic fills its mesh.</summary>
+    [RequireComponent(typeof(RectTransform))]
+    public abstract class BaseMeshEffect : UIBehaviour
+    {
+        public Graphic graphic => GetComponent<Graphic>();
+        public abstract void ModifyMesh(VertexHelper vh);
+        protected override void OnEnable() { graphic?.SetVerticesDirty(); }
+        protected override void OnDisable() { graphic?.SetVerticesDirty(); }
     }
 }
 
@@ -48,14 +131,48 @@ namespace UnityEngine
 {
     public partial class CanvasRenderer : Component
     {
-        Color color = Color.white; float alpha = 1;
+        Color color = Color.white;
+        [System.NonSerialized] Color fadeFrom, fadeTo;
+        [System.NonSerialized] float fadeElapsed, fadeDuration;
+        [System.NonSerialized] bool fadeUnscaled, fadeRGB, fadeAlpha;
+        [System.NonSerialized] internal bool fading;
         public bool cull { get; set; }
+        public bool hasMoved => false;
+        public int absoluteDepth => GetComponent<UI.Graphic>()?.depth ?? -1;
         public Color GetColor() => color;
         public void SetColor(Color c) { color = c; }
-        public float GetAlpha() => alpha;
-        public void SetAlpha(float a) { alpha = a; }
+        public float GetAlpha() => color.a;
+        public void SetAlpha(float a) { color.a = a; }
         public void SetMaterial(Material m, int i) { }
         public void SetTexture(Texture t) { }
         public void Clear() { }
+
+        internal void StartFade(Color target, float duration, bool unscaled, bool rgb, bool alpha, bool running)
+        {
+            fading = false;
+            if (color == target) return;
+            fadeFrom = color; fadeTo = target; fadeElapsed = 0; fadeDuration = duration;
+            fadeUnscaled = unscaled; fadeRGB = rgb; fadeAlpha = alpha;
+            if (duration <= 0 || !running) { ApplyFade(1); return; }
+            fading = true;
+            UI.CanvasUpdateLoop.MarkFade(this);
+        }
+        /// <summary>Advances the running fade by one frame; false once it has ended.</summary>
+        internal bool StepFade()
+        {
+            if (!fading || !Object.Alive(this)) return false;
+            fadeElapsed += fadeUnscaled ? Time.unscaledDeltaTime : Time.deltaTime;
+            float t = Mathf.Clamp01(fadeElapsed / fadeDuration);
+            ApplyFade(t);
+            if (t >= 1) fading = false;
+            return fading;
+        }
+        void ApplyFade(float t)
+        {
+            var c = Color.Lerp(fadeFrom, fadeTo, t);
+            if (!fadeRGB) { c.r = fadeFrom.r; c.g = fadeFrom.g; c.b = fadeFrom.b; }
+            if (!fadeAlpha) c.a = fadeFrom.a;
+            color = c;
+        }
     }
 }

@@ -1,0 +1,52 @@
+// Stand-in for UnityEngine.UI.GraphicRaycaster, Mask and RectMask2D: the raycaster of a canvas (hits come from Host.RaycastUI); masks clip raycasts to their rect.
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    [RequireComponent(typeof(Canvas))]
+    public class GraphicRaycaster : BaseRaycaster
+    {
+        public enum BlockingObjects { None = 0, TwoD = 1, ThreeD = 2, All = 3 }
+        [SerializeField] bool m_IgnoreReversedGraphics = true;
+        [SerializeField] BlockingObjects m_BlockingObjects = BlockingObjects.None;
+        public bool ignoreReversedGraphics { get => m_IgnoreReversedGraphics; set => m_IgnoreReversedGraphics = value; }
+        public BlockingObjects blockingObjects { get => m_BlockingObjects; set => m_BlockingObjects = value; }
+        public override Camera eventCamera { get { var c = GetComponent<Canvas>(); return c != null ? c.EventCamera : null; } }
+        /// <summary>Appends the hits at the event position whose graphics this raycaster handles, topmost first.</summary>
+        public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
+        {
+            foreach (var r in EngineHost.Host.RaycastUI(eventData.position)) if (r.module == this) resultAppendList.Add(r);
+        }
+    }
+
+    [DisallowMultipleComponent, RequireComponent(typeof(RectTransform))]
+    public class Mask : UIBehaviour, ICanvasRaycastFilter
+    {
+        [SerializeField] bool m_ShowMaskGraphic = true;
+        public bool showMaskGraphic { get => m_ShowMaskGraphic; set { m_ShowMaskGraphic = value; graphic?.SetMaterialDirty(); } }
+        public RectTransform rectTransform => transform as RectTransform;
+        public Graphic graphic => GetComponent<Graphic>();
+        public virtual bool MaskEnabled() => IsActive() && graphic != null;
+        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) => !isActiveAndEnabled || RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
+    }
+
+    [DisallowMultipleComponent, RequireComponent(typeof(RectTransform))]
+    public class RectMask2D : UIBehaviour, ICanvasRaycastFilter
+    {
+        [SerializeField] Vector4 m_Padding;
+        [SerializeField] Vector2Int m_Softness;
+        /// <summary>Insets from the left, bottom, right and top edges.</summary>
+        public Vector4 padding { get => m_Padding; set => m_Padding = value; }
+        public Vector2Int softness { get => m_Softness; set => m_Softness = value; }
+        public RectTransform rectTransform => transform as RectTransform;
+        public Rect canvasRect { get { var r = rectTransform.rect; return new Rect(r.x + m_Padding.x, r.y + m_Padding.y, r.width - m_Padding.x - m_Padding.z, r.height - m_Padding.y - m_Padding.w); } }
+        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
+        {
+            if (!isActiveAndEnabled) return true;
+            if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(rectTransform, sp, eventCamera, out var local)) return false;
+            var r = canvasRect;
+            return local.x >= r.xMin && local.x <= r.xMax && local.y >= r.yMin && local.y <= r.yMax;
+        }
+    }
+}
