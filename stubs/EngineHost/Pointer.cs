@@ -35,49 +35,70 @@ namespace EngineHost
         /// <summary>Every UI Graphic under a screen point that takes raycasts, topmost first (overlay above camera canvases, higher canvas sorting order above lower, later in hierarchy above earlier).</summary>
         public static List<RaycastResult> RaycastUI(Vector2 screen)
         {
-            var hits = new List<(RaycastResult r, bool overlay, float camDepth, int order, Canvas root, int index)>();
+            var hits = new List<Hit>();
             int index = 0;
-            foreach (var go in SceneManager.OrderedObjects())
-            {
-                index++;
-                if (!go.activeInHierarchy) continue;
-                foreach (var g in go.GetComponents<Graphic>())
-                {
-                    if (!g.isActiveAndEnabled || !g.raycastTarget || !CanvasUpdateLoop.IsDrawn(g)) continue;
-                    var cr = g.GetComponent<CanvasRenderer>();
-                    if (cr != null && cr.cull) continue;
-                    var canvas = g.canvas;
-                    var module = RaycasterFor(canvas, true);
-                    if (module == null) continue;
-                    var cam = canvas.EventCamera;
-                    if (!RectTransformUtility.RectangleContainsScreenPoint(g.rectTransform, screen, cam)) continue;
-                    var look = cam != null ? cam.transform.forward : Vector3.forward;
-                    if (module.ignoreReversedGraphics && Vector3.Dot(look, g.transform.forward) <= 0) continue;
-                    RectTransformUtility.ScreenPointToWorldPointInRectangle(g.rectTransform, screen, cam, out var world);
-                    float distance = cam != null ? Vector3.Dot(world - cam.transform.position, look) : 0;
-                    if (cam != null && (distance < 0 || distance > cam.farClipPlane)) continue;
-                    if (!g.Raycast(screen, cam)) continue;
-                    var root = canvas.rootCanvas;
-                    var r = new RaycastResult
-                    {
-                        gameObject = go, module = module, distance = distance, depth = index, sortingLayer = canvas.sortingLayerID,
-                        sortingOrder = canvas.EffectiveSortingOrder, worldPosition = world, worldNormal = -g.transform.forward, screenPosition = screen
-                    };
-                    bool overlay = cam == null;
-                    hits.Add((r, overlay, overlay ? float.MaxValue : cam.depth, r.sortingOrder, root, index));
-                }
-            }
+            var scenes = new List<SceneData>(SceneManager.loaded) { SceneManager.DontDestroyScene };
+            foreach (var scene in scenes)
+                foreach (var root in scene.roots.ToArray())
+                    if (Object.Alive(root)) Walk(root.transform, default, screen, hits, ref index);
             hits.Sort((a, b) =>
             {
                 if (a.overlay != b.overlay) return a.overlay ? -1 : 1;
                 if (a.camDepth != b.camDepth) return b.camDepth.CompareTo(a.camDepth);
-                if (a.order != b.order) return b.order.CompareTo(a.order);
+                if (a.r.sortingOrder != b.r.sortingOrder) return b.r.sortingOrder.CompareTo(a.r.sortingOrder);
                 if (!a.overlay && a.root != b.root && a.r.distance != b.r.distance) return a.r.distance.CompareTo(b.r.distance);
                 return b.index.CompareTo(a.index);
             });
             var list = new List<RaycastResult>();
             foreach (var h in hits) { var r = h.r; r.index = list.Count; list.Add(r); }
             return list;
+        }
+
+        struct Hit { public RaycastResult r; public bool overlay; public float camDepth; public Canvas root; public int index; }
+        /// <summary>What a subtree inherits from the canvases above it.</summary>
+        struct CanvasContext { public Canvas canvas, root; public GraphicRaycaster module; public bool moduleOff; public Camera cam; public int order; }
+
+        static void Walk(Transform t, CanvasContext ctx, Vector2 screen, List<Hit> hits, ref int index)
+        {
+            var go = t.gameObject;
+            if (!go.activeSelfField || go.isDestroyed) return;
+            index++;
+            Canvas cv = null; GraphicRaycaster gr = null;
+            foreach (var c in go.components) { if (c is Canvas x && !x.isDestroyed) cv = x; else if (c is GraphicRaycaster r && !r.isDestroyed) gr = r; }
+            if (cv != null)
+            {
+                if (!cv.enabledField) return;
+                if (ctx.root == null) { ctx.root = cv; ctx.cam = cv.EventCamera; ctx.order = cv.sortingOrder; }
+                else if (cv.overrideSorting) ctx.order = cv.sortingOrder;
+                ctx.canvas = cv;
+                if (gr != null) { ctx.module = gr; ctx.moduleOff = !gr.enabledField; }
+            }
+            if (ctx.canvas != null && !ctx.moduleOff)
+                foreach (var c in go.components.ToArray())
+                    if (c is Graphic g && !g.isDestroyed && g.enabledField && g.raycastTarget) TestGraphic(g, ctx, screen, hits, index);
+            foreach (var ch in t.children.ToArray()) Walk(ch, ctx, screen, hits, ref index);
+        }
+
+        static void TestGraphic(Graphic g, CanvasContext ctx, Vector2 screen, List<Hit> hits, int index)
+        {
+            var cr = g.GetComponent<CanvasRenderer>();
+            if (cr != null && cr.cull) return;
+            var cam = ctx.cam;
+            if (!RectTransformUtility.RectangleContainsScreenPoint(g.rectTransform, screen, cam)) return;
+            var module = ctx.module;
+            if (module == null) module = ctx.root.GetComponent<GraphicRaycaster>() ?? ctx.root.gameObject.AddComponent<GraphicRaycaster>();
+            var look = cam != null ? cam.transform.forward : Vector3.forward;
+            if (module.ignoreReversedGraphics && Vector3.Dot(look, g.transform.forward) <= 0) return;
+            RectTransformUtility.ScreenPointToWorldPointInRectangle(g.rectTransform, screen, cam, out var world);
+            float distance = cam != null ? Vector3.Dot(world - cam.transform.position, look) : 0;
+            if (cam != null && (distance < 0 || distance > cam.farClipPlane)) return;
+            if (!g.Raycast(screen, cam)) return;
+            var r = new RaycastResult
+            {
+                gameObject = g.gameObject, module = module, distance = distance, depth = index, sortingLayer = ctx.canvas.sortingLayerID,
+                sortingOrder = ctx.order, worldPosition = world, worldNormal = -g.transform.forward, screenPosition = screen
+            };
+            hits.Add(new Hit { r = r, overlay = cam == null, camDepth = cam == null ? float.MaxValue : cam.depth, root = ctx.root, index = index });
         }
 
         /// <summary>The GraphicRaycaster handling a canvas: the first one found going up the canvases (null when that one is disabled); one is added to the root canvas if there is none.</summary>

@@ -14,11 +14,17 @@ namespace UnityEngine
         {
             worldPoint = Vector2.zero;
             if (rect == null) return false;
+            return PlaneHit(screenPoint, cam, rect.position, rect.rotation, out worldPoint);
+        }
+        /// <summary>Where the ray through a screen point meets the plane of a rect (given by its world position and rotation).</summary>
+        static bool PlaneHit(Vector2 screenPoint, Camera cam, Vector3 position, Quaternion rotation, out Vector3 worldPoint)
+        {
+            worldPoint = Vector2.zero;
             var ray = ScreenPointToRay(cam, screenPoint);
-            var normal = rect.rotation * Vector3.back;
+            var normal = rotation * Vector3.back;
             float denom = Vector3.Dot(ray.direction, normal);
             if (Mathf.Abs(denom) < 1e-8f) return false;
-            float d = Vector3.Dot(rect.position - ray.origin, normal) / denom;
+            float d = Vector3.Dot(position - ray.origin, normal) / denom;
             if (d < 0 && cam != null) return false;
             worldPoint = ray.GetPoint(d);
             return true;
@@ -27,8 +33,11 @@ namespace UnityEngine
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
             localPoint = Vector2.zero;
-            if (!ScreenPointToWorldPointInRectangle(rect, screenPoint, cam, out var world)) return false;
-            localPoint = rect.InverseTransformPoint(world);
+            if (rect == null) return false;
+            var position = rect.position; var rotation = rect.rotation;
+            if (!PlaneHit(screenPoint, cam, position, rotation, out var world)) return false;
+            var s = rect.lossyScale; var v = Quaternion.Inverse(rotation) * (world - position);
+            localPoint = new Vector2(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y);
             return true;
         }
 
