@@ -43,3 +43,13 @@ namespace UnityEngine.TextCore
         public float descentLine { get; set; }
     }
 }
+
+namespace TMPro
+{
+    /// <summary>Shader property ids of the TMP SDF material that the scripts set.</summary>
+    public static class ShaderUtilities
+    {
+        public static readonly int ID_OutlineWidth = UnityEngine.Shader.PropertyToID("_OutlineWidth");
+        public static readonly int ID_FaceDilate = UnityEngine.Shader.PropertyToID("_FaceDilate");
+    }
+}

@@ -86,7 +86,9 @@ namespace UnityEngine
     public partial class Shader : Object
     {
         public static Shader Find(string name) => new Shader { name = name };
-        public static int PropertyToID(string name) => name.GetHashCode();
+        static readonly Dictionary<int, string> names = new Dictionary<int, string>();
+        public static int PropertyToID(string name) { int id = StringComparer.Ordinal.GetHashCode(name); names[id] = name; return id; }
+        internal static string NameOf(int id) => names.TryGetValue(id, out var n) ? n : id.ToString();
     }
 
     public partial class Material : Object
@@ -98,12 +100,12 @@ namespace UnityEngine
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public void SetFloat(string n, float v) => props[n] = v;
-        public void SetFloat(int id, float v) => props[id.ToString()] = v;
+        public void SetFloat(int id, float v) => props[Shader.NameOf(id)] = v;
         public float GetFloat(string n) => props.TryGetValue(n, out var v) && v is float f ? f : 0f;
         public void SetInt(string n, int v) => props[n] = (float)v;
         public int GetInt(string n) => (int)GetFloat(n);
         public void SetColor(string n, Color c) => props[n] = c;
-        public void SetColor(int id, Color c) => props[id.ToString()] = c;
+        public void SetColor(int id, Color c) => props[Shader.NameOf(id)] = c;
         public Color GetColor(string n) => props.TryGetValue(n, out var v) && v is Color c ? c : Color.white;
         public void SetVector(string n, Vector4 v) => props[n] = v;
         public Vector4 GetVector(string n) => props.TryGetValue(n, out var v) && v is Vector4 x ? x : Vector4.zero;
