@@ -1,4 +1,4 @@
-// Stand-in for the canvas update Unity runs before rendering: cross-fades step after Update, dirty layouts and meshes are rebuilt after LateUpdate.
+// Stand-in for the canvas update Unity runs before rendering (and UnityEngine.UI.CanvasUpdateRegistry): cross-fades step after Update; queued elements, dirty layouts and meshes are rebuilt after LateUpdate.
 using System.Collections.Generic;
 using System.Linq;
 using EngineHost;
@@ -17,7 +17,7 @@ namespace UnityEngine.UI
             hooked = true;
             Engine.AddAfterUpdate(StepFades);
             Engine.AddAfterLateUpdate(Run);
-            Engine.AddReset(() => { dirtyGraphics.Clear(); fades.Clear(); LayoutRebuilder.ResetState(); });
+            Engine.AddReset(() => { dirtyGraphics.Clear(); fades.Clear(); LayoutRebuilder.ResetState(); CanvasUpdateRegistry.ResetState(); });
         }
         internal static void MarkGraphic(Graphic g) { Ensure(); dirtyGraphics.Add(g); }
         internal static void MarkFade(CanvasRenderer r) { Ensure(); fades.Add(r); }
@@ -30,12 +30,35 @@ namespace UnityEngine.UI
         /// <summary>Layout first (dirty layout roots), then meshes of dirty graphics, as Canvas.willRenderCanvases does.</summary>
         internal static void Run()
         {
-            LayoutRebuilder.RebuildDirty();
-            foreach (var g in dirtyGraphics.ToArray())
+            var layout = CanvasUpdateRegistry.Take(CanvasUpdateRegistry.layoutQueue);
+            CanvasUpdateRegistry.rebuildingLayout = true;
+            try
             {
-                dirtyGraphics.Remove(g);
-                if (Object.Alive(g) && g.isActiveAndEnabled && IsDrawn(g)) Engine.Safe(() => g.Rebuild(CanvasUpdate.PreRender));
+                Each(layout, e => e.Rebuild(CanvasUpdate.Prelayout));
+                LayoutRebuilder.RebuildDirty();
+                Each(layout, e => e.Rebuild(CanvasUpdate.Layout));
+                Each(layout, e => e.Rebuild(CanvasUpdate.PostLayout));
+                Each(layout, e => e.LayoutComplete());
             }
+            finally { CanvasUpdateRegistry.rebuildingLayout = false; }
+            var graphics = CanvasUpdateRegistry.Take(CanvasUpdateRegistry.graphicQueue);
+            CanvasUpdateRegistry.rebuildingGraphics = true;
+            try
+            {
+                foreach (var g in dirtyGraphics.ToArray())
+                {
+                    dirtyGraphics.Remove(g);
+                    if (Object.Alive(g) && g.isActiveAndEnabled && IsDrawn(g)) Engine.Safe(() => g.Rebuild(CanvasUpdate.PreRender));
+                }
+                Each(graphics, e => e.Rebuild(CanvasUpdate.PreRender));
+                Each(graphics, e => e.Rebuild(CanvasUpdate.LatePreRender));
+                Each(graphics, e => e.GraphicUpdateComplete());
+            }
+            finally { CanvasUpdateRegistry.rebuildingGraphics = false; }
+        }
+        static void Each(List<ICanvasElement> list, System.Action<ICanvasElement> a)
+        {
+            foreach (var e in list) if (!(e is Object o) || Object.Alive(o)) Engine.Safe(() => a(e));
         }
 
         /// <summary>A graphic is drawn when it is active under at least one Canvas and every Canvas above it is enabled.</summary>
@@ -59,5 +82,32 @@ namespace UnityEngine.UI
             }
             return -1;
         }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    /// <summary>Queues elements for the next canvas update (after LateUpdate): layout elements get Prelayout/Layout/PostLayout, graphic elements PreRender/LatePreRender.</summary>
+    public class CanvasUpdateRegistry
+    {
+        internal static readonly List<ICanvasElement> layoutQueue = new List<ICanvasElement>(), graphicQueue = new List<ICanvasElement>();
+        internal static bool rebuildingLayout, rebuildingGraphics;
+        public static CanvasUpdateRegistry instance { get; } = new CanvasUpdateRegistry();
+        public static void RegisterCanvasElementForLayoutRebuild(ICanvasElement element) => TryRegisterCanvasElementForLayoutRebuild(element);
+        public static bool TryRegisterCanvasElementForLayoutRebuild(ICanvasElement element) => Add(layoutQueue, element, rebuildingLayout);
+        public static void RegisterCanvasElementForGraphicRebuild(ICanvasElement element) => TryRegisterCanvasElementForGraphicRebuild(element);
+        public static bool TryRegisterCanvasElementForGraphicRebuild(ICanvasElement element) => Add(graphicQueue, element, rebuildingGraphics);
+        public static void UnRegisterCanvasElementForRebuild(ICanvasElement element) { layoutQueue.Remove(element); graphicQueue.Remove(element); }
+        public static bool IsRebuildingLayout() => rebuildingLayout;
+        public static bool IsRebuildingGraphics() => rebuildingGraphics;
+        static bool Add(List<ICanvasElement> queue, ICanvasElement e, bool busy)
+        {
+            if (e == null || busy || queue.Contains(e)) return false;
+            CanvasUpdateLoop.Ensure();
+            queue.Add(e);
+            return true;
+        }
+        internal static List<ICanvasElement> Take(List<ICanvasElement> queue) { var l = queue.ToList(); queue.Clear(); return l; }
+        internal static void ResetState() { layoutQueue.Clear(); graphicQueue.Clear(); rebuildingLayout = rebuildingGraphics = false; }
     }
 }

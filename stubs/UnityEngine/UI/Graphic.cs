@@ -6,9 +6,15 @@ namespace UnityEngine.UI
 {
     /// <summary>A component that can veto raycasts at a screen point (Image alpha test, Mask, RectMask2D).</summary>
     public interface ICanvasRaycastFilter { bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera); }
+    /// <summary>Something rebuilt by the canvas update (see CanvasUpdateRegistry).</summary>
+    public interface ICanvasElement { void Rebuild(CanvasUpdate executing); Transform transform { get; } void LayoutComplete(); void GraphicUpdateComplete(); bool IsDestroyed(); }
+    /// <summary>A component that edits the mesh of the Graphic on its object after it is filled.</summary>
+    public interface IMeshModifier { void ModifyMesh(VertexHelper verts); }
+    /// <summary>A component that swaps the material a Graphic on its object renders with.</summary>
+    public interface IMaterialModifier { Material GetModifiedMaterial(Material baseMaterial); }
 
     [RequireComponent(typeof(RectTransform), typeof(CanvasRenderer))]
-    public abstract class Graphic : UIBehaviour
+    public abstract class Graphic : UIBehaviour, ICanvasElement
     {
         [SerializeField] protected Color m_Color = Color.white;
         [SerializeField] protected Material m_Material;
@@ -22,7 +28,10 @@ namespace UnityEngine.UI
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
         public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); } }
         public virtual Material defaultMaterial => defaultGraphicMaterial;
-        public virtual Material materialForRendering => material;
+        public virtual Material materialForRendering
+        {
+            get { var m = material; foreach (var c in GetComponents<Component>()) if (c is IMaterialModifier mm && (!(c is Behaviour b) || b.enabled)) m = mm.GetModifiedMaterial(m); return m; }
+        }
         public virtual Texture mainTexture => s_WhiteTexture;
         public RectTransform rectTransform => transform as RectTransform;
         /// <summary>The nearest enabled Canvas above (or on) this object.</summary>
@@ -46,7 +55,7 @@ namespace UnityEngine.UI
         {
             var vh = new VertexHelper();
             if (rectTransform != null && rectTransform.rect.width >= 0 && rectTransform.rect.height >= 0) OnPopulateMesh(vh); else vh.Clear();
-            foreach (var m in GetComponents<BaseMeshEffect>()) if (m.enabled) m.ModifyMesh(vh);
+            foreach (var c in GetComponents<Component>()) if (c is IMeshModifier m && (!(c is Behaviour b) || b.enabled)) m.ModifyMesh(vh);
             lastMesh = vh;
         }
         protected virtual void OnPopulateMesh(VertexHelper vh)
@@ -60,6 +69,8 @@ namespace UnityEngine.UI
             vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(1, 0));
             vh.AddTriangle(0, 1, 2); vh.AddTriangle(2, 3, 0);
         }
+        public virtual void LayoutComplete() { }
+        public virtual void GraphicUpdateComplete() { }
         public Rect GetPixelAdjustedRect() => rectTransform.rect;
         public Vector2 PixelAdjustPoint(Vector2 point) => point;
 
@@ -107,8 +118,9 @@ namespace UnityEngine.UI
 
     public enum CanvasUpdate { Prelayout, Layout, PostLayout, PreRender, LatePreRender, MaxUpdateValue }
 
-    public abstract class MaskableGraphic : Graphic
+    public abstract class MaskableGraphic : Graphic, IMaterialModifier
     {
+        public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
         [SerializeField] bool m_Maskable = true;
         public bool maskable { get => m_Maskable; set => m_Maskable = value; }
         public bool isMaskingGraphic { get; set; }
@@ -118,7 +130,7 @@ namespace UnityEngine.UI
 
     /// <summary>Base of mesh modifiers (Shadow, Outline, ...): called after a Graphic fills its mesh.</summary>
     [RequireComponent(typeof(RectTransform))]
-    public abstract class BaseMeshEffect : UIBehaviour
+    public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
     {
         public Graphic graphic => GetComponent<Graphic>();
         public abstract void ModifyMesh(VertexHelper vh);

@@ -235,6 +235,7 @@ namespace UnityEngine.UI
         void UpdateScrollbars(Vector2 offset)
         {
             if (m_Content == null) return;
+            UpdateBounds();
             updatingScrollbars = true;
             try
             {
