@@ -109,13 +109,18 @@ public class IntroPageController : MonoBehaviour, IPointerDownHandler
 
         GameObject.FindGameObjectWithTag("GameMaster").GetComponent<GameMaster>().buttonsSetUpController.UISetUp();
 
+        // MainMenuLogic lives in the home scene, which exists only once its held load is activated.
+        if (unloadScene)
+            FindFirstObjectByType<UI_InitialLoad>().newSceneLoading.allowSceneActivation = true;
+        while (FindFirstObjectByType<MainMenuLogic>() == null)
+            yield return null;
+
         SceneDetails.moduleLogicArray = new IInteractiveModuleLogic[1];
         SceneDetails.moduleLogicArray[0] = FindFirstObjectByType<MainMenuLogic>();
 
 
         if (unloadScene)
         {
-            FindFirstObjectByType<UI_InitialLoad>().newSceneLoading.allowSceneActivation = true;
            SceneManager.UnloadSceneAsync(0);
         }
 

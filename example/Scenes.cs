@@ -1,0 +1,324 @@
+// The host's scenes 0-2 (intro, UI, home page) and a small lesson folder of page scenes, built in code
+// with the fields the editor would set.
+using System.Collections.Generic;
+using System.Linq;
+using EngineHost;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static class Scenes
+    {
+        public const string IntroPath = "Assets/Scenes/WHO/Intro.unity";
+        public const string UIPath = "Assets/Scenes/WHO/UI.unity";
+        public const string HomePath = "Assets/Scenes/WHO/MainMenu.unity";
+        public const string LessonFolder = "Assets/Scenes/PE1/CB/Module 1/";
+
+        /// <summary>Resets the engine and registers the build list: 0 intro, 1 UI, 2 home, 3-5 lesson pages.</summary>
+        public static void RegisterBuildList(string persistentDataPath = null)
+        {
+            Host.Reset(persistentDataPath);
+            ResetStatics();
+            Host.RegisterScene(IntroPath, BuildIntro);
+            Host.RegisterScene(UIPath, BuildUI);
+            Host.RegisterScene(HomePath, BuildHome);
+            for (int i = 1; i <= 3; i++)
+            {
+                int n = i;
+                Host.RegisterScene(LessonFolder + "Page " + n + ".unity", () => BuildPage("Page " + n));
+            }
+        }
+
+        /// <summary>The scripts' static state lives for the whole player run; a new run starts it afresh.</summary>
+        static void ResetStatics()
+        {
+            SceneDetails.loadingPageComplete = true;
+            SceneDetails.moduleLogicArray = null;
+            SceneDetails.soundManager = null;
+            SceneDetails.LoadedModulePath = null;
+            SceneDetails.isSceneATask = false;
+            SceneDetails.Enviroment = SceneDetails.Enviroment;
+            VisibleWindowModel_static.VisibleWindow = VisibleWindows.Module;
+        }
+
+        /// <summary>Loads scene 0 and runs frames until the home page's MainMenuLogic is the module logic.</summary>
+        public static bool StartProgram(float maxSeconds = 60f)
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+            return Host.RunUntil(HomeIsUp, maxSeconds);
+        }
+
+        public static bool HomeIsUp() =>
+            !UnityEngine.SceneManagement.SceneManager.GetSceneByBuildIndex(0).IsValid()
+            && SceneDetails.moduleLogicArray != null && SceneDetails.moduleLogicArray.Length > 0
+            && SceneDetails.moduleLogicArray[0] is MainMenuLogic
+            && UnityEngine.SceneManagement.SceneManager.GetSceneByBuildIndex(2).isLoaded;
+
+        // ---------------- scene 0: intro ----------------
+        public static void BuildIntro()
+        {
+            var canvas = UI.Canvas("IntroCanvas");
+            var root = canvas.transform;
+            var intro = root.gameObject.AddComponent<IntroPageController>();
+            root.gameObject.AddComponent<Image>().color = Color.white;
+            var audio = root.gameObject.AddComponent<AudioSource>();
+            audio.clip = UI.Clip("IntroMusic", 20f);
+            audio.playOnAwake = true;
+
+            var logoGroup = UI.Fill("Logo", root);
+            var group = logoGroup.gameObject.AddComponent<CanvasGroup>();
+            var logo = UI.Fill("LogoAnimation", logoGroup);
+            var anim = logo.gameObject.AddComponent<TweenLogoAnimation>();
+
+            anim.Pen = UI.Rect("Pen", logo, 120, 40);
+            UI.Image("PenTip", anim.Pen, 20, 20);
+            anim.PenGraphic = UI.Image("PenGraphic", anim.Pen, 120, 40).gameObject;
+            anim.PenWayPoint1Position = UI.Rect("PenWayPoint1", logo, 1, 1);
+            anim.PenWayPoint1Position.anchoredPosition = new Vector2(-206f, -135.9f);
+            anim.PenEndPosition = UI.Rect("PenEnd", logo, 1, 1);
+            anim.PenEndPosition.anchoredPosition = new Vector2(-600f, -135.9f);
+            anim.publication = UI.Image("Publication", logo, 300, 80).rectTransform;
+            anim.PublicationWayPoint1Position = UI.Rect("PublicationWayPoint1", logo, 1, 1);
+            anim.PublicationWayPoint1Position.anchoredPosition = new Vector2(0, -60);
+            anim.sphere1 = UI.Image("Sphere1", logo, 40, 40).gameObject;
+            anim.sphere2 = UI.Image("Sphere2", logo, 40, 40).gameObject;
+            anim.glare = UI.Image("Glare", logo, 60, 60).gameObject;
+            anim.insideGlare = UI.Image("InsideGlare", anim.glare.transform, 30, 30).gameObject;
+            anim.glareEndPoint = UI.Rect("GlareEnd", logo, 1, 1);
+            anim.sphereEndPoint = UI.Rect("SphereEnd", logo, 1, 1);
+            anim.WhitePanelAtStart = UI.Image("WhitePanelAtStart", logo, 1920, 1080).gameObject;
+            anim.ValrirexMainLogo = UI.Image("MainLogo", logo, 400, 200).rectTransform;
+            anim.scaleEaseType = LeanTweenType.easeOutBack;
+
+            intro.logoAnimationScript = anim;
+            intro.WhitePanel = UI.Image("WhitePanel", root, 1920, 1080).rectTransform;
+            intro.ValrirexLogo = anim.ValrirexMainLogo.gameObject;
+            intro.book = UI.Image("Book", root, 300, 400).gameObject;
+            intro.animationCanvasGroup = group;
+            intro.audioSource = audio;
+            intro.whiteBackground = UI.Image("WhiteBackground", root, 1920, 1080).rectTransform;
+            intro.whiteBackground.GetComponent<Image>().color = Color.clear;
+            intro.whiteBackground.GetComponent<Image>().raycastTarget = false;
+            intro.ClickableLogo = UI.Image("ClickableLogo", root, 400, 200).gameObject;
+        }
+
+        // ---------------- scene 1: UI ----------------
+        /// <summary>The objects of the UI scene that tests reach for.</summary>
+        public sealed class UIScene
+        {
+            public GameMaster gameMaster;
+            public AudioSource musicSource, fxSource;
+            public GameObject[] buttons;
+            public AudioClip[] fxClips;
+        }
+        public static UIScene UIObjects;
+
+        static readonly string[] buttonNames = { "Home", "GoUp", "Previous", "Next", "BookType", "Reset", "Check", "ShowAll", "ShowMore", "WordSearch", "WordList", "GrammarReference", "ShowVideo", "Captions", "Timer", "PlayPause", "Stop" };
+
+        public static void BuildUI()
+        {
+            var ui = UIObjects = new UIScene();
+            UI.Node("EventSystem").AddComponent<EventSystem>();
+
+            // sounds shared by every scene
+            var sound = UI.Node("SoundManager");
+            var setUpSound = sound.AddComponent<SetUpStaticSoundManager>();
+            setUpSound.FxAudioSource = ui.fxSource = sound.AddComponent<AudioSource>();
+            setUpSound.MusicAudioSource = ui.musicSource = sound.AddComponent<AudioSource>();
+            setUpSound.audioClips = ui.fxClips = new[] { "Click", "StrongClick", "Hover", "TextAppearing", "Right", "Wrong", "Victory" }.Select(n => UI.Clip(n, 1f)).ToArray();
+            setUpSound.musicClips = new[] { UI.Clip("MenuMusic", 120f) };
+
+            var canvas = UI.Canvas("UI_Canvas", 10);
+            var root = canvas.transform;
+
+            var gmGo = UI.Node("GameMaster");
+            gmGo.tag = "GameMaster";
+            var gm = ui.gameMaster = gmGo.AddComponent<GameMaster>();
+            var settings = gmGo.AddComponent<SettingsManager>();
+            var toolbar = gmGo.AddComponent<WhiteBoardToolBarController>();
+            var buttonsSetUp = gmGo.GetComponent<ButtonsSetUpController>();
+            var popUps = gmGo.GetComponent<PopUpCanvasesController>();
+            var whiteboard = gmGo.GetComponent<WhiteboardInteraction>();
+            var av = gmGo.GetComponent<AVController>();
+            gmGo.AddComponent<UI_InitialLoad>();
+            gm.audioSource = gmGo.AddComponent<AudioSource>();
+
+            // information bubbles and the button look
+            var info = UI.Node("InfoBubbles", root).AddComponent<LoadAllCaptionsToInfoBubblesModel>();
+            info.captionsInfo = UI.Text("CaptionsInfo", info.transform);
+            info.upwardsInfo = UI.Text("UpwardsInfo", info.transform);
+            info.bookTypeInfo = UI.Text("BookTypeInfo", info.transform);
+            var look = UI.Node("InteractionGroupInfo", root).AddComponent<InteractionGroupInfo>();
+            look.gameMaster = gm;
+            look.audioSource = ui.fxSource;
+            look.normalButtonColor = new Color(0.2f, 0.4f, 0.8f); look.normalIconColor = Color.white;
+            look.highlightedButtonColor = new Color(0.3f, 0.5f, 0.9f); look.toggledButtonColor = new Color(1f, 0.6f, 0.1f);
+            look.toggledIconColor = Color.white; look.disabledButtonColor = Color.gray; look.disabledIconColor = new Color(0.8f, 0.8f, 0.8f);
+
+            // the control bar: sockets holding the UIButton buttons in enum order
+            var navigation = UI.Rect("NavigationBar", root, 1920, 100);
+            var navigationGroup = navigation.gameObject.AddComponent<CanvasGroup>();
+            var interactionGroup = UI.Rect("UIInteractionGroup", navigation, 1920, 90);
+            var sockets = Enumerable.Range(0, 5).Select(i => UI.Rect("Socket" + i, interactionGroup, 300, 90).gameObject).ToArray();
+            var bookTypeSocket = UI.Rect("BookTypeSocket", interactionGroup, 200, 90).gameObject;
+            var buttons = ui.buttons = new GameObject[buttonNames.Length];
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                var parent = i == (int)UIButton.BookType ? bookTypeSocket.transform : i >= (int)UIButton.Check ? sockets[i < 8 ? 0 : i < 14 ? 1 : 3].transform : interactionGroup;
+                buttons[i] = MakeButton(buttonNames[i], (UIButton)i, parent, look, navigationGroup, gm);
+            }
+
+            buttonsSetUp.InteractionButtons = buttons;
+            buttonsSetUp.InteractionSockets = sockets;
+            buttonsSetUp.BookTypeSocket = bookTypeSocket;
+            buttonsSetUp.PaintingPanelBlocker = UI.Add<NonDrawingGraphic>("PaintingPanelBlocker", root, 1920, 1080).gameObject;
+            buttonsSetUp.PaintingPanelBlockerPartA = UI.Add<NonDrawingGraphic>("PaintingPanelBlockerA", root).gameObject;
+            buttonsSetUp.PaintingPanelBlockerPartB = UI.Add<NonDrawingGraphic>("PaintingPanelBlockerB", root).gameObject;
+            buttonsSetUp.navigationCanvasGroup = navigationGroup;
+            buttonsSetUp.uiInteractionGroupRect = interactionGroup;
+            buttonsSetUp.backgroundWhitePanel = UI.RawImage("BackgroundWhitePanel", root, 1920, 1080);
+            buttonsSetUp.backgroundWhitePanel.raycastTarget = false;
+            buttonsSetUp.backgroundWhitePanel.transform.SetAsFirstSibling();
+
+            // audio progress bar
+            var bar = UI.Rect("AudioProgressBar", sockets[3].transform, 400, 20);
+            var progress = bar.gameObject.AddComponent<AudioProgressBar>();
+            progress.slider = UI.Add<Slider>("Slider", bar, 400, 20);
+            progress.audioSliderBlocker = UI.Add<NonDrawingGraphic>("SliderBlocker", bar, 400, 20).gameObject;
+            buttonsSetUp.audioProgressBar = progress;
+            av.audioProgressBar = progress;
+            popUps.audioProgressBar = bar.gameObject;
+
+            // whiteboard tool bar
+            var wbPanel = UI.Rect("WhiteBoardPanel", root, 1920, 120);
+            var wbGroup = wbPanel.gameObject.AddComponent<CanvasGroup>();
+            buttonsSetUp.whiteboardCanvasGroup = wbGroup;
+            buttonsSetUp.whiteBoardPanelRect = wbPanel;
+            toolbar.whiteBoardPanelRect = wbPanel;
+            toolbar.uiInteractionGroupRect = interactionGroup;
+            toolbar.WhiteboardCanvasGroup = wbGroup;
+            toolbar.toggleWhiteboardSocket = UI.Rect("ToggleWhiteboardSocket", root, 100, 40).gameObject;
+            toolbar.ToggleWhiteBoardbutton = UI.Rect("ToggleWhiteBoardButton", toolbar.toggleWhiteboardSocket.transform, 100, 40);
+            UI.Text("Label", UI.Rect("LabelHolder", toolbar.ToggleWhiteBoardbutton, 100, 40), "Show Tools");
+
+            // pop-up panels: show more, word search, word list, grammar reference, video, captions
+            popUps.PopUpCanvases = new Canvas[6];
+            popUps.CanvasGroups = new CanvasGroup[6];
+            popUps.isCanvasOpen = new bool[6];
+            popUps.isCanvasLoaded = new bool[6];
+            string[] popUpNames = { "ShowMore", "WordSearch", "WordList", "GrammarReference", "Video", "Captions" };
+            for (int i = 0; i < 6; i++)
+            {
+                var c = UI.Canvas(popUpNames[i] + "_Canvas", 20 + i);
+                popUps.PopUpCanvases[i] = c;
+                popUps.CanvasGroups[i] = c.gameObject.AddComponent<CanvasGroup>();
+                c.enabled = false;
+            }
+            var wordList = popUps.wordListManager = popUps.PopUpCanvases[2].gameObject.AddComponent<WordListManager>();
+
+            // whiteboard interaction
+            whiteboard.gameMaster = gm;
+            whiteboard.whiteBoardControls = UI.Node("WhiteboardControls", wbPanel).AddComponent<WhiteboardControls>();
+            whiteboard.whiteBoardControls.whiteboardInteraction = whiteboard;
+            whiteboard.whiteBoardControls.ZoomPanel = UI.Rect("ZoomPanel", wbPanel, 200, 60).gameObject;
+            whiteboard.zoomInButton = UI.Image("ZoomIn", wbPanel, 40, 40);
+            whiteboard.zoomOutButton = UI.Image("ZoomOut", wbPanel, 40, 40);
+            whiteboard.UIPanelBlocker = UI.Add<NonDrawingGraphic>("UIPanelBlocker", root, 1920, 1080).gameObject;
+            whiteboard.UIPanelBlocker.SetActive(false);
+            whiteboard.MagnifierImage = UI.Image("Magnifier", wbPanel, 40, 40);
+            var drawable = whiteboard.myDrawable = UI.Node("Drawable", wbPanel).AddComponent<FreeDraw.Drawable2>();
+            drawable.undoButton = UI.Image("Undo", wbPanel, 40, 40);
+            drawable.redoButton = UI.Image("Redo", wbPanel, 40, 40);
+
+            // scene transition
+            var fade = UI.Image("FadeToBlack", root, 1920, 1080);
+            fade.color = Color.clear;
+            fade.raycastTarget = false;
+            var transition = gmGo.AddComponent<SceneTransition>();
+            transition.fadeToBlackAnimation = fade.gameObject.AddComponent<FadeToBlackAnimation>();
+            transition.fadeToBlackAnimation.plane = fade.rectTransform;
+            gm.sceneTransition = transition;
+        }
+
+        static GameObject MakeButton(string name, UIButton id, Transform parent, InteractionGroupInfo look, CanvasGroup group, GameMaster gm)
+        {
+            var rt = UI.Rect(name, parent, 80, 80);
+            var go = rt.gameObject;
+            go.AddComponent<NonDrawingGraphic>();
+            var holder = UI.RawImage("Button", rt, 80, 80);
+            var icon = UI.RawImage("Icon", holder.transform, 60, 60);
+            var bubble = UI.Rect("InfoBubble", rt, 160, 40).gameObject;
+            bubble.SetActive(false);
+            switch (id)
+            {
+                case UIButton.BookType:
+                    var drop = go.AddComponent<MyUIDropDown>();
+                    drop.buttonImage = holder;
+                    drop.ButtonTMP = UI.Text("Label", rt, "Coursebook");
+                    drop.BookTypeMenu = UI.Rect("BookTypeMenu", rt, 360, 155).gameObject;
+                    drop.BookTypeMenu.SetActive(false);
+                    drop.SocketThatOpensRect = rt;
+                    drop.buttonAreaRaycast = go.GetComponent<NonDrawingGraphic>();
+                    drop.SelectedColors = Enumerable.Range(0, 10).Select(i => Color.HSVToRGB(i / 10f, 0.6f, 0.9f)).ToArray();
+                    break;
+                case UIButton.PlayPause:
+                    var play = go.AddComponent<MyUIPlayPauseButton>();
+                    play.buttonImage = holder; play.IconImage = icon; play.InfoBubble = bubble; play.genericButtoninfo = look;
+                    play.play = UI.Texture("PlayIcon"); play.pause = UI.Texture("PauseIcon");
+                    break;
+                case UIButton.Stop:
+                    var stop = go.AddComponent<MyUIStopButton>();
+                    stop.buttonImage = holder; stop.stopIcon = icon; stop.InfoBubble = bubble; stop.genericButtoninfo = look;
+                    break;
+                default:
+                    if (id >= UIButton.Check)
+                    {
+                        var toggle = go.AddComponent<MyUIToggle>();
+                        toggle.genericButtoninfo = look; toggle.myButtonImageHolder = holder.gameObject; toggle.InfoBubble = bubble;
+                        toggle.icon1 = UI.Texture(name + "Icon");
+                    }
+                    else
+                    {
+                        var button = go.AddComponent<MyUIButton>();
+                        button.genericButtoninfo = look; button.myButton = holder.gameObject; button.InfoBubble = bubble; button.ID = (int)id;
+                    }
+                    break;
+            }
+            return go;
+        }
+
+        // ---------------- scene 2: home page ----------------
+        public static void BuildHome()
+        {
+            var pm = UI.Node("PageManager").AddComponent<PageManager>();
+            pm.IsTask = false;
+            pm.enableWhiteboardBar = false;
+            var canvas = UI.Canvas("Game_canvas");
+            var menu = UI.Fill("MainMenu", canvas.transform);
+            menu.gameObject.AddComponent<MainMenuLogic>();
+            pm.ModuleOfTask = menu.gameObject;
+            pm.DrawAreaScrolable = UI.RawImage("DrawArea", menu, 1920, 1080).gameObject;
+            pm.GoUpCaption = "Main Menu";
+        }
+
+        // ---------------- scenes 3-5: lesson pages ----------------
+        public static void BuildPage(string title)
+        {
+            var pm = UI.Node("PageManager").AddComponent<PageManager>();
+            pm.IsTask = true;
+            var canvas = UI.Canvas("Game_canvas");
+            var area = UI.Fill("ScrollArea", canvas.transform);
+            pm.ScrollAreaRect = area;
+            var content = UI.Fill("Content", area);
+            pm.DrawAreaScrolable = UI.RawImage("DrawAreaScrolable", content, 1920, 1080).gameObject;
+            var module = UI.Fill("Module", content);
+            module.gameObject.AddComponent<BlankLogic>();
+            UI.Text("Title", module, title);
+            pm.ModuleOfTask = module.gameObject;
+            pm.GoUpCaption = "Module 1";
+        }
+    }
+}
