@@ -40,6 +40,8 @@ namespace Example
             SceneDetails.soundManager = null;
             SceneDetails.LoadedModulePath = null;
             SceneDetails.isSceneATask = false;
+            SceneDetails.TaskIndex = -1;
+            SceneDetails.TaskCount = 0;
             SceneDetails.Enviroment = SceneDetails.Enviroment;
             VisibleWindowModel_static.VisibleWindow = VisibleWindows.Module;
         }
@@ -229,9 +231,30 @@ namespace Example
             whiteboard.UIPanelBlocker = UI.Add<NonDrawingGraphic>("UIPanelBlocker", root, 1920, 1080).gameObject;
             whiteboard.UIPanelBlocker.SetActive(false);
             whiteboard.MagnifierImage = UI.Image("Magnifier", wbPanel, 40, 40);
-            var drawable = whiteboard.myDrawable = UI.Node("Drawable", wbPanel).AddComponent<FreeDraw.Drawable2>();
+            var drawable = whiteboard.myDrawable = UI.Rect("Drawable", wbPanel, 1920, 1080).gameObject.AddComponent<FreeDraw.Drawable2>();
+            drawable.whiteboardInteraction = whiteboard;
             drawable.undoButton = UI.Image("Undo", wbPanel, 40, 40);
             drawable.redoButton = UI.Image("Redo", wbPanel, 40, 40);
+
+            var notes = UI.Image("NotesIndicator", wbPanel, 40, 40).gameObject.AddComponent<NotesIndicator>();
+            notes.BlankNotes = UI.Sprite("BlankNotes");
+            notes.NotesTick = UI.Sprite("NotesTick");
+            var textController = UI.Rect("DrawTextController", wbPanel, 300, 60).gameObject;
+            textController.tag = "DrawTextController";
+            textController.AddComponent<DrawTextController>().myPanelInput = UI.Add<TMP_InputField>("FontSize", textController.transform, 80, 40);
+
+            // notepad
+            var notePadCanvas = whiteboard.NotePadCanvas = UI.Canvas("NotePad_Canvas", 15);
+            notePadCanvas.enabled = false;
+            var notePad = whiteboard.notePadManager = drawable.notePadManager = notePadCanvas.gameObject.AddComponent<NotePadManager>();
+            notePad.whiteboardInteraction = whiteboard;
+            notePad.notePadRawImage = drawable.notepadRawImage = UI.RawImage("NotePadRawImage", notePadCanvas.transform, 1720, 840);
+            notePad.pageCounter = UI.Text("PageCounter", notePadCanvas.transform, "1/1");
+            notePad.NextPageButton = UI.Image("NextPage", notePadCanvas.transform, 40, 40);
+            notePad.PreviousPageButton = UI.Image("PreviousPage", notePadCanvas.transform, 40, 40);
+            notePad.RemoveButton = UI.RawImage("RemovePage", notePadCanvas.transform, 40, 40);
+            notePad.ConfirmationCanvas = UI.Canvas("NotePadConfirmation_Canvas", 16);
+            notePad.ConfirmationCanvas.enabled = false;
 
             // scene transition
             var fade = UI.Image("FadeToBlack", root, 1920, 1080);
@@ -251,6 +274,7 @@ namespace Example
             var holder = UI.RawImage("Button", rt, 80, 80);
             var icon = UI.RawImage("Icon", holder.transform, 60, 60);
             var bubble = UI.Rect("InfoBubble", rt, 160, 40).gameObject;
+            UI.Text("Info", bubble.transform, name, 160, 40);
             bubble.SetActive(false);
             switch (id)
             {
@@ -310,15 +334,29 @@ namespace Example
             var pm = UI.Node("PageManager").AddComponent<PageManager>();
             pm.IsTask = true;
             var canvas = UI.Canvas("Game_canvas");
-            var area = UI.Fill("ScrollArea", canvas.transform);
-            pm.ScrollAreaRect = area;
-            var content = UI.Fill("Content", area);
-            pm.DrawAreaScrolable = UI.RawImage("DrawAreaScrolable", content, 1920, 1080).gameObject;
+            var zoomHolder = UI.Fill("ZoomHolder", canvas.transform);
+            UI.Add<NonDrawingGraphic>("ZoomBlocker", zoomHolder, 1920, 1080).raycastTarget = false;
+            var zoomBox = UI.Fill("ZoomBox", zoomHolder);
+            var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", zoomBox);
+            var view = UI.Fill("ScrollView", area);
+            var scroll = view.gameObject.AddComponent<ScrollRect>();
+            var content = UI.Rect("Content", view, 1920, 1400);
+            scroll.content = content;
+            scroll.viewport = view;
+            var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, 1400);
+            drawArea.gameObject.AddComponent<DrawSurface2>();
+            pm.DrawAreaScrolable = drawArea.gameObject;
             var module = UI.Fill("Module", content);
-            module.gameObject.AddComponent<BlankLogic>();
+            // the last page of the folder shows its task without the control bar
+            module.gameObject.AddComponent<BlankLogic>().ShowToolbars = title != "Page 3";
             UI.Text("Title", module, title);
             pm.ModuleOfTask = module.gameObject;
             pm.GoUpCaption = "Module 1";
+            var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
+            UI.Rect("Track", bar, 30, 1080);
+            UI.Rect("Arrows", bar, 30, 1080);
+            scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
+            pm.GameCanvasScrollBar = bar.gameObject;
         }
     }
 }
