@@ -256,6 +256,8 @@ namespace Example
             notePad.ConfirmationCanvas = UI.Canvas("NotePadConfirmation_Canvas", 16);
             notePad.ConfirmationCanvas.enabled = false;
 
+            BuildTimer(gm, buttons[(int)UIButton.Timer], interactionGroup);
+
             // scene transition
             var fade = UI.Image("FadeToBlack", root, 1920, 1080);
             fade.color = Color.clear;
@@ -264,6 +266,80 @@ namespace Example
             transition.fadeToBlackAnimation = fade.gameObject.AddComponent<FadeToBlackAnimation>();
             transition.fadeToBlackAnimation.plane = fade.rectTransform;
             gm.sceneTransition = transition;
+        }
+
+        /// <summary>The classroom timer panel, opened by the toolbar's Timer button.</summary>
+        static void BuildTimer(GameMaster gm, GameObject toolbarButton, Transform toolbar)
+        {
+            var canvas = UI.Canvas("Timer_Canvas", 30);
+            var timerGo = canvas.gameObject;
+            timerGo.AddComponent<CanvasGroup>().blocksRaycasts = false;
+            canvas.enabled = false;
+            var timer = timerGo.AddComponent<Timer>();
+            timerGo.AddComponent<AudioSource>();
+            var panel = UI.Image("TimerPanel", canvas.transform, 600, 400).transform;
+            var digits = UI.Rect("MinutesSeconds", panel, 400, 150);
+            var minutes = UI.Text("Minutes", digits, "00", 150, 150);
+            var seconds = UI.Text("Seconds", digits, "00", 150, 150);
+            minutes.rectTransform.anchoredPosition = new Vector2(-76, 11);
+            seconds.rectTransform.anchoredPosition = new Vector2(76, 11);
+            foreach (var (name, isMinutes, x) in new[] { ("MinutesDrag", true, -76f), ("SecondsDrag", false, 76f) })
+            {
+                var area = UI.Add<NonDrawingGraphic>(name, panel, 150, 150);
+                area.rectTransform.anchoredPosition = new Vector2(x, 11);
+                var trigger = area.gameObject.AddComponent<EventTrigger>();
+                Wire(trigger, EventTriggerType.PointerDown, timer, "Clicked");
+                Wire(trigger, EventTriggerType.Drag, timer, "TimeDrag", isMinutes);
+                Wire(trigger, EventTriggerType.PointerUp, timer, "MouseReleased");
+                Wire(trigger, EventTriggerType.PointerEnter, timer, "CursorEntered");
+                Wire(trigger, EventTriggerType.PointerExit, timer, "CursorExit");
+            }
+            var start = UI.Image("StartButton", panel, 160, 60);
+            start.rectTransform.anchoredPosition = new Vector2(-100, -140);
+            start.raycastTarget = false;
+            start.gameObject.AddComponent<Button>().onClick.AddPersistentListener(timer, "StartTimer");
+            var reset = UI.Image("ResetButton", panel, 160, 60);
+            reset.rectTransform.anchoredPosition = new Vector2(100, -140);
+            reset.raycastTarget = false;
+            reset.gameObject.AddComponent<Button>().onClick.AddPersistentListener(timer, "ResetTimer");
+            var close = UI.Image("CloseButton", panel, 40, 40);
+            close.rectTransform.anchoredPosition = new Vector2(280, 180);
+            close.gameObject.AddComponent<Button>().onClick.AddPersistentListener(timer, "ClosePanel");
+
+            Set(timer, "gameMaster", gm);
+            Set(timer, "timerTextMinutes", minutes);
+            Set(timer, "timerTextSeconds", seconds);
+            Set(timer, "TimeIsUpSound", UI.Clip("TimeIsUp", 2f));
+            Set(timer, "timerButton", toolbarButton.GetComponent<NonDrawingGraphic>());
+            var label = UI.Text("StartLabel", start.transform, "Start", 160, 60);
+            label.raycastTarget = false;
+            Set(timer, "StartButtonText", label);
+            Set(timer, "StartButton", start);
+            Set(timer, "ResetButton", reset);
+            Set(timer, "cursorTexture", UI.Texture("DragCursor", 32, 32));
+            Set(timer, "timerCanvas", canvas);
+            Set(timer, "minutesSecondsOBJ", digits.gameObject);
+            Set(timer, "ToolBarReferencePoint", UI.Rect("TimerReferencePoint", toolbar, 10, 10).gameObject);
+            Set(timer, "easeTypeIN", LeanTweenType.easeInOutSine);
+            Set(timer, "easeTypeOUT", LeanTweenType.easeInOutSine);
+            var trigger14 = toolbarButton.AddComponent<EventTrigger>();
+            Wire(trigger14, EventTriggerType.PointerClick, timer, "ToggleTimer");
+        }
+
+        /// <summary>An editor-wired event-trigger entry: calls method on target, with a fixed argument if one is given.</summary>
+        public static void Wire(EventTrigger trigger, EventTriggerType type, Object target, string method, object argument = null)
+        {
+            var entry = new EventTrigger.Entry { eventID = type };
+            if (argument == null) entry.callback.AddPersistentListener(target, method);
+            else entry.callback.AddPersistentListener(target, method, argument);
+            trigger.triggers.Add(entry);
+        }
+
+        /// <summary>Sets a serialized field the way the editor's inspector does, private [SerializeField] ones included.</summary>
+        public static void Set(object component, string field, object value)
+        {
+            var f = component.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            f.SetValue(component, value);
         }
 
         static GameObject MakeButton(string name, UIButton id, Transform parent, InteractionGroupInfo look, CanvasGroup group, GameMaster gm)

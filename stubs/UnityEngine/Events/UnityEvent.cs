@@ -29,16 +29,22 @@ namespace UnityEngine.Events
         public void AddPersistentListener(Object target, string methodName, object argument) => persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument, hasArgument = true });
         public void RemoveAllListeners() { ClearRuntime(); }
         internal abstract void ClearRuntime();
+        static MethodInfo Find(PersistentCall pc, int argc)
+        {
+            for (var t = pc.target.GetType(); t != null; t = t.BaseType)
+                foreach (var x in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (x.Name == pc.methodName && x.GetParameters().Length == argc) return x;
+            return null;
+        }
         protected void InvokePersistent(object[] dynamicArgs)
         {
             foreach (var pc in persistentCalls.ToArray())
             {
                 if (!Object.Alive(pc.target)) continue;
                 var args = pc.hasArgument ? new[] { pc.argument } : dynamicArgs;
-                MethodInfo m = null;
-                for (var t = pc.target.GetType(); t != null && m == null; t = t.BaseType)
-                    foreach (var x in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (x.Name == pc.methodName && x.GetParameters().Length == (args?.Length ?? 0)) { m = x; break; }
+                MethodInfo m = Find(pc, args?.Length ?? 0);
+                // The editor may wire a call that takes none of the event's arguments.
+                if (m == null && !pc.hasArgument && args != null) { m = Find(pc, 0); if (m != null) args = null; }
                 if (m == null && pc.target.GetType().GetProperty(pc.methodName) is PropertyInfo p && p.CanWrite && args?.Length == 1) { EngineHost.Engine.Safe(() => p.SetValue(pc.target, args[0])); continue; }
                 if (m == null) { Debug.LogError($"Persistent call {pc.methodName} not found on {pc.target}"); continue; }
                 EngineHost.Engine.Safe(() => m.Invoke(pc.target, args));
