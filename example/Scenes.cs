@@ -266,6 +266,7 @@ namespace Example
             transition.fadeToBlackAnimation = fade.gameObject.AddComponent<FadeToBlackAnimation>();
             transition.fadeToBlackAnimation.plane = fade.rectTransform;
             gm.sceneTransition = transition;
+            Navigation.AddToUI(ui, root);
         }
 
         /// <summary>The classroom timer panel, opened by the toolbar's Timer button.</summary>

@@ -21,6 +21,8 @@ namespace EngineHost
         internal static int buildDepth;
         internal static readonly List<Component> deferred = new List<Component>();
         internal static bool inEndOfFrame;
+        /// <summary>True while Frame runs; host calls between frames act as part of the coming frame (its input).</summary>
+        static bool inFrame;
 
         internal static event Action BeforeUpdate, AfterUpdate, AfterLateUpdate, OnReset;
         internal static void AddBeforeUpdate(Action a) => BeforeUpdate += a;
@@ -203,6 +205,7 @@ namespace EngineHost
         internal static void Frame()
         {
             Time.Advance();
+            inFrame = true;
             foreach (var mb in behaviours.ToArray())
                 if (Object.Alive(mb) && !mb.started && mb.awakened && mb.enabledField && mb.gameObject.activeInHierarchy)
                 { mb.started = true; CallMessage(mb, "Start", null); }
@@ -218,6 +221,7 @@ namespace EngineHost
             SafeEvent(AfterLateUpdate);
             inEndOfFrame = true; RunCoroutines(true); inEndOfFrame = false;
             ProcessDestroy();
+            inFrame = false;
             Input.EndFrame();
         }
         static void SafeEvent(Action a) { if (a == null) return; foreach (Action d in a.GetInvocationList()) Safe(d); }
@@ -265,6 +269,8 @@ namespace EngineHost
             public MonoBehaviour owner; public IEnumerator root; public string methodName;
             public readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
             public object waitOn; public float waitUntil; public bool endOfFrame; public bool done; public Coroutine handle;
+            /// <summary>The frame of the last yield: a yield null resumes in a later frame, as in Unity.</summary>
+            public int frame;
         }
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
         {
@@ -283,7 +289,7 @@ namespace EngineHost
         }
         static void Step(CoroutineState st)
         {
-            st.waitOn = null; st.endOfFrame = false; st.waitUntil = 0;
+            st.waitOn = null; st.endOfFrame = false; st.waitUntil = 0; st.frame = Time.frameCount + (inFrame ? 0 : 1);
             while (!st.done)
             {
                 if (st.stack.Count == 0) { Finish(st); return; }
@@ -314,6 +320,7 @@ namespace EngineHost
             {
                 if (st.done || st.endOfFrame != endOfFrame) continue;
                 if (!Object.Alive(st.owner)) { Finish(st); continue; }
+                if (st.waitOn == null && !endOfFrame && st.frame >= Time.frameCount) continue;
                 if (st.waitOn is WaitForSeconds || st.waitOn is WaitForSecondsRealtime) { if (Time.time + 1e-5f < st.waitUntil) continue; }
                 else if (st.waitOn is Coroutine c) { if (!c.state.done) continue; }
                 else if (st.waitOn is AsyncOperation op) { if (!op.isDone) continue; }

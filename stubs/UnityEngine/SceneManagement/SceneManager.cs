@@ -94,7 +94,7 @@ namespace UnityEngine.SceneManagement
         static int IndexOf(string nameOrPath)
         {
             for (int i = 0; i < buildList.Count; i++)
-                if (buildList[i].path == nameOrPath || SceneUtility.NameOf(buildList[i].path) == nameOrPath) return i;
+                if (SceneUtility.Matches(buildList[i].path, nameOrPath)) return i;
             return -1;
         }
 
@@ -171,10 +171,13 @@ namespace UnityEngine.SceneManagement
     public static class SceneUtility
     {
         internal static string NameOf(string path) => System.IO.Path.GetFileNameWithoutExtension(path ?? "");
+        /// <summary>A scene is named by its full path, its name, or its path as the Build Settings list shows it (under Assets/, no extension).</summary>
+        internal static bool Matches(string buildPath, string nameOrPath) =>
+            buildPath == nameOrPath || NameOf(buildPath) == nameOrPath || buildPath == "Assets/" + nameOrPath + ".unity";
         public static string GetScenePathByBuildIndex(int index) => index >= 0 && index < SceneManager.buildList.Count ? SceneManager.buildList[index].path : "";
         public static int GetBuildIndexByScenePath(string path)
         {
-            for (int i = 0; i < SceneManager.buildList.Count; i++) if (SceneManager.buildList[i].path == path || NameOf(SceneManager.buildList[i].path) == path) return i;
+            for (int i = 0; i < SceneManager.buildList.Count; i++) if (Matches(SceneManager.buildList[i].path, path)) return i;
             return -1;
         }
     }

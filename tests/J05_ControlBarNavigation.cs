@@ -1,0 +1,61 @@
+using EngineHost;
+using Example;
+using TMPro;
+using UnityEngine;
+using Xunit;
+using static Example.Navigation;
+
+public class J05_ControlBarNavigation
+{
+    static string Press(UIButton b)
+    {
+        Host.Click(Button(b));
+        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
+        return SceneDetails.LoadedModulePath;
+    }
+
+    [Fact]
+    public void NextPreviousUpHomeAndTheOtherBookLoadTheirPages()
+    {
+        Scenes.RegisterBuildList();
+        RegisterScenes();
+        Assert.True(Scenes.StartProgram());
+        Assert.True(Load(LessonIndex));
+        Assert.True(Active(UIButton.Next));
+        Assert.False(Active(UIButton.Previous));  // nothing before it in its folder
+
+        // pages of one folder follow each other in build order; the tasks one folder down are skipped
+        Assert.Equal(UnitFolder + "Lesson_2.unity", Press(UIButton.Next));
+        Assert.True(Active(UIButton.Previous));
+        Assert.False(Active(UIButton.Next));
+        Assert.Equal(LessonIndexPath, Press(UIButton.Previous));
+
+        // inside a lesson's tasks, next and previous step by one build index
+        SceneDetails.TaskCount = 2 * TasksPerTab;
+        SceneDetails.TaskIndex = 1;
+        Assert.True(Load(FirstTask));
+        Assert.Equal(TaskFolder + "Task 2.unity", Press(UIButton.Next));
+        Assert.Equal(2, SceneDetails.TaskIndex);
+        Assert.Equal(TaskFolder + "Task 1.unity", Press(UIButton.Previous));
+        Assert.Equal(LessonIndexPath, Press(UIButton.GoUp));  // the scene named after the task's folder
+
+        // the book-type menu loads the same page of the other book
+        var drop = Button(UIButton.BookType).GetComponent<MyUIDropDown>();
+        Host.PointerDown(drop.gameObject);
+        Host.PointerUp(drop.gameObject);
+        Host.RunSeconds(0.3f);
+        Assert.True(drop.BookTypeMenu.activeSelf);
+        Host.Click(drop.BookTypeMenu.transform.Find("Workbook").gameObject);
+        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
+        Assert.Equal(WorkbookLessonPath, SceneDetails.LoadedModulePath);
+        Assert.Equal(Enviroment.Workbook, SceneDetails.Enviroment);
+        Assert.Equal("Workbook", drop.ButtonTMP.text);
+        Host.RunSeconds(0.5f);
+        Assert.False(drop.BookTypeMenu.activeSelf);
+
+        Assert.Equal(Scenes.HomePath, Press(UIButton.Home));
+        Assert.IsType<MainMenuLogic>(SceneDetails.moduleLogicArray[0]);
+        Assert.Equal(Enviroment.Coursebook, SceneDetails.Enviroment);
+        Assert.Empty(Host.Exceptions);
+    }
+}
