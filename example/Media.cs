@@ -1,0 +1,152 @@
+// Media: the UI scene's AV parts (play/pause and stop wiring, progress bar, video and captions pop-ups) and
+// page scenes with module audio, sample answers, listen and read, story karaoke, speakers and a video list,
+// built in code with the fields the editor would set.
+using System.Collections.Generic;
+using System.Linq;
+using EngineHost;
+using TMPro;
+using UnityEngine;
+using UnityEngine.AddressableAssets;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using UnityEngine.Video;
+
+namespace Example
+{
+    public static class Media
+    {
+        /// <summary>The UI scene's media objects that tests reach for.</summary>
+        public static ShowVideoManager Video;
+        public static CaptionsManager Captions;
+
+        // ---------------- UI scene additions (called once from Scenes.BuildUI) ----------------
+        public static void AddToUI(Scenes.UIScene ui, PopUpCanvasesController popUps, ButtonsSetUpController buttons, WhiteboardInteraction whiteboard)
+        {
+            var gm = ui.gameMaster;
+            var av = gm.GetComponent<AVController>();
+            Scenes.Set(ui.buttons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>(), "AVcontroller", av);
+            Scenes.Set(ui.buttons[(int)UIButton.Stop].GetComponent<MyUIStopButton>(), "AVcontroller", av);
+
+            // the progress bar's slider as the editor's slider prefab holds it: background, fill and handle
+            var slider = buttons.audioProgressBar.slider;
+            ((RectTransform)buttons.audioProgressBar.transform).anchoredPosition = new Vector2(560, -480);
+            slider.transform.SetAsFirstSibling();
+            UI.Image("Background", slider.transform, 400, 20).transform.SetAsFirstSibling();
+            slider.fillRect = UI.Image("Fill", UI.Fill("Fill Area", slider.transform), 0, 0).rectTransform;
+            slider.handleRect = UI.Image("Handle", UI.Fill("Handle Slide Area", slider.transform), 20, 20).rectTransform;
+
+            // video pop-up (panel 4)
+            var videoCanvas = popUps.PopUpCanvases[4];
+            var panel = UI.Rect("VideoPanel", videoCanvas.transform, 1020, 700);
+            var v = Video = panel.gameObject.AddComponent<ShowVideoManager>();
+            v.gameMaster = gm;
+            v.AVcontroller = av;
+            v.videoPlayer = panel.gameObject.AddComponent<VideoPlayer>();
+            v.videoPlayer.playOnAwake = false;
+            v.videoPlayer.targetTexture = new RenderTexture(960, 540, 0);
+            v.audioSource = panel.gameObject.AddComponent<AudioSource>();
+            v.audioSource.playOnAwake = false;
+            v.audioMixer = new UnityEngine.Audio.AudioMixer();
+            v.masterGroup = new UnityEngine.Audio.AudioMixerGroup { audioMixer = v.audioMixer };
+            v.videoScreen = UI.RawImage("VideoScreen", panel, 960, 533).rectTransform;
+            v.blackScreen = UI.Image("BlackScreen", panel, 960, 533).rectTransform;
+            v.blackScreen.GetComponent<Image>().raycastTarget = false;
+            v.playPauseDisplayImage = UI.Image("PlayPauseDisplay", panel, 100, 100);
+            v.playPauseDisplayImage.raycastTarget = false;
+            v.playDisplaySprite = UI.Sprite("PlayDisplay");
+            v.pauseDisplaySprite = UI.Sprite("PauseDisplay");
+            var bar = UI.Rect("VideoSlider", panel, 900, 20);
+            bar.anchoredPosition = new Vector2(0, -300);
+            v.slider = UI.Add<Slider>("VideoSliderBar", bar, 900, 20);
+            UI.Image("Background", v.slider.transform, 900, 20);
+            v.slider.handleRect = UI.Image("Handle", UI.Fill("Handle Slide Area", v.slider.transform), 20, 20).rectTransform;
+            var sliderTrigger = v.slider.gameObject.AddComponent<EventTrigger>();
+            Scenes.Wire(sliderTrigger, EventTriggerType.PointerDown, v, "PointerDownOnSlider");
+            Scenes.Wire(sliderTrigger, EventTriggerType.Drag, v, "SliderDragged");
+            Scenes.Wire(sliderTrigger, EventTriggerType.PointerUp, v, "PointerUpOnSlider");
+            v.SliderBlocker = UI.Add<NonDrawingGraphic>("VideoSliderBlocker", bar, 900, 20).gameObject;
+            v.captions = UI.Text("VideoCaptions", panel, "", 900, 60);
+            v.displayMinutes = UI.Text("VideoMinutes", panel, "0", 40, 30);
+            v.displaySeconds = UI.Text("VideoSeconds", panel, "00", 40, 30);
+            v.displaySpeed = UI.Text("VideoSpeed", panel, "", 200, 30);
+            Scenes.Set(v, "loadingText", UI.Text("VideoLoading", panel, "", 300, 40));
+            gm.showVideoManager = popUps.showVideoManager = av.showVideoManager = v;
+
+            // captions pop-up (panel 5): the listening scripts image in a scroll area
+            var captionsCanvas = popUps.PopUpCanvases[5];
+            var c = Captions = captionsCanvas.gameObject.AddComponent<CaptionsManager>();
+            c.gameMaster = gm;
+            c.scrollArea = UI.Fill("ScrollArea", captionsCanvas.transform);
+            c.scrollableRect = UI.Fill("Scrollable", c.scrollArea);
+            c.Captions_Container = UI.Rect("CaptionsContainer", c.scrollableRect, 800, 600);
+            c.imageLocation = UI.RawImage("CaptionsImage", c.Captions_Container, 800, 600);
+            c.myScrollbar = UI.Add<Scrollbar>("Scrollbar", c.scrollArea, 20, 600);
+
+            // the window model's scene references
+            var model = UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
+            model.UIPanelBlockers = whiteboard.UIPanelBlocker;
+            model.PaintingPanelBlockers = buttons.PaintingPanelBlocker;
+            model.audioProgressBars = buttons.audioProgressBar.gameObject;
+            model.showVideoManagers = v;
+            model.whiteboardInteractions = whiteboard;
+            model.avController = av;
+        }
+
+        // ---------------- page scenes ----------------
+
+        /// <summary>PageManager and Game_canvas of a task page (as Scenes.BuildPage); returns the module object, ModuleOfTask.</summary>
+        public static Transform Page(string caption = "Module 1")
+        {
+            var pm = UI.Node("PageManager").AddComponent<PageManager>();
+            pm.IsTask = true;
+            var canvas = UI.Canvas("Game_canvas");
+            var zoomHolder = UI.Fill("ZoomHolder", canvas.transform);
+            var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", UI.Fill("ZoomBox", zoomHolder));
+            var view = UI.Fill("ScrollView", area);
+            var scroll = view.gameObject.AddComponent<ScrollRect>();
+            var content = scroll.content = UI.Rect("Content", view, 1920, 1080);
+            scroll.viewport = view;
+            pm.DrawAreaScrolable = UI.RawImage("DrawAreaScrolable", content, 1920, 1080).gameObject;
+            pm.DrawAreaScrolable.AddComponent<DrawSurface2>();
+            var module = UI.Fill("Module", content);
+            pm.ModuleOfTask = module.gameObject;
+            pm.GoUpCaption = caption;
+            var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
+            UI.Rect("Track", bar, 30, 1080);
+            UI.Rect("Arrows", bar, 30, 1080);
+            scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
+            pm.GameCanvasScrollBar = bar.gameObject;
+            return module;
+        }
+
+        /// <summary>Loads a page scene through the GameMaster, as a lesson button does; false if it did not finish loading.</summary>
+        public static bool Open(int buildIndex)
+        {
+            Scenes.UIObjects.gameMaster.LoadSceneById(buildIndex);
+            return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
+        }
+
+        /// <summary>A UI Button with an image, at a position in its parent.</summary>
+        public static GameObject Button(string name, Transform parent, float x, float y, float w = 80, float h = 80)
+        {
+            var img = UI.Image(name, parent, w, h);
+            img.rectTransform.anchoredPosition = new Vector2(x, y);
+            img.gameObject.AddComponent<Button>();
+            return img.gameObject;
+        }
+
+        /// <summary>J10/J11: a page with a main track (10 s) and two sample answers (2 s, 3 s) on the module's SAMaster.</summary>
+        public static void BuildAudioPage()
+        {
+            var module = Page();
+            var go = module.gameObject;
+            go.AddComponent<BlankLogic>();
+            go.AddComponent<AudioSource>();
+            var sa = go.AddComponent<SAMaster>();
+            sa.mainTrack = UI.Clip("MainTrack", 10f);
+            sa.SAClips = new List<AudioClip> { UI.Clip("Answer0", 2f), UI.Clip("Answer1", 3f) };
+            for (int i = 0; i < 2; i++)
+                Button("SAButton" + i, module, -200 + 400 * i, 0).AddComponent<SAButton>().ID = i;
+        }
+    }
+}
