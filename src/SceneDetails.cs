@@ -93,13 +93,13 @@ public static class SceneDetails
     {
         for (int i = 0; i < moduleLogicArray.Length; i++)
         {
-            // A lone ListenAndRead module never needs Show All; any module ordered after
-            // ListenAndRead does.
+            // A lone ListenAndRead module never needs Show All; any exercise module (ordered after
+            // Blank) does.
             if(moduleLogicArray.Length == 1 && moduleLogicArray[0].ReturnModuleType() == Modules.ListenAndRead)
             {
                 return false;
             }
-            if (moduleLogicArray[i].ReturnModuleType() > Modules.ListenAndRead)
+            if (moduleLogicArray[i].ReturnModuleType() > Modules.Blank)
             {
                 return true;
             }
