@@ -497,9 +497,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                     { 
                     if (slotScript.dragAndDropComponent.slots[1] != null)
                     {
-                        // This compares the slot GameObject with the script component directly,
-                        // unlike the button branch which uses GetComponent.
-                        isItTheFirstSlot = slotScript.dragAndDropComponent.slots[0] == slotScript;
+                        isItTheFirstSlot = slotScript.dragAndDropComponent.slots[0] == slotScript.gameObject;
                         if (isItTheFirstSlot)
                         {
                             if (slotScript.dragAndDropComponent.slots[1].GetComponent<DragAndDropSlot>().selectedID == lastClickedSlot.selectedID)
@@ -1227,8 +1225,8 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
         {
             if (!ThereCanBeOnlyOne)
             {
-                // Dropping outside sets the counter to -1 rather than decrementing it.
-                buttonUsageCounter[draggedSlot.selected_ID] = -1;
+                // Dropping outside gives one use of the answer back.
+                buttonUsageCounter[draggedSlot.selected_ID]--;
             }
 
             ChangeToBlue(Buttons[draggedSlot.selected_ID]);
