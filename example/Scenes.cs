@@ -258,6 +258,7 @@ namespace Example
 
             BuildTimer(gm, buttons[(int)UIButton.Timer], interactionGroup);
             Media.AddToUI(ui, popUps, buttonsSetUp, whiteboard);
+            Exercises1.AddCursor();
 
             // scene transition
             var fade = UI.Image("FadeToBlack", root, 1920, 1080);
