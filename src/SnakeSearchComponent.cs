@@ -13,6 +13,7 @@ public class SnakeSearchComponent : MonoBehaviour
     public string[] hiddenWords;
     public GameObject[] highlightImages;
     public bool[] isHidden;
+    bool[] isFound;
 
     public int firstIndex;
     public int secondIndex;
@@ -28,6 +29,7 @@ public class SnakeSearchComponent : MonoBehaviour
         grid = transform.GetChild(0);
         isDisabled = new bool[grid.childCount];
         isHidden=  new bool[hiddenWords.Length];
+        isFound = new bool[hiddenWords.Length];
 
         // highlightImages must be as long as hiddenWords, since isHidden is sized from hiddenWords
         // but indexed here.
@@ -143,7 +145,7 @@ public class SnakeSearchComponent : MonoBehaviour
     }
 
     /// <summary>
-    /// Words must match exactly, including case; only the first matching entry is revealed.
+    /// Words must match exactly, including case; only the first matching entry not yet found is revealed.
     /// </summary>
     void CheckIfWordIsCorrect(string theFormedWord)
     {
@@ -151,7 +153,7 @@ public class SnakeSearchComponent : MonoBehaviour
         int foundIndex = -1;
         for (int i = 0; i < hiddenWords.Length; i++)
         {
-            if(hiddenWords[i] == theFormedWord)
+            if(hiddenWords[i] == theFormedWord && !isFound[i])
             {
                 foundIndex = i;
                 break;
@@ -167,6 +169,7 @@ public class SnakeSearchComponent : MonoBehaviour
         }
         highlightImages[foundIndex].SetActive(true);
         isHidden[foundIndex] = false;
+        isFound[foundIndex] = true;
         revealedWords += 1;
         // The grid counts as an active slot in the shared Check only once, on its first found
         // word.
@@ -262,7 +265,7 @@ public class SnakeSearchComponent : MonoBehaviour
     }
 
     /// <summary>
-    /// Compares a count, so finding the same word twice would still raise revealedWords.
+    /// Compares a count; a word already found is not counted again.
     /// </summary>
     public bool AllWordsFound()
     {
