@@ -76,7 +76,7 @@ namespace Example
         {
             if (!IsOn(b)) throw new InvalidOperationException(b + " is turned off");
             Host.Click(Scenes.UIObjects.buttons[(int)b]);
-            Host.RunSeconds(0.5f);
+            Host.RunSeconds(0.45f);
         }
 
         /// <summary>A click at the centre of an object, reaching whatever takes raycasts there.</summary>
@@ -95,6 +95,7 @@ namespace Example
         /// <summary>The on-screen cursor of the UI scene (hand over clickable items).</summary>
         public static void AddCursor()
         {
+            if (Object.FindFirstObjectByType<CursorControllerUI>(FindObjectsInactive.Include) != null) return;
             var canvas = UI.Canvas("Cursor_Canvas", 100);
             var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
             var holder = cursor.TargetRect = UI.Rect("CursorHolder", canvas.transform, 32, 32);
@@ -298,6 +299,7 @@ namespace Example
             var logic = module.gameObject.AddComponent<OralSummaryLogic>();
             logic.audioSource = module.gameObject.AddComponent<AudioSource>();
             logic.audioSource.clip = UI.Clip("Summary", trackSeconds);
+            logic.audioSource.playOnAwake = false;
             logic.soundMarkers.AddRange(markers);
             for (int i = 0; i < markers.Length - 1; i++)
             {
