@@ -3,6 +3,8 @@
 // input table, on-screen keyboard.
 using System.Collections.Generic;
 using System.Linq;
+using BannerData;
+using Coffee.UIEffects;
 using EngineHost;
 using TMPro;
 using UnityEngine;
@@ -13,6 +15,31 @@ namespace Example
 {
     public static class Reference
     {
+        /// <summary>What the UI scene holds for these jobs: the custom cursor and the contents of pop-ups 0-3.</summary>
+        public static void AddToUI(PopUpCanvasesController popUps, GameMaster gm)
+        {
+            AddCursor();
+        }
+
+        /// <summary>The custom cursor: a canvas whose image follows the mouse (no raycasts).</summary>
+        static void AddCursor()
+        {
+            if (Object.FindFirstObjectByType<CursorControllerUI>(FindObjectsInactive.Include) != null) return;
+            var canvas = UI.Canvas("Cursor_Canvas", 100);
+            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
+            var holder = cursor.TargetRect = UI.Rect("CursorHolder", canvas.transform, 32, 32);
+            var image = cursor.cursorImage = UI.Image("CursorImage", holder, 32, 32);
+            cursor.cursorRect = image.rectTransform;
+            image.raycastTarget = false;
+            UI.Rect("Particles", image.transform, 32, 32);
+            UI.Rect("Brush", holder, 32, 32).gameObject.SetActive(false);
+            cursor.EffectRect = UI.Rect("Effects", canvas.transform, 32, 32);
+            cursor.selectedCursor = UI.Sprite("Arrow");
+            cursor.handCursor = UI.Sprite("Hand");
+            cursor.handDragCursor = UI.Sprite("DragHand");
+            cursor.pen = cursor.marker = cursor.text = cursor.eraser = cursor.magnifier = cursor.peek = cursor.hide = cursor.earth = UI.Sprite("Tool");
+        }
+
         static Button Key(string name, Transform parent, string label, Vector2 at, Object target, string method, object argument = null)
         {
             var image = UI.Image(name, parent, 60, 60);
@@ -63,6 +90,85 @@ namespace Example
             k.field.onSelect.AddPersistentListener(keyboard, "SetCurrentInput", k.field);
             k.field.onSelect.AddPersistentListener(manager, "ShowKeyboard", k.field);
             return k;
+        }
+
+        // ---------------- class banners (the class selection screen of the home page) ----------------
+        public sealed class BannerScene
+        {
+            public ClassBannersManager manager; public ClassBannerCreator creator; public TMP_InputField nickname; public RawImage mainMenuCrest;
+            public Transform crests, colours, container, deleteHolder;
+            public GameObject create, edit, delete, start, ok, cancel, confirmDelete, cancelDelete;
+        }
+
+        public static BannerScene BuildClassBanners(params string[] crestNames)
+        {
+            var b = new BannerScene();
+            var canvas = UI.Canvas("ClassSelect_Canvas", 50);
+            var root = canvas.transform;
+            var manager = b.manager = UI.Fill("ClassSelect", root).gameObject.AddComponent<ClassBannersManager>();
+            manager.Canvas_ClassSelect = canvas;
+            manager.CrestIcons = crestNames.Select(n => (Texture)UI.Texture(n, 64, 80)).ToArray();
+            manager.BannerColors = new[] { new Color(0.9f, 0.2f, 0.2f), new Color(0.2f, 0.6f, 0.2f), new Color(0.2f, 0.3f, 0.9f) };
+            b.container = manager.Banner_Container = UI.Rect("BannerContainer", manager.transform, 1500, 700);
+            b.create = Key("CreateButton", manager.transform, "Create", new Vector2(-300, -450), manager, "CREATEButtonPressed").gameObject;
+            b.edit = Key("EditButton", manager.transform, "Edit", new Vector2(-100, -450), manager, "EDITButtonPressed").gameObject;
+            b.delete = Key("DeleteButton", manager.transform, "Delete", new Vector2(100, -450), manager, "DELETEButtonPressed").gameObject;
+            b.start = Key("StartButton", manager.transform, "Start", new Vector2(300, -450), manager, "StartButtonPressedToExit").gameObject;
+            manager.CreateButton = b.create; manager.EditButton = b.edit; manager.DeleteButton = b.delete; manager.StartButton = b.start;
+            b.mainMenuCrest = manager.MainMenuCrestIcon = UI.RawImage("MainMenuCrestIcon", root, 80, 100);
+
+            // the banner box: post-it / banner (the button) / crest icon / class name / nickname
+            var box = UI.Rect("BannerBox", null, 330, 340);
+            box.gameObject.AddComponent<ClassPostItController>();
+            var banner = UI.RawImage("Banner", box, 330, 340);
+            var bannerButton = banner.gameObject.AddComponent<BannerButton>();
+            bannerButton.GreyGradient = new TMP_ColorGradient(Color.gray);
+            bannerButton.OrangeGradient = new TMP_ColorGradient(new Color(1f, 0.5f, 0f));
+            var icon = UI.RawImage("Icon", banner.transform, 64, 80);
+            icon.gameObject.AddComponent<UIEffect>();
+            icon.raycastTarget = false;
+            UI.Text("Nickname", UI.Text("ClassName", icon.transform, "", 300, 50).transform, "", 300, 50).raycastTarget = false;
+            icon.GetComponentInChildren<TMP_Text>().raycastTarget = false;
+            var prefab = Host.Prefab(box.gameObject);
+            Scenes.Set(manager, "BannerBoxPrefab", prefab);
+
+            // create / edit panel: the preview spot, crest and colour pickers, nickname, OK and Cancel
+            var panel = UI.Image("CreateEditBannerPanel", root, 1200, 800).gameObject;
+            var creator = b.creator = panel.AddComponent<ClassBannerCreator>();
+            manager.CreateEditBannerPanel = panel;
+            creator.manager = manager;
+            creator.BannerBoxPrefab = prefab;
+            creator.BannerPos = UI.Rect("BannerPos", panel.transform, 330, 340);
+            creator.BannerContainer = b.container;
+            creator.GrayGradient = bannerButton.GreyGradient;
+            creator.OrangeGradient = bannerButton.OrangeGradient;
+            b.crests = UI.Rect("CrestIconContainer", panel.transform, 600, 100);
+            manager.CrestIconContainer = b.crests;
+            b.colours = UI.Rect("ColourContainer", panel.transform, 600, 100);
+            for (int i = 0; i < crestNames.Length; i++)
+                UI.RawImage(crestNames[i], b.crests, 60, 80).gameObject.AddComponent<CrestMiniIcon>().manager = creator;
+            for (int i = 0; i < manager.BannerColors.Length; i++)
+            {
+                var mini = UI.RawImage("Colour" + i, b.colours, 60, 60).gameObject.AddComponent<CrestMiniIcon>();
+                mini.manager = creator; mini.ButtonType = 1;
+            }
+            b.nickname = creator.inputField = manager.TMP_Nickname = UI.Add<TMP_InputField>("NicknameField", panel.transform, 400, 60);
+            b.nickname.textComponent = UI.Text("Text", b.nickname.transform, "", 400, 60);
+            b.nickname.onValueChanged.AddPersistentListener(creator, "InputFieldForNicknameUpdated");
+            b.ok = creator.OkButton = Key("OkButton", panel.transform, "OK", new Vector2(450, -350), creator, "OKButtonPressed").gameObject;
+            b.cancel = creator.CancelButton = Key("CancelButton", panel.transform, "Cancel", new Vector2(-450, -350), creator, "CancelButtonPressed").gameObject;
+            panel.SetActive(false);
+
+            // delete confirmation: the window holds the banner being deleted in its fifth child
+            var confirm = manager.DeleteConfirmationPanel = UI.Image("DeleteConfirmationPanel", root, 1920, 1080).gameObject;
+            var window = UI.Image("Window", confirm.transform, 600, 500).transform;
+            UI.Text("Question", window, "Delete this class?");
+            b.confirmDelete = Key("Yes", window, "Yes", new Vector2(-100, -200), manager, "DELETEBannerConfirmed").gameObject;
+            b.cancelDelete = Key("No", window, "No", new Vector2(100, -200), manager, "DELETEBannerCanceled").gameObject;
+            UI.Rect("Frame", window, 400, 400);
+            b.deleteHolder = UI.Rect("BannerHolder", window, 330, 340);
+            confirm.SetActive(false);
+            return b;
         }
     }
 }

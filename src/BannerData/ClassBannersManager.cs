@@ -225,7 +225,7 @@ public class ClassBannersManager : MonoBehaviour
         }
         if (!File.Exists(ClassStoredDetails_Static.SchoolClassDataPath + "/" + "SchoolClassesDetails" + ".txt"))
         {
-            File.Create(ClassStoredDetails_Static.SchoolClassDataPath + "/" + "SchoolClassesDetails" + ".txt");
+            File.Create(ClassStoredDetails_Static.SchoolClassDataPath + "/" + "SchoolClassesDetails" + ".txt").Dispose();
             extraDelayNeeded = true;
         } 
     }
