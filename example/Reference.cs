@@ -170,5 +170,39 @@ namespace Example
             confirm.SetActive(false);
             return b;
         }
+
+        // ---------------- class input table (a lesson page whose table is kept per class) ----------------
+        /// <summary>The module of a lesson page just built by Scenes.BuildPage (found by its title).</summary>
+        static Transform PageModule(string title)
+        {
+            Scenes.BuildPage(title);
+            return Object.FindObjectsByType<BlankLogic>(FindObjectsInactive.Include, FindObjectsSortMode.None)
+                .Last(l => l.GetComponentInChildren<TMP_Text>().text == title).transform;
+        }
+
+        /// <summary>A lesson page with a class table: rows of four cells and a delete control, an add-row button.</summary>
+        public static void BuildTablePage()
+        {
+            var module = PageModule("Class table");
+            var panel = UI.Image("TablePanel", module, 1200, 400);
+            var table = panel.gameObject.AddComponent<InputTableManager>();
+            var entries = UI.Rect("Entries", panel.transform, 1200, 300);
+            var row = UI.Rect("Row", entries, 1200, 40);
+            for (int i = 0; i < 4; i++)
+            {
+                var field = UI.Add<TMP_InputField>("Cell" + i, row, 250, 40);
+                field.GetComponent<RectTransform>().anchoredPosition = new Vector2(-450 + 260 * i, 0);
+                UI.Image("Background", field.transform, 250, 40);
+                field.textComponent = UI.Text("Text", field.transform, "", 250, 40);
+                field.textComponent.raycastTarget = false;
+            }
+            var delete = UI.Image("Delete", row, 40, 40);
+            delete.rectTransform.anchoredPosition = new Vector2(580, 0);
+            delete.gameObject.AddComponent<Button>().onClick.AddPersistentListener(table, "DeleteEntry", row.gameObject);
+            delete.gameObject.SetActive(false);
+            table.entriesParent = entries;
+            table.entriesParentpanel = panel.rectTransform;
+            Key("AddRow", panel.transform, "+", new Vector2(0, -180), table, "CreateEntry");
+        }
     }
 }
