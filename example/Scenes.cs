@@ -259,6 +259,7 @@ namespace Example
             BuildTimer(gm, buttons[(int)UIButton.Timer], interactionGroup);
             Media.AddToUI(ui, popUps, buttonsSetUp, whiteboard);
             Exercises1.AddCursor();
+            Reference.AddToUI(popUps, gm);
 
             // scene transition
             var fade = UI.Image("FadeToBlack", root, 1920, 1080);

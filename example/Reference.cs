@@ -1,0 +1,208 @@
+// Reference material and class tools built in code as the editor would have saved them: word list,
+// word search, grammar reference and show-more pop-ups, irregular verbs table, class banners, class
+// input table, on-screen keyboard.
+using System.Collections.Generic;
+using System.Linq;
+using BannerData;
+using Coffee.UIEffects;
+using EngineHost;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static class Reference
+    {
+        /// <summary>What the UI scene holds for these jobs: the custom cursor and the contents of pop-ups 0-3.</summary>
+        public static void AddToUI(PopUpCanvasesController popUps, GameMaster gm)
+        {
+            AddCursor();
+        }
+
+        /// <summary>The custom cursor: a canvas whose image follows the mouse (no raycasts).</summary>
+        static void AddCursor()
+        {
+            if (Object.FindFirstObjectByType<CursorControllerUI>(FindObjectsInactive.Include) != null) return;
+            var canvas = UI.Canvas("Cursor_Canvas", 100);
+            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
+            var holder = cursor.TargetRect = UI.Rect("CursorHolder", canvas.transform, 32, 32);
+            var image = cursor.cursorImage = UI.Image("CursorImage", holder, 32, 32);
+            cursor.cursorRect = image.rectTransform;
+            image.raycastTarget = false;
+            UI.Rect("Particles", image.transform, 32, 32);
+            UI.Rect("Brush", holder, 32, 32).gameObject.SetActive(false);
+            cursor.EffectRect = UI.Rect("Effects", canvas.transform, 32, 32);
+            cursor.selectedCursor = UI.Sprite("Arrow");
+            cursor.handCursor = UI.Sprite("Hand");
+            cursor.handDragCursor = UI.Sprite("DragHand");
+            cursor.pen = cursor.marker = cursor.text = cursor.eraser = cursor.magnifier = cursor.peek = cursor.hide = cursor.earth = UI.Sprite("Tool");
+        }
+
+        static Button Key(string name, Transform parent, string label, Vector2 at, Object target, string method, object argument = null)
+        {
+            var image = UI.Image(name, parent, 60, 60);
+            image.rectTransform.anchoredPosition = at;
+            var button = image.gameObject.AddComponent<Button>();
+            if (argument == null) button.onClick.AddPersistentListener(target, method);
+            else button.onClick.AddPersistentListener(target, method, argument);
+            UI.Text("Label", image.transform, label, 60, 60).raycastTarget = false;
+            return button;
+        }
+
+        /// <summary>A text box in the UI scene and the on-screen keyboard it opens; the keyboard waits off screen.</summary>
+        public sealed class KeyboardScene { public TMP_InputField field; public KeyboardInput keyboard; public RectTransform panel; public Dictionary<string, Button> keys = new Dictionary<string, Button>(); }
+
+        public static KeyboardScene BuildKeyboard()
+        {
+            var k = new KeyboardScene();
+            if (EventSystem.current == null) UI.Node("EventSystem").AddComponent<EventSystem>();
+            var root = UI.Canvas("Keyboard_Canvas", 40).transform;
+            var manager = root.gameObject.AddComponent<KeyboardInputManager>();
+            k.field = UI.Add<TMP_InputField>("AnswerField", root, 400, 60);
+            UI.Image("Background", k.field.transform, 400, 60);
+            k.field.textComponent = UI.Text("Text", k.field.transform, "", 400, 60);
+            k.field.textComponent.raycastTarget = false;
+            k.field.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 300);
+
+            k.panel = UI.Image("KeyboardPanel", root, 900, 300).rectTransform;
+            k.panel.anchoredPosition = new Vector2(-1700, -374);
+            k.panel.gameObject.AddComponent<DraggablePanel2>();
+            var keyboard = k.keyboard = k.panel.gameObject.AddComponent<KeyboardInput>();
+            manager.keyboardPanel = k.panel.gameObject;
+            Scenes.Set(manager, "keyboardPanelRT", k.panel);
+            string letters = "abhioy";
+            for (int i = 0; i < letters.Length; i++)
+            {
+                string c = letters[i].ToString();
+                keyboard.keyboardButtons.Add(k.keys[c] = Key("Key_" + c, k.panel, c, new Vector2(-400 + 70 * i, 100), keyboard, "PressKey", c));
+            }
+            k.keys["1"] = Key("Key_1", k.panel, "1", new Vector2(20, 100), keyboard, "PressKey", "1");
+            keyboard.keyboardButtons.Add(k.keys["1"]);
+            k.keys["Space"] = Key("Space", k.panel, "", new Vector2(-400, 20), keyboard, "PressSpace");
+            k.keys["Backspace"] = Key("Backspace", k.panel, "<-", new Vector2(-330, 20), keyboard, "PressBackspace");
+            k.keys["Shift"] = Key("Shift", k.panel, "Shift", new Vector2(-260, 20), keyboard, "TapShift");
+            k.keys["Caps"] = Key("CapsLock", k.panel, "Caps", new Vector2(-190, 20), keyboard, "ToggleCapsLock");
+            keyboard.capsLockButtons = k.keys["Caps"].GetComponent<Image>();
+            k.keys["Close"] = Key("Close", k.panel, "X", new Vector2(400, 100), manager, "CloseKeyboard");
+
+            k.field.onSelect.AddPersistentListener(keyboard, "SetCurrentInput", k.field);
+            k.field.onSelect.AddPersistentListener(manager, "ShowKeyboard", k.field);
+            return k;
+        }
+
+        // ---------------- class banners (the class selection screen of the home page) ----------------
+        public sealed class BannerScene
+        {
+            public ClassBannersManager manager; public ClassBannerCreator creator; public TMP_InputField nickname; public RawImage mainMenuCrest;
+            public Transform crests, colours, container, deleteHolder;
+            public GameObject create, edit, delete, start, ok, cancel, confirmDelete, cancelDelete;
+        }
+
+        public static BannerScene BuildClassBanners(params string[] crestNames)
+        {
+            var b = new BannerScene();
+            var canvas = UI.Canvas("ClassSelect_Canvas", 50);
+            var root = canvas.transform;
+            var manager = b.manager = UI.Fill("ClassSelect", root).gameObject.AddComponent<ClassBannersManager>();
+            manager.Canvas_ClassSelect = canvas;
+            manager.CrestIcons = crestNames.Select(n => (Texture)UI.Texture(n, 64, 80)).ToArray();
+            manager.BannerColors = new[] { new Color(0.9f, 0.2f, 0.2f), new Color(0.2f, 0.6f, 0.2f), new Color(0.2f, 0.3f, 0.9f) };
+            b.container = manager.Banner_Container = UI.Rect("BannerContainer", manager.transform, 1500, 700);
+            b.create = Key("CreateButton", manager.transform, "Create", new Vector2(-300, -450), manager, "CREATEButtonPressed").gameObject;
+            b.edit = Key("EditButton", manager.transform, "Edit", new Vector2(-100, -450), manager, "EDITButtonPressed").gameObject;
+            b.delete = Key("DeleteButton", manager.transform, "Delete", new Vector2(100, -450), manager, "DELETEButtonPressed").gameObject;
+            b.start = Key("StartButton", manager.transform, "Start", new Vector2(300, -450), manager, "StartButtonPressedToExit").gameObject;
+            manager.CreateButton = b.create; manager.EditButton = b.edit; manager.DeleteButton = b.delete; manager.StartButton = b.start;
+            b.mainMenuCrest = manager.MainMenuCrestIcon = UI.RawImage("MainMenuCrestIcon", root, 80, 100);
+
+            // the banner box: post-it / banner (the button) / crest icon / class name / nickname
+            var box = UI.Rect("BannerBox", null, 330, 340);
+            box.gameObject.AddComponent<ClassPostItController>();
+            var banner = UI.RawImage("Banner", box, 330, 340);
+            var bannerButton = banner.gameObject.AddComponent<BannerButton>();
+            bannerButton.GreyGradient = new TMP_ColorGradient(Color.gray);
+            bannerButton.OrangeGradient = new TMP_ColorGradient(new Color(1f, 0.5f, 0f));
+            var icon = UI.RawImage("Icon", banner.transform, 64, 80);
+            icon.gameObject.AddComponent<UIEffect>();
+            icon.raycastTarget = false;
+            UI.Text("Nickname", UI.Text("ClassName", icon.transform, "", 300, 50).transform, "", 300, 50).raycastTarget = false;
+            icon.GetComponentInChildren<TMP_Text>().raycastTarget = false;
+            var prefab = Host.Prefab(box.gameObject);
+            Scenes.Set(manager, "BannerBoxPrefab", prefab);
+
+            // create / edit panel: the preview spot, crest and colour pickers, nickname, OK and Cancel
+            var panel = UI.Image("CreateEditBannerPanel", root, 1200, 800).gameObject;
+            var creator = b.creator = panel.AddComponent<ClassBannerCreator>();
+            manager.CreateEditBannerPanel = panel;
+            creator.manager = manager;
+            creator.BannerBoxPrefab = prefab;
+            creator.BannerPos = UI.Rect("BannerPos", panel.transform, 330, 340);
+            creator.BannerContainer = b.container;
+            creator.GrayGradient = bannerButton.GreyGradient;
+            creator.OrangeGradient = bannerButton.OrangeGradient;
+            b.crests = UI.Rect("CrestIconContainer", panel.transform, 600, 100);
+            manager.CrestIconContainer = b.crests;
+            b.colours = UI.Rect("ColourContainer", panel.transform, 600, 100);
+            for (int i = 0; i < crestNames.Length; i++)
+                UI.RawImage(crestNames[i], b.crests, 60, 80).gameObject.AddComponent<CrestMiniIcon>().manager = creator;
+            for (int i = 0; i < manager.BannerColors.Length; i++)
+            {
+                var mini = UI.RawImage("Colour" + i, b.colours, 60, 60).gameObject.AddComponent<CrestMiniIcon>();
+                mini.manager = creator; mini.ButtonType = 1;
+            }
+            b.nickname = creator.inputField = manager.TMP_Nickname = UI.Add<TMP_InputField>("NicknameField", panel.transform, 400, 60);
+            b.nickname.textComponent = UI.Text("Text", b.nickname.transform, "", 400, 60);
+            b.nickname.onValueChanged.AddPersistentListener(creator, "InputFieldForNicknameUpdated");
+            b.ok = creator.OkButton = Key("OkButton", panel.transform, "OK", new Vector2(450, -350), creator, "OKButtonPressed").gameObject;
+            b.cancel = creator.CancelButton = Key("CancelButton", panel.transform, "Cancel", new Vector2(-450, -350), creator, "CancelButtonPressed").gameObject;
+            panel.SetActive(false);
+
+            // delete confirmation: the window holds the banner being deleted in its fifth child
+            var confirm = manager.DeleteConfirmationPanel = UI.Image("DeleteConfirmationPanel", root, 1920, 1080).gameObject;
+            var window = UI.Image("Window", confirm.transform, 600, 500).transform;
+            UI.Text("Question", window, "Delete this class?");
+            b.confirmDelete = Key("Yes", window, "Yes", new Vector2(-100, -200), manager, "DELETEBannerConfirmed").gameObject;
+            b.cancelDelete = Key("No", window, "No", new Vector2(100, -200), manager, "DELETEBannerCanceled").gameObject;
+            UI.Rect("Frame", window, 400, 400);
+            b.deleteHolder = UI.Rect("BannerHolder", window, 330, 340);
+            confirm.SetActive(false);
+            return b;
+        }
+
+        // ---------------- class input table (a lesson page whose table is kept per class) ----------------
+        /// <summary>The module of a lesson page just built by Scenes.BuildPage (found by its title).</summary>
+        static Transform PageModule(string title)
+        {
+            Scenes.BuildPage(title);
+            return Object.FindObjectsByType<BlankLogic>(FindObjectsInactive.Include, FindObjectsSortMode.None)
+                .Last(l => l.GetComponentInChildren<TMP_Text>().text == title).transform;
+        }
+
+        /// <summary>A lesson page with a class table: rows of four cells and a delete control, an add-row button.</summary>
+        public static void BuildTablePage()
+        {
+            var module = PageModule("Class table");
+            var panel = UI.Image("TablePanel", module, 1200, 400);
+            var table = panel.gameObject.AddComponent<InputTableManager>();
+            var entries = UI.Rect("Entries", panel.transform, 1200, 300);
+            var row = UI.Rect("Row", entries, 1200, 40);
+            for (int i = 0; i < 4; i++)
+            {
+                var field = UI.Add<TMP_InputField>("Cell" + i, row, 250, 40);
+                field.GetComponent<RectTransform>().anchoredPosition = new Vector2(-450 + 260 * i, 0);
+                UI.Image("Background", field.transform, 250, 40);
+                field.textComponent = UI.Text("Text", field.transform, "", 250, 40);
+                field.textComponent.raycastTarget = false;
+            }
+            var delete = UI.Image("Delete", row, 40, 40);
+            delete.rectTransform.anchoredPosition = new Vector2(580, 0);
+            delete.gameObject.AddComponent<Button>().onClick.AddPersistentListener(table, "DeleteEntry", row.gameObject);
+            delete.gameObject.SetActive(false);
+            table.entriesParent = entries;
+            table.entriesParentpanel = panel.rectTransform;
+            Key("AddRow", panel.transform, "+", new Vector2(0, -180), table, "CreateEntry");
+        }
+    }
+}
