@@ -172,6 +172,44 @@ namespace Example
             AvatarPanel(module, "Lions", "Eagles", "Sharks", "Wolves");
         }
 
+        // ---------------- J43 grammar quiz with coins ----------------
+        public static void BuildGrammarQuiz(Transform module)
+        {
+            var quiz = UI.Fill("GrammarQuiz", module).gameObject.AddComponent<QuizGrammarGame>();
+            quiz.quizTextFile = new TextAsset("Choose the past of 'go'.\n$goed$went$gone$goen_1\n\nChoose the plural of 'mouse'.\n$mouses$mousen$mousies$mice_3\n");
+            quiz.Image1 = new Sprite[0];
+            quiz.TimeBetweenQuestions = 1;
+            quiz.selectedSound = UI.Clip("Select", 0.2f);
+
+            var components = quiz.QuizComponents = Panel("QuizComponents", quiz.transform, false);
+            quiz.theQuestion = At(UI.Text("Question", components.transform, "", 1200, 80), 0, 300);
+            quiz.theSentence = At(UI.Text("Sentence", components.transform, "", 1200, 80), 0, 200);
+            quiz.imageHolder = At(UI.Image("ImageHolder", components.transform, 300, 200), 0, 0);
+            quiz.QuestionIndicator = At(UI.Text("QuestionIndicator", components.transform, "", 80, 80), -800, 300);
+            quiz.AnswerText = AnswerButtons(components.transform, 4, b => b.quizGrammar = quiz);
+            quiz.delayBar = DelayBar(components.transform);
+
+            var lives = quiz.lifeImagesContainer = At(UI.Rect("Lives", quiz.transform, 300, 100), 700, 420);
+            for (int i = 0; i < 3; i++) At(UI.Image("Life" + i, lives, 80, 80), -100 + i * 100, 0);
+            var counter = At(UI.Text("Coins", quiz.transform, "0", 200, 80), 700, 320);
+            quiz.scoreCounter = counter.gameObject.AddComponent<VisuallyIncreaseTextCounter>();
+            quiz.scoreCounter.goUpByAHundread = true;
+
+            quiz.celebrationCanvas = UI.Fill("CelebrationCanvas", quiz.transform).gameObject.AddComponent<Canvas>();
+            quiz.celebrationCanvas.enabled = false;
+            var coins = quiz.dropCoins = quiz.celebrationCanvas.gameObject.AddComponent<DK_MoveSwarmOnCurve>();
+            var curve = UI.Rect("Curve", quiz.celebrationCanvas.transform).gameObject.AddComponent<SumBezierCurves>();
+            var segment = UI.Rect("Segment", curve.transform);
+            for (int i = 0; i < 4; i++) At(UI.Rect("Point" + i, segment), -600 + i * 400, 500 - i * 300);
+            coins.curves = new[] { curve };
+            coins.spawn = Enumerable.Range(0, 6).Select(i => UI.Image("Coin" + i, quiz.celebrationCanvas.transform, 40, 40).gameObject).ToArray();
+
+            quiz.endGameMessage = At(UI.Text("EndGameMessage", quiz.transform, "", 1000, 100), 0, 100);
+            quiz.endGameMessage.gameObject.SetActive(false);
+            quiz.StartingUIComponents = Panel("StartingUI", quiz.transform);
+            At(UI.Image("StartQuiz", quiz.StartingUIComponents.transform, 300, 100), 0, -100).gameObject.AddComponent<Button>().onClick.AddPersistentListener(quiz, "StartGamePressed");
+        }
+
         // ---------------- J44 personality test ----------------
         public static void BuildPersonalityTest(Transform module)
         {
