@@ -260,6 +260,7 @@ namespace Example
             Media.AddToUI(ui, popUps, buttonsSetUp, whiteboard);
             Exercises1.AddCursor();
             Reference.AddToUI(popUps, gm);
+            Games1.AddCursor();
 
             // scene transition
             var fade = UI.Image("FadeToBlack", root, 1920, 1080);
