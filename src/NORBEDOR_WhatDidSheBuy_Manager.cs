@@ -191,7 +191,7 @@ public class NORBEDOR_WhatDidSheBuy_Manager : MonoBehaviour
                 StartCoroutine(FillImageGradually(unloadImage));
             }
 
-            itemButtons[0].GetComponentInChildren<Image>().fillAmount = 1;
+            itemButtons[index].GetComponentInChildren<Image>().fillAmount = 1;
 
             ShowMessage("Button " + (index + 1) + " clicked!");
             UpdateItemCountText();

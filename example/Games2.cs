@@ -1,0 +1,349 @@
+// Game pages built in code with the fields the editor would set: NORBEDOR games, voice games, TTF
+// games and small games, each group on one lesson page whose module holds the games side by side.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Coffee.UIEffects;
+using EngineHost;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace Example
+{
+    public static class Games2
+    {
+        /// <summary>Registers a lesson page whose module (BlankLogic) holds what games builds; returns its build index.</summary>
+        public static int RegisterPage(string name, Action<Transform> games) =>
+            Host.RegisterScene(Scenes.LessonFolder + name + ".unity", () =>
+            {
+                // the page structure of Scenes.BuildPage: scroll area, drawing surface, scroll bar
+                var pm = UI.Node("PageManager").AddComponent<PageManager>();
+                var canvas = UI.Canvas("Game_canvas");
+                var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", canvas.transform);
+                var view = UI.Fill("ScrollView", area);
+                var scroll = view.gameObject.AddComponent<ScrollRect>();
+                var content = UI.Rect("Content", view, 1920, 1080);
+                scroll.content = content;
+                scroll.viewport = view;
+                var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, 1080);
+                drawArea.gameObject.AddComponent<DrawSurface2>();
+                pm.DrawAreaScrolable = drawArea.gameObject;
+                var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
+                UI.Rect("Track", bar, 30, 1080);
+                UI.Rect("Arrows", bar, 30, 1080);
+                scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
+                pm.GameCanvasScrollBar = bar.gameObject;
+                var module = UI.Fill("Module", content);
+                module.gameObject.AddComponent<BlankLogic>();
+                pm.ModuleOfTask = module.gameObject;
+                pm.GoUpCaption = name;
+                games(module);
+            });
+
+        /// <summary>Starts the program and opens the page through the GameMaster.</summary>
+        public static bool StartOn(int page)
+        {
+            if (!Scenes.StartProgram()) return false;
+            Scenes.UIObjects.gameMaster.LoadSceneById(page);
+            return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
+        }
+
+        public static GameObject Find(string name) =>
+            Object.FindObjectsByType<Transform>(FindObjectsInactive.Include, FindObjectsSortMode.None).First(t => t.name == name).gameObject;
+        public static T Find<T>(string name) where T : Component => Find(name).GetComponent<T>();
+        public static string Text(string name) => Find<TMP_Text>(name).text;
+        public static bool Active(string name) => Find(name).activeInHierarchy;
+
+        // ---------------- building blocks ----------------
+        static void S(object component, string field, object value) => Scenes.Set(component, field, value);
+
+        static GameObject Obj(string name, Transform parent, bool active = true)
+        {
+            var go = UI.Rect(name, parent).gameObject;
+            go.SetActive(active);
+            return go;
+        }
+
+        static Button Btn(string name, Transform parent, bool active = true)
+        {
+            var img = UI.Image(name, parent, 100, 60);
+            var b = img.gameObject.AddComponent<Button>();
+            b.targetGraphic = img;
+            b.gameObject.SetActive(active);
+            return b;
+        }
+
+        static Image Filled(string name, Transform parent)
+        {
+            var img = UI.Image(name, parent);
+            img.type = Image.Type.Filled;
+            img.fillAmount = 0f;
+            return img;
+        }
+
+        static T Game<T>(string name, Transform parent, bool withSAMaster = false) where T : Component
+        {
+            var go = UI.Rect(name, parent, 1920, 1080).gameObject;
+            if (withSAMaster) { go.AddComponent<AudioSource>(); go.AddComponent<SAMaster>(); }
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>The end-of-game panel of a page (no character pictures).</summary>
+        static CelebrationManager Celebration(Transform parent)
+        {
+            var c = UI.Node("Celebration", parent).AddComponent<CelebrationManager>();
+            var panel = UI.Image("CelebrationPanel", parent, 800, 600);
+            S(c, "characterImage", UI.Image("CelebrationCharacter", panel.transform));
+            S(c, "messageTMP", UI.Text("CelebrationMessage", panel.transform));
+            S(c, "celebrationPanel", panel.gameObject);
+            panel.gameObject.SetActive(false);
+            return c;
+        }
+
+        // ---------------- J46 NORBEDOR games ----------------
+        public static void Norbedor(Transform module)
+        {
+            var celebration = Celebration(module);
+            SpotTheWords(module);
+            SpotTheHobbies(module);
+            GiveDirections(module);
+            CreateYourOwnStory(module);
+            FunAtTheFair(module);
+            WhatDidSheBuy(module, celebration);
+            WhosWho(module);
+            WhatToWear(module, celebration);
+        }
+
+        static void SpotTheWords(Transform parent)
+        {
+            var m = Game<NORBEDORCanYouSpotTheWords_Manager>("SpotWords", parent);
+            var hidden = Obj("SpotWordsHidden", m.transform, false);
+            var words = new List<Button>();
+            for (int i = 0; i < 3; i++)
+            {
+                var b = Btn("Word" + i, hidden.transform);
+                Filled("WordFill" + i, b.transform);
+                words.Add(b);
+            }
+            var begin = Btn("SpotWordsBegin", m.transform);
+            begin.onClick.AddPersistentListener(m, "BeginGame");
+            var remaining = Obj("SpotWordsRemaining", m.transform, false);
+            S(m, "Hidden", hidden);
+            S(m, "buttonBegin", begin.gameObject);
+            S(m, "titleInformationGame", Obj("SpotWordsTitle", m.transform));
+            S(m, "Remaining", remaining);
+            S(m, "buttonsHidden", words);
+            S(m, "remainingItemsText", UI.Text("SpotWordsText", remaining.transform));
+        }
+
+        /// <summary>Twelve hidden hobbies (the count the manager starts from), each with its scroll position for hints.</summary>
+        public static NORBEDOR_CanYouSpotTheHobbies_Manager SpotTheHobbies(Transform parent)
+        {
+            var m = Game<NORBEDOR_CanYouSpotTheHobbies_Manager>("Hobbies", parent);
+            var container = Obj("HobbiesContainer", m.transform, false);
+            var buttons = new List<Button>();
+            for (int i = 0; i < 12; i++)
+            {
+                var b = Btn("Hobby" + i, container.transform);
+                Filled("HobbyFill" + i, b.transform);
+                b.gameObject.AddComponent<UIShadow>().enabled = false;
+                buttons.Add(b);
+            }
+            var start = Btn("HobbiesStart", m.transform);
+            S(m, "buttons", buttons);
+            S(m, "targetValues", Enumerable.Range(0, 12).Select(i => i / 12f).ToList());
+            S(m, "scrollbar", UI.Add<Scrollbar>("HobbiesScrollbar", m.transform));
+            S(m, "textRemainingHobbyItems", UI.Text("HobbiesText", m.transform));
+            S(m, "hintButton", Btn("HobbiesHint", m.transform));
+            S(m, "startGame", start);
+            S(m, "suspects_container_Hidden_Hobbies", container);
+            S(m, "remainingHoppiItems", Obj("HobbiesRemaining", m.transform, false));
+            S(m, "hintInFormation", Obj("HobbiesHintInfo", m.transform, false));
+            S(m, "titleInfo", Obj("HobbiesTitle", m.transform));
+            return m;
+        }
+
+        static void GiveDirections(Transform parent)
+        {
+            // the step manager: a walker goes through two pivots, turning before the second
+            var m = Game<NORBEDOR_CanYouGiveDirectionsManager>("Directions", parent);
+            var walker = UI.Image("Walker", m.transform, 40, 40);
+            var p1 = UI.Rect("Pivot1", m.transform, 10, 10);
+            p1.localPosition = new Vector3(200, 0, 0);
+            var p2 = UI.Rect("Pivot2", m.transform, 10, 10);
+            p2.localPosition = new Vector3(200, 300, 0);
+            var go = Btn("GoStraightOn", m.transform);
+            var next = Btn("TurnLeft", m.transform, false);
+            next.image.raycastTarget = false;
+            S(m, "steps", new[]
+            {
+                new Step
+                {
+                    animatedObject = walker.gameObject, pivotPoints = new[] { p1, p2 }, moveButton = go,
+                    buttonsObjects = new List<GameObject> { next.gameObject }, disablebuttonsObjects = new List<GameObject> { go.gameObject },
+                    rotationIndices = new[] { 1 }, targetRotations = new[] { new Vector3(0, 0, 90) }
+                }
+            });
+            S(m, "yourButton", Btn("TaxiButton", m.transform));
+
+            // the route manager: the taxi follows route A's Bezier curve and the scrollbar follows it
+            var taxi = UI.Image("Taxi", m.transform, 60, 30).gameObject.AddComponent<NORBEDOR_CanYouGiveDirectionsManagers>();
+            var points = new List<Transform>();
+            foreach (var (x, y) in new[] { (0f, 0f), (300f, 300f), (600f, 0f) })
+            {
+                var p = UI.Rect("RoutePoint" + points.Count, m.transform, 10, 10);
+                p.localPosition = new Vector3(x, y, 0);
+                points.Add(p);
+            }
+            var nextStop = Btn("NextStop", m.transform);
+            nextStop.image.raycastTarget = false;
+            S(taxi, "controlPointsA", points);
+            S(taxi, "duration", 15f);
+            S(taxi, "speedScrollBar", 15f);
+            S(taxi, "startButton", Btn("RouteA", m.transform));
+            S(taxi, "scrollbar", UI.Add<Scrollbar>("RouteScrollbar", m.transform));
+            S(taxi, "startValueA", 1f);
+            S(taxi, "endValueA", 0.4f);
+            S(taxi, "errorPath", Obj("ErrorPath", m.transform, false));
+            S(taxi, "ShowArrowPointsButton", new List<GameObject> { Obj("ArrowPoints", m.transform, false) });
+            S(taxi, "enableRayCastNextButtons", new List<Button> { nextStop });
+            S(taxi, "enableArrow", true);
+            S(taxi, "activateObjectsFootPrint", new List<ActivateObjectsFootPrint>());
+        }
+
+        static void CreateYourOwnStory(Transform parent)
+        {
+            var m = Game<NORBEDOR_CreateYourOwnStoryManager>("Story", parent);
+            NORBEDOR_CreateYourOwnStoryManager.StepCards Card(int id, string info, string story, params int[] targets)
+            {
+                var card = Obj("Card" + id, m.transform);
+                int n = Math.Max(1, targets.Length);
+                return new NORBEDOR_CreateYourOwnStoryManager.StepCards
+                {
+                    ids_cards = id, informationCard = info, story = story, cardContainer = card,
+                    buttonCard = Enumerable.Range(0, n).Select(i => Btn("Card" + id + "Button" + i, card.transform)).ToList(),
+                    targetCardIds = targets.ToList(), isEndingButton = targets.Length == 0 ? new List<bool> { true } : new List<bool>()
+                };
+            }
+            S(m, "stepCards", new[]
+            {
+                Card(1, "Ben wakes up late.", "", 2, 3),
+                Card(2, "He runs to the bus.", "He gets to school on time."),
+                Card(3, "He walks to school.", "He is late for his test.")
+            });
+            var ending = Obj("Ending", m.transform);
+            UI.Text("EndingText", Obj("EndingPage", ending.transform).transform).gameObject.SetActive(false);
+            S(m, "endingText", ending);
+            S(m, "informationPanel", Obj("StoryInformation", m.transform));
+            S(m, "startGame", Obj("StoryStart", m.transform));
+            S(m, "theFisrtcard", Obj("StoryFirstCard", m.transform));
+        }
+
+        static void FunAtTheFair(Transform parent)
+        {
+            var m = Game<NORBEDOR_FunAtTheFair_Manager>("Fair", parent, true);
+            NORBEDOR_FunAtTheFair_Manager.ButtonData Market(string name, float minutes, params float[] costs)
+            {
+                var market = Obj(name, m.transform, false);
+                return new NORBEDOR_FunAtTheFair_Manager.ButtonData
+                {
+                    Market = market, time = minutes, costs = costs.ToList(),
+                    buttons = costs.Select((c, i) => Btn(name + "Buy" + i, market.transform, false)).ToList(),
+                    closeButtons = costs.Select((c, i) => Btn(name + "Return" + i, market.transform, false)).ToList()
+                };
+            }
+            S(m, "activatedButtonsSpots", new List<NORBEDOR_FunAtTheFair_Manager.ButtonData> { Market("Rides", 60, 20, 10), Market("Food", 90, 25) });
+            S(m, "ButtonbtnAtTheFairStarGame", Btn("FairStart", m.transform));
+            S(m, "IntroGame", Obj("FairIntro", m.transform));
+            S(m, "costText", UI.Text("FairPounds", m.transform));
+            S(m, "timeText", UI.Text("FairHours", m.transform));
+            S(m, "purchaseText", Obj("FairPurchase", m.transform, false));
+        }
+
+        static void WhatDidSheBuy(Transform parent, CelebrationManager celebration)
+        {
+            var m = Game<NORBEDOR_WhatDidSheBuy_Manager>("Shopping", parent, true);
+            var items = Obj("ShoppingItems", m.transform, false);
+            m.itemButtons = new List<Button>();
+            for (int i = 0; i < 3; i++)
+            {
+                var b = Btn("ShopItem" + i, items.transform);
+                b.image.sprite = UI.Sprite("Groceries" + i, 130, 65);
+                b.image.type = Image.Type.Filled;
+                b.image.fillAmount = 0f;
+                m.itemButtons.Add(b);
+            }
+            var wrong = Btn("WrongItem", items.transform);
+            wrong.gameObject.AddComponent<UIShadow>();
+            m.wrongItemButtons = new List<Button> { wrong };
+            m.Images = new List<Image> { UI.Image("Bought0", m.transform), UI.Image("Bought1", m.transform) };
+            m.messageText = UI.Text("ShoppingMessage", m.transform);
+            m.itemCountText = UI.Text("ShoppingCount", m.transform);
+            var timerGo = Obj("ShoppingTimer", m.transform, false);
+            m.TTF_countdownTimer = timerGo.AddComponent<TTF_CountdownTimer>();
+            S(m.TTF_countdownTimer, "timerText", UI.Text("ShoppingTime", timerGo.transform));
+            S(m.TTF_countdownTimer, "timeRemaining", 5f);
+            S(m, "_strat", Btn("ShoppingStart", m.transform));
+            S(m, "_title", Obj("ShoppingTitle", m.transform));
+            S(m, "_titlemask", Obj("ShoppingTitleMask", m.transform));
+            S(m, "_CountdownTimer", timerGo);
+            S(m, "setUpImageItems", items);
+            S(m, "celebrationManager", celebration);
+        }
+
+        static void WhosWho(Transform parent)
+        {
+            var m = Game<NORBEDOR_WhosWho_Manager>("WhosWho", parent, true);
+            var slots = new List<DragAndDropSlot>();
+            for (int i = 0; i < 3; i++)
+            {
+                var slot = UI.Image("WhoSlot" + i, m.transform).gameObject.AddComponent<DragAndDropSlot>();
+                slot.correctID = i;
+                slots.Add(slot);
+            }
+            S(m, "dragAndDropSlots", slots);
+            S(m, "ActiveSlots", new List<ActiveSlotThisRound> { new ActiveSlotThisRound { Slot = { 0 } }, new ActiveSlotThisRound { Slot = { 1, 2 } } });
+            S(m, "mustBeEmptySlot", new List<int> { 0, 1, 2 });
+            S(m, "clues", new List<string> { "Anna wears glasses.", "Tom and Kate sit next to Anna." });
+            S(m, "clueTMP", UI.Text("WhoClue", m.transform));
+            var start = Btn("WhoStart", m.transform);
+            start.onClick.AddPersistentListener(m, "StartGame");
+            S(m, "startGame", start.gameObject);
+            S(m, "whitePanel", Obj("WhoWhitePanel", m.transform));
+            S(m, "buttonNext", Obj("WhoNext", m.transform));
+            S(m, "FloatingPanel", Obj("WhoFloating", m.transform, false));
+            S(m, "iconTitle", Obj("WhoTitle", m.transform));
+            m.mySAButton = Btn("WhoSampleAnswer", m.transform).gameObject.AddComponent<SAButton>();
+            m.VerticalScrollBar1 = UI.Add<Scrollbar>("WhoScrollbar", m.transform);
+            m.ColoringFrame = UI.Image("WhoFrame", m.transform);
+            m.TMPClueNumber = UI.Text("WhoClueNumber", m.transform);
+        }
+
+        static void WhatToWear(Transform parent, CelebrationManager celebration)
+        {
+            var m = Game<NORBEDOR_WhatToWear_Manager>("Wardrobe", parent);
+            NORBEDOR_WhatToWear_Manager.OutfitSlot Slot(string category)
+            {
+                var icon = UI.Image(category + "Slot", m.transform);
+                icon.enabled = false;
+                return new NORBEDOR_WhatToWear_Manager.OutfitSlot { category = category, icon = icon };
+            }
+            m.outfitSlots = new List<NORBEDOR_WhatToWear_Manager.OutfitSlot> { Slot("Top"), Slot("Bottom") };
+            m.likes = new List<Tag> { Tag.striped_shirts, Tag.denim };
+            m.dislikes = new List<Tag> { Tag.ties };
+            m.myTexts = new List<TMP_Text> { UI.Text("Like0", m.transform), UI.Text("Like1", m.transform) };
+            m.dislikeTexts = new List<TMP_Text> { UI.Text("Dislike0", m.transform) };
+            S(m, "celebrationManager", celebration);
+            foreach (var (name, category, tags) in new[] { ("StripedShirt", "Top", new[] { Tag.striped_shirts }), ("ShirtAndTie", "Top", new[] { Tag.striped_shirts, Tag.ties }), ("Jeans", "Bottom", new[] { Tag.denim, Tag.blue }) })
+            {
+                var img = UI.Image(name, m.transform);
+                img.sprite = UI.Sprite(name);
+                var item = img.gameObject.AddComponent<TTF_ClothingItem>();
+                item.category = category;
+                item.itemTag = tags.ToList();
+            }
+        }
+    }
+}
