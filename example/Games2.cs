@@ -345,5 +345,72 @@ namespace Example
                 item.itemTag = tags.ToList();
             }
         }
+
+        // ---------------- J47 voice games ----------------
+        /// <summary>The custom cursor of the UI scene (CursorControllerUI and the objects CursorControllerStatic reaches).</summary>
+        public static void AddCursor()
+        {
+            var canvas = UI.Canvas("Cursor_Canvas", 100);
+            canvas.GetComponent<GraphicRaycaster>().enabled = false;
+            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
+            var target = UI.Rect("CursorTarget", canvas.transform, 32, 32);
+            cursor.TargetRect = cursor.cursorRect = target;
+            cursor.cursorImage = UI.Image("CursorImage", target, 32, 32);
+            UI.Rect("CursorParticles", cursor.cursorImage.transform, 32, 32);
+            UI.Image("PaintBrush", target, 32, 32).gameObject.SetActive(false);
+            cursor.EffectRect = UI.Rect("CursorEffects", canvas.transform, 32, 32);
+            cursor.selectedCursor = cursor.handCursor = cursor.handDragCursor = UI.Sprite("Arrow", 32, 32);
+        }
+
+        /// <summary>Name it: the hobbies picture, whose first three hobbies are named aloud, with the microphone panel.</summary>
+        public static void Voice(Transform module)
+        {
+            var hobbies = SpotTheHobbies(module);
+            var container = hobbies.transform.Find("HobbiesContainer");
+            container.gameObject.SetActive(true);
+
+            var m = Game<NameItManager>("NameIt", module);
+            m.OSVersionText = UI.Text("OSVersion", m.transform);
+            m.descriptionText = UI.Text("NameItDescription", m.transform);
+            m.MicrophoneConnected = UI.Text("MicrophoneConnected", m.transform);
+            m.ObjectTextLabel = UI.Text("ObjectName", m.transform);
+            m.ObjectsLeftText = UI.Text("ObjectsLeft", m.transform);
+            m.NumberOfObjects = 3;
+            m.NoMicInGameMsg = Obj("NoMicInGame", m.transform, false);
+            m.CelebrationCanvas = Obj("NameItCelebration", m.transform, false);
+            m.micInfo = Obj("MicInfo", m.transform, false);
+            m.objectsContainer = container;
+
+            // the recogniser: every IVoiceActions beside it gives its words
+            var voice = UI.Node("VoiceRecognition", m.transform);
+            voice.tag = "VoiceRecognition";
+            voice.AddComponent<AudioSource>().clip = UI.Clip("Pop", 0.5f);
+            var actions = voice.AddComponent<NameAndDissapearVoiceActions>();
+            actions.VoiceWords = new[] { "guitar", "chess", "piano" };
+            actions.targets = Enumerable.Range(0, 3).Select(i => container.GetChild(i).gameObject).ToList();
+            actions.hobbiesManager = hobbies;
+            actions.nameItManager = m;
+            voice.AddComponent<VoiceRecognition>();
+
+            // the microphone buttons: 0 the mic, 1 the panel whose first image is the single-use button
+            var mic = Obj("MicButtons", m.transform, false).AddComponent<MicButtonController>();
+            UI.Image("Mic", mic.transform);
+            var panel = UI.Rect("MicPanel", mic.transform);
+            UI.Image("SingleUse", panel).gameObject.AddComponent<Button>().onClick.AddPersistentListener(mic, "SingleUseMicButtonPressed");
+            mic.AlwaysOnImage = UI.Image("AlwaysOn", panel);
+            mic.AlwaysOnImage.gameObject.AddComponent<Button>().onClick.AddPersistentListener(mic, "AlwayOnButtonPressed");
+            mic.AlwaysOnGreen = UI.Sprite("AlwaysOnGreen");
+            mic.AlwaysOnBlue = mic.AlwaysOnImage.sprite = UI.Sprite("AlwaysOnBlue");
+            mic.GreenLoad = Filled("GreenLoad", panel);
+            mic.starRotator = UI.Rect("StarRotator", panel);
+            UI.Rect("Star", mic.starRotator);
+            mic.starRotator.gameObject.SetActive(false);
+            S(m, "micButtonController", mic.gameObject);
+
+            var start = Btn("NameItStart", m.transform, false);
+            start.onClick.AddPersistentListener(m, "GameStarted");
+            start.onClick.AddPersistentListener(m, "EnableActivateMicButtonController");
+            m.submitButton = start.gameObject;
+        }
     }
 }

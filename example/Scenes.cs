@@ -257,6 +257,7 @@ namespace Example
             notePad.ConfirmationCanvas.enabled = false;
 
             BuildTimer(gm, buttons[(int)UIButton.Timer], interactionGroup);
+            Games2.AddCursor();
 
             // scene transition
             var fade = UI.Image("FadeToBlack", root, 1920, 1080);
