@@ -412,5 +412,262 @@ namespace Example
             start.onClick.AddPersistentListener(m, "EnableActivateMicButtonController");
             m.submitButton = start.gameObject;
         }
+
+        // ---------------- J48 TTF games ----------------
+        public static void Ttf(Transform module)
+        {
+            var celebration = Celebration(module);
+            AirportMaze(module, celebration);
+            DecodeTheMess(module);
+            RescueZoe(module);
+            var spot = Game<TTF_CanYouSpotTheHiddenItems>("HiddenItems", module);
+            var hidden = new List<Button>();
+            var icons = new List<GameObject>();
+            for (int i = 0; i < 2; i++)
+            {
+                var b = Btn("HiddenItem" + i, spot.transform);
+                Filled("HiddenFill" + i, b.transform);
+                hidden.Add(b);
+                icons.Add(Obj("ItemIcon" + i, spot.transform));
+                Obj("ItemIconTick" + i, icons[i].transform, false);
+            }
+            S(spot, "buttonsHidden", hidden);
+            S(spot, "itemIcons", icons);
+            var clues = Game<TTF_CloseCluse>("CloseClues", module, true);
+            S(clues, "suspects", new[] { Obj("CloseSuspect0", clues.transform, false), Obj("CloseSuspect1", clues.transform, false) });
+            S(clues, "openButton", Btn("OpenSuspects", clues.transform));
+            S(clues, "clues", Obj("CloseCluesPanel", clues.transform));
+            SafetyFirst(module, celebration);
+            Whodunnit(module);
+            MrsMagpie(module);
+            LetsPlay(module);
+            KookyCornerRaces(module);
+            var timer = Obj("Countdown", module, false);
+            S(timer.AddComponent<TTF_CountdownTimer>(), "timerText", UI.Text("CountdownText", timer.transform));
+            S(timer.GetComponent<TTF_CountdownTimer>(), "timeRemaining", 3f);
+            Btn("CountdownStart", module).onClick.AddPersistentListener(timer, "SetActive", true);
+        }
+
+        /// <summary>Five checkpoints (the manager's answers 3, 4, 0, 2, 1), each with three direction arrows and a footstep trail.</summary>
+        static void AirportMaze(Transform parent, CelebrationManager celebration)
+        {
+            var m = Game<TTF_AirportMazeManager>("Airport", parent, true);
+            var card = Obj("AirportCard", m.transform, false);
+            var highlights = new List<GameObject>();
+            var arrows = new List<GameObject>();
+            var steps = new List<GameObject>();
+            for (int i = 0; i < 5; i++)
+            {
+                highlights.Add(Obj("Checkpoint" + i, m.transform));
+                Obj("CheckpointTick" + i, highlights[i].transform, false);
+                arrows.Add(Obj("Arrows" + i, m.transform, false));
+                for (int j = 0; j < 3; j++) Btn("Arrow" + i + "_" + j, arrows[i].transform);
+                steps.Add(Obj("Steps" + i, m.transform));
+                for (int j = 0; j < 2; j++) UI.RawImage("Step" + i + "_" + j, steps[i].transform);
+            }
+            S(m, "buttons", Enumerable.Range(0, 5).Select(i => Btn("Answer" + i, card.transform)).ToArray());
+            S(m, "buttonHighlights", highlights.ToArray());
+            S(m, "arrowGroups", arrows.ToArray());
+            S(m, "correctGroupButtonIndexes", new[] { 1, 2, 0, 1, 2 });
+            S(m, "footstepsParents", steps.ToArray());
+            S(m, "footstepsClip", UI.Clip("Footsteps", 1f));
+            S(m, "audioSource", UI.Node("AirportSteps", m.transform).AddComponent<AudioSource>());
+            S(m, "airplaneImage", UI.RawImage("Airplane", m.transform));
+            S(m, "questionText", UI.Text("AirportQuestion", m.transform));
+            S(m, "timerText", UI.Text("AirportTime", m.transform));
+            S(m, "startGameButton", Btn("AirportStart", m.transform));
+            S(m, "panelInformation", Obj("AirportInformation", m.transform));
+            S(m, "cardPanel", card);
+            S(m, "timePanel", Obj("AirportTimePanel", m.transform, false));
+            m.celebrationManager = celebration;
+            m.myScrollbar = UI.Add<Scrollbar>("AirportScrollbar", m.transform);
+        }
+
+        static void DecodeTheMess(Transform parent)
+        {
+            var m = Game<TTF_CanYouDecoDeTheMess>("Decode", parent);
+            var pairs = new List<TTF_ButtonObjectPair>();
+            for (int i = 0; i < 3; i++)
+            {
+                var pair = UI.Node("CluePair" + i, m.transform).AddComponent<TTF_ButtonObjectPair>();
+                pair.button = Btn("ClueButton" + i, m.transform);
+                pair.targetObject = Obj("Clue" + i, m.transform, false);
+                pairs.Add(pair);
+            }
+            var timer = UI.Node("DecodeTimer", m.transform).AddComponent<CountdownTimer>();
+            S(timer, "timerText", UI.Text("DecodeTime", m.transform));
+            S(timer, "startTime", 60f);
+            var start = Btn("DecodeStart", m.transform);
+            start.onClick.AddPersistentListener(timer, "StartTimer");
+            S(m, "buttonObjectPairs", pairs);
+            S(m, "secondPart", Obj("SecondPart", m.transform, false));
+            S(m, "contentContainer", UI.Rect("DecodeContent", m.transform, 1920, 1080));
+            S(m, "scrollbar", UI.Add<Scrollbar>("DecodeScrollbar", m.transform));
+            S(m, "introPanel", Obj("DecodeIntro", m.transform));
+            S(m, "cluesPanel", Obj("DecodeClues", m.transform, false));
+            S(m, "startGameButton", start);
+            m.ThievesCaughtPanel = Obj("ThievesCaught", m.transform, false);
+            m.ThievesEscapedPanel = Obj("ThievesEscaped", m.transform, false);
+            m.timerScript = timer;
+
+            // the suspects' picture: picking a suspect shows their photo in it
+            var picture = UI.RawImage("SuspectPicture", m.transform);
+            var watcher = picture.gameObject.AddComponent<TextureWatcher>();
+            watcher.image = picture;
+            watcher.myTargetTexture = UI.Texture("Thieves");
+            watcher.manager = m;
+            Btn("SuspectWrong", m.transform).onClick.AddPersistentListener(picture, "texture", UI.Texture("Neighbours"));
+            Btn("SuspectRight", m.transform).onClick.AddPersistentListener(picture, "texture", watcher.myTargetTexture);
+        }
+
+        /// <summary>Two map stages, each with a wrong (first) and a right choice.</summary>
+        static void RescueZoe(Transform parent)
+        {
+            var m = Game<TTF_CanYouRescueZoeManager>("Zoe", parent);
+            var info = Obj("ZoeInformation", m.transform, false);
+            UI.Text("ZoeFeedback", info.transform);
+            UI.Text("ZoeInfoText", info.transform);
+            var hintsPanel = Obj("ZoeHintsPanel", m.transform, false);
+            UI.Text("ZoeHint", hintsPanel.transform);
+            var mobiles = Obj("ZoeMobiles", m.transform, false);
+            TTF_CanYouRescueZoeManager.StagesOfTheMapElements Stage(int n, string hint) => new TTF_CanYouRescueZoeManager.StagesOfTheMapElements
+            {
+                Hint = hint, AnswerWrong = "That is the wrong way.", AnswerCorrect = "Well done, that is the way!",
+                SelectionAndLocationPerson = Enumerable.Range(0, 2).Select(i => Btn("Stage" + n + "Choice" + i, m.transform)).ToList(),
+                LocationPerson = Enumerable.Range(0, 2).Select(i => { var r = UI.Rect("Stage" + n + "Place" + i, m.transform, 10, 10); r.localPosition = new Vector3(100 * n + 40 * i, 50, 0); return r; }).ToList(),
+                panelInformationPosition = new List<Vector3> { Vector3.zero, new Vector3(0, 100, 0) },
+                NextStages = new List<int> { -1, n + 1 }
+            };
+            S(m, "stagesOfTheMapElements", new List<TTF_CanYouRescueZoeManager.StagesOfTheMapElements> { Stage(0, "Go past the bank."), Stage(1, "Cross the bridge.") });
+            S(m, "panelInformation", info);
+            S(m, "person", UI.Image("ZoePerson", m.transform, 30, 30).transform);
+            S(m, "NextStepButtons", Btn("ZoeNext", m.transform, false));
+            S(m, "mobilesImages", new List<GameObject> { Obj("ZoePhone0", mobiles.transform), Obj("ZoePhone1", mobiles.transform) });
+            S(m, "panelHintsButton", hintsPanel);
+            S(m, "panels", UI.Rect("ZoeHintsFrame", m.transform, 100, 60).gameObject);
+            S(m, "glund", Obj("ZoeGlund", m.transform, false));
+            S(m, "hints", Btn("ZoeHints", m.transform));
+            S(m, "startHere", Btn("ZoeStartHere", m.transform, false));
+            S(m, "tMP_TextHints", UI.Text("ZoeHintsText", m.transform));
+            S(m, "mobiles", mobiles);
+            S(m, "button_Begin", Btn("ZoeBegin", m.transform));
+            S(m, "titleGame", Obj("ZoeTitle", m.transform));
+            S(m, "titleEndGame", Obj("ZoeEnd", m.transform, false));
+        }
+
+        static void SafetyFirst(Transform parent, CelebrationManager celebration)
+        {
+            var m = Game<TTF_SafetyFirst>("Safety", parent, true);
+            var kit = UI.Rect("KitItems", m.transform);
+            var dangers = UI.Rect("DangerSpots", m.transform);
+            for (int i = 0; i < 2; i++)
+            {
+                var item = UI.Image("Kit" + i, kit).gameObject.AddComponent<TTF_KitItem>();
+                S(item, "fillImage", Filled("KitFill" + i, item.transform));
+                S(item, "manager", m);
+                var spot = UI.Image("Danger" + i, dangers).gameObject.AddComponent<TTF_DangerSpot>();
+                S(spot, "fillImage", UI.Image("DangerMark" + i, spot.transform));
+                S(spot, "manager", m);
+            }
+            var start = Btn("SafetyStart", m.transform);
+            start.onClick.AddPersistentListener(m, "StartGameButtonPressed");
+            S(m, "kitItemsParent", kit);
+            S(m, "kitCountText", UI.Text("KitCount", m.transform));
+            S(m, "dangerSpotsParent", dangers);
+            S(m, "dangerCountText", UI.Text("DangerCount", m.transform));
+            S(m, "panelGame", Obj("SafetyPanel", m.transform, false));
+            S(m, "intropanel", Obj("SafetyIntro", m.transform));
+            S(m, "startGame", start);
+            S(m, "CountTexts", new[] { Obj("DangerCounter", m.transform, false), Obj("KitCounter", m.transform, false) });
+            S(m, "findTheDangers", Obj("FindTheDangers", m.transform, false));
+            S(m, "nowFindAllTheItems", Obj("NowFindTheItems", m.transform, false));
+            S(m, "okFind", Btn("OkFind", m.transform));
+            S(m, "oknowFindAllTheItems", Btn("OkNowFind", m.transform));
+            S(m, "progressScrollbar", UI.Add<Scrollbar>("SafetyProgress", m.transform));
+            m.fingerSnap = UI.Clip("FingerSnap", 0.3f);
+            m.snatch = UI.Clip("Snatch", 0.3f);
+            m.celebrationManager = celebration;
+        }
+
+        static void Whodunnit(Transform parent)
+        {
+            var m = Game<TTF_HhodunnitManageer>("Whodunnit", parent, true);
+            S(m, "buttonsPages", Enumerable.Range(0, 3).Select(i => Btn("CameraLogButton" + i, m.transform)).ToArray());
+            S(m, "information", Enumerable.Range(0, 3).Select(i => Obj("CameraLog" + i, m.transform, false)).ToArray());
+            S(m, "suspectButtons", Enumerable.Range(0, 3).Select(i => Btn("Suspect" + i, m.transform)).ToArray());
+            S(m, "correctSuspectIndex", 1);
+            S(m, "cluePanel", Obj("WhodunnitClues", m.transform, false));
+            S(m, "titlePanel", Obj("WhodunnitTitle", m.transform));
+            S(m, "startGame", Btn("WhodunnitStart", m.transform));
+            m.GameGuideTMP = UI.Text("WhodunnitGuide", m.transform);
+        }
+
+        static void MrsMagpie(Transform parent)
+        {
+            var m = Game<TTF_ManagerWhoKidnappedMrsMagpie>("Magpie", parent, true);
+            m.buttonGroup1 = UI.Rect("PinsBlue", m.transform);
+            m.buttonGroup2 = UI.Rect("PinsRed", m.transform);
+            S(m, "pinBlue", Enumerable.Range(0, 2).Select(i => Btn("PinBlue" + i, m.buttonGroup1)).ToArray());
+            S(m, "pinRed", new[] { Btn("PinRed0", m.buttonGroup2) });
+            S(m, "CloseButtons", Enumerable.Range(0, 3).Select(i => Btn("CloseClue" + i, m.transform)).ToArray());
+            S(m, "blueObjects", Enumerable.Range(0, 2).Select(i => Obj("BlueClue" + i, m.transform, false)).ToArray());
+            S(m, "redObjects", new[] { Obj("RedClue0", m.transform, false) });
+            m.suspectsContainer = Obj("MagpieSuspects", m.transform, false);
+            S(m, "Panel_ParticleSystem", Obj("MagpieParticles", m.transform, false));
+            S(m, "guilty", Enumerable.Range(0, 3).Select(i => Btn("Guilty" + i, m.suspectsContainer.transform, false)).ToArray());
+            S(m, "myScrollbar", UI.Add<Scrollbar>("MagpieScrollbar", m.transform));
+            S(m, "intropanel", Obj("MagpieIntro", m.transform));
+            S(m, "cartPanel", Obj("MagpieCart", m.transform, false));
+            S(m, "startGameButton", Btn("MagpieStart", m.transform));
+            m.MapImage = UI.RawImage("MagpieMap", m.transform);
+            m.ClueTextTMP = UI.Text("MagpieClueText", m.transform);
+            m.WhoDidItText = Obj("WhoDidIt", m.transform, false);
+        }
+
+        static void LetsPlay(Transform parent)
+        {
+            var m = Game<TTF_LetsPlay_Manager>("LetsPlay", parent);
+            var cards = new TTF_LetsPlay_Manager.SlotCards
+            {
+                buttons = Enumerable.Range(0, 3).Select(i => Btn("PlayCard" + i, m.transform)).ToList(),
+                rawImages = Enumerable.Range(0, 3).Select(i => { var r = UI.RawImage("Picked" + i, m.transform); r.gameObject.SetActive(false); return r; }).ToList(),
+                exclusiveButtonGroups = { new TTF_LetsPlay_Manager.ExclusiveButtonGroup { buttonIndices = { 0, 1 } } },
+                stringIndices = { 0, 1, 2 }
+            };
+            S(m, "slotCardsGroups", new List<TTF_LetsPlay_Manager.SlotCards> { cards });
+            S(m, "strings", new List<string> { "a red ball", "a blue kite", "a green bike" });
+            S(m, "SelectingItem", UI.Text("PlaySelection", m.transform));
+        }
+
+        static void KookyCornerRaces(Transform parent)
+        {
+            var m = Game<TTF_MysteryAttheKookyCornerRaces_Manager>("Kooky", parent);
+            var characters = new List<CharacterElements>();
+            foreach (var (i, said, answer) in new[] { (0, "I was at the cake stall.", "Hannah's ring is in the cake."), (1, "I was at the finish line.", "Hannah's ring is on the trophy.") })
+            {
+                Button RawButton(string name, bool active)
+                {
+                    var raw = UI.RawImage(name, m.transform);
+                    var b = raw.gameObject.AddComponent<Button>();
+                    b.targetGraphic = raw;
+                    raw.gameObject.SetActive(active);
+                    return b;
+                }
+                var picture = UI.RawImage("RacerPicture" + i, m.transform);
+                picture.gameObject.SetActive(false);
+                characters.Add(new CharacterElements
+                {
+                    buttons = RawButton("Racer" + i, true), buttonsClose = RawButton("RacerClose" + i, true), WhereIsHannahsringNowButtons = RawButton("WhereIsTheRing" + i, false),
+                    ElementString = said, TextAnswers = answer, rawImages = picture, TMP_TextBublles = UI.Text("Bubble" + i, m.transform),
+                    AudioCharacter = UI.Node("Voice" + i, m.transform).AddComponent<AudioSource>()
+                });
+            }
+            var schedule = Btn("Schedule0", m.transform);
+            Obj("ScheduleTime0", schedule.transform, false);
+            S(m, "characterElements", characters);
+            S(m, "scheduleButtons", new List<Button> { schedule });
+            S(m, "answers", UI.Text("KookyAnswer", m.transform));
+            S(m, "answersGameObject", Obj("KookyAnswers", m.transform, false));
+        }
     }
 }
