@@ -261,6 +261,7 @@ namespace Example
             Exercises1.AddCursor();
             Reference.AddToUI(popUps, gm);
             Games1.AddCursor();
+            Games2.AddCursor();
 
             // scene transition
             var fade = UI.Image("FadeToBlack", root, 1920, 1080);
