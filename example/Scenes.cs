@@ -260,8 +260,6 @@ namespace Example
             Media.AddToUI(ui, popUps, buttonsSetUp, whiteboard);
             Exercises1.AddCursor();
             Reference.AddToUI(popUps, gm);
-            Games1.AddCursor();
-            Games2.AddCursor();
 
             // scene transition
             var fade = UI.Image("FadeToBlack", root, 1920, 1080);
