@@ -211,6 +211,19 @@ namespace Example
             bookButton.oval = UI.Image("Oval", book.transform, 220, 220).gameObject;
             bookButton.oval.GetComponent<Image>().raycastTarget = false;
 
+            var zelda = Place(UI.Image("VocabularyButton", menu, 200, 200), -400, 300);
+            var zeldaButton = zelda.gameObject.AddComponent<MainMenuButtonZelda>();
+            zeldaButton.LoadPath = Scenes.LessonFolder + "Page 2.unity";
+            zeldaButton.image = zelda.gameObject;
+            zeldaButton.oval = UI.Rect("Oval", zelda.transform, 220, 220).gameObject;
+            var sparkle = UI.Image("Sparkle", zelda.transform, 200, 200);
+            sparkle.raycastTarget = false;
+            zeldaButton.sequenceImages = sparkle.gameObject.AddComponent<SequenceImages>();
+            zeldaButton.sequenceImages.myImage = sparkle;
+            zeldaButton.sequenceImages.DestroyAtEnd = false;
+            zeldaButton.sequenceImages.frameTime = 0.05f;
+            zeldaButton.sequenceImages.Sprites = new[] { UI.Sprite("Sparkle1"), UI.Sprite("Sparkle2") };
+
             Place(UI.Image("LessonLink", menu, 200, 80), -700, 0).gameObject.AddComponent<LoadSceneOnClick>().linkedScenePath = LessonIndexPath;
             Place(UI.Image("WordSearchButton", menu, 200, 80), -700, -200).gameObject.AddComponent<MainMenuAsksGameMasterToOpenWordSearch>();
 
@@ -342,6 +355,24 @@ namespace Example
             quick.anchoredPosition = new Vector2(0, -450);
             for (int p = 0; p < pinsPerTab[0]; p++)
                 Place(UI.Image("Quick" + (p + 1), quick, 80, 80), -200 + 100 * p, 0).gameObject.AddComponent<Load_Scene_Task>();
+        }
+
+        /// <summary>A lesson page whose module holds, beside its BlankLogic, an oral summary (answers shown by Show all)
+        /// and a special case that never checks right.</summary>
+        public static void BuildExercisePage()
+        {
+            Scenes.BuildPage("Exercise");
+            var canvas = UnityEngine.SceneManagement.SceneManager.GetSceneAt(UnityEngine.SceneManagement.SceneManager.sceneCount - 1)
+                .GetRootGameObjects().First(r => r.name == "Game_canvas");
+            var module = canvas.GetComponentsInChildren<BlankLogic>(true)[0].gameObject;
+            var summary = module.AddComponent<OralSummaryLogic>();
+            for (int i = 0; i < 2; i++)
+            {
+                var answer = UI.Text("Answer" + (i + 1), module.transform, "Answer " + (i + 1)).gameObject;
+                answer.SetActive(false);
+                summary.entries.Add(answer);
+            }
+            module.AddComponent<SpecialCaseLogic>();
         }
 
         /// <summary>The record-style song menu: one button per song, each loading its page.</summary>
