@@ -269,6 +269,7 @@ namespace Example
             Scenes.Set(creditsController, "BlackScreen", blackScreen);
             Scenes.Set(creditsController, "CreditsText", UI.Text("CreditsText", blackScreen, "Credits", 800, 1500).rectTransform);
             credits.gameObject.SetActive(false);
+            Place(UI.Image("CreditsButton", menu, 160, 60), 800, -450).gameObject.AddComponent<Button>().onClick.AddPersistentListener(credits.gameObject, "SetActive", true);
         }
 
         /// <summary>The unit menu: unit buttons fill the lesson buttons (titles and scene paths) of the lesson selector.</summary>
@@ -357,14 +358,29 @@ namespace Example
                 Place(UI.Image("Quick" + (p + 1), quick, 80, 80), -200 + 100 * p, 0).gameObject.AddComponent<Load_Scene_Task>();
         }
 
+        /// <summary>The module object of the page scene being built by Scenes.BuildPage.</summary>
+        static GameObject BuiltModule() =>
+            UnityEngine.SceneManagement.SceneManager.GetSceneAt(UnityEngine.SceneManagement.SceneManager.sceneCount - 1)
+                .GetRootGameObjects().First(r => r.name == "Game_canvas").GetComponentsInChildren<BlankLogic>(true)[0].gameObject;
+
+        /// <summary>A lesson page with a main track and links to show-more images and a grammar reference.</summary>
+        public static void BuildPopUpPage()
+        {
+            Scenes.BuildPage("Reading");
+            var module = BuiltModule();
+            var links = module.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
+            links.showMore = new Texture[] { UI.Texture("More1", 600, 400), UI.Texture("More2", 600, 300) };
+            links.grammarReference = UI.Sprite("Grammar", 2000, 500);
+            module.AddComponent<AudioSource>();
+            module.AddComponent<SAMaster>().mainTrack = UI.Clip("Reading", 30f);
+        }
+
         /// <summary>A lesson page whose module holds, beside its BlankLogic, an oral summary (answers shown by Show all)
         /// and a special case that never checks right.</summary>
         public static void BuildExercisePage()
         {
             Scenes.BuildPage("Exercise");
-            var canvas = UnityEngine.SceneManagement.SceneManager.GetSceneAt(UnityEngine.SceneManagement.SceneManager.sceneCount - 1)
-                .GetRootGameObjects().First(r => r.name == "Game_canvas");
-            var module = canvas.GetComponentsInChildren<BlankLogic>(true)[0].gameObject;
+            var module = BuiltModule();
             var summary = module.AddComponent<OralSummaryLogic>();
             for (int i = 0; i < 2; i++)
             {
