@@ -669,5 +669,167 @@ namespace Example
             S(m, "answers", UI.Text("KookyAnswer", m.transform));
             S(m, "answersGameObject", Obj("KookyAnswers", m.transform, false));
         }
+
+        // ---------------- J49 small games ----------------
+        /// <summary>What a page hooks to the small games: told when the items are in order, handed the die.</summary>
+        public class PageHooks : MonoBehaviour, ISetItemsInCorrectOrder, ICreatePlayers
+        {
+            public bool itemsInOrder;
+            public int diceResult;
+            public void TheItemsAreInTheCorrectOrder() => itemsInOrder = true;
+            public void ReceiveDiceOrCoinResult(int value) => diceResult = value;
+            public void CreateThePlayers(List<Sprite> TeamAvatars) { }
+            public void ChangeInNumberOfPossibleAnswers(int possibleAnswers) { }
+            public void SetTimeLimit(int timeLimit) { }
+        }
+
+        public static void SmallGames(Transform module)
+        {
+            var hooks = UI.Node("PageHooks", module).AddComponent<PageHooks>();
+
+            // switch labels: three labels out of order
+            var labels = Game<SwitchLabels_Game>("Labels", module);
+            var startHere = Obj("LabelsStartHere", labels.transform);
+            var row = UI.Rect("LabelRow", labels.transform);
+            foreach (var (id, word) in new[] { (2, "second"), (1, "first"), (3, "third") })
+            {
+                var label = UI.Image("Label" + id, row).gameObject.AddComponent<SwitchableLabel>();
+                UI.RawImage("Hover", label.transform).enabled = false;
+                label.cardText = UI.Text("LabelText" + id, label.transform, word);
+                label.cardID = id;
+                S(label, "manager", labels);
+                S(label, "StartHereImage", startHere);
+                labels.cards.Add(label);
+            }
+            labels.swoshSounds = new[] { UI.Clip("Swosh", 0.3f) };
+            labels.VictorySound = UI.Clip("LabelsVictory", 1f);
+            var endImage = UI.RawImage("LabelsEnd", labels.transform);
+            endImage.gameObject.SetActive(false);
+            S(labels, "imageEndGame", endImage.gameObject);
+            S(labels, "handWithPhone", Obj("HandWithPhone", labels.transform, false));
+            S(labels, "ResetButton", Obj("LabelsReset", labels.transform, false));
+
+            // set items in the correct order: boxes whose right places are 1, 2, 0
+            var boxes = Game<SetItemsInCorrectOrder>("Boxes", module);
+            S(boxes, "InterfaceHolder", hooks.gameObject);
+            foreach (int place in new[] { 1, 2, 0 })
+                UI.RawImage("Box" + place, boxes.transform).gameObject.AddComponent<SetItemsInCorrectOrder_Item>().correctOrderIndex = place;
+
+            // press buttons in the correct order: 0, 1, 2 and a distractor
+            var order = Game<PressButtonsInTheCorrectOrder>("Order", module);
+            order.DefaultTexture = UI.Texture("OrderDefault");
+            order.CorrectTexture = UI.Texture("OrderCorrect");
+            order.WrongTexture = UI.Texture("OrderWrong");
+            order.DisabledTexture = UI.Texture("OrderDisabled");
+            order.OrderButtons = new[] { 1, 0, -1, 2 }.Select(id =>
+            {
+                var b = UI.RawImage("OrderButton" + (id < 0 ? "X" : id.ToString()), order.transform);
+                b.texture = order.DefaultTexture;
+                var ob = b.gameObject.AddComponent<PressInTheCorrectOrderButton>();
+                ob.ID = id;
+                return ob;
+            }).ToArray();
+            order.RevealGameObjects = Enumerable.Range(0, 3).Select(i => Obj("Revealed" + i, order.transform, false)).ToArray();
+            order.CorrectTickBox = UI.RawImage("OrderTickBox", order.transform);
+            order.CorrectTick = UI.Texture("Tick");
+
+            // find the items: each found item turns opaque; a countdown runs meanwhile
+            var counter = UI.Text("ItemsLeft", module, "3").gameObject.AddComponent<ItemCounterByAlpha>();
+            var timer = UI.Node("FindTimer", module).AddComponent<CountdownTimer>();
+            S(timer, "timerText", UI.Text("FindTime", module));
+            S(timer, "startTime", 2f);
+            Btn("FindStart", module).onClick.AddPersistentListener(timer, "StartTimer");
+            for (int i = 0; i < 3; i++)
+            {
+                var item = UI.Image("FindItem" + i, module);
+                item.color = new Color(1, 1, 1, 0.5f);
+                var b = item.gameObject.AddComponent<Button>();
+                b.onClick.AddPersistentListener(item, "color", Color.white);
+                b.onClick.AddPersistentListener(counter, "ImageClicked");
+                counter.imagesToCount.Add(item);
+            }
+            S(counter, "wellDonePanel", Obj("FoundThemAll", module, false));
+            S(counter, "timeIsUpPanel", Obj("FindTimeIsUp", module, false));
+
+            // hide for x seconds
+            var hide = Game<HideForXSecondsGame>("HideGame", module);
+            hide.SecondsToBeforeHiding = 1;
+            hide.TimerTMP = UI.Text("HideTimer", hide.transform);
+            hide.ShowHideButton = Btn("ShowHide", hide.transform, false).gameObject;
+            hide.ShowHideButton.GetComponent<Button>().onClick.AddPersistentListener(hide, "ShowHideButtonPressed");
+            hide.FadeInImage = UI.RawImage("HideCover", hide.transform);
+            hide.TimerFrame = Obj("HideTimerFrame", hide.transform, false);
+            Btn("HideBegin", hide.transform).onClick.AddPersistentListener(hide, "BeginTimer");
+
+            // timer memory game: the timer button, the menu images and the show/hide button
+            var memory = Btn("MemoryTimer", module).gameObject.AddComponent<TimerMemoryGame>();
+            S(memory, "timeRemaining", 2f);
+            S(memory, "timerText", UI.Text("MemoryTime", module));
+            S(memory, "images", Enumerable.Range(0, 2).Select(i => UI.RawImage("MenuImage" + i, module).gameObject).ToArray());
+            S(memory, "Menu_Block_Images_Food", Obj("MenuFoodBlock", module, false));
+            S(memory, "button_Show_Icons", Obj("ShowIcons", module, false));
+            S(memory, "menu_Icons_Block", Obj("MenuIconsBlock", module));
+            var toggle = Btn("MemoryHideAndShow", module);
+            UI.Text("MemoryHideAndShowLabel", toggle.transform, "Show");
+            toggle.onClick.AddPersistentListener(memory, "ToggleImages");
+            S(memory, "HideAndShow", toggle.gameObject);
+
+            // polaroid photos: drag the right photo into the frame (child 4 of the game shows on success)
+            var polaroid = UI.Rect("PolaroidGame", module, 1200, 600);
+            var photos = UI.Rect("Polaroids", polaroid, 1200, 600);
+            var zone = UI.Rect("PolaroidZone", polaroid, 300, 300);
+            zone.anchoredPosition = new Vector2(300, 0);
+            UI.Rect("PolaroidFrame", polaroid);
+            UI.Rect("PolaroidCaption", polaroid);
+            Obj("PolaroidWellDone", polaroid, false);
+            for (int i = 0; i < 2; i++)
+            {
+                var photo = UI.Image("Polaroid" + i, photos, 100, 120);
+                photo.rectTransform.anchoredPosition = new Vector2(-400 + 150 * i, 0);
+                Obj("PolaroidHighlight" + i, photo.transform, false);
+                UI.Rect("PolaroidBorder" + i, photo.transform);
+                UI.RawImage("PolaroidPicture" + i, photo.transform, 90, 90);
+                var p = photo.gameObject.AddComponent<PolaroidPhotoComponent>();
+                p.TargetZone = zone;
+                p.thisIsTheTargetPoloroid = i == 1;
+            }
+
+            // pop-up images: two buttons share one pop-up picture
+            var popUp = Obj("PopUpController", module, false).AddComponent<CanvasPopUp>();
+            UI.RawImage("PopUpPicture", popUp.transform);
+            for (int i = 0; i < 2; i++)
+            {
+                var b = UI.Image("PopUpButton" + i, module, 60, 60).gameObject.AddComponent<PopUpImage>();
+                b.transform.localPosition = new Vector3(-300 + 200 * i, -300, 0);
+                b.popUpImageController = popUp;
+                b.myTexture = UI.Texture("PopUpTexture" + i, 200 + 100 * i, 100);
+                b.myEaseType = LeanTweenType.easeOutBack;
+            }
+
+            // pixelate and blur
+            var pixelated = UI.Image("PixelatedImage", module).gameObject;
+            pixelated.AddComponent<UIEffect>().effectFactor = 1f;
+            pixelated.AddComponent<PixelateImageButton>();
+            var blur = UI.Image("BlurButton", module).gameObject.AddComponent<TextBlur>();
+            blur.targetTMP = UI.Text("BlurredText", module, "The answer");
+
+            // WELVETIX die: 0 its icon, 1-2 the prompt arrows, 3 the die face
+            var die = UI.Image("Die", module, 120, 120).gameObject;
+            UI.Image("DieIcon", die.transform);
+            for (int i = 1; i <= 3; i++) UI.Rect("DiePart" + i, die.transform);
+            var dice = die.AddComponent<WELVETIX_DiceController>();
+            dice.Frames = Enumerable.Range(1, 6).Select(i => UI.Sprite("DieFace" + i)).ToList();
+            dice.boardManager = hooks.gameObject;
+            dice.blankWhitePanel = UI.Image("DieWhitePanel", module);
+
+            // crossword cells from a text file
+            var crossword = Game<CrosswordsCreator>("Crossword", module);
+            crossword.CrosswordText = new TextAsset("CAT\nOWL\n");
+            crossword.CrosswordTransform = UI.Rect("CrosswordGrid", crossword.transform);
+            var cell = UI.Image("Cell", null, 40, 40).gameObject;
+            UI.Text("Letter", cell.transform);
+            crossword.cellPrefab = Host.Prefab(cell);
+            Btn("MakeCrossword", crossword.transform).onClick.AddPersistentListener(crossword, "GenerateCrosswordCells");
+        }
     }
 }
