@@ -442,6 +442,7 @@ namespace Example
             MrsMagpie(module);
             LetsPlay(module);
             KookyCornerRaces(module);
+            FightTheVillain(module);
             var timer = Obj("Countdown", module, false);
             S(timer.AddComponent<TTF_CountdownTimer>(), "timerText", UI.Text("CountdownText", timer.transform));
             S(timer.GetComponent<TTF_CountdownTimer>(), "timeRemaining", 3f);
@@ -622,6 +623,55 @@ namespace Example
             m.MapImage = UI.RawImage("MagpieMap", m.transform);
             m.ClueTextTMP = UI.Text("MagpieClueText", m.transform);
             m.WhoDidItText = Obj("WhoDidIt", m.transform, false);
+        }
+
+        /// <summary>One map point to reach; Dr Frost (question 2 is on the map) and Mr Mud (no question) to browse.</summary>
+        static void FightTheVillain(Transform parent)
+        {
+            var m = Game<TTF_FightTheVillainManager>("Villain", parent, true);
+            var sa = Btn("VillainSampleAnswer", m.transform).gameObject.AddComponent<SAButton>();
+            sa.ID = 1;
+            S(m, "sAButton", sa);
+            S(m, "titleTextUI", UI.Text("VillainTitle", m.transform));
+            S(m, "labelTextUI", UI.Text("VillainLabel", m.transform));
+            S(m, "characterImageUI", UI.Image("VillainPicture", m.transform));
+            var panel = Obj("VillainItems", m.transform, false);
+            S(m, "ItemsPanels", panel);
+            S(m, "ItemsButtons", new[] { ("ItemX", -1), ("ItemRope", 1), ("ItemNet", 2) }.Select(x =>
+                new ButtonWithID { button = Btn(x.Item1, panel.transform), id = x.Item2, ItemsButtonWithID = Obj(x.Item1 + "Shown", m.transform, false) }).ToArray());
+            S(m, "items", new GameObject[3]);
+            var check = UI.RawImage("VillainCheck", m.transform);
+            check.gameObject.AddComponent<Button>().targetGraphic = check;
+            S(m, "check", check.GetComponent<Button>());
+            S(m, "checkTexture", UI.Texture("Check"));
+            S(m, "wrongTexture", UI.Texture("Cross"));
+            S(m, "defaultTexture", check.texture = UI.Texture("Blank"));
+            S(m, "nextButton", Btn("VillainNext", m.transform));
+            S(m, "prevButton", Btn("VillainPrevious", m.transform));
+            S(m, "ancorPoint", UI.Rect("VillainAnchor", m.transform, 10, 10));
+            var map = UI.Rect("VillainMap", m.transform, 1920, 1080);
+            UI.Rect("MapPoint0", map, 10, 10).anchoredPosition = new Vector2(500, 200);
+            S(m, "movingMap", map);
+            S(m, "Point", new List<Transform> { map.GetChild(0) });
+            var paths = UI.Rect("VillainPaths", map);
+            Obj("Path0", paths, false);
+            S(m, "paths", paths);
+            S(m, "villainData", new List<VillainDataSlot>
+            {
+                new VillainDataSlot { titleText = "Dr Frost", labelText = "He freezes the city.", characterTexture = UI.Sprite("Frost"), index = 2 },
+                new VillainDataSlot { titleText = "Mr Mud", labelText = "He muddies the river.", characterTexture = UI.Sprite("Mud"), index = 1 }
+            });
+            var question = Obj("Question2", map).AddComponent<TTF_Question>();
+            question.id = 2;
+            question.Villain = Obj("FrostCaught", m.transform, false);
+            S(m, "Villains", new[] { Obj("VillainOpened0", m.transform, false) });
+            S(m, "intropanel", Obj("VillainIntro", m.transform));
+            var cart = Obj("VillainCart", m.transform, false);
+            var cartRoot = Obj("CartRoot", cart.transform);
+            for (int i = 0; i < 3; i++) Obj("CartMark" + i, cartRoot.transform);
+            S(m, "cartPanel", cart);
+            S(m, "startGameButton", Btn("VillainStart", m.transform));
+            m.CelebrationPanel = Obj("VillainCelebration", m.transform, false);
         }
 
         static void LetsPlay(Transform parent)

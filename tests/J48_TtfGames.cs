@@ -150,6 +150,26 @@ public class J48_TtfGames
         Assert.Equal("Hannah's ring is on the trophy.", Text("KookyAnswer"));
         Press("Schedule0");
         Assert.True(Active("ScheduleTime0"));
+        // fight the villain: browse the villains; the map slides to the round's point; the villain on the map takes the matching item
+        Assert.Equal("Dr Frost", Text("VillainTitle"));
+        Press("VillainNext");
+        Assert.Equal("Mr Mud", Text("VillainTitle"));
+        Assert.Equal(2, Find<SAButton>("VillainSampleAnswer").ID);
+        Press("VillainStart");
+        Host.RunSeconds(3.7f);
+        Assert.True(Active("VillainCart") && Active("Path0"));
+        Assert.Equal(Find("VillainAnchor").transform.position, Find("MapPoint0").transform.position);
+        Press("VillainCheck");
+        Assert.Equal("Cross", Find<RawImage>("VillainCheck").texture.name);
+        Press("VillainPrevious");
+        Press("VillainCheck");
+        Assert.True(Active("VillainItems") && Active("FrostCaught") && Active("VillainOpened0") && !Active("VillainNext"));
+        Press("ItemX");
+        Assert.Equal("Wrong", Fx());
+        Press("ItemRope");
+        Assert.False(Active("ItemRopeShown"));
+        Press("ItemNet");
+        Assert.True(Active("ItemNetShown") && !Active("VillainItems") && Active("VillainCelebration"));
         Assert.Empty(Host.Exceptions);
     }
 }
