@@ -148,5 +148,67 @@ namespace Example
             for (int i = 0; i < 2; i++)
                 Button("SAButton" + i, module, -200 + 400 * i, 0).AddComponent<SAButton>().ID = i;
         }
+
+        /// <summary>
+        /// J12: a listen-and-read text of three sentences in two paragraphs (the second below the window's
+        /// reading band), read by a 12 s song: intro 0-1 s, sentences 1-4, 4-7, 7-10 s. Links are
+        /// two-digit sentence ids; each paragraph has a play button; a karaoke button swaps the track.
+        /// </summary>
+        public static void BuildListenAndReadPage()
+        {
+            var module = Page();
+            var go = module.gameObject;
+            var source = go.AddComponent<AudioSource>();
+            source.playOnAwake = false;
+            var logic = go.AddComponent<ListenAndReadLogic>();
+            source.clip = logic.songClip = go.GetComponent<SAMaster>().mainTrack = UI.Clip("Song", 12f);
+            logic.karaokeClip = UI.Clip("Karaoke", 12f);
+            logic.audioSource = source;
+            logic.readingMovement = ReadingMovement.lineHeights;
+            logic.soundMarkers = new List<float> { 0f, 1f, 4f, 7f, 10f };
+            logic.playAllSelectedIndex = 0;
+
+            var window = UI.Rect("Window", module, 1600, 500);
+            var scroll = window.gameObject.AddComponent<ScrollRect>();
+            var content = UI.Image("Content", window, 1600, 1500).rectTransform;
+            content.anchorMin = content.anchorMax = content.pivot = new Vector2(0.5f, 1f);
+            scroll.content = content;
+            logic.contentContainer = content;
+            logic.VerticalScrollBar1 = UI.Add<Scrollbar>("VerticalScrollBar", module, 20, 500).gameObject;
+
+            string[] texts = { "<link=00>One.</link> <link=01>Two.</link>", "<link=02>Three.</link>" };
+            float[] depth = { 100f, 900f };
+            for (int p = 0; p < 2; p++)
+            {
+                var paragraph = UI.Rect("Paragraph" + p, content, 1400, 200);
+                paragraph.anchorMin = paragraph.anchorMax = new Vector2(0.5f, 1f);
+                paragraph.anchoredPosition = new Vector2(0, -depth[p]);
+                var text = UI.Text("Text", paragraph, texts[p], 1400, 60);
+                text.rectTransform.anchoredPosition = new Vector2(0, -40);
+                var piece = text.gameObject.AddComponent<ClickableText>();
+                piece.myText = text;
+                piece.listenAndReadLogic = logic;
+                Scenes.Wire(text.gameObject.AddComponent<EventTrigger>(), EventTriggerType.PointerClick, piece, "CallTheLogic");
+                for (int i = 0; i < (p == 0 ? 2 : 1); i++)
+                    logic.clickableSections.Add(new ClickableSection { script = { piece }, IndexID = { i } });
+
+                var button = UI.Image("ParagraphButton" + p, paragraph, 40, 40);
+                button.rectTransform.anchoredPosition = new Vector2(-740, -40);
+                var pb = button.gameObject.AddComponent<ListenAndReadParagraphButton>();
+                pb.listenAndReadLogic = logic;
+                pb.startingSecond = p == 0 ? 0.8f : 6.8f;  // a little before the paragraph's first sentence
+                pb.endingSecond = p == 0 ? 7f : 10f;
+                pb.PositionHeightInPercentage = p == 0 ? 0f : 0.8f;
+                pb.Blue = UI.Sprite("Blue"); pb.Orange = UI.Sprite("Orange");
+            }
+
+            var karaoke = UI.Rect("KaraokeButton", module, 60, 60);
+            karaoke.anchoredPosition = new Vector2(850, 300);
+            UI.Image("Glow", karaoke, 60, 60);
+            UI.Image("Icon", karaoke, 50, 50);
+            var k = karaoke.gameObject.AddComponent<KaraokeButton>();
+            k.logic = logic;
+            k.karaokeOn = UI.Sprite("KaraokeOn"); k.karaokeOff = UI.Sprite("KaraokeOff");
+        }
     }
 }

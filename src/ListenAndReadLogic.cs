@@ -267,7 +267,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic, IModul
         {
             ButtonActions.TurnOn(UIButton.PlayPause);
             // Stop is only enabled when PlayPause reports that it is not active.
-            if (!ButtonActions.UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIAVButton>().isActive)
+            if (!ButtonActions.UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().isActive)
             {
                 ButtonActions.TurnOn(UIButton.Stop);
             }
