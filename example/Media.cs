@@ -210,5 +210,58 @@ namespace Example
             k.logic = logic;
             k.karaokeOn = UI.Sprite("KaraokeOn"); k.karaokeOff = UI.Sprite("KaraokeOff");
         }
+
+        /// <summary>
+        /// J13: a story strip of three frames side by side (x 0, 1000, 2000), each with a picture, a speech
+        /// bubble whose text lights "Hello" at 0.5 s and "there" at 1.2 s, and a play button with its 2 s clip.
+        /// Arrows below move one frame.
+        /// </summary>
+        public static void BuildStoryKaraokePage()
+        {
+            var module = Page();
+            var go = module.gameObject;
+            var source = go.AddComponent<AudioSource>();
+            source.playOnAwake = false;
+            var logic = go.AddComponent<StoryKaraokeLogic>();
+            var holder = UI.Rect("StripHolder", module, 1000, 600);
+            var strip = UI.Rect("Strip", holder, 1000, 600);
+            var movement = logic.sceneFrameMovement = strip.gameObject.AddComponent<SceneFrameMovement>();
+            movement.audioSource = source;
+            movement.mycurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
+            movement.scrollArea = holder;
+            movement.filmFrameDetails = new FilmFrameDetails[3];
+            for (int f = 0; f < 3; f++)
+            {
+                var frame = UI.Rect("Frame" + f, strip, 900, 600);
+                frame.anchoredPosition = new Vector2(1000 * f, 0);
+                var details = movement.filmFrameDetails[f] = frame.gameObject.AddComponent<FilmFrameDetails>();
+                var picture = UI.Image("Picture", frame, 800, 400);
+                picture.gameObject.AddComponent<Coffee.UIEffects.UIEffect>();
+                details.Images = new[] { picture };
+                var bubble = UI.Image("Bubble", frame, 400, 100);
+                bubble.gameObject.AddComponent<ShowAndHide>();
+                var text = UI.Text("Text", bubble.transform, "Hello there", 380, 80);
+                var maker = text.gameObject.AddComponent<ColoredTextMaker>();
+                maker.audioSource = source;
+                maker.originalText = "Hello there";
+                maker.triggerTimes = new[] { 0.5f, 1.2f };
+                maker.coloredTextStrings = new[] { "<color=red>Hello</color> there", "Hello <color=red>there</color>" };
+                details.SpeachBubbles = new[] { bubble };
+                var button = UI.Rect("PlayButton", frame, 80, 80);
+                button.anchoredPosition = new Vector2(0, -250);
+                UI.Image("Glow", button, 80, 80);
+                UI.Image("Icon", button, 60, 60);
+                var sound = details.SinglePlayButton = button.gameObject.AddComponent<PlayImageSound>();
+                sound.audioSource = source;
+                sound.audioClip = UI.Clip("Frame" + f, 2f);
+                button.gameObject.AddComponent<BeginColoringTextOnclick>().coloredTextMakers = new[] { maker };
+            }
+            movement.previousArrow = UI.Image("PreviousArrow", module, 60, 60);
+            movement.nextArrow = UI.Image("NextArrow", module, 60, 60);
+            movement.previousArrow.rectTransform.anchoredPosition = new Vector2(-600, -380);
+            movement.nextArrow.rectTransform.anchoredPosition = new Vector2(600, -380);
+            movement.previousArrow.gameObject.AddComponent<Button>().onClick.AddPersistentListener(logic, "MoveOne", -1);
+            movement.nextArrow.gameObject.AddComponent<Button>().onClick.AddPersistentListener(logic, "MoveOne", 1);
+        }
     }
 }
