@@ -82,14 +82,33 @@ namespace Example
             c.imageLocation = UI.RawImage("CaptionsImage", c.Captions_Container, 800, 600);
             c.myScrollbar = UI.Add<Scrollbar>("Scrollbar", c.scrollArea, 20, 600);
 
-            // the window model's scene references
-            var model = UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
-            model.UIPanelBlockers = whiteboard.UIPanelBlocker;
-            model.PaintingPanelBlockers = buttons.PaintingPanelBlocker;
-            model.audioProgressBars = buttons.audioProgressBar.gameObject;
+            // the window model's scene references (one in the UI scene)
+            var model = Object.FindFirstObjectByType<LoadAllVisibleWindowModel>(FindObjectsInactive.Include)
+                ?? UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
+            model.UIPanelBlockers ??= whiteboard.UIPanelBlocker;
+            model.PaintingPanelBlockers ??= buttons.PaintingPanelBlocker;
+            model.audioProgressBars ??= buttons.audioProgressBar.gameObject;
+            model.whiteboardInteractions ??= whiteboard;
+            model.avController ??= av;
             model.showVideoManagers = v;
-            model.whiteboardInteractions = whiteboard;
-            model.avController = av;
+            AddCursor();
+        }
+
+        /// <summary>The on-screen cursor (one CursorControllerUI in the UI scene) that speakers turn to a hand.</summary>
+        static void AddCursor()
+        {
+            if (Object.FindFirstObjectByType<CursorControllerUI>(FindObjectsInactive.Include) != null) return;
+            var canvas = UI.Canvas("Cursor_Canvas", 100);
+            var holder = UI.Rect("CursorHolder", canvas.transform, 60, 60);
+            var image = UI.Image("Cursor", holder, 40, 40);
+            UI.Rect("Particles", image.transform, 10, 10);
+            UI.Rect("Brush", holder, 40, 40).gameObject.SetActive(false);
+            image.raycastTarget = false;
+            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
+            cursor.cursorImage = image; cursor.cursorRect = image.rectTransform; cursor.TargetRect = holder;
+            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("DragHand"); cursor.selectedCursor = UI.Sprite("Arrow");
+            (cursor.pen, cursor.marker, cursor.text, cursor.eraser) = (UI.Sprite("PenCursor"), UI.Sprite("MarkerCursor"), UI.Sprite("TextCursor"), UI.Sprite("EraserCursor"));
+            (cursor.magnifier, cursor.peek, cursor.hide, cursor.earth) = (UI.Sprite("MagnifierCursor"), UI.Sprite("PeekCursor"), UI.Sprite("HideCursor"), UI.Sprite("EarthCursor"));
         }
 
         // ---------------- page scenes ----------------
@@ -262,6 +281,45 @@ namespace Example
             movement.nextArrow.rectTransform.anchoredPosition = new Vector2(600, -380);
             movement.previousArrow.gameObject.AddComponent<Button>().onClick.AddPersistentListener(logic, "MoveOne", -1);
             movement.nextArrow.gameObject.AddComponent<Button>().onClick.AddPersistentListener(logic, "MoveOne", 1);
+        }
+
+        /// <summary>
+        /// J14: a page of speakers in a row: a SpeakerButton (shared effects source, 1.5 s word), a
+        /// SoloSpeaker (own source, 2 s), a picture's PlayImageSound (own source, 2 s), two
+        /// OnClickTellAudioSourceToPlay (a one-shot clip; the source's own clip) and a button with ButtonSounds.
+        /// </summary>
+        public static void BuildSpeakersPage()
+        {
+            var module = Page();
+            module.gameObject.AddComponent<BlankLogic>();
+            AudioSource Source(GameObject go, AudioClip clip = null) { var s = go.AddComponent<AudioSource>(); s.playOnAwake = false; s.clip = clip; return s; }
+            RectTransform At(RectTransform rt, int slot) { rt.anchoredPosition = new Vector2(-600 + 200 * slot, -200); return rt; }
+            var blue = UI.Texture("Blue"); var orange = UI.Texture("Orange");
+
+            var speaker = At(UI.RawImage("SpeakerButton", module, 80, 80).rectTransform, 0).gameObject.AddComponent<SpeakerButton>();
+            speaker.audioClip = UI.Clip("Word", 1.5f);
+            speaker.Blue = blue; speaker.Orange = orange;
+
+            var solo = At(UI.RawImage("SoloSpeaker", module, 80, 80).rectTransform, 1).gameObject.AddComponent<SoloSpeaker>();
+            solo.audioSource = Source(solo.gameObject);
+            solo.myAudioClip = UI.Clip("Solo", 2f);
+            solo.Blue = blue; solo.Orange = orange;
+
+            var picture = At(UI.Rect("PictureSound", module, 120, 120), 2);
+            UI.Image("Glow", picture, 120, 120);
+            UI.Image("Icon", picture, 60, 60);
+            var image = picture.gameObject.AddComponent<PlayImageSound>();
+            image.audioSource = Source(picture.gameObject);
+            image.audioClip = UI.Clip("Picture", 2f);
+            image.play = UI.Sprite("PlayIcon"); image.stop = UI.Sprite("StopIcon");
+
+            var oneShot = At(UI.Image("OneShot", module, 80, 80).rectTransform, 3).gameObject.AddComponent<OnClickTellAudioSourceToPlay>();
+            oneShot.audioSource = Source(oneShot.gameObject);
+            Scenes.Set(oneShot, "clip", UI.Clip("Ding", 0.5f));
+            var own = At(UI.Image("OwnClip", module, 80, 80).rectTransform, 4).gameObject.AddComponent<OnClickTellAudioSourceToPlay>();
+            own.audioSource = Source(own.gameObject, UI.Clip("Own", 1f));
+
+            At(UI.Image("SoundButton", module, 80, 80).rectTransform, 5).gameObject.AddComponent<ButtonSounds>();
         }
     }
 }
