@@ -2,9 +2,7 @@
 // page scenes with module audio, sample answers, listen and read, story karaoke, speakers and a video list,
 // built in code with the fields the editor would set.
 using System.Collections.Generic;
-using System.Linq;
 using EngineHost;
-using TMPro;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
 using UnityEngine.EventSystems;
@@ -69,6 +67,9 @@ namespace Example
             v.displayMinutes = UI.Text("VideoMinutes", panel, "0", 40, 30);
             v.displaySeconds = UI.Text("VideoSeconds", panel, "00", 40, 30);
             v.displaySpeed = UI.Text("VideoSpeed", panel, "", 200, 30);
+            var speed = UI.Add<Slider>("VideoSpeedSlider", panel, 200, 20);
+            speed.minValue = 0.5f; speed.maxValue = 2f; speed.value = 1f;
+            speed.onValueChanged.AddPersistentListener(v, "ChangeInSpeed");
             Scenes.Set(v, "loadingText", UI.Text("VideoLoading", panel, "", 300, 40));
             gm.showVideoManager = popUps.showVideoManager = av.showVideoManager = v;
 
@@ -154,7 +155,8 @@ namespace Example
             return img.gameObject;
         }
 
-        /// <summary>J10/J11: a page with a main track (10 s) and two sample answers (2 s, 3 s) on the module's SAMaster.</summary>
+        /// <summary>J10/J11: a page with a main track (10 s), two sample answers (2 s, 3 s) on the module's SAMaster
+        /// and the track's listening scripts (an 800 x 1000 image).</summary>
         public static void BuildAudioPage()
         {
             var module = Page();
@@ -164,6 +166,9 @@ namespace Example
             var sa = go.AddComponent<SAMaster>();
             sa.mainTrack = UI.Clip("MainTrack", 10f);
             sa.SAClips = new List<AudioClip> { UI.Clip("Answer0", 2f), UI.Clip("Answer1", 3f) };
+            var links = go.AddComponent<ShowMoreGrammarReferenceVideoLinks>();  // the listening scripts
+            links.showMore = new Texture[0];
+            links.captionsImage = UI.Texture("ListeningScripts", 800, 1000);
             for (int i = 0; i < 2; i++)
                 Button("SAButton" + i, module, -200 + 400 * i, 0).AddComponent<SAButton>().ID = i;
         }
@@ -320,6 +325,48 @@ namespace Example
             own.audioSource = Source(own.gameObject, UI.Clip("Own", 1f));
 
             At(UI.Image("SoundButton", module, 80, 80).rectTransform, 5).gameObject.AddComponent<ButtonSounds>();
+        }
+
+        public const string Captions0 = "0:00:0#Hello everyone\n0:05:0#Today: verbs\n1:00:0#Irregular verbs\n1:10:0#Goodbye\n1:19:0#";
+
+        /// <summary>
+        /// J15: the videos page: a VideoManagerMain list of two grammar videos (Addressables: "video0"
+        /// 80 s with "audio0" and captions, "video1" 30 s with "audio1"), the page's links starting on video 0,
+        /// and, over the video pop-up, an alternative-video button ("videoAlt" 20 s, "audioAlt").
+        /// </summary>
+        public static void BuildVideoPage()
+        {
+            foreach (var (key, seconds) in new[] { ("0", 80f), ("1", 30f), ("Alt", 20f) })
+            {
+                Host.RegisterAsset("video" + key, Host.CreateVideoClip("Video" + key, seconds));
+                Host.RegisterAsset("audio" + key, UI.Clip("Audio" + key, seconds));
+            }
+            var module = Page("Videos");
+            module.gameObject.AddComponent<BlankLogic>();
+            var links = module.gameObject.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
+            links.video = new AssetReference("video0");
+            links.videoAudio = new AssetReference("audio0");
+            links.captionsTXT = new TextAsset(Captions0);
+            links.captionsImage = UI.Texture("ListeningScripts", 800, 1000);
+            links.showMore = new Texture[0];
+            var list = module.gameObject.AddComponent<VideoManagerMain>();
+            list.Videos = new[] { new AssetReference("video0"), new AssetReference("video1") };
+            list.Audio = new[] { new AssetReference("audio0"), new AssetReference("audio1") };
+            list.captions = new[] { new TextAsset(Captions0), null };
+            for (int i = 0; i < 2; i++)
+            {
+                var entry = Button("Entry" + i, module, 0, 200 - 120 * i, 600, 100);
+                UI.Text("Title", entry.transform, "Grammar video " + (i + 1), 600, 100).raycastTarget = false;
+                entry.GetComponent<Button>().onClick.AddPersistentListener(list, "VideoSelectionMade", i);
+            }
+
+            var extras = UI.Canvas("VideoExtras_canvas", 30);
+            var alternative = UI.Image("AlternativeVideoButton", extras.transform, 200, 60);
+            alternative.rectTransform.anchoredPosition = new Vector2(700, 400);
+            UI.Text("Label", alternative.transform, "Alternative Video", 200, 60).raycastTarget = false;
+            var switcher = alternative.gameObject.AddComponent<SwitchVideoButton>();
+            switcher.AlternativeVideo = new AssetReference("videoAlt");
+            switcher.AlternativeAudio = new AssetReference("audioAlt");
         }
     }
 }
