@@ -2,9 +2,7 @@
 // page scenes with module audio, sample answers, listen and read, story karaoke, speakers and a video list,
 // built in code with the fields the editor would set.
 using System.Collections.Generic;
-using System.Linq;
 using EngineHost;
-using TMPro;
 using UnityEngine;
 using UnityEngine.AddressableAssets;
 using UnityEngine.EventSystems;
@@ -69,6 +67,9 @@ namespace Example
             v.displayMinutes = UI.Text("VideoMinutes", panel, "0", 40, 30);
             v.displaySeconds = UI.Text("VideoSeconds", panel, "00", 40, 30);
             v.displaySpeed = UI.Text("VideoSpeed", panel, "", 200, 30);
+            var speed = UI.Add<Slider>("VideoSpeedSlider", panel, 200, 20);
+            speed.minValue = 0.5f; speed.maxValue = 2f; speed.value = 1f;
+            speed.onValueChanged.AddPersistentListener(v, "ChangeInSpeed");
             Scenes.Set(v, "loadingText", UI.Text("VideoLoading", panel, "", 300, 40));
             gm.showVideoManager = popUps.showVideoManager = av.showVideoManager = v;
 
@@ -82,14 +83,33 @@ namespace Example
             c.imageLocation = UI.RawImage("CaptionsImage", c.Captions_Container, 800, 600);
             c.myScrollbar = UI.Add<Scrollbar>("Scrollbar", c.scrollArea, 20, 600);
 
-            // the window model's scene references
-            var model = UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
-            model.UIPanelBlockers = whiteboard.UIPanelBlocker;
-            model.PaintingPanelBlockers = buttons.PaintingPanelBlocker;
-            model.audioProgressBars = buttons.audioProgressBar.gameObject;
+            // the window model's scene references (one in the UI scene)
+            var model = Object.FindFirstObjectByType<LoadAllVisibleWindowModel>(FindObjectsInactive.Include)
+                ?? UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
+            model.UIPanelBlockers ??= whiteboard.UIPanelBlocker;
+            model.PaintingPanelBlockers ??= buttons.PaintingPanelBlocker;
+            model.audioProgressBars ??= buttons.audioProgressBar.gameObject;
+            model.whiteboardInteractions ??= whiteboard;
+            model.avController ??= av;
             model.showVideoManagers = v;
-            model.whiteboardInteractions = whiteboard;
-            model.avController = av;
+            AddCursor();
+        }
+
+        /// <summary>The on-screen cursor (one CursorControllerUI in the UI scene) that speakers turn to a hand.</summary>
+        static void AddCursor()
+        {
+            if (Object.FindFirstObjectByType<CursorControllerUI>(FindObjectsInactive.Include) != null) return;
+            var canvas = UI.Canvas("Cursor_Canvas", 100);
+            var holder = UI.Rect("CursorHolder", canvas.transform, 60, 60);
+            var image = UI.Image("Cursor", holder, 40, 40);
+            UI.Rect("Particles", image.transform, 10, 10);
+            UI.Rect("Brush", holder, 40, 40).gameObject.SetActive(false);
+            image.raycastTarget = false;
+            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
+            cursor.cursorImage = image; cursor.cursorRect = image.rectTransform; cursor.TargetRect = holder;
+            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("DragHand"); cursor.selectedCursor = UI.Sprite("Arrow");
+            (cursor.pen, cursor.marker, cursor.text, cursor.eraser) = (UI.Sprite("PenCursor"), UI.Sprite("MarkerCursor"), UI.Sprite("TextCursor"), UI.Sprite("EraserCursor"));
+            (cursor.magnifier, cursor.peek, cursor.hide, cursor.earth) = (UI.Sprite("MagnifierCursor"), UI.Sprite("PeekCursor"), UI.Sprite("HideCursor"), UI.Sprite("EarthCursor"));
         }
 
         // ---------------- page scenes ----------------
@@ -135,7 +155,8 @@ namespace Example
             return img.gameObject;
         }
 
-        /// <summary>J10/J11: a page with a main track (10 s) and two sample answers (2 s, 3 s) on the module's SAMaster.</summary>
+        /// <summary>J10/J11: a page with a main track (10 s), two sample answers (2 s, 3 s) on the module's SAMaster
+        /// and the track's listening scripts (an 800 x 1000 image).</summary>
         public static void BuildAudioPage()
         {
             var module = Page();
@@ -145,8 +166,207 @@ namespace Example
             var sa = go.AddComponent<SAMaster>();
             sa.mainTrack = UI.Clip("MainTrack", 10f);
             sa.SAClips = new List<AudioClip> { UI.Clip("Answer0", 2f), UI.Clip("Answer1", 3f) };
+            var links = go.AddComponent<ShowMoreGrammarReferenceVideoLinks>();  // the listening scripts
+            links.showMore = new Texture[0];
+            links.captionsImage = UI.Texture("ListeningScripts", 800, 1000);
             for (int i = 0; i < 2; i++)
                 Button("SAButton" + i, module, -200 + 400 * i, 0).AddComponent<SAButton>().ID = i;
+        }
+
+        /// <summary>
+        /// J12: a listen-and-read text of three sentences in two paragraphs (the second below the window's
+        /// reading band), read by a 12 s song: intro 0-1 s, sentences 1-4, 4-7, 7-10 s. Links are
+        /// two-digit sentence ids; each paragraph has a play button; a karaoke button swaps the track.
+        /// </summary>
+        public static void BuildListenAndReadPage()
+        {
+            var module = Page();
+            var go = module.gameObject;
+            var source = go.AddComponent<AudioSource>();
+            source.playOnAwake = false;
+            var logic = go.AddComponent<ListenAndReadLogic>();
+            source.clip = logic.songClip = go.GetComponent<SAMaster>().mainTrack = UI.Clip("Song", 12f);
+            logic.karaokeClip = UI.Clip("Karaoke", 12f);
+            logic.audioSource = source;
+            logic.readingMovement = ReadingMovement.lineHeights;
+            logic.soundMarkers = new List<float> { 0f, 1f, 4f, 7f, 10f };
+            logic.playAllSelectedIndex = 0;
+
+            var window = UI.Rect("Window", module, 1600, 500);
+            var scroll = window.gameObject.AddComponent<ScrollRect>();
+            var content = UI.Image("Content", window, 1600, 1500).rectTransform;
+            content.anchorMin = content.anchorMax = content.pivot = new Vector2(0.5f, 1f);
+            scroll.content = content;
+            logic.contentContainer = content;
+            logic.VerticalScrollBar1 = UI.Add<Scrollbar>("VerticalScrollBar", module, 20, 500).gameObject;
+
+            string[] texts = { "<link=00>One.</link> <link=01>Two.</link>", "<link=02>Three.</link>" };
+            float[] depth = { 100f, 900f };
+            for (int p = 0; p < 2; p++)
+            {
+                var paragraph = UI.Rect("Paragraph" + p, content, 1400, 200);
+                paragraph.anchorMin = paragraph.anchorMax = new Vector2(0.5f, 1f);
+                paragraph.anchoredPosition = new Vector2(0, -depth[p]);
+                var text = UI.Text("Text", paragraph, texts[p], 1400, 60);
+                text.rectTransform.anchoredPosition = new Vector2(0, -40);
+                var piece = text.gameObject.AddComponent<ClickableText>();
+                piece.myText = text;
+                piece.listenAndReadLogic = logic;
+                Scenes.Wire(text.gameObject.AddComponent<EventTrigger>(), EventTriggerType.PointerClick, piece, "CallTheLogic");
+                for (int i = 0; i < (p == 0 ? 2 : 1); i++)
+                    logic.clickableSections.Add(new ClickableSection { script = { piece }, IndexID = { i } });
+
+                var button = UI.Image("ParagraphButton" + p, paragraph, 40, 40);
+                button.rectTransform.anchoredPosition = new Vector2(-740, -40);
+                var pb = button.gameObject.AddComponent<ListenAndReadParagraphButton>();
+                pb.listenAndReadLogic = logic;
+                pb.startingSecond = p == 0 ? 0.8f : 6.8f;  // a little before the paragraph's first sentence
+                pb.endingSecond = p == 0 ? 7f : 10f;
+                pb.PositionHeightInPercentage = p == 0 ? 0f : 0.8f;
+                pb.Blue = UI.Sprite("Blue"); pb.Orange = UI.Sprite("Orange");
+            }
+
+            var karaoke = UI.Rect("KaraokeButton", module, 60, 60);
+            karaoke.anchoredPosition = new Vector2(850, 300);
+            UI.Image("Glow", karaoke, 60, 60);
+            UI.Image("Icon", karaoke, 50, 50);
+            var k = karaoke.gameObject.AddComponent<KaraokeButton>();
+            k.logic = logic;
+            k.karaokeOn = UI.Sprite("KaraokeOn"); k.karaokeOff = UI.Sprite("KaraokeOff");
+        }
+
+        /// <summary>
+        /// J13: a story strip of three frames side by side (x 0, 1000, 2000), each with a picture, a speech
+        /// bubble whose text lights "Hello" at 0.5 s and "there" at 1.2 s, and a play button with its 2 s clip.
+        /// Arrows below move one frame.
+        /// </summary>
+        public static void BuildStoryKaraokePage()
+        {
+            var module = Page();
+            var go = module.gameObject;
+            var source = go.AddComponent<AudioSource>();
+            source.playOnAwake = false;
+            var logic = go.AddComponent<StoryKaraokeLogic>();
+            var holder = UI.Rect("StripHolder", module, 1000, 600);
+            var strip = UI.Rect("Strip", holder, 1000, 600);
+            var movement = logic.sceneFrameMovement = strip.gameObject.AddComponent<SceneFrameMovement>();
+            movement.audioSource = source;
+            movement.mycurve = AnimationCurve.EaseInOut(0, 0, 1, 1);
+            movement.scrollArea = holder;
+            movement.filmFrameDetails = new FilmFrameDetails[3];
+            for (int f = 0; f < 3; f++)
+            {
+                var frame = UI.Rect("Frame" + f, strip, 900, 600);
+                frame.anchoredPosition = new Vector2(1000 * f, 0);
+                var details = movement.filmFrameDetails[f] = frame.gameObject.AddComponent<FilmFrameDetails>();
+                var picture = UI.Image("Picture", frame, 800, 400);
+                picture.gameObject.AddComponent<Coffee.UIEffects.UIEffect>();
+                details.Images = new[] { picture };
+                var bubble = UI.Image("Bubble", frame, 400, 100);
+                bubble.gameObject.AddComponent<ShowAndHide>();
+                var text = UI.Text("Text", bubble.transform, "Hello there", 380, 80);
+                var maker = text.gameObject.AddComponent<ColoredTextMaker>();
+                maker.audioSource = source;
+                maker.originalText = "Hello there";
+                maker.triggerTimes = new[] { 0.5f, 1.2f };
+                maker.coloredTextStrings = new[] { "<color=red>Hello</color> there", "Hello <color=red>there</color>" };
+                details.SpeachBubbles = new[] { bubble };
+                var button = UI.Rect("PlayButton", frame, 80, 80);
+                button.anchoredPosition = new Vector2(0, -250);
+                UI.Image("Glow", button, 80, 80);
+                UI.Image("Icon", button, 60, 60);
+                var sound = details.SinglePlayButton = button.gameObject.AddComponent<PlayImageSound>();
+                sound.audioSource = source;
+                sound.audioClip = UI.Clip("Frame" + f, 2f);
+                button.gameObject.AddComponent<BeginColoringTextOnclick>().coloredTextMakers = new[] { maker };
+            }
+            movement.previousArrow = UI.Image("PreviousArrow", module, 60, 60);
+            movement.nextArrow = UI.Image("NextArrow", module, 60, 60);
+            movement.previousArrow.rectTransform.anchoredPosition = new Vector2(-600, -380);
+            movement.nextArrow.rectTransform.anchoredPosition = new Vector2(600, -380);
+            movement.previousArrow.gameObject.AddComponent<Button>().onClick.AddPersistentListener(logic, "MoveOne", -1);
+            movement.nextArrow.gameObject.AddComponent<Button>().onClick.AddPersistentListener(logic, "MoveOne", 1);
+        }
+
+        /// <summary>
+        /// J14: a page of speakers in a row: a SpeakerButton (shared effects source, 1.5 s word), a
+        /// SoloSpeaker (own source, 2 s), a picture's PlayImageSound (own source, 2 s), two
+        /// OnClickTellAudioSourceToPlay (a one-shot clip; the source's own clip) and a button with ButtonSounds.
+        /// </summary>
+        public static void BuildSpeakersPage()
+        {
+            var module = Page();
+            module.gameObject.AddComponent<BlankLogic>();
+            AudioSource Source(GameObject go, AudioClip clip = null) { var s = go.AddComponent<AudioSource>(); s.playOnAwake = false; s.clip = clip; return s; }
+            RectTransform At(RectTransform rt, int slot) { rt.anchoredPosition = new Vector2(-600 + 200 * slot, -200); return rt; }
+            var blue = UI.Texture("Blue"); var orange = UI.Texture("Orange");
+
+            var speaker = At(UI.RawImage("SpeakerButton", module, 80, 80).rectTransform, 0).gameObject.AddComponent<SpeakerButton>();
+            speaker.audioClip = UI.Clip("Word", 1.5f);
+            speaker.Blue = blue; speaker.Orange = orange;
+
+            var solo = At(UI.RawImage("SoloSpeaker", module, 80, 80).rectTransform, 1).gameObject.AddComponent<SoloSpeaker>();
+            solo.audioSource = Source(solo.gameObject);
+            solo.myAudioClip = UI.Clip("Solo", 2f);
+            solo.Blue = blue; solo.Orange = orange;
+
+            var picture = At(UI.Rect("PictureSound", module, 120, 120), 2);
+            UI.Image("Glow", picture, 120, 120);
+            UI.Image("Icon", picture, 60, 60);
+            var image = picture.gameObject.AddComponent<PlayImageSound>();
+            image.audioSource = Source(picture.gameObject);
+            image.audioClip = UI.Clip("Picture", 2f);
+            image.play = UI.Sprite("PlayIcon"); image.stop = UI.Sprite("StopIcon");
+
+            var oneShot = At(UI.Image("OneShot", module, 80, 80).rectTransform, 3).gameObject.AddComponent<OnClickTellAudioSourceToPlay>();
+            oneShot.audioSource = Source(oneShot.gameObject);
+            Scenes.Set(oneShot, "clip", UI.Clip("Ding", 0.5f));
+            var own = At(UI.Image("OwnClip", module, 80, 80).rectTransform, 4).gameObject.AddComponent<OnClickTellAudioSourceToPlay>();
+            own.audioSource = Source(own.gameObject, UI.Clip("Own", 1f));
+
+            At(UI.Image("SoundButton", module, 80, 80).rectTransform, 5).gameObject.AddComponent<ButtonSounds>();
+        }
+
+        public const string Captions0 = "0:00:0#Hello everyone\n0:05:0#Today: verbs\n1:00:0#Irregular verbs\n1:10:0#Goodbye\n1:19:0#";
+
+        /// <summary>
+        /// J15: the videos page: a VideoManagerMain list of two grammar videos (Addressables: "video0"
+        /// 80 s with "audio0" and captions, "video1" 30 s with "audio1"), the page's links starting on video 0,
+        /// and, over the video pop-up, an alternative-video button ("videoAlt" 20 s, "audioAlt").
+        /// </summary>
+        public static void BuildVideoPage()
+        {
+            foreach (var (key, seconds) in new[] { ("0", 80f), ("1", 30f), ("Alt", 20f) })
+            {
+                Host.RegisterAsset("video" + key, Host.CreateVideoClip("Video" + key, seconds));
+                Host.RegisterAsset("audio" + key, UI.Clip("Audio" + key, seconds));
+            }
+            var module = Page("Videos");
+            module.gameObject.AddComponent<BlankLogic>();
+            var links = module.gameObject.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
+            links.video = new AssetReference("video0");
+            links.videoAudio = new AssetReference("audio0");
+            links.captionsTXT = new TextAsset(Captions0);
+            links.captionsImage = UI.Texture("ListeningScripts", 800, 1000);
+            links.showMore = new Texture[0];
+            var list = module.gameObject.AddComponent<VideoManagerMain>();
+            list.Videos = new[] { new AssetReference("video0"), new AssetReference("video1") };
+            list.Audio = new[] { new AssetReference("audio0"), new AssetReference("audio1") };
+            list.captions = new[] { new TextAsset(Captions0), null };
+            for (int i = 0; i < 2; i++)
+            {
+                var entry = Button("Entry" + i, module, 0, 200 - 120 * i, 600, 100);
+                UI.Text("Title", entry.transform, "Grammar video " + (i + 1), 600, 100).raycastTarget = false;
+                entry.GetComponent<Button>().onClick.AddPersistentListener(list, "VideoSelectionMade", i);
+            }
+
+            var extras = UI.Canvas("VideoExtras_canvas", 30);
+            var alternative = UI.Image("AlternativeVideoButton", extras.transform, 200, 60);
+            alternative.rectTransform.anchoredPosition = new Vector2(700, 400);
+            UI.Text("Label", alternative.transform, "Alternative Video", 200, 60).raycastTarget = false;
+            var switcher = alternative.gameObject.AddComponent<SwitchVideoButton>();
+            switcher.AlternativeVideo = new AssetReference("videoAlt");
+            switcher.AlternativeAudio = new AssetReference("audioAlt");
         }
     }
 }
