@@ -2,7 +2,6 @@
 // and the toolbar's Check / Show all presses.
 using System.Linq;
 using EngineHost;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -19,7 +18,7 @@ namespace Example
             return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
         }
 
-        /// <summary>A tap at the centre of go, reaching whatever takes the raycast there.</summary>
+        /// <summary>A tap at the centre of c's rect, reaching whatever takes the raycast there.</summary>
         public static void Tap(Component c) => Host.Click(Host.ScreenPointOf(c.gameObject));
 
         /// <summary>Presses the toolbar's Check or Show all toggle as a click does (once its last flip is over), then runs the
@@ -275,5 +274,12 @@ namespace Example
                     logic.Senders.Add(dot);
                 }
         }
+    }
+
+    /// <summary>Colours equal to within float rounding.</summary>
+    public sealed class ColorNear : System.Collections.Generic.IEqualityComparer<Color>
+    {
+        public bool Equals(Color a, Color b) => Mathf.Abs(a.r - b.r) + Mathf.Abs(a.g - b.g) + Mathf.Abs(a.b - b.b) + Mathf.Abs(a.a - b.a) < 0.01f;
+        public int GetHashCode(Color c) => 0;
     }
 }

@@ -55,10 +55,3 @@ public class J16_CircleTheWord
         Assert.Empty(Host.Exceptions);
     }
 }
-
-/// <summary>Colours equal to within float rounding.</summary>
-public sealed class ColorNear : System.Collections.Generic.IEqualityComparer<Color>
-{
-    public bool Equals(Color a, Color b) => Mathf.Abs(a.r - b.r) + Mathf.Abs(a.g - b.g) + Mathf.Abs(a.b - b.b) + Mathf.Abs(a.a - b.a) < 0.01f;
-    public int GetHashCode(Color c) => 0;
-}
