@@ -256,6 +256,7 @@ namespace Example
             notePad.ConfirmationCanvas = UI.Canvas("NotePadConfirmation_Canvas", 16);
             notePad.ConfirmationCanvas.enabled = false;
 
+            Whiteboard.AddTools(whiteboard);
             BuildTimer(gm, buttons[(int)UIButton.Timer], interactionGroup);
 
             // scene transition

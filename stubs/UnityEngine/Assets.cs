@@ -34,7 +34,7 @@ namespace UnityEngine
         public bool isReadable => true;
         public Color GetPixel(int x, int y) => pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
         public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
-        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
+        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) { pixels[y * width + x] = c; pixels32 = null; } }
         public Color[] GetPixels() => (Color[])pixels.Clone();
         public Color[] GetPixels(int x, int y, int w, int h)
         {
@@ -42,14 +42,20 @@ namespace UnityEngine
             for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) r[j * w + i] = GetPixel(x + i, y + j);
             return r;
         }
-        public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
+        public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); pixels32 = null; }
         public void SetPixels(int x, int y, int w, int h, Color[] colors) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]); }
-        public Color32[] GetPixels32() => pixels.Select(c => (Color32)c).ToArray();
-        public void SetPixels32(Color32[] colors) { for (int i = 0; i < pixels.Length && i < colors.Length; i++) pixels[i] = colors[i]; }
+        /// <summary>The pixels as Color32, kept from the last GetPixels32/SetPixels32 until they change (whole-texture brushes read and write them every frame).</summary>
+        Color32[] pixels32;
+        public Color32[] GetPixels32() => (Color32[])(pixels32 ??= pixels.Select(c => (Color32)c).ToArray()).Clone();
+        public void SetPixels32(Color32[] colors)
+        {
+            for (int i = 0; i < pixels.Length && i < colors.Length; i++) pixels[i] = colors[i];
+            pixels32 = colors.Length == pixels.Length ? (Color32[])colors.Clone() : null;
+        }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-        public bool Reinitialize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
+        public bool Reinitialize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; pixels32 = null; return true; }
         public bool Resize(int w, int h) => Reinitialize(w, h);
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }

@@ -63,7 +63,7 @@ namespace UnityEngine
                     int i = (y * w + x) * 4;
                     px[(h - 1 - y) * w + x] = new Color32(rgbaTopFirst[i], rgbaTopFirst[i + 1], rgbaTopFirst[i + 2], fmt == TextureFormat.RGB24 ? (byte)255 : rgbaTopFirst[i + 3]);
                 }
-            width = w; height = h; pixels = px; format = fmt;
+            width = w; height = h; pixels = px; pixels32 = null; format = fmt;
         }
     }
 
