@@ -1072,6 +1072,9 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                 // The container for page n must exist before its items are instantiated into
                 // ListOfItemContainers[n].
                 notePadManager.CreateNewItemsContainer(true);
+                // Page n gets its own undo history, starting from the loaded image, as a new page does.
+                myDrawable.notepadBlocks[n] = new Drawable2.NotepadBlocks();
+                myDrawable.notepadBlocks[n].undoStepsNotePadColor[0] = notePadManager.notePadPages[n].GetPixels32();
                 //=================================Deal with the Web links (if any)
                 for (int i = 0; i < np.listOfWebLinks.Count; i++)
                 {

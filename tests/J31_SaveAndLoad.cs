@@ -26,12 +26,16 @@ public class J31_SaveAndLoad
         Host.Click(b["Text"]);
         Host.Drag(new Vector2(200, 400), new Vector2(500, 250), 4);
         Host.Type(Item(b, "TextPanel").GetChild(1).GetComponent<TMP_InputField>(), "Homework");
+        Host.Click(b["NotePad"]);
+        Host.Click(b["Pen"]);
+        Host.Drag(new Vector2(400, 300), new Vector2(1000, 300), 4);
+        int notes = J27_Drawing.Ink(d.notePadTexture, red).count;
 
         // Leaving the board stores the page; coming back to it rebuilds it.
         Host.Click(b["Mouse_button"]);
         Host.Frames(3);
         string temp = Application.persistentDataPath + "/TempSave/";
-        Assert.True(File.Exists(temp + page + "-Scrollable.png"));
+        Assert.True(File.Exists(temp + page + "-Scrollable.png") && File.Exists(temp + page + "-np-0.png"));
         Scenes.UIObjects.gameMaster.LoadSceneById(page + 1);
         Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
         Host.Frames(4);
@@ -46,9 +50,17 @@ public class J31_SaveAndLoad
             Assert.Equal("Homework", Item(b, "TextPanel").GetChild(0).GetComponent<TMP_Text>().text);
         }
         AssertPageIsBack();
+        // The notepad page comes back too, and its undo history starts from what was loaded.
+        Host.Click(b["NotePad"]);
+        Assert.Equal(notes, J27_Drawing.Ink(d.notePadTexture, red).count);
+        Host.Click(b["Pen"]);
+        Host.Drag(new Vector2(400, 700), new Vector2(1000, 700), 4);
+        Host.Click(b["Undo"]);
+        Assert.Equal(notes, J27_Drawing.Ink(d.notePadTexture, red).count);
+        Host.Click(b["Mouse_button"]);
+        Host.Frames(3);
 
         // Saved under a name, erased, loaded back from the file by picking its name in the list.
-        Host.Click(b.toggleTools);
         Host.Click(b["Save"]);
         Host.Type(b.fileName, "Lesson 1");
         Host.Click(b["OK"]);
