@@ -57,8 +57,7 @@ public class J31_SaveAndLoad
         Host.Drag(new Vector2(400, 700), new Vector2(1000, 700), 4);
         Host.Click(b["Undo"]);
         Assert.Equal(notes, J27_Drawing.Ink(d.notePadTexture, red).count);
-        Host.Click(b["Mouse_button"]);
-        Host.Frames(3);
+        Host.Click(b["NotePad"]);
 
         // Saved under a name, erased, loaded back from the file by picking its name in the list.
         Host.Click(b["Save"]);
