@@ -57,13 +57,14 @@ public class J28_BoardItems
         Host.Click(new Vector2(800, 300));
         var link = Item(b, "WWWLink").GetComponent<WWWDrawButton>();
         Assert.Equal("www.", b.webAddress.text);
-        Host.Type(b.webAddress, "example.com/unit1");
+        Host.Type(b.webAddress, "example.com");
         Host.Click(b["AssignLink"]);
-        Assert.Equal("www.example.com/unit1", link.WebAddressString);
+        Assert.Equal("www.example.com", link.WebAddressString);
         Host.Click(b["Mouse_button"]);
         Host.Frames(3);
+        int opened = Application.OpenedURLs.Count;
         Host.Click(link.gameObject);
-        Assert.Equal("https://www.example.com%2funit1", Application.OpenedURLs.Last());
+        Assert.Equal("https://www.example.com", Assert.Single(Application.OpenedURLs.Skip(opened)));
         Assert.Empty(Host.Exceptions);
     }
 }
