@@ -72,6 +72,14 @@ public class J27_Drawing
         Host.Click(b["EraseAll"]);
         Assert.Equal(0, Ink(d.scrollableTexture, red).count + Ink(d.scrollableTexture, d.MarkerColor).count);
         Assert.False(d.undoButton.raycastTarget);
+
+        // Ten snapshots are kept: after eleven dots, nine undos leave the first two.
+        Host.Click(b["Pen"]);
+        for (int i = 0; i < 11; i++) Host.Click(new Vector2(100 + 50 * i, 900));
+        int dot = Ink(d.scrollableTexture, red).count / 11;
+        for (int i = 0; i < 9; i++) Host.Click(b["Undo"]);
+        Assert.Equal(2 * dot, Ink(d.scrollableTexture, red).count);
+        Assert.False(d.undoButton.raycastTarget);
         Assert.Empty(Host.Exceptions);
     }
 }
