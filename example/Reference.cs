@@ -204,5 +204,115 @@ namespace Example
             table.entriesParentpanel = panel.rectTransform;
             Key("AddRow", panel.transform, "+", new Vector2(0, -180), table, "CreateEntry");
         }
+
+        // ---------------- irregular verbs table ----------------
+        public sealed class VerbsScene
+        {
+            public InfiniteScrollerForIrregularVerbs scroller; public ScrollRect scroll; public RectTransform viewport;
+            public IrregularVerbsMainToggle[] toggles; public AudioSource audio;
+        }
+
+        static RectTransform TopRow(string name, Transform parent, float height)
+        {
+            var rt = UI.Rect(name, parent, 1000, height);
+            rt.anchorMin = new Vector2(0.5f, 1); rt.anchorMax = new Vector2(0.5f, 1); rt.pivot = new Vector2(0.5f, 1);
+            return rt;
+        }
+
+        /// <summary>The table: a header of four eye toggles over a scroll view whose content pools rows of
+        /// speaker/eye/form cells. verbs[i] = { infinitive, simple past, past participle, Greek }; the infinitive shows at first.</summary>
+        public static VerbsScene BuildIrregularVerbs(string[][] verbs)
+        {
+            var v = new VerbsScene();
+            var root = UI.Canvas("IrregularVerbs_Canvas", 5).transform;
+            v.audio = root.gameObject.AddComponent<AudioSource>();
+            v.viewport = UI.Rect("Viewport", root, 1000, 450);
+            v.viewport.gameObject.AddComponent<NonDrawingGraphic>();
+            v.scroll = v.viewport.gameObject.AddComponent<ScrollRect>();
+            v.scroll.horizontal = false;
+            v.scroll.movementType = ScrollRect.MovementType.Clamped;
+            var content = TopRow("Content", v.viewport, verbs.Length * 100);
+            v.scroll.content = content; v.scroll.viewport = v.viewport;
+            var scroller = v.scroller = content.gameObject.AddComponent<InfiniteScrollerForIrregularVerbs>();
+            v.viewport.gameObject.AddComponent<IrregularCanvasDetectChange>().infiniteScrollerForIrregularVerbs = scroller;
+            v.scroll.onValueChanged.AddPersistentListener(scroller, "ScrollingAway");
+            scroller.scrollable = v.viewport; scroller.ContainerRect = content; scroller.audioSource = v.audio;
+            scroller.secondaryColor = new Color(0.9f, 0.95f, 1f);
+            scroller.binoculars = UI.Texture("Binoculars"); scroller.glowingBinoculars = UI.Texture("GlowingBinoculars");
+            scroller.Infinite = verbs.Select(x => x[0]).ToList(); scroller.SimplePast = verbs.Select(x => x[1]).ToList();
+            scroller.PastParticiple = verbs.Select(x => x[2]).ToList(); scroller.Greek = verbs.Select(x => x[3]).ToList();
+            scroller.isInfiniteSelected = verbs.Select(x => true).ToList(); scroller.isSimplePastSelected = verbs.Select(x => false).ToList();
+            scroller.isPastParticipleSelected = verbs.Select(x => false).ToList(); scroller.isGreekSelected = verbs.Select(x => false).ToList();
+
+            var row = TopRow("VerbRow", null, 100);
+            row.gameObject.AddComponent<RawImage>();
+            TMP_Text text = null;
+            for (int i = 0; i < 11; i++)
+            {
+                var cell = UI.Rect("Cell" + i, row, 80, 80);
+                cell.anchoredPosition = new Vector2(-450 + 90 * i, 0);
+                if (i == 0 || i == 3 || i == 6) cell.gameObject.AddComponent<RawImage>().gameObject.AddComponent<IrregularVerbSpeaker>();
+                else if (i == 1 || i == 4 || i == 7 || i == 9) cell.gameObject.AddComponent<RawImage>().gameObject.AddComponent<EyeController>();
+                else
+                {
+                    text = cell.gameObject.AddComponent<TextMeshProUGUI>();
+                    text.raycastTarget = false;
+                    row.GetChild(i - 1).GetComponent<EyeController>().target = cell.gameObject;
+                }
+            }
+            scroller.irregularVerbEntryPrefab = Host.Prefab(row.gameObject);
+
+            var header = UI.Rect("Header", root, 1000, 80);
+            header.anchoredPosition = new Vector2(0, 300);
+            Texture visible = UI.Texture("EyeVisible"), hidden = UI.Texture("EyeHidden");
+            v.toggles = new[] { 2, 5, 8, 10 }.Select(column =>
+            {
+                var eye = UI.RawImage("Eye" + column, header, 60, 60);
+                eye.rectTransform.anchoredPosition = new Vector2(-450 + 90 * (column - 1), 0);
+                var toggle = eye.gameObject.AddComponent<IrregularVerbsMainToggle>();
+                toggle.IrregularVerbsContainer = content; toggle.childindexNumber = column; toggle.isPressed = column == 2;
+                toggle.eyeVisible = visible; toggle.eyeHidden = hidden; toggle.infiniteScrollerForIrregularVerbs = scroller;
+                return toggle;
+            }).ToArray();
+            scroller.infiniteButton = v.toggles[0]; scroller.simplePastButton = v.toggles[1];
+            scroller.pastParticleButton = v.toggles[2]; scroller.greekButton = v.toggles[3];
+            scroller.ChangeInDimentions();  // [ExecuteAlways]: the editor pooled the rows for the view's height
+            return v;
+        }
+
+        /// <summary>Two plainer verb lists: a full list whose rows past the tenth appear on the first scroll,
+        /// and the older pooled list (SmartContentContainerManager) that follows its content's position.</summary>
+        public static (Transform full, SmartContentContainerManager smart, ScrollRect smartScroll) BuildVerbLists(string[][] verbs)
+        {
+            var root = UI.Canvas("VerbLists_Canvas", 6).transform;
+            var fullView = UI.Image("FullList", root, 900, 450);
+            fullView.rectTransform.anchoredPosition = new Vector2(-500, 0);
+            var full = TopRow("FullContent", fullView.transform, verbs.Length * 100);
+            for (int i = 0; i < verbs.Length; i++)
+            {
+                var r = TopRow(i.ToString(), full, 100);
+                r.anchoredPosition = Vector2.down * 100 * i;
+                UI.Text("Infinitive", r, verbs[i][0]);
+                r.gameObject.SetActive(i < 10);
+            }
+            var reveal = full.gameObject.AddComponent<ShowRemainingIrregularVerbs>();
+            Scenes.Wire(fullView.gameObject.AddComponent<EventTrigger>(), EventTriggerType.Scroll, reveal, "ShowTheRemainingIrregularVerbs");
+
+            var view = UI.Image("SmartList", root, 900, 450).rectTransform;
+            view.anchoredPosition = new Vector2(500, 0);
+            var scroll = view.gameObject.AddComponent<ScrollRect>();
+            scroll.horizontal = false; scroll.movementType = ScrollRect.MovementType.Clamped;
+            var content = TopRow("SmartContent", view, verbs.Length * 100);
+            scroll.content = content; scroll.viewport = view;
+            var row = TopRow("Row", null, 100);
+            row.gameObject.AddComponent<RawImage>();
+            for (int i = 0; i < 3; i++) UI.Rect("Cell" + i, row, 80, 80);
+            row.GetChild(2).gameObject.AddComponent<TextMeshProUGUI>();
+            var smart = content.gameObject.AddComponent<SmartContentContainerManager>();
+            smart.scrollable = view; smart.ContainerRect = content; smart.irregularVerbEntryPrefab = Host.Prefab(row.gameObject);
+            smart.Infinite = verbs.Select(x => x[0]).ToList();
+            smart.secondaryColor = new Color(0.9f, 0.95f, 1f);
+            return (full, smart, scroll);
+        }
     }
 }
