@@ -19,6 +19,229 @@ namespace Example
         public static void AddToUI(PopUpCanvasesController popUps, GameMaster gm)
         {
             AddCursor();
+            AddVisibleWindowModel(popUps, gm);
+            AddShowMore(popUps, gm);
+            AddWordList(popUps, gm);
+            AddWordSearch(popUps, gm);
+            AddGrammarReference(popUps, gm);
+        }
+
+        /// <summary>What VisibleWindowModel_static works on when a pop-up opens or closes: the blockers, the
+        /// audio bar, the video panel's player (a bare one when no video panel is built), the whiteboard, the AV controller.</summary>
+        static void AddVisibleWindowModel(PopUpCanvasesController popUps, GameMaster gm)
+        {
+            if (Object.FindFirstObjectByType<LoadAllVisibleWindowModel>(FindObjectsInactive.Include) != null) return;
+            if (popUps.showVideoManager == null)
+            {
+                var video = popUps.PopUpCanvases[4].gameObject;
+                var player = popUps.showVideoManager = video.AddComponent<ShowVideoManager>();
+                player.gameMaster = gm; player.AVcontroller = gm.GetComponent<AVController>(); player.PopUpCanvas = popUps.PopUpCanvases[4];
+                player.videoPlayer = video.AddComponent<UnityEngine.Video.VideoPlayer>();
+                player.playPauseDisplayImage = UI.Image("PlayPauseDisplay", video.transform, 100, 100);
+            }
+            var model = gm.gameObject.AddComponent<LoadAllVisibleWindowModel>();
+            model.UIPanelBlockers = gm.GetComponent<WhiteboardInteraction>().UIPanelBlocker;
+            model.PaintingPanelBlockers = gm.GetComponent<ButtonsSetUpController>().PaintingPanelBlocker;
+            model.audioProgressBars = popUps.audioProgressBar;
+            model.showVideoManagers = popUps.showVideoManager;
+            model.whiteboardInteractions = gm.GetComponent<WhiteboardInteraction>();
+            model.avController = gm.GetComponent<AVController>();
+        }
+
+        /// <summary>A viewport under a pop-up with a top-anchored content rect and a scrollbar.</summary>
+        static RectTransform ScrollView(Transform parent, string name, float width, float height, out Scrollbar scrollbar)
+        {
+            var view = UI.Rect(name, parent, width, height);
+            var scroll = view.gameObject.AddComponent<ScrollRect>();
+            scroll.horizontal = false;
+            var content = TopRow(name + "Content", view, height);
+            content.sizeDelta = new Vector2(width, height);
+            scroll.content = content; scroll.viewport = view;
+            scroll.verticalScrollbar = scrollbar = UI.Add<Scrollbar>(name + "Scrollbar", parent, 20, height);
+            scrollbar.direction = Scrollbar.Direction.BottomToTop;
+            scrollbar.GetComponent<RectTransform>().anchoredPosition = new Vector2(width / 2 + 20, 0);
+            return content;
+        }
+
+        // ---------------- pop-up 0: show more images ----------------
+        static void AddShowMore(PopUpCanvasesController popUps, GameMaster gm)
+        {
+            var manager = popUps.PopUpCanvases[0].gameObject.AddComponent<ShowMoreManager>();
+            manager.gameMaster = gm;
+            var content = manager.ShowMore_Container = ScrollView(manager.transform, "ShowMoreView", 1600, 900, out manager.myScrollbar);
+            for (int i = 0; i < 5; i++)
+            {
+                var image = UI.RawImage("ShowMoreImage" + i, i == 0 ? content : manager.rawImage[i - 1].transform, 100, 100);
+                var rt = image.rectTransform;
+                rt.anchorMin = rt.anchorMax = rt.pivot = new Vector2(0.5f, i == 0 ? 1 : 0);
+                manager.rawImage.Add(image);
+            }
+        }
+
+        // ---------------- pop-up 3: grammar reference ----------------
+        static void AddGrammarReference(PopUpCanvasesController popUps, GameMaster gm)
+        {
+            var manager = popUps.PopUpCanvases[3].gameObject.AddComponent<GrammarReferenceManager>();
+            manager.gameMaster = gm;
+            var content = manager.ShowMore_Container = ScrollView(manager.transform, "GrammarView", 1600, 900, out manager.myScrollbar);
+            manager.imageLocation = UI.Image("GrammarImage", content, 100, 100);
+            var rt = manager.imageLocation.rectTransform;
+            rt.anchorMin = rt.anchorMax = new Vector2(0.5f, 1); rt.pivot = new Vector2(0.5f, 1);
+        }
+
+        // ---------------- pop-up 2: word list ----------------
+        /// <summary>Toggle buttons over a column: a press shows (or hides) the whole column.</summary>
+        static ToggleShowHide ColumnToggle(string name, Transform parent, int id, WordListManager manager, AudioSource audio, float x)
+        {
+            var image = UI.Image(name, parent, 40, 40);
+            image.rectTransform.anchoredPosition = new Vector2(x, 420);
+            var toggle = image.gameObject.AddComponent<ToggleShowHide>();
+            toggle.ID = id; toggle.imageComponent = image; toggle.audioSource = audio; toggle.toggleSound = UI.Clip("Toggle", 0.2f);
+            toggle.toggleShow = UI.Sprite("EyeOpen"); toggle.toggleHide = UI.Sprite("EyeShut");
+            foreach (var (action, dx) in new[] { ("ShowPressed", 50f), ("HidePressed", 100f) })
+            {
+                var button = Key(name + action.Replace("Pressed", "All"), parent, action.Substring(0, 4), new Vector2(x + dx, 420), toggle, action, true);
+                button.onClick.AddPersistentListener(manager, "ShowAndHideAll", toggle);
+            }
+            return toggle;
+        }
+
+        static void AddWordList(PopUpCanvasesController popUps, GameMaster gm)
+        {
+            var manager = popUps.wordListManager;
+            var root = manager.transform;
+            manager.gameMaster = gm;
+            manager.wordsData = manager.gameObject.AddComponent<WordsData>();
+            manager.wordsData.EnglishGreekTextLessonList = new TextAsset[0];
+            manager.audioSource = manager.gameObject.AddComponent<AudioSource>();
+            manager.easeType = LeanTweenType.easeOutQuad;
+            UI.Image("Frame", root, 1700, 1000);
+            var content = ScrollView(root, "WordListView", 1100, 800, out _);
+            manager.content_Container = content.gameObject;
+            for (int i = 0; i < 12; i++)
+            {
+                var entry = TopRow("Entry" + i, content, 90);
+                entry.anchoredPosition = Vector2.down * 90 * i;
+                var component = entry.gameObject.AddComponent<WordListComponent>();
+                component.wordListManager = manager;
+                UI.Image("PictureFrame", entry, 60, 60).raycastTarget = false;
+                var speaker = UI.Image("Speaker", entry, 50, 50);
+                speaker.gameObject.AddComponent<WordListSpeakerButton>();
+                speaker.rectTransform.anchoredPosition = new Vector2(-500, 0);
+                for (int t = 0; t < 2; t++)
+                {
+                    var toggle = UI.Image(t == 0 ? "EnglishToggle" : "GreekToggle", entry, 40, 40);
+                    toggle.rectTransform.anchoredPosition = new Vector2(t == 0 ? -440 : 60, 0);
+                    toggle.gameObject.AddComponent<SimpleToggleButton>().wordListComponent = component;
+                    var text = UI.Text(t == 0 ? "EnglishText" : "GreekText", entry, "", 380, 90);
+                    text.rectTransform.anchoredPosition = new Vector2(t == 0 ? -200 : 300, 0);
+                    text.raycastTarget = false;
+                    if (t == 0) component.EnglishText = text; else component.GreekText = text;
+                }
+                component.ExampleText = UI.Text("ExampleText", entry, "", 10, 10);
+                var picture = UI.Image("PictureButton", entry, 60, 60);
+                picture.rectTransform.anchoredPosition = new Vector2(520, 0);
+                picture.gameObject.AddComponent<WordListImageButton>();
+                component.pictureButton = picture.gameObject;
+                manager.WordListEntries.Add(component);
+            }
+            var blinds = manager.Blinds = UI.Image("Blinds", root, 536.73f, 50).rectTransform;
+            blinds.anchoredPosition = new Vector2(560, 0);
+            manager.blinds2 = blinds.gameObject;
+            manager.ImageOfText = UI.Text("ImageOfText", blinds, "", 500, 600);
+            manager.PhotoGlow = UI.Image("PhotoGlow", root, 70, 70).gameObject;
+            manager.PhotoGlow.GetComponent<Image>().raycastTarget = false;
+            manager.englishToggle = ColumnToggle("EnglishColumn", root, 0, manager, manager.audioSource, -440);
+            manager.greekToggle = ColumnToggle("GreekColumn", root, 1, manager, manager.audioSource, 60);
+        }
+
+        // ---------------- pop-up 1: word search ----------------
+        public const int LessonButtons = 6;
+
+        static void AddWordSearch(PopUpCanvasesController popUps, GameMaster gm)
+        {
+            var root = popUps.PopUpCanvases[1].transform;
+            UI.Image("Frame", root, 1700, 1000).raycastTarget = false;
+            var ws = popUps.wordSearchManager = gm.wordSearchManager = root.gameObject.AddComponent<WordSearchManager>();
+            ws.OrangeFrame = UI.Sprite("OrangeFrame"); ws.OrangeFrameWithExit = UI.Sprite("OrangeFrameWithExit");
+            ws.ExitButton = UI.Image("Exit", root, 40, 40).gameObject;
+            ws.audioSource = root.gameObject.AddComponent<AudioSource>();
+            ws.wordListManager = popUps.wordListManager;
+            ws.CompleteWordList = new TextAsset("") { name = "CompleteWordList" };
+            ws.Orange = new Color(1f, 0.5f, 0f);
+            ws.handCursor = UI.Texture("Hand");
+            ws.englishText = UI.Text("English", root, "", 500, 100);
+            ws.greekText = UI.Text("Greek", root, "", 500, 100);
+            ws.ImageStringTMP = UI.Text("ImageText", root, "", 500, 300);
+            foreach (var (t, y) in new[] { (ws.englishText, 300f), (ws.greekText, 180f), (ws.ImageStringTMP, -50f) }) t.rectTransform.anchoredPosition = new Vector2(500, y);
+            var speakerImage = UI.Image("Speaker", root, 60, 60);
+            speakerImage.rectTransform.anchoredPosition = new Vector2(300, 300);
+            var speaker = ws.speaker = speakerImage.gameObject.AddComponent<WordSearchSpeaker>();
+            speaker.wordSearchManager = ws; speaker.audioSource = ws.audioSource;
+            speakerImage.gameObject.AddComponent<Button>().onClick.AddPersistentListener(speaker, "SpeakerClicked");
+            ws.ModuleLessonLabel = UI.Text("ModuleLessonLabel", root, "", 600, 50).gameObject;
+            ws.ModuleLessonLabel.SetActive(false);
+            ws.BlackBackGround = UI.Image("BlackBackGround", root, 10, 10).gameObject;
+            ws.ColourBackGround = UI.Image("ColourBackGround", root, 10, 10).gameObject;
+            ws.WordSearchBlockingCanvas = UI.Rect("BlockingCanvas", root, 10, 10).gameObject;
+
+            // the list: blocks of up to 100 links in a scroll view
+            var content = ws.WordSearch_Container = ScrollView(root, "ScrollArea", 700, 800, out var bar);
+            ws.scrollArea = content.parent.gameObject;
+            ws.scrollAreaRect = (RectTransform)content.parent;
+            ws.wordSearchScrollBar = bar.gameObject;
+            ((RectTransform)content.parent).anchoredPosition = new Vector2(-300, -50);
+            for (int i = 0; i < ws.WordSearchBlocks.Length; i++)
+            {
+                var block = TopRow("Block" + i, content, WordSearchManager.SizeOfWordSearchComponent);
+                block.sizeDelta = new Vector2(700, WordSearchManager.SizeOfWordSearchComponent);
+                var text = block.gameObject.AddComponent<TextMeshProUGUI>();
+                var component = block.gameObject.AddComponent<WordSearchComponent>();
+                component.manager = ws; component.myTextBlock = text;
+                block.gameObject.AddComponent<WordSearchVerticalScroll>().scrollbar = bar;
+                ws.WordSearchBlocks[i] = block.gameObject;
+                block.gameObject.SetActive(i == 0);
+            }
+
+            // tabs: search, lesson, letter
+            var tabs = ws.TabSystemForWordSearch = UI.Rect("Tabs", root, 900, 60).gameObject.AddComponent<TabController>();
+            tabs.GetComponent<RectTransform>().anchoredPosition = new Vector2(-300, 440);
+            tabs.selectedTabTexture = UI.Texture("TabSelected"); tabs.unSelectedTabTexture = UI.Texture("TabUnselected");
+            var search = UI.Rect("SearchPage", root, 700, 60);
+            search.anchoredPosition = new Vector2(-300, 380);
+            ws.wordInput = UI.Add<TMP_InputField>("WordInput", search, 600, 50);
+            ws.wordInput.textComponent = UI.Text("Text", ws.wordInput.transform, "", 600, 50);
+            ws.wordInput.onValueChanged.AddPersistentListener(ws, "ValueChangedInSearchInputField");
+            var lessons = ws.SelectByLessonButtonsContainer = UI.Rect("SelectByLesson", root, 700, 60).gameObject;
+            ((RectTransform)lessons.transform).anchoredPosition = new Vector2(-300, 380);
+            for (int i = 0; i < LessonButtons; i++)
+            {
+                var lesson = UI.Image("Lesson" + i, lessons.transform, 100, 50);
+                lesson.rectTransform.anchoredPosition = new Vector2(-300 + 110 * i, 0);
+                lesson.gameObject.AddComponent<UnitLessonSearchListPressed>().manager = ws;
+            }
+            var letters = UI.Rect("AlphabetPage", root, 900, 60);
+            letters.anchoredPosition = new Vector2(-300, 380);
+            ws.AlphabetStrip = letters;
+            for (int i = 0; i < 26; i++)
+            {
+                var letter = UI.Text(((char)('A' + i)).ToString(), letters, ((char)('A' + i)).ToString(), 30, 50);
+                letter.rectTransform.anchoredPosition = new Vector2(-430 + 34 * i, 0);
+                Scenes.Wire(letter.gameObject.AddComponent<EventTrigger>(), EventTriggerType.PointerDown, ws, "LoadTheAlphabetList", i);
+            }
+            tabs.Pages = new[] { search.gameObject, lessons, letters.gameObject };
+            string[] resets = { "ResetTheSearchTab", "ResetTheLessonTab", "ResetTheAlphabetTab" };
+            tabs.Tabs = new RawImage[3];
+            for (int i = 0; i < 3; i++)
+            {
+                var tab = tabs.Tabs[i] = UI.RawImage("Tab" + i, tabs.transform, 280, 60);
+                tab.rectTransform.anchoredPosition = new Vector2(-300 + 300 * i, 0);
+                UI.Text("Label", tab.transform, ((WordSearchTab)i).ToString(), 280, 60).raycastTarget = false;
+                var trigger = tab.gameObject.AddComponent<EventTrigger>();
+                Scenes.Wire(trigger, EventTriggerType.PointerDown, tabs, "TabRequest", i);
+                Scenes.Wire(trigger, EventTriggerType.PointerDown, ws, resets[i]);
+                tabs.Pages[i].SetActive(i == 0);
+            }
         }
 
         /// <summary>The custom cursor: a canvas whose image follows the mouse (no raycasts).</summary>
@@ -169,6 +392,17 @@ namespace Example
             b.deleteHolder = UI.Rect("BannerHolder", window, 330, 340);
             confirm.SetActive(false);
             return b;
+        }
+
+        // ---------------- lesson pages with reference material ----------------
+        /// <summary>A lesson page whose module links show-more images and a grammar reference, and shows the word list.</summary>
+        public static void BuildReferencePage(string title, Texture[] showMore, Sprite grammar)
+        {
+            var module = PageModule(title);
+            var links = module.gameObject.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
+            links.showMore = showMore ?? new Texture[0];
+            links.grammarReference = grammar;
+            Object.FindObjectsByType<PageManager>(FindObjectsInactive.Include, FindObjectsSortMode.None).Last(p => p.ModuleOfTask == module.gameObject).showWordList = true;
         }
 
         // ---------------- class input table (a lesson page whose table is kept per class) ----------------
