@@ -210,6 +210,233 @@ namespace Example
             At(UI.Image("StartQuiz", quiz.StartingUIComponents.transform, 300, 100), 0, -100).gameObject.AddComponent<Button>().onClick.AddPersistentListener(quiz, "StartGamePressed");
         }
 
+        // ---------------- J45 book steps story ----------------
+        static TMP_InputField InputField(string name, Transform parent, float x, float y)
+        {
+            var field = At(UI.Image(name, parent, 300, 60), x, y).gameObject.AddComponent<TMP_InputField>();
+            var text = UI.Text("Text", field.transform, "", 300, 60);
+            text.raycastTarget = false;
+            field.textComponent = text;
+            return field;
+        }
+
+        static RawImage PressButton(string name, Transform parent, float x, float y, Object target, string method)
+        {
+            var image = At(UI.RawImage(name, parent, 120, 60), x, y);
+            var trigger = image.gameObject.AddComponent<EventTrigger>();
+            Scenes.Wire(trigger, EventTriggerType.PointerDown, target, method);
+            return image;
+        }
+
+        public static void BuildBookSteps(Transform module)
+        {
+            var book = module.gameObject.AddComponent<BookStep_Manager>();
+            var info = Panel("Information", module);
+            var start = At(UI.Image("StartStory", info.transform, 300, 100), 0, -300).gameObject.AddComponent<Button>();
+            var frame = Panel("MainFrame", module);
+            book.MainFrame = frame.transform;
+            book.TitleRect = At(UI.Rect("Title", frame.transform, 800, 80), 0, 450);
+            book.TitleTMP = UI.Text("TitleText", book.TitleRect, "", 800, 80);
+            book.BodyTMP = At(UI.Text("Body", frame.transform, "", 1200, 200), 0, 300);
+            book.FrameRect = At(UI.Rect("Frame", frame.transform, 1400, 900), 0, 0);
+            book.PanelImage = At(UI.RawImage("Picture", frame.transform, 300, 200), 700, 300);
+            book.PrefabSpawnPointTransform = At(UI.Rect("SpawnPoint", frame.transform, 1200, 400), 0, 0);
+            var options = At(UI.Rect("Options", module, 600, 300), 0, -300);   // outside the frame: set up while it is hidden
+            book.RectTransformOptionButtons = new RectTransform[3];
+            for (int i = 0; i < 3; i++)
+            {
+                var option = book.RectTransformOptionButtons[i] = UI.RawImage("Option" + i, options, 400, 60).rectTransform;
+                option.gameObject.AddComponent<BookStep_LoadButton>();
+                UI.Text("Label", option, "", 400, 60).raycastTarget = false;
+            }
+            book.scrollbar = At(UI.Add<Scrollbar>("StoryScrollbar", frame.transform, 20, 800), 900, 0);
+            var narration = At(UI.Image("Narration", frame.transform, 60, 60), -700, 450).gameObject;
+            narration.AddComponent<Button>();
+            Scenes.Set(book, "_saButton", narration.AddComponent<SAButton>());
+            Scenes.Set(book, "startGameButton", start);
+            Scenes.Set(book, "panelInformation", info);
+            Scenes.Set(book, "mainFrameGameObj", frame);
+
+            // step 1: find the keyword
+            var riddle = UI.Rect("RiddleStep", module, 1200, 400);
+            var keyword = riddle.gameObject.AddComponent<BookStep_FindTheKeyword>();
+            Scenes.Set(keyword, "inputField", InputField("KeywordField", riddle, 0, 0));
+            Scenes.Set(keyword, "stepIndex", 2);
+            Scenes.Set(keyword, "correctKeyword", "key");
+            Scenes.Set(keyword, "butonsTextures", new Texture[] { UI.Texture("Check"), UI.Texture("CheckRight"), UI.Texture("CheckWrong") });
+            var check = At(UI.RawImage("CheckKeyword", riddle, 120, 60), 250, 0);
+            check.texture = UI.Texture("Check");
+            check.gameObject.AddComponent<Button>().onClick.AddPersistentListener(keyword, "CheckInput");
+            Scenes.Set(keyword, "imagesCheckButton", check);
+
+            // step 2: decode the words
+            var code = UI.Rect("CodeStep", module, 1200, 400);
+            var decode = code.gameObject.AddComponent<BookStep_Decode_Manager>();
+            decode.components = new[] { ("MOON", -200f), ("star", 200f) }.Select((w, i) =>
+            {
+                var c = At(UI.Rect("Word" + i, code, 300, 60), w.Item2, 100).gameObject.AddComponent<BookStep_Decode_Component>();
+                Scenes.Set(c, "inputField", InputField("DecodeField" + i, c.transform, 0, 0));
+                Scenes.Set(c, "correctAnswer", w.Item1);
+                return c;
+            }).ToArray();
+            var solo = decode.checkButton = PressButton("CheckCode", code, -100, -100, decode, "CheckButtonPressed").gameObject.AddComponent<SoloCheckButton>();
+            solo.myImage = solo.GetComponent<RawImage>();
+            solo.Disabled = UI.Texture("CheckGray"); solo.Available = UI.Texture("CheckBlue"); solo.Correct = UI.Texture("CheckRight"); solo.Wrong = UI.Texture("CheckWrong");
+            var show = At(UI.RawImage("ShowCorrect", code, 120, 60), 100, -100).gameObject;
+            decode.showCorrectButton = show.AddComponent<OrangeBlueToggleButton>();
+            decode.showCorrectButton.bluePen = UI.Texture("ShowBlue"); decode.showCorrectButton.orangePen = UI.Texture("ShowOrange");
+            Scenes.Wire(show.AddComponent<EventTrigger>(), EventTriggerType.PointerDown, decode, "ShowCorrectPressed");
+            show.SetActive(false);
+            var next = At(UI.RawImage("ContinueToMap", code, 200, 60), 0, -180);
+            next.gameObject.AddComponent<BookStep_LoadButton>().stepIndex = 3;
+            next.gameObject.SetActive(false);
+            decode.ButtonsToReveil = new[] { next.gameObject };
+
+            // step 3: put the map pieces in order
+            var map = UI.Rect("MapStep", module, 1200, 400);
+            map.gameObject.AddComponent<AudioSource>();
+            var order = map.gameObject.AddComponent<BookSteps_PlaceInCorrectOrder>();
+            var party = map.gameObject.AddComponent<BookSteps_SpecialCelebration_NORBEDOR3_1_CorrectOrder>();
+            order.desiredOrder = new[] { 2, 1, 0 };
+            order.swapSound = UI.Clip("Swap", 0.5f);
+            var slots = order.Slots = party.TilesTransform = UI.Rect("Tiles", map, 1000, 300);
+            order.imageTransforms = new Transform[3];
+            for (int i = 0; i < 3; i++)
+            {
+                var tile = At(UI.Add<NonDrawingGraphic>("Tile" + i, slots, 250, 250), -300 + i * 300, 0);
+                tile.gameObject.AddComponent<BookSteps_PlaceInCorrectOrderTile>();
+                var picture = UI.RawImage("Piece", tile.transform, 250, 250);
+                picture.raycastTarget = false;
+                UI.Rect("Frame", picture.transform, 250, 250);
+                UI.Rect("Number", picture.transform, 40, 40);
+                order.imageTransforms[i] = tile.transform;
+            }
+            party.correctSound = UI.Clip("Solved", 1f);
+            party.PowerGrid = UI.Image("PowerGrid", map, 1300, 286).rectTransform;
+            party.PowerGridFillerMask = UI.Rect("PowerGridFiller", map, 1300, 0);
+            party.ContinueButton = UI.Image("MapContinue", map, 200, 60).gameObject;
+            party.ContinueButton.SetActive(false);
+
+            book.BookSteps = new[]
+            {
+                new BookStep_Manager.BookStep { StepTitle = "The locked door", NodeIndex = 0, Body = "The door is locked.", Options = new[] { "Look for the key", "Go home" }, GotoSteps = new[] { 1, 9 } },
+                new BookStep_Manager.BookStep { StepTitle = "The riddle", NodeIndex = 1, Body = "What opens a door?", Options = new string[0], GotoSteps = new int[0], StepUIPrefab = Host.Prefab(riddle.gameObject) },
+                new BookStep_Manager.BookStep { StepTitle = "The code", NodeIndex = 2, Body = "Decode the words.", Options = new string[0], GotoSteps = new int[0], StepUIPrefab = Host.Prefab(code.gameObject) },
+                new BookStep_Manager.BookStep { StepTitle = "The map", NodeIndex = 3, Body = "Put the pieces in order.", Options = new string[0], GotoSteps = new int[0], StepUIPrefab = Host.Prefab(map.gameObject) },
+            };
+            info.transform.SetAsLastSibling();
+        }
+
+        // ---------------- J42 DalvoRix supermarket ----------------
+        /// <summary>An object that calls method(its own transform) when pressed, as the editor's event triggers do.</summary>
+        static RawImage Pressable(string name, Transform parent, float w, float h, float x, float y, Object target, string method)
+        {
+            var image = At(UI.RawImage(name, parent, w, h), x, y);
+            Scenes.Wire(image.gameObject.AddComponent<EventTrigger>(), EventTriggerType.PointerDown, target, method, image.transform);
+            return image;
+        }
+
+        public static readonly string[] Recipes = { "Pizza", "Salad", "Soup", "Curry", "Pancakes" };
+
+        public static void BuildDalvoRix(Transform module)
+        {
+            var game = module.gameObject.AddComponent<DalvoRixManager>();
+            Scenes.Set(game, "panelInformation", Panel("Information", module));
+            Scenes.Set(game, "startGameButton", At(UI.Image("StartGame", module, 300, 100), 0, -400).gameObject.AddComponent<Button>());
+
+            // ten questions: option o of question k gives ingredient 10 * o + k
+            game.Questions = Enumerable.Range(0, 10).Select(k => new DalvoRixManager.SuperMarketQuestion
+            {
+                QuestionString = "Question " + (k + 1),
+                Answers = new[] { "A" + k, "B" + k, "C" + k },
+                IngredientGiven = Enumerable.Range(0, 3).Select(o => (DalvoRixManager.Ingredients)(10 * o + k)).ToArray(),
+            }).ToArray();
+
+            game.QuestionPanel = Panel("QuestionPanel", module);
+            var options = game.OptionsController = UI.Rect("OptionsController", game.QuestionPanel.transform, 1400, 700).gameObject.AddComponent<DalvoRix_OptionsController>();
+            var avatars = UI.Rect("TeamAvatars", options.transform, 120, 700);
+            var choices = UI.Rect("TeamChoices", options.transform, 600, 700);
+            for (int t = 0; t < 6; t++)
+            {
+                UI.RawImage("Avatar", UI.Rect("Holder", At(UI.Rect("Slot" + t, avatars, 100, 100), 0, 300 - t * 110), 100, 100), 100, 100);
+                var row = At(UI.Rect("Team" + t, choices, 600, 100), 200, 300 - t * 110);
+                for (int o = 0; o < 3; o++) Pressable("Choice" + t + "_" + o, row, 150, 90, -200 + o * 200, 0, options, "ButtonPressed");
+            }
+            options.QuestionTMP = At(UI.Text("QuestionText", game.QuestionPanel.transform, "", 1000, 80), 0, 450);
+            options.AnswersTMP = Enumerable.Range(0, 3).Select(i => At(UI.Text("AnswerText" + i, game.QuestionPanel.transform, "", 300, 60), -700, 200 - i * 100)).ToArray<TMP_Text>();
+            options.DefaultTexture = UI.Texture("OptionDefault");
+            options.SelectedTexture = UI.Texture("OptionSelected");
+            var next = At(UI.Image("NextQuestion", game.QuestionPanel.transform, 200, 80), 700, -400);
+            next.gameObject.AddComponent<Button>().onClick.AddPersistentListener(game, "NextButtonPressed");
+            Scenes.Set(options, "NextQuestionImage", next);
+            Scenes.Set(options, "uiEffect", next.gameObject.AddComponent<Coffee.UIEffects.UIEffect>());
+
+            game.TradePanel = Panel("TradePanel", module);
+            var trader = game.Trader = UI.Rect("Trader", game.TradePanel.transform, 1800, 900).gameObject.AddComponent<DalvoRix_Trader>();
+            var teamAvatars = UI.Rect("TraderAvatars", trader.transform, 1200, 150);
+            for (int t = 0; t < 6; t++) UI.RawImage("Face", At(UI.RawImage("TraderAvatar" + t, teamAvatars, 126, 134), -500 + t * 200, 0).transform, 100, 100);
+            var recipes = UI.Rect("Recipes", trader.transform, 1200, 300);
+            trader.RecipeLists = new List<DalvoRix_Trader.RecipeList>();
+            int[][] recipeItems = { new[] { 0, 3, 7, 19 }, new[] { 12, 4, 13, 22 }, new[] { 23, 24 }, new[] { 25, 26 }, new[] { 27, 28 } };
+            for (int r = 0; r < 5; r++)
+            {
+                Pressable(Recipes[r], recipes, 200, 280, -500 + r * 250, 0, trader, "RecipeSelected").raycastTarget = false;
+                trader.RecipeLists.Add(new DalvoRix_Trader.RecipeList { RecipeIngredients = recipeItems[r].Select(i => (DalvoRixManager.Ingredients)i).ToList() });
+            }
+            var tables = trader.TradeTables = UI.Rect("TradeTables", trader.transform, 1800, 900).gameObject;
+            var rank = tables.AddComponent<RankMyRectTransforms>();
+            rank.rows = 2; rank.columns = 3; rank.buttonHeight = 400; rank.buttonLength = 280; rank.verticalSpacing = 20; rank.horizontalSpacing = 20;
+            for (int t = 0; t < 6; t++)
+            {
+                var wants = UI.Rect("Wants" + t, UI.Rect("TeamPanel" + t, tables.transform, 280, 400), 280, 400);
+                for (int i = 0; i < 7; i++) UI.Text("Want" + t + "_" + i, wants, "", 260, 50);
+                var gives = UI.Rect("Gives" + t, wants, 280, 400);
+                for (int i = 0; i < 17; i++)
+                {
+                    var give = At(UI.RawImage("Give" + t + "_" + i, gives, 260, 60), 0, 180 - i * 65);
+                    give.gameObject.AddComponent<DalvoRix_TradeButton>();
+                    UI.Text("Label", give.transform, "", 260, 60).raycastTarget = false;
+                }
+            }
+            tables.SetActive(false);
+            var shopping = At(UI.Rect("ShoppingList", game.TradePanel.transform, 300, 300), 800, 0);
+            trader.TickIngredients = new[] { 0, 19 }.Select(i =>
+            {
+                var tick = UI.RawImage("Tick" + i, shopping, 40, 40).gameObject.AddComponent<DalvoRix_TickIngredient>();
+                tick.Ingredient = (DalvoRixManager.Ingredients)i;
+                return tick;
+            }).ToArray();
+            trader.TickedTexture = UI.Texture("Ticked");
+            trader.DefaultTexture = UI.Texture("Unticked");
+            trader.ShiftIn = AnimationCurve.EaseInOut(0, 0, 1, 1);
+            Scenes.Set(trader, "titleMenu", Enumerable.Range(0, 6).Select(i => UI.Text("RecipeTitle" + i, shopping, "", 200, 40)).ToArray<TMP_Text>());
+            trader.playersNameTMP = At(UI.Text("PlayersName", game.TradePanel.transform, "", 400, 60), 0, 480);
+            UI.RawImage("PlayerFace", UI.Text("Instructions", trader.playersNameTMP.transform, "", 1760, 80).transform, 60, 60);
+            var messenger = trader.tradingMessenger = Panel("TradeMessage", game.TradePanel.transform, false).AddComponent<DalvoRix_TradingMessenger>();
+            messenger.TradeMessage_canvas = messenger.gameObject;
+            messenger.TradeMessageTMP = UI.Text("TradeMessageText", messenger.transform, "", 800, 200);
+            messenger.PanelImage = messenger.gameObject.AddComponent<Image>();
+            trader.FreeItemButton = At(UI.Image("FreeItem", game.TradePanel.transform, 200, 60), -800, -450).gameObject;
+            trader.FreeItemButton.AddComponent<Button>().onClick.AddPersistentListener(trader, "OfferEachTeamAnIngredient");
+            trader.FreeItemButton.SetActive(false);
+
+            game.SelectPlayersPanel = AvatarPanel(module, "Lions", "Eagles", "Sharks", "Wolves", "Bears", "Foxes").gameObject;
+            game.SelectPlayersPanel.SetActive(false);
+            Celebration(module, "Lions", "Eagles", "Sharks", "Wolves", "Bears", "Foxes");
+        }
+
+        static CelebrationManager Celebration(Transform parent, params string[] characters)
+        {
+            var go = UI.Fill("Celebration", parent).gameObject;
+            var celebration = go.AddComponent<CelebrationManager>();
+            var panel = Panel("CelebrationPanel", go.transform, false);
+            Scenes.Set(celebration, "characters", characters.Select(c => UI.Sprite(c)).ToList());
+            Scenes.Set(celebration, "characterImage", UI.Image("Character", panel.transform, 300, 300));
+            Scenes.Set(celebration, "messageTMP", UI.Text("CelebrationMessage", panel.transform, "", 1000, 200));
+            Scenes.Set(celebration, "celebrationPanel", panel);
+            return celebration;
+        }
+
         // ---------------- J44 personality test ----------------
         public static void BuildPersonalityTest(Transform module)
         {
