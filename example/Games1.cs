@@ -327,11 +327,127 @@ namespace Example
             info.transform.SetAsLastSibling();
         }
 
+        // ---------------- J41 wheel of fortune ----------------
+        public static readonly string Consonants = "BCDFGHJKLMNPQRSTVWXYZ", Vowels = "AEIOU";
+
+        static Button Click(string name, Transform parent, float w, float h, float x, float y, Object target, string method)
+        {
+            var b = At(UI.Image(name, parent, w, h), x, y).gameObject.AddComponent<Button>();
+            b.onClick.AddPersistentListener(target, method);
+            return b;
+        }
+
+        /// <summary>A panel of letter buttons (in the UI's letter order) and a last child that is no letter.</summary>
+        static GameObject Letters(string name, Transform parent, string letters, Object ui, string method)
+        {
+            var panel = Panel(name, parent, false);
+            for (int i = 0; i < letters.Length; i++)
+                Pressable<Image>("Letter " + letters[i], panel.transform, 70, 70, -750 + i * 72, -350, ui, method);
+            UI.Text("Title", panel.transform, name, 400, 60).raycastTarget = false;
+            return panel;
+        }
+
+        public static void BuildWheelOfFortune(Transform module)
+        {
+            string[] teams = { "Lions", "Eagles", "Sharks" };
+            var game = UI.Node("WheelOfFortune", module).AddComponent<Game_WheelOfFortune_Mananger>();
+            game.gameObject.AddComponent<AudioSource>();
+            game.categoryList = new[] { new TextAsset("red cat\n") { name = "Animals" }, new TextAsset("hot soup\n") { name = "Food" }, new TextAsset("blue sky\n") { name = "Colours" } };
+            game.Welcome = UI.Clip("Welcome", 0.5f); game.And = UI.Clip("And", 0.3f); game.LetsStart = UI.Clip("LetsStart", 0.5f);
+            game.SelectCategory = UI.Clip("SelectCategory", 0.5f); game.YourTurn = UI.Clip("YourTurn", 0.3f); game.VictorySound = UI.Clip("Victory", 1f);
+            game.SpinTheWheel = new[] { UI.Clip("SpinIt", 0.3f) }; game.Sorry = new[] { UI.Clip("Sorry", 0.3f) }; game.Bankrupt = new[] { UI.Clip("Bankrupt", 0.3f) };
+            Scenes.Set(game, "teamNames", teams.Select(t => UI.Clip(t, 0.3f)).ToList());
+
+            // the 3D part (camera, wheel, board) sits at the scene root
+            var camera = game.CameraTransform = UI.Node("Main Camera").transform;
+            camera.gameObject.tag = "MainCamera";
+            camera.gameObject.AddComponent<Camera>().orthographic = false;
+            camera.localPosition = new Vector3(-192f, 11f, 6.2f);
+
+            // the wheel lies where the camera looks once it has moved to the wheel view
+            var wheel = game.wheelController = UI.Node("Wheel").AddComponent<Game_WheelOfFortune_Wheel>();
+            wheel.transform.position = new Vector3(-195.74f, 28.73f, 86.92f) + Quaternion.Euler(49.778f, -15.47f, 0) * Vector3.forward * 30f;
+            wheel.gameObject.AddComponent<BoxCollider>().size = new Vector3(12, 1, 12);
+            UI.Node("RotatingPart", wheel.transform);
+            Scenes.Set(wheel, "manager", game);
+            Scenes.Set(wheel, "spinOucomes", Enumerable.Range(0, 24).Select(i => 300 + 100 * (i % 5)).ToArray());
+
+            var board = game.boardController = UI.Node("Board").AddComponent<Game_WheelOfFortune_Board>();
+            board.greenMaterial = new Material(Shader.Find("Standard")) { name = "Green" };
+            board.whiteMaterial = new Material(Shader.Find("Standard")) { name = "White" };
+            board.TileScript = Enumerable.Range(0, 52).Select(i =>
+            {
+                var tile = UI.Node("Tile", board.transform).AddComponent<Game_WheelOfFortune_Tile>();
+                tile.gameObject.AddComponent<MeshRenderer>();
+                tile.letterTMP = UI.Text("Letter", tile.transform);
+                return tile;
+            }).ToArray();
+            Scenes.Set(board, "correct", UI.Clip("BoardSolved", 0.5f));
+
+            var ui = game.uiController = UI.Fill("WheelUI", module).gameObject.AddComponent<Game_WheelOfFortune_UI>();
+            Scenes.Set(ui, "manager", game);
+            ui.CategoryTMP = At(UI.Text("Category", ui.transform, "", 400, 80), -700, 450);
+            ui.Select_Category_Panel = Panel("SelectCategoryPanel", ui.transform, false);
+            Scenes.Set(ui, "_category", game.categoryList.Select((c, i) =>
+            {
+                var b = Pressable<Image>("CategoryButton" + i, ui.Select_Category_Panel.transform, 300, 100, -400 + i * 400, 0, game, "ReceiveCategory");
+                UI.Text("Label", b.transform, "", 300, 100).raycastTarget = false;
+                return b.gameObject;
+            }).ToList());
+            var choose = ui.Select_Player_Option_Panel = Panel("PlayerOptionPanel", ui.transform, false);
+            Click("ChooseConsonant", choose.transform, 250, 80, -300, -350, ui, "PlayerWantsTheConstants");
+            Click("ChooseVowel", choose.transform, 250, 80, 0, -350, ui, "PlayerWantsTheVowels");
+            Click("ChoosePhrase", choose.transform, 250, 80, 300, -350, ui, "PlayerWantsToSayTheSentence");
+            Scenes.Set(ui, "Select_Constants_Panel", Letters("ConsonantsPanel", ui.transform, Consonants, ui, "ConstantSelected"));
+            Scenes.Set(ui, "Select_Vowels_Panel", Letters("VowelsPanel", ui.transform, Vowels, ui, "VowelSelected"));
+            var guess = Panel("GuessPanel", ui.transform, false);
+            Scenes.Set(ui, "Guess_The_Phrase_Panel", guess);
+            ui.playerInput = InputField("PhraseInput", guess.transform, 0, -250);
+            Click("GuessPhrase", guess.transform, 200, 80, 0, -350, ui, "PhraseGuessed");
+            var won = ui.Player_Won_Panel = Panel("PlayerWonPanel", ui.transform, false);
+            var wonClick = won.AddComponent<Image>().gameObject.AddComponent<Button>().onClick;
+            wonClick.AddPersistentListener(won, "SetActive", false);
+            wonClick.AddPersistentListener(game, "EndTheRound");
+            UI.Image("WonFrame", won.transform, 800, 300).raycastTarget = false;
+            UI.Text("WonMessage", won.transform, "", 800, 300).raycastTarget = false;
+
+            var boxes = new List<Transform>();
+            var scores = new List<TMP_Text>();
+            for (int t = 0; t < 4; t++)
+            {
+                var box = At(UI.Rect("PlayerBox" + t, ui.transform, 350, 100), -550 + t * 364, 480);
+                UI.RawImage("Face", box, 80, 80);
+                UI.Text("TeamName", box, "", 200, 50);
+                boxes.Add(box);
+                scores.Add(At(UI.Text("Score" + t, ui.transform, "", 150, 50), -550 + t * 364, 400));
+            }
+            Scenes.Set(ui, "PlayerBoxTransform", boxes);
+            Scenes.Set(ui, "playerScoreTMP", scores);
+            ui.PlayerSelectorRect = At(UI.Rect("PlayerSelector", ui.transform, 360, 110), 6, 480);
+            ui.panelWheelValue = At(UI.Image("WheelValuePanel", ui.transform, 200, 80), 700, 300).gameObject;
+            Scenes.Set(ui, "TMP_WheelValue", UI.Text("WheelValue", ui.panelWheelValue.transform, "", 200, 80));
+            ui.panelWheelValue.SetActive(false);
+            game.SpinMessage = At(UI.Text("SpinMessage", ui.transform, "Spin the wheel!", 400, 80), 0, 300).transform;
+            game.SpinMessage.gameObject.SetActive(false);
+            var particles = UI.Rect("WinnerParticles", ui.transform, 10, 10);
+            for (int i = 0; i < 3; i++) UI.Rect("Burst" + i, particles, 10, 10);
+            particles.gameObject.SetActive(false);
+            Scenes.Set(ui, "game_ParticleEffect", particles.gameObject.AddComponent<Game_ParticleEffect>());
+
+            var select = AvatarPanel(ui.transform, teams);
+            ui.SelectPlayersPanel = select.gameObject;
+            ui.WhiteBlockingPanel = UI.Image("WhiteBlockingPanel", select.transform, 1920, 1080).gameObject;
+            ui.WhiteBlockingPanel.transform.SetAsFirstSibling();
+        }
+
         // ---------------- J42 DalvoRix supermarket ----------------
         /// <summary>An object that calls method(its own transform) when pressed, as the editor's event triggers do.</summary>
         static RawImage Pressable(string name, Transform parent, float w, float h, float x, float y, Object target, string method)
+            => Pressable<RawImage>(name, parent, w, h, x, y, target, method);
+
+        static T Pressable<T>(string name, Transform parent, float w, float h, float x, float y, Object target, string method) where T : Graphic
         {
-            var image = At(UI.RawImage(name, parent, w, h), x, y);
+            var image = At(UI.Add<T>(name, parent, w, h), x, y);
             Scenes.Wire(image.gameObject.AddComponent<EventTrigger>(), EventTriggerType.PointerDown, target, method, image.transform);
             return image;
         }
