@@ -256,11 +256,10 @@ namespace Example
             notePad.ConfirmationCanvas = UI.Canvas("NotePadConfirmation_Canvas", 16);
             notePad.ConfirmationCanvas.enabled = false;
 
+            Media.AddToUI(ui, popUps, buttonsSetUp, whiteboard);
+            Reference.AddToUI(popUps, gm);
             Whiteboard.AddTools(whiteboard);
             BuildTimer(gm, buttons[(int)UIButton.Timer], interactionGroup);
-            Media.AddToUI(ui, popUps, buttonsSetUp, whiteboard);
-            Exercises1.AddCursor();
-            Reference.AddToUI(popUps, gm);
 
             // scene transition
             var fade = UI.Image("FadeToBlack", root, 1920, 1080);
