@@ -30,7 +30,7 @@ namespace EngineHost
             SceneManager.Reset();
             Time.Reset();
             Input.Reset();
-            Exceptions.Clear(); Logs.Clear();
+            Exceptions.Clear(); Logs.Clear(); Application.OpenedURLs.Clear();
             Application.persistentDataPath = persistentDataPath ?? Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Load();
