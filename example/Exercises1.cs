@@ -21,14 +21,13 @@ namespace Example
         /// <summary>A tap at the centre of c's rect, reaching whatever takes the raycast there.</summary>
         public static void Tap(Component c) => Host.Click(Host.ScreenPointOf(c.gameObject));
 
-        /// <summary>Presses the toolbar's Check or Show all toggle as a click does (once its last flip is over), then runs the
-        /// GameMaster action wired to it; false (nothing done) when the button stays off.</summary>
+        /// <summary>Clicks the toolbar's Check or Show all toggle (once its last flip is over): the toggle flips and the
+        /// GameMaster action the editor wired to it runs; false (nothing done) when the button stays off.</summary>
         public static bool Toolbar(UIButton button)
         {
             var toggle = Scenes.UIObjects.buttons[(int)button].GetComponent<MyUIToggle>();
             if (!Host.RunUntil(() => toggle.isActive, 1f)) return false;
-            toggle.ButtonPressed();
-            if (button == UIButton.Check) Scenes.UIObjects.gameMaster.Check(); else Scenes.UIObjects.gameMaster.ShowAll();
+            Host.Click(toggle.gameObject);
             Host.Frames(2);
             return true;
         }
@@ -77,24 +76,6 @@ namespace Example
             scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
             pm.GameCanvasScrollBar = bar.gameObject;
             return module;
-        }
-
-        /// <summary>The UI scene's custom cursor (HandCursorUI on exercise buttons turns it to a hand); nothing on it takes raycasts.</summary>
-        public static void AddCursor()
-        {
-            var canvas = UI.Canvas("Cursor_Canvas", 100);
-            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
-            var target = cursor.TargetRect = cursor.cursorRect = UI.Rect("Cursor", canvas.transform, 32, 32);
-            target.anchorMin = target.anchorMax = Vector2.zero;
-            cursor.cursorImage = UI.Image("CursorImage", target, 32, 32);
-            UI.Rect("Particles", cursor.cursorImage.transform, 32, 32);
-            UI.Image("Brush", target, 32, 32).gameObject.SetActive(false);
-            cursor.EffectRect = UI.Rect("ClickEffect", canvas.transform, 40, 40);
-            cursor.EffectRect.gameObject.SetActive(false);
-            foreach (var g in canvas.GetComponentsInChildren<Graphic>(true)) g.raycastTarget = false;
-            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("HandDrag"); cursor.selectedCursor = UI.Sprite("Arrow");
-            cursor.pen = UI.Sprite("Pen"); cursor.marker = UI.Sprite("Marker"); cursor.text = UI.Sprite("Text"); cursor.eraser = UI.Sprite("Eraser");
-            cursor.magnifier = UI.Sprite("Magnifier"); cursor.peek = UI.Sprite("Peek"); cursor.hide = UI.Sprite("Hide"); cursor.earth = UI.Sprite("Earth");
         }
 
         static T At<T>(T c, float x, float y) where T : Component { ((RectTransform)c.transform).anchoredPosition = new Vector2(x, y); return c; }

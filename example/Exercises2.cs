@@ -44,7 +44,7 @@ namespace Example
             fill(module);
         }
 
-        /// <summary>Starts the program (a press skips the intro), loads the page through the GameMaster and wires the toolbar's Check and Show all.</summary>
+        /// <summary>Starts the program (a press skips the intro) and loads the page through the GameMaster.</summary>
         public static bool Enter(int sceneIndex)
         {
             UnityEngine.SceneManagement.SceneManager.LoadScene(0);
@@ -52,20 +52,8 @@ namespace Example
             Host.Frames(2);
             Host.PointerDown(Object.FindFirstObjectByType<IntroPageController>().gameObject);
             if (!Host.RunUntil(Scenes.HomeIsUp, 3f)) return false;
-            WireCheckAndShowAll();
             Scenes.UIObjects.gameMaster.LoadSceneById(sceneIndex);
             return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
-        }
-
-        /// <summary>The editor wires a click on the Check / Show all toggles to GameMaster.Check / ShowAll (after the toggle flips).</summary>
-        static void WireCheckAndShowAll()
-        {
-            var gm = Scenes.UIObjects.gameMaster;
-            var check = Scenes.UIObjects.buttons[(int)UIButton.Check];
-            var showAll = Scenes.UIObjects.buttons[(int)UIButton.ShowAll];
-            if (check.GetComponent<EventTrigger>() != null) return;  // already wired in the UI scene
-            Scenes.Wire(check.AddComponent<EventTrigger>(), EventTriggerType.PointerClick, gm, "Check", true);
-            Scenes.Wire(showAll.AddComponent<EventTrigger>(), EventTriggerType.PointerClick, gm, "ShowAll");
         }
 
         public static bool IsOn(UIButton b) => Scenes.UIObjects.buttons[(int)b].GetComponent<IInteractiveButton>().isActive();

@@ -53,26 +53,6 @@ namespace Example
             build(module);
         }
 
-        /// <summary>The UI scene's custom cursor (hand over buttons): cursor canvas, follower, cursor image, brush, click effect.</summary>
-        public static void AddCursor()
-        {
-            var canvas = UI.Canvas("Cursor_Canvas", 100);
-            var target = UI.Rect("CursorTarget", canvas.transform, 1, 1);
-            target.anchorMin = target.anchorMax = Vector2.zero;
-            var cursorRect = UI.Rect("Cursor", target, 32, 32);
-            var image = UI.Image("CursorImage", cursorRect, 32, 32);
-            UI.Rect("Particles", image.transform, 32, 32);
-            UI.Image("Brush", target, 32, 32).gameObject.SetActive(false);
-            var effect = UI.Image("ClickEffect", canvas.transform, 64, 64);
-            effect.gameObject.SetActive(false);
-            foreach (var g in canvas.GetComponentsInChildren<Graphic>(true)) g.raycastTarget = false;
-            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
-            cursor.TargetRect = target; cursor.cursorRect = cursorRect; cursor.cursorImage = image; cursor.EffectRect = effect.rectTransform;
-            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("HandDrag"); cursor.selectedCursor = UI.Sprite("Arrow");
-            cursor.pen = UI.Sprite("Pen"); cursor.marker = UI.Sprite("Marker"); cursor.text = UI.Sprite("TextCursor"); cursor.eraser = UI.Sprite("Eraser");
-            cursor.magnifier = UI.Sprite("Magnifier"); cursor.peek = UI.Sprite("Peek"); cursor.hide = UI.Sprite("Hide"); cursor.earth = UI.Sprite("Earth");
-        }
-
         static T At<T>(T c, float x, float y) where T : Component { ((RectTransform)c.transform).anchoredPosition = new Vector2(x, y); return c; }
 
         /// <summary>The team selection panel: one button per avatar (sprites named after the teams) and a start button.</summary>

@@ -347,20 +347,6 @@ namespace Example
         }
 
         // ---------------- J47 voice games ----------------
-        /// <summary>The custom cursor of the UI scene (CursorControllerUI and the objects CursorControllerStatic reaches).</summary>
-        public static void AddCursor()
-        {
-            var canvas = UI.Canvas("Cursor_Canvas", 100);
-            canvas.GetComponent<GraphicRaycaster>().enabled = false;
-            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
-            var target = UI.Rect("CursorTarget", canvas.transform, 32, 32);
-            cursor.TargetRect = cursor.cursorRect = target;
-            cursor.cursorImage = UI.Image("CursorImage", target, 32, 32);
-            UI.Rect("CursorParticles", cursor.cursorImage.transform, 32, 32);
-            UI.Image("PaintBrush", target, 32, 32).gameObject.SetActive(false);
-            cursor.EffectRect = UI.Rect("CursorEffects", canvas.transform, 32, 32);
-            cursor.selectedCursor = cursor.handCursor = cursor.handDragCursor = UI.Sprite("Arrow", 32, 32);
-        }
 
         /// <summary>Name it: the hobbies picture, whose first three hobbies are named aloud, with the microphone panel.</summary>
         public static void Voice(Transform module)

@@ -83,33 +83,14 @@ namespace Example
             c.imageLocation = UI.RawImage("CaptionsImage", c.Captions_Container, 800, 600);
             c.myScrollbar = UI.Add<Scrollbar>("Scrollbar", c.scrollArea, 20, 600);
 
-            // the window model's scene references (one in the UI scene)
-            var model = Object.FindFirstObjectByType<LoadAllVisibleWindowModel>(FindObjectsInactive.Include)
-                ?? UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
-            model.UIPanelBlockers ??= whiteboard.UIPanelBlocker;
-            model.PaintingPanelBlockers ??= buttons.PaintingPanelBlocker;
-            model.audioProgressBars ??= buttons.audioProgressBar.gameObject;
-            model.whiteboardInteractions ??= whiteboard;
-            model.avController ??= av;
+            // the window model's scene references (the one LoadAllVisibleWindowModel of the UI scene)
+            var model = UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
+            model.UIPanelBlockers = whiteboard.UIPanelBlocker;
+            model.PaintingPanelBlockers = buttons.PaintingPanelBlocker;
+            model.audioProgressBars = buttons.audioProgressBar.gameObject;
+            model.whiteboardInteractions = whiteboard;
+            model.avController = av;
             model.showVideoManagers = v;
-            AddCursor();
-        }
-
-        /// <summary>The on-screen cursor (one CursorControllerUI in the UI scene) that speakers turn to a hand.</summary>
-        static void AddCursor()
-        {
-            if (Object.FindFirstObjectByType<CursorControllerUI>(FindObjectsInactive.Include) != null) return;
-            var canvas = UI.Canvas("Cursor_Canvas", 100);
-            var holder = UI.Rect("CursorHolder", canvas.transform, 60, 60);
-            var image = UI.Image("Cursor", holder, 40, 40);
-            UI.Rect("Particles", image.transform, 10, 10);
-            UI.Rect("Brush", holder, 40, 40).gameObject.SetActive(false);
-            image.raycastTarget = false;
-            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
-            cursor.cursorImage = image; cursor.cursorRect = image.rectTransform; cursor.TargetRect = holder;
-            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("DragHand"); cursor.selectedCursor = UI.Sprite("Arrow");
-            (cursor.pen, cursor.marker, cursor.text, cursor.eraser) = (UI.Sprite("PenCursor"), UI.Sprite("MarkerCursor"), UI.Sprite("TextCursor"), UI.Sprite("EraserCursor"));
-            (cursor.magnifier, cursor.peek, cursor.hide, cursor.earth) = (UI.Sprite("MagnifierCursor"), UI.Sprite("PeekCursor"), UI.Sprite("HideCursor"), UI.Sprite("EarthCursor"));
         }
 
         // ---------------- page scenes ----------------

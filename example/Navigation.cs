@@ -64,17 +64,15 @@ namespace Example
         static void Trigger(GameObject go, Object target, string method, object argument = null, EventTriggerType type = EventTriggerType.PointerClick)
             => Scenes.Wire(go.GetComponent<EventTrigger>() ?? go.AddComponent<EventTrigger>(), type, target, method, argument);
 
-        // ---------------- scene 1: the control bar's wiring, pop-up contents, cursor ----------------
+        // ---------------- scene 1: the control bar's wiring ----------------
 
-        /// <summary>What the UI scene holds for the navigation jobs. Called at the end of BuildUI; parts another
-        /// builder already made are left as they are.</summary>
+        /// <summary>What the UI scene holds for the navigation jobs, called at the end of BuildUI: the control bar's
+        /// editor-wired calls (every toolbar press goes through these), the book type menu, the settings panel.</summary>
         public static void AddToUI(Scenes.UIScene ui, Transform root)
         {
             var gm = ui.gameMaster;
             var gmGo = gm.gameObject;
             var popUps = gmGo.GetComponent<PopUpCanvasesController>();
-            var av = gmGo.GetComponent<AVController>();
-            var buttonsSetUp = gmGo.GetComponent<ButtonsSetUpController>();
             var nav = gmGo.GetComponent<NavigationController>() ?? gmGo.AddComponent<NavigationController>();
             GameObject B(UIButton b) => ui.buttons[(int)b];
 
@@ -88,95 +86,18 @@ namespace Example
             B(UIButton.Reset).AddComponent<ResetSceneButton>();
             for (int i = 0; i < 4; i++) Trigger(ui.buttons[(int)UIButton.ShowMore + i], popUps, "ShowAndHidePopUpPanels", i);
             Trigger(B(UIButton.Captions), popUps, "CaptionsButtonPressed");
-            Scenes.Set(B(UIButton.PlayPause).GetComponent<MyUIPlayPauseButton>(), "AVcontroller", av);
-            Scenes.Set(B(UIButton.Stop).GetComponent<MyUIStopButton>(), "AVcontroller", av);
 
             // book type menu: one entry per book, in BookTypes order
             var drop = B(UIButton.BookType).GetComponent<MyUIDropDown>();
             drop.navigationController = nav;
-            if (drop.BookTypeMenu.transform.childCount == 0)
-                foreach (var book in new[] { "Coursebook", "Workbook", "Companion" })
-                {
-                    var entry = UI.Image(book, drop.BookTypeMenu.transform, 340, 45);
-                    entry.gameObject.AddComponent<SelectBookTypeButton>();
-                    UI.Text("Label", entry.transform, book).raycastTarget = false;
-                }
+            foreach (var book in new[] { "Coursebook", "Workbook", "Companion" })
+            {
+                var entry = UI.Image(book, drop.BookTypeMenu.transform, 340, 45);
+                entry.gameObject.AddComponent<SelectBookTypeButton>();
+                UI.Text("Label", entry.transform, book).raycastTarget = false;
+            }
 
-            // pop-up contents: show more (0), word search (1), grammar reference (3), video (4)
-            var panels = popUps.PopUpCanvases;
-            if (panels[0].GetComponent<ShowMoreManager>() == null)
-            {
-                var showMore = panels[0].gameObject.AddComponent<ShowMoreManager>();
-                showMore.gameMaster = gm;
-                showMore.ShowMore_Container = UI.Rect("ShowMore_Container", UI.Rect("Viewport", panels[0].transform, 1800, 900), 1800, 900);
-                for (int i = 0; i < 5; i++) showMore.rawImage.Add(UI.RawImage("Image" + i, showMore.ShowMore_Container));
-                showMore.myScrollbar = UI.Add<Scrollbar>("Scrollbar", panels[0].transform, 20, 900);
-            }
-            if (popUps.wordSearchManager == null)
-            {
-                var ws = popUps.wordSearchManager = panels[1].gameObject.AddComponent<WordSearchManager>();
-                UI.Image("Frame", panels[1].transform, 1800, 900).transform.SetAsFirstSibling();
-                ws.speaker = UI.Add<WordSearchSpeaker>("Speaker", panels[1].transform, 40, 40);
-                ws.speaker.wordSearchManager = ws;
-                ws.CompleteWordList = new TextAsset("apple$μήλο$apple$apple\ncat$γάτα$cat$cat");
-                ws.WordSearch_Container = UI.Rect("WordSearch_Container", panels[1].transform, 1700, 800);
-                ws.ExitButton = UI.Image("ExitButton", panels[1].transform, 40, 40).gameObject;
-                ws.OrangeFrame = UI.Sprite("OrangeFrame");
-                ws.OrangeFrameWithExit = UI.Sprite("OrangeFrameWithExit");
-            }
-            if (panels[3].GetComponent<GrammarReferenceManager>() == null)
-            {
-                var grammar = panels[3].gameObject.AddComponent<GrammarReferenceManager>();
-                grammar.gameMaster = gm;
-                grammar.ShowMore_Container = UI.Rect("GrammarReference_Container", UI.Rect("Viewport", panels[3].transform, 1800, 900), 1800, 900);
-                grammar.imageLocation = UI.Image("GrammarImage", grammar.ShowMore_Container);
-                grammar.myScrollbar = UI.Add<Scrollbar>("Scrollbar", panels[3].transform, 20, 900);
-            }
-            if (gm.showVideoManager == null)
-            {
-                var video = panels[4].GetComponent<ShowVideoManager>() ?? panels[4].gameObject.AddComponent<ShowVideoManager>();
-                video.gameMaster = gm;
-                video.AVcontroller = av;
-                video.videoPlayer = video.videoPlayer ?? panels[4].gameObject.AddComponent<VideoPlayer>();
-                video.playPauseDisplayImage = video.playPauseDisplayImage ?? UI.Image("PlayPauseDisplay", panels[4].transform);
-                gm.showVideoManager = popUps.showVideoManager = av.showVideoManager = video;
-            }
-            if (Object.FindFirstObjectByType<LoadAllVisibleWindowModel>() == null)
-            {
-                var model = UI.Node("VisibleWindowModel", root).AddComponent<LoadAllVisibleWindowModel>();
-                var whiteboard = gmGo.GetComponent<WhiteboardInteraction>();
-                model.UIPanelBlockers = whiteboard.UIPanelBlocker;
-                model.PaintingPanelBlockers = buttonsSetUp.PaintingPanelBlocker;
-                model.audioProgressBars = popUps.audioProgressBar;
-                model.showVideoManagers = gm.showVideoManager;
-                model.whiteboardInteractions = whiteboard;
-                model.avController = av;
-            }
-            var wordList = popUps.wordListManager;
-            if (wordList.wordsData == null) wordList.wordsData = wordList.gameObject.AddComponent<WordsData>();
-            if (wordList.wordsData.EnglishGreekTextLessonList == null) wordList.wordsData.EnglishGreekTextLessonList = new TextAsset[40];
-
-            if (Object.FindFirstObjectByType<CursorControllerUI>() == null) AddCursor();
             Settings.AddSettingsPanel(ui, root);
-        }
-
-        /// <summary>The on-screen cursor (the loaders set it back to the chosen sprite).</summary>
-        static void AddCursor()
-        {
-            var canvas = UI.Canvas("Cursor_Canvas", 100);
-            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
-            cursor.TargetRect = UI.Rect("CursorHolder", canvas.transform, 1, 1);
-            var pointer = UI.Rect("CursorRoot", cursor.TargetRect, 1, 1);
-            cursor.cursorRect = UI.Rect("Cursor", pointer, 40, 40);
-            cursor.cursorImage = UI.Image("CursorImage", cursor.cursorRect, 40, 40);
-            cursor.cursorImage.raycastTarget = false;
-            UI.Rect("Particles", cursor.cursorImage.transform, 10, 10);
-            UI.Rect("Brush", cursor.TargetRect, 40, 40).gameObject.SetActive(false);
-            cursor.EffectRect = UI.Rect("Effects", canvas.transform, 1, 1);
-            cursor.selectedCursor = UI.Sprite("Arrow");
-            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("HandDrag");
-            cursor.pen = UI.Sprite("Pen"); cursor.marker = UI.Sprite("Marker"); cursor.text = UI.Sprite("Text"); cursor.eraser = UI.Sprite("Eraser");
-            cursor.magnifier = UI.Sprite("Magnifier"); cursor.peek = UI.Sprite("Peek"); cursor.hide = UI.Sprite("Hide"); cursor.earth = UI.Sprite("Earth");
         }
 
         // ---------------- page scenes ----------------

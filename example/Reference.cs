@@ -15,37 +15,13 @@ namespace Example
 {
     public static class Reference
     {
-        /// <summary>What the UI scene holds for these jobs: the custom cursor and the contents of pop-ups 0-3.</summary>
+        /// <summary>What the UI scene holds for these jobs: the contents of pop-ups 0-3.</summary>
         public static void AddToUI(PopUpCanvasesController popUps, GameMaster gm)
         {
-            AddCursor();
-            AddVisibleWindowModel(popUps, gm);
             AddShowMore(popUps, gm);
             AddWordList(popUps, gm);
             AddWordSearch(popUps, gm);
             AddGrammarReference(popUps, gm);
-        }
-
-        /// <summary>What VisibleWindowModel_static works on when a pop-up opens or closes: the blockers, the
-        /// audio bar, the video panel's player (a bare one when no video panel is built), the whiteboard, the AV controller.</summary>
-        static void AddVisibleWindowModel(PopUpCanvasesController popUps, GameMaster gm)
-        {
-            if (Object.FindFirstObjectByType<LoadAllVisibleWindowModel>(FindObjectsInactive.Include) != null) return;
-            if (popUps.showVideoManager == null)
-            {
-                var video = popUps.PopUpCanvases[4].gameObject;
-                var player = popUps.showVideoManager = video.AddComponent<ShowVideoManager>();
-                player.gameMaster = gm; player.AVcontroller = gm.GetComponent<AVController>(); player.PopUpCanvas = popUps.PopUpCanvases[4];
-                player.videoPlayer = video.AddComponent<UnityEngine.Video.VideoPlayer>();
-                player.playPauseDisplayImage = UI.Image("PlayPauseDisplay", video.transform, 100, 100);
-            }
-            var model = gm.gameObject.AddComponent<LoadAllVisibleWindowModel>();
-            model.UIPanelBlockers = gm.GetComponent<WhiteboardInteraction>().UIPanelBlocker;
-            model.PaintingPanelBlockers = gm.GetComponent<ButtonsSetUpController>().PaintingPanelBlocker;
-            model.audioProgressBars = popUps.audioProgressBar;
-            model.showVideoManagers = popUps.showVideoManager;
-            model.whiteboardInteractions = gm.GetComponent<WhiteboardInteraction>();
-            model.avController = gm.GetComponent<AVController>();
         }
 
         /// <summary>A viewport under a pop-up with a top-anchored content rect and a scrollbar.</summary>
@@ -112,7 +88,7 @@ namespace Example
             var root = manager.transform;
             manager.gameMaster = gm;
             manager.wordsData = manager.gameObject.AddComponent<WordsData>();
-            manager.wordsData.EnglishGreekTextLessonList = new TextAsset[0];
+            manager.wordsData.EnglishGreekTextLessonList = new TextAsset[40];  // one word list per lesson, none filled here
             manager.audioSource = manager.gameObject.AddComponent<AudioSource>();
             manager.easeType = LeanTweenType.easeOutQuad;
             UI.Image("Frame", root, 1700, 1000);
@@ -167,7 +143,7 @@ namespace Example
             ws.ExitButton = UI.Image("Exit", root, 40, 40).gameObject;
             ws.audioSource = root.gameObject.AddComponent<AudioSource>();
             ws.wordListManager = popUps.wordListManager;
-            ws.CompleteWordList = new TextAsset("") { name = "CompleteWordList" };
+            ws.CompleteWordList = new TextAsset("apple$μήλο$apple$apple\ncat$γάτα$cat$cat") { name = "CompleteWordList" };
             ws.Orange = new Color(1f, 0.5f, 0f);
             ws.handCursor = UI.Texture("Hand");
             ws.englishText = UI.Text("English", root, "", 500, 100);
@@ -242,25 +218,6 @@ namespace Example
                 Scenes.Wire(trigger, EventTriggerType.PointerDown, ws, resets[i]);
                 tabs.Pages[i].SetActive(i == 0);
             }
-        }
-
-        /// <summary>The custom cursor: a canvas whose image follows the mouse (no raycasts).</summary>
-        static void AddCursor()
-        {
-            if (Object.FindFirstObjectByType<CursorControllerUI>(FindObjectsInactive.Include) != null) return;
-            var canvas = UI.Canvas("Cursor_Canvas", 100);
-            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
-            var holder = cursor.TargetRect = UI.Rect("CursorHolder", canvas.transform, 32, 32);
-            var image = cursor.cursorImage = UI.Image("CursorImage", holder, 32, 32);
-            cursor.cursorRect = image.rectTransform;
-            image.raycastTarget = false;
-            UI.Rect("Particles", image.transform, 32, 32);
-            UI.Rect("Brush", holder, 32, 32).gameObject.SetActive(false);
-            cursor.EffectRect = UI.Rect("Effects", canvas.transform, 32, 32);
-            cursor.selectedCursor = UI.Sprite("Arrow");
-            cursor.handCursor = UI.Sprite("Hand");
-            cursor.handDragCursor = UI.Sprite("DragHand");
-            cursor.pen = cursor.marker = cursor.text = cursor.eraser = cursor.magnifier = cursor.peek = cursor.hide = cursor.earth = UI.Sprite("Tool");
         }
 
         static Button Key(string name, Transform parent, string label, Vector2 at, Object target, string method, object argument = null)

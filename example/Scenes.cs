@@ -42,9 +42,15 @@ namespace Example
             SceneDetails.isSceneATask = false;
             SceneDetails.TaskIndex = -1;
             SceneDetails.TaskCount = 0;
-            SceneDetails.Enviroment = SceneDetails.Enviroment;
-            VisibleWindowModel_static.VisibleWindow = VisibleWindows.Module;
+            // their backing fields: the setters would run leaving code on the objects of the run before (destroyed)
+            SetStatic(typeof(SceneDetails), "_enviroment", Enviroment.Coursebook);
+            SetStatic(typeof(SceneDetails), "isWhiteboardPanelVisible", false);  // a new run starts with the tool bar hidden
+            SetStatic(typeof(SceneDetails), "isWhiteboardPanelSelectedToBeVisible", false);
+            SetStatic(typeof(VisibleWindowModel_static), "_visibleWindow", VisibleWindows.Module);
         }
+
+        static void SetStatic(System.Type type, string field, object value) =>
+            type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(null, value);
 
         /// <summary>Loads scene 0 and runs frames until the home page's MainMenuLogic is the module logic.</summary>
         public static bool StartProgram(float maxSeconds = 60f)
@@ -135,6 +141,7 @@ namespace Example
 
             var canvas = UI.Canvas("UI_Canvas", 10);
             var root = canvas.transform;
+            AddCursor();
 
             var gmGo = UI.Node("GameMaster");
             gmGo.tag = "GameMaster";
@@ -270,6 +277,27 @@ namespace Example
             transition.fadeToBlackAnimation.plane = fade.rectTransform;
             gm.sceneTransition = transition;
             Navigation.AddToUI(ui, root);
+        }
+
+        /// <summary>The on-screen cursor (CursorControllerUI; CursorControllerStatic reaches its parts by child index):
+        /// Cursor_Canvas > 0 CursorHolder (TargetRect, follows the mouse) > 0 Cursor (cursorRect, cursorImage) > Particles,
+        /// and 1 Brush (hidden); Cursor_Canvas > 1 Effect (the click effect). Nothing on it takes raycasts.</summary>
+        static void AddCursor()
+        {
+            var canvas = UI.Canvas("Cursor_Canvas", 100);
+            var holder = UI.Rect("CursorHolder", canvas.transform, 60, 60);
+            holder.anchorMin = holder.anchorMax = Vector2.zero;
+            var image = UI.Image("Cursor", holder, 40, 40);
+            image.raycastTarget = false;
+            UI.Rect("Particles", image.transform, 10, 10);
+            UI.Rect("Brush", holder, 40, 40).gameObject.SetActive(false);
+            var effect = UI.Rect("Effect", canvas.transform, 40, 40);
+            effect.gameObject.SetActive(false);
+            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
+            cursor.cursorImage = image; cursor.cursorRect = image.rectTransform; cursor.TargetRect = holder; cursor.EffectRect = effect;
+            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("DragHand"); cursor.selectedCursor = UI.Sprite("Arrow");
+            (cursor.pen, cursor.marker, cursor.text, cursor.eraser) = (UI.Sprite("PenCursor"), UI.Sprite("MarkerCursor"), UI.Sprite("TextCursor"), UI.Sprite("EraserCursor"));
+            (cursor.magnifier, cursor.peek, cursor.hide, cursor.earth) = (UI.Sprite("MagnifierCursor"), UI.Sprite("PeekCursor"), UI.Sprite("HideCursor"), UI.Sprite("EarthCursor"));
         }
 
         /// <summary>The classroom timer panel, opened by the toolbar's Timer button.</summary>

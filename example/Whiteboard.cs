@@ -55,10 +55,6 @@ namespace Example
         /// board item prefabs, the notepad's page buttons, the save/load panel.</summary>
         public static void AddTools(WhiteboardInteraction wb)
         {
-            // A new player run starts with the tool bar hidden.
-            foreach (var f in new[] { "isWhiteboardPanelVisible", "isWhiteboardPanelSelectedToBeVisible" })
-                typeof(SceneDetails).GetField(f, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, false);
-
             var board = Objects = new Board { interaction = wb, drawable = wb.myDrawable, notePad = wb.notePadManager };
             var gm = wb.gameMaster;
             var gmGo = gm.gameObject;
@@ -257,9 +253,6 @@ namespace Example
                 board.buttons[name] = b.gameObject;
             }
             filePanel.gameObject.SetActive(false);
-
-            AddWindowModel(wb, setUp);
-            AddCursor();
         }
 
         static void TopLeft(RectTransform rt)
@@ -343,50 +336,6 @@ namespace Example
                 UI.Image("Activate", frame, 40, 40).gameObject.AddComponent<ActivateThePeekComponentOnClick>();
             }
             return Host.Prefab(cover.gameObject);
-        }
-
-        /// <summary>The window model's scene references (one LoadAllVisibleWindowModel in the UI scene), with the video
-        /// player it pauses when the module comes back.</summary>
-        static void AddWindowModel(WhiteboardInteraction wb, ButtonsSetUpController setUp)
-        {
-            var model = Object.FindFirstObjectByType<LoadAllVisibleWindowModel>(FindObjectsInactive.Include)
-                ?? UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
-            model.UIPanelBlockers ??= wb.UIPanelBlocker;
-            model.PaintingPanelBlockers ??= setUp.PaintingPanelBlocker;
-            model.audioProgressBars ??= setUp.audioProgressBar.gameObject;
-            model.whiteboardInteractions ??= wb;
-            model.avController ??= wb.GetComponent<AVController>();
-            if (model.showVideoManagers == null)
-            {
-                var video = Object.FindFirstObjectByType<ShowVideoManager>(FindObjectsInactive.Include);
-                if (video == null)
-                {
-                    var holder = UI.Node("VideoManager");
-                    video = holder.AddComponent<ShowVideoManager>();
-                    video.videoPlayer = holder.AddComponent<VideoPlayer>();
-                    video.playPauseDisplayImage = UI.Image("PlayPauseDisplay", wb.UIPanelBlocker.transform.parent, 100, 100);
-                    video.playPauseDisplayImage.raycastTarget = false;
-                }
-                model.showVideoManagers = video;
-            }
-        }
-
-        /// <summary>The on-screen cursor (one CursorControllerUI in the UI scene), which the board items switch.</summary>
-        static void AddCursor()
-        {
-            if (Object.FindFirstObjectByType<CursorControllerUI>(FindObjectsInactive.Include) != null) return;
-            var canvas = UI.Canvas("Cursor_Canvas", 100);
-            var holder = UI.Rect("CursorHolder", canvas.transform, 60, 60);
-            var image = UI.Image("Cursor", holder, 40, 40);
-            UI.Rect("Particles", image.transform, 10, 10);
-            UI.Rect("Brush", holder, 40, 40).gameObject.SetActive(false);
-            UI.Rect("Effect", canvas.transform, 10, 10);
-            image.raycastTarget = false;
-            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
-            cursor.cursorImage = image; cursor.cursorRect = image.rectTransform; cursor.TargetRect = holder;
-            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("DragHand"); cursor.selectedCursor = UI.Sprite("Arrow");
-            (cursor.pen, cursor.marker, cursor.text, cursor.eraser) = (UI.Sprite("PenCursor"), UI.Sprite("MarkerCursor"), UI.Sprite("TextCursor"), UI.Sprite("EraserCursor"));
-            (cursor.magnifier, cursor.peek, cursor.hide, cursor.earth) = (UI.Sprite("MagnifierCursor"), UI.Sprite("PeekCursor"), UI.Sprite("HideCursor"), UI.Sprite("EarthCursor"));
         }
 
         // ---------------- a lesson page laid out for the board ----------------
