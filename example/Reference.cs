@@ -96,7 +96,7 @@ namespace Example
             manager.content_Container = content.gameObject;
             for (int i = 0; i < 12; i++)
             {
-                var entry = TopRow("Entry" + i, content, 90);
+                var entry = TopRow("WordEntry" + i, content, 90);
                 entry.anchoredPosition = Vector2.down * 90 * i;
                 var component = entry.gameObject.AddComponent<WordListComponent>();
                 component.wordListManager = manager;
@@ -192,7 +192,7 @@ namespace Example
             ((RectTransform)lessons.transform).anchoredPosition = new Vector2(-300, 380);
             for (int i = 0; i < LessonButtons; i++)
             {
-                var lesson = UI.Image("Lesson" + i, lessons.transform, 100, 50);
+                var lesson = UI.Image("SearchLesson" + i, lessons.transform, 100, 50);
                 lesson.rectTransform.anchoredPosition = new Vector2(-300 + 110 * i, 0);
                 lesson.gameObject.AddComponent<UnitLessonSearchListPressed>().manager = ws;
             }
