@@ -24,14 +24,13 @@ public class WhiteBoardToolBarController : MonoBehaviour
     }
 
     /// <summary>
-    /// Marks the panel as shown without moving it or changing the label and layout, so
-    /// ToggleWhiteboardPanel is what applies those.
+    /// Marks the panel as chosen to be shown without moving it or changing the label and layout, so
+    /// ToggleWhiteboardPanel, called when the first task page loads, is what applies those.
     /// </summary>
     public void ToggleWhiteBoardPanelFromSettings()
     {
         SceneDetails.isWhiteboardPanelSelectedToBeVisible = true;
         toggleWhiteboardSocket.transform.GetChild(0).GetComponent<MyUIToggleWhiteBoardButton>().RotateButtonTo180();
-        SceneDetails.isWhiteboardPanelVisible = true;
     }
 
     //! ONButtonPress
