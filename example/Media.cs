@@ -27,7 +27,6 @@ namespace Example
 
             // the progress bar's slider as the editor's slider prefab holds it: background, fill and handle
             var slider = buttons.audioProgressBar.slider;
-            ((RectTransform)buttons.audioProgressBar.transform).anchoredPosition = new Vector2(560, -480);
             slider.transform.SetAsFirstSibling();
             UI.Image("Background", slider.transform, 400, 20).transform.SetAsFirstSibling();
             slider.fillRect = UI.Image("Fill", UI.Fill("Fill Area", slider.transform), 0, 0).rectTransform;

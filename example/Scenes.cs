@@ -167,21 +167,27 @@ namespace Example
             look.highlightedButtonColor = new Color(0.3f, 0.5f, 0.9f); look.toggledButtonColor = new Color(1f, 0.6f, 0.1f);
             look.toggledIconColor = Color.white; look.disabledButtonColor = Color.gray; look.disabledIconColor = new Color(0.8f, 0.8f, 0.8f);
 
-            // the control bar: sockets holding the UIButton buttons in enum order
+            // the control bar along the bottom edge (the code moves its interaction group up and down in it): sockets
+            // holding the UIButton buttons in enum order, in a row from the left; the audio progress bar on the right
             var navigation = UI.Rect("NavigationBar", root, 1920, 100);
+            navigation.anchorMin = navigation.anchorMax = navigation.pivot = new Vector2(0.5f, 0);
             var navigationGroup = navigation.gameObject.AddComponent<CanvasGroup>();
             var interactionGroup = UI.Rect("UIInteractionGroup", navigation, 1920, 90);
-            var sockets = Enumerable.Range(0, 5).Select(i => UI.Rect("Socket" + i, interactionGroup, 300, 90).gameObject).ToArray();
+            float[] socketX = { -250, 200, 450, 520, 850 };
+            var sockets = Enumerable.Range(0, 5).Select(i => UI.Rect("Socket" + i, interactionGroup, 300, 90)).ToArray();
+            for (int i = 0; i < 5; i++) sockets[i].anchoredPosition = new Vector2(socketX[i], 0);
             var bookTypeSocket = UI.Rect("BookTypeSocket", interactionGroup, 200, 90).gameObject;
+            ((RectTransform)bookTypeSocket.transform).anchoredPosition = new Vector2(-920 + 90 * (int)UIButton.BookType, 0);
             var buttons = ui.buttons = new GameObject[buttonNames.Length];
             for (int i = 0; i < buttons.Length; i++)
             {
-                var parent = i == (int)UIButton.BookType ? bookTypeSocket.transform : i >= (int)UIButton.Check ? sockets[i < 8 ? 0 : i < 14 ? 1 : 3].transform : interactionGroup;
+                var parent = i == (int)UIButton.BookType ? bookTypeSocket.transform : i >= (int)UIButton.Check ? sockets[i < 8 ? 0 : i < 14 ? 1 : 3] : interactionGroup;
                 buttons[i] = MakeButton(buttonNames[i], (UIButton)i, parent, look, navigationGroup, gm);
+                ((RectTransform)buttons[i].transform).anchoredPosition = new Vector2(-920 + 90 * i - ((RectTransform)parent).anchoredPosition.x, 0);
             }
 
             buttonsSetUp.InteractionButtons = buttons;
-            buttonsSetUp.InteractionSockets = sockets;
+            buttonsSetUp.InteractionSockets = sockets.Select(r => r.gameObject).ToArray();
             buttonsSetUp.BookTypeSocket = bookTypeSocket;
             buttonsSetUp.PaintingPanelBlocker = UI.Add<NonDrawingGraphic>("PaintingPanelBlocker", root, 1920, 1080).gameObject;
             buttonsSetUp.PaintingPanelBlockerPartA = UI.Add<NonDrawingGraphic>("PaintingPanelBlockerA", root).gameObject;
@@ -193,7 +199,8 @@ namespace Example
             buttonsSetUp.backgroundWhitePanel.transform.SetAsFirstSibling();
 
             // audio progress bar
-            var bar = UI.Rect("AudioProgressBar", sockets[3].transform, 400, 20);
+            var bar = UI.Rect("AudioProgressBar", sockets[3], 400, 20);
+            bar.anchoredPosition = new Vector2(760 - socketX[3], 0);
             var progress = bar.gameObject.AddComponent<AudioProgressBar>();
             progress.slider = UI.Add<Slider>("Slider", bar, 400, 20);
             progress.audioSliderBlocker = UI.Add<NonDrawingGraphic>("SliderBlocker", bar, 400, 20).gameObject;

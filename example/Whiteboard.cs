@@ -72,8 +72,10 @@ namespace Example
             group.alpha = 0; group.blocksRaycasts = false; group.interactable = false;
             // The blocker covers the control bar while painting.
             var blocker = (RectTransform)wb.UIPanelBlocker.transform;
+            var nav = (RectTransform)setUp.uiInteractionGroupRect.parent;
+            (blocker.anchorMin, blocker.anchorMax, blocker.pivot) = (nav.anchorMin, nav.anchorMax, nav.pivot);
             blocker.sizeDelta = new Vector2(1920, 100);
-            blocker.anchoredPosition = setUp.uiInteractionGroupRect.parent is RectTransform nav ? nav.anchoredPosition : Vector2.zero;
+            blocker.anchoredPosition = nav.anchoredPosition;
 
             // show/hide button of the bar, bottom right
             var socket = (RectTransform)toolbar.toggleWhiteboardSocket.transform;
