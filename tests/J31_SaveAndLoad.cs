@@ -33,7 +33,7 @@ public class J31_SaveAndLoad
 
         // Leaving the board stores the page; coming back to it rebuilds it.
         Host.Click(b["Mouse_button"]);
-        Host.Frames(3);
+        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 1f));  // the store takes a frame per part
         string temp = Application.persistentDataPath + "/TempSave/";
         Assert.True(File.Exists(temp + page + "-Scrollable.png") && File.Exists(temp + page + "-np-0.png"));
         Scenes.UIObjects.gameMaster.LoadSceneById(page + 1);
