@@ -211,18 +211,25 @@ namespace EngineHost
                 { mb.started = true; CallMessage(mb, "Start", null); }
             SafeEvent(BeforeUpdate);
             foreach (var mb in behaviours.ToArray())
-                if (Object.Alive(mb) && mb.started && mb.enabledField && mb.gameObject.activeInHierarchy) CallMessage(mb, "Update", null);
+                if (LoopMessages(mb.GetType()).update && Object.Alive(mb) && mb.started && mb.enabledField && mb.gameObject.activeInHierarchy) CallMessage(mb, "Update", null);
             RunInvokes();
             RunCoroutines(false);
             SceneManager.ProcessOperations();
             SafeEvent(AfterUpdate);
             foreach (var mb in behaviours.ToArray())
-                if (Object.Alive(mb) && mb.started && mb.enabledField && mb.gameObject.activeInHierarchy) CallMessage(mb, "LateUpdate", null);
+                if (LoopMessages(mb.GetType()).late && Object.Alive(mb) && mb.started && mb.enabledField && mb.gameObject.activeInHierarchy) CallMessage(mb, "LateUpdate", null);
             SafeEvent(AfterLateUpdate);
             inEndOfFrame = true; RunCoroutines(true); inEndOfFrame = false;
             ProcessDestroy();
             inFrame = false;
             Input.EndFrame();
+        }
+        /// <summary>Per script type, whether it has an Update / LateUpdate (most UI components have neither): the frame loops skip the others at once.</summary>
+        static readonly Dictionary<Type, (bool update, bool late)> loopMessages = new Dictionary<Type, (bool, bool)>();
+        static (bool update, bool late) LoopMessages(Type t)
+        {
+            if (!loopMessages.TryGetValue(t, out var r)) loopMessages[t] = r = (FindMethod(t, "Update", 0) != null, FindMethod(t, "LateUpdate", 0) != null);
+            return r;
         }
         static void SafeEvent(Action a) { if (a == null) return; foreach (Action d in a.GetInvocationList()) Safe(d); }
 
