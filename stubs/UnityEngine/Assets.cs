@@ -21,20 +21,34 @@ namespace UnityEngine
 
     public partial class Texture2D : Texture
     {
-        internal Color[] pixels;
+        /// <summary>The pixels as Color or as Color32: whichever was set last is kept and the other is worked out from it only
+        /// when asked for (whole-texture brushes read and write Color32 every frame; Color32 to Color and back is exact).
+        /// A new texture holds neither until it is used: all its pixels are the default grey.</summary>
+        Color[] colors; Color32[] colors32;
+        static readonly Color NewPixel = new Color(0.804f, 0.804f, 0.804f, 1f);
+        internal Color[] pixels
+        {
+            get
+            {
+                if (colors == null && colors32 == null) { colors = new Color[width * height]; Array.Fill(colors, NewPixel); }
+                return colors ??= Array.ConvertAll(colors32, c => (Color)c);
+            }
+            set { colors = value; colors32 = null; }
+        }
+        internal Color32[] Pixels32 => colors32 ??= Array.ConvertAll(pixels, c => (Color32)c);
         public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain)
-        {
-            this.width = width; this.height = height; this.format = format;
-            pixels = Enumerable.Repeat(new Color(0.804f, 0.804f, 0.804f, 1f), width * height).ToArray();
-        }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; this.format = format; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height, format, mipChain) { }
         internal Texture2D() { }
         public bool isReadable => true;
-        public Color GetPixel(int x, int y) => pixels[Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1)];
+        public Color GetPixel(int x, int y)
+        {
+            int i = Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1);
+            return colors != null ? colors[i] : colors32 != null ? colors32[i] : NewPixel;
+        }
         public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
-        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) { pixels[y * width + x] = c; pixels32 = null; } }
+        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) { pixels[y * width + x] = c; colors32 = null; } }
         public Color[] GetPixels() => (Color[])pixels.Clone();
         public Color[] GetPixels(int x, int y, int w, int h)
         {
@@ -42,20 +56,20 @@ namespace UnityEngine
             for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) r[j * w + i] = GetPixel(x + i, y + j);
             return r;
         }
-        public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); pixels32 = null; }
+        public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); colors32 = null; }
         public void SetPixels(int x, int y, int w, int h, Color[] colors) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]); }
-        /// <summary>The pixels as Color32, kept from the last GetPixels32/SetPixels32 until they change (whole-texture brushes read and write them every frame).</summary>
-        Color32[] pixels32;
-        public Color32[] GetPixels32() => (Color32[])(pixels32 ??= pixels.Select(c => (Color32)c).ToArray()).Clone();
+        public Color32[] GetPixels32() => (Color32[])Pixels32.Clone();
         public void SetPixels32(Color32[] colors)
         {
-            for (int i = 0; i < pixels.Length && i < colors.Length; i++) pixels[i] = colors[i];
-            pixels32 = colors.Length == pixels.Length ? (Color32[])colors.Clone() : null;
+            if (colors.Length == width * height) { colors32 = (Color32[])colors.Clone(); this.colors = null; return; }
+            var p = pixels;
+            for (int i = 0; i < p.Length && i < colors.Length; i++) p[i] = colors[i];
+            colors32 = null;
         }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-        public bool Reinitialize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; pixels32 = null; return true; }
+        public bool Reinitialize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
         public bool Resize(int w, int h) => Reinitialize(w, h);
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }

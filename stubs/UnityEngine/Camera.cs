@@ -2,9 +2,16 @@
 namespace UnityEngine
 {
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public partial class Camera : Behaviour
+    public partial class Camera : Behaviour, EngineHost.IEngineComponent
     {
         static Camera mainField;
+        /// <summary>Cameras that have been enabled, in that order (some may be off since): Enabled, the ones on now, without a search of the scenes.</summary>
+        static readonly System.Collections.Generic.List<Camera> enabledOnce = new System.Collections.Generic.List<Camera>();
+        static Camera() => EngineHost.Engine.AddReset(enabledOnce.Clear);
+        internal static System.Collections.Generic.List<Camera> Enabled => enabledOnce.FindAll(c => Object.Alive(c) && c.isActiveAndEnabled);
+        void EngineHost.IEngineComponent.OnEngineEnable() { if (!enabledOnce.Contains(this)) enabledOnce.Add(this); }
+        void EngineHost.IEngineComponent.OnEngineDisable() { }
+        void EngineHost.IEngineComponent.OnEngineDestroy() => enabledOnce.Remove(this);
         public static Camera main { get { if (Object.Alive(mainField) && mainField.isActiveAndEnabled) return mainField; foreach (var c in Object.FindObjectsByType<Camera>(FindObjectsSortMode.None)) if (c.CompareTag("MainCamera")) return mainField = c; return null; } }
         public static Camera current => main;
         public bool orthographic { get; set; } = true;

@@ -236,7 +236,7 @@ namespace UnityEngine
         static GameObject HitUnderMouse()
         {
             Vector2 mouse = Input.mousePosition;
-            foreach (var cam in Object.FindObjectsByType<Camera>(FindObjectsSortMode.None).Where(c => c.isActiveAndEnabled).OrderByDescending(c => c.depth))
+            foreach (var cam in Camera.Enabled.OrderByDescending(c => c.depth))
             {
                 if (mouse.x < 0 || mouse.y < 0 || mouse.x > Screen.width || mouse.y > Screen.height) return null;
                 var ray = cam.ScreenPointToRay(mouse);

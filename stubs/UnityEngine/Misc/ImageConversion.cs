@@ -17,7 +17,7 @@ namespace UnityEngine
         {
             bool rgb = tex.format == TextureFormat.RGB24;
             var ms = new MemoryStream();
-            new ImageWriter().WritePng(Texture2D.ToBytes(tex.pixels, tex.width, tex.height, rgb), tex.width, tex.height,
+            new ImageWriter().WritePng(Texture2D.ToBytes(tex.Pixels32, tex.width, tex.height, rgb), tex.width, tex.height,
                 rgb ? WriteComponents.RedGreenBlue : WriteComponents.RedGreenBlueAlpha, ms);
             return ms.ToArray();
         }
@@ -40,7 +40,7 @@ namespace UnityEngine
     public partial class Texture2D
     {
         /// <summary>RGBA (or RGB) bytes, top row first as image files store them; the texture's row 0 is the bottom.</summary>
-        internal static byte[] ToBytes(Color[] px, int w, int h, bool rgb)
+        internal static byte[] ToBytes(Color32[] px, int w, int h, bool rgb)
         {
             int n = rgb ? 3 : 4;
             var b = new byte[w * h * n];
@@ -56,14 +56,14 @@ namespace UnityEngine
         }
         internal void SetImage(int w, int h, byte[] rgbaTopFirst, TextureFormat fmt)
         {
-            var px = new Color[w * h];
+            var px = new Color32[w * h];
             for (int y = 0; y < h; y++)
                 for (int x = 0; x < w; x++)
                 {
                     int i = (y * w + x) * 4;
                     px[(h - 1 - y) * w + x] = new Color32(rgbaTopFirst[i], rgbaTopFirst[i + 1], rgbaTopFirst[i + 2], fmt == TextureFormat.RGB24 ? (byte)255 : rgbaTopFirst[i + 3]);
                 }
-            width = w; height = h; pixels = px; pixels32 = null; format = fmt;
+            width = w; height = h; colors32 = px; colors = null; format = fmt;
         }
     }
 
