@@ -77,15 +77,26 @@ namespace UnityEngine
                 var paths = requests.ToArray(); requests.Clear();
                 foreach (var p in paths)
                 {
-                    var ms = new MemoryStream();
-                    new ImageWriter().WritePng(BlankScreen(), Screen.width, Screen.height, WriteComponents.RedGreenBlueAlpha, ms);
-                    Engine.Safe(() => File.WriteAllBytes(p, ms.ToArray()));
+                    var png = BlankScreenPng();
+                    Engine.Safe(() => File.WriteAllBytes(p, png));
                 }
             });
             Engine.AddReset(requests.Clear);
         }
         /// <summary>Writes a PNG of the screen (Screen.width x Screen.height, opaque black: nothing is rendered) once the current frame has rendered.</summary>
         public static void CaptureScreenshot(string filename) => requests.Add(filename);
+        /// <summary>The PNG of the blank screen, encoded once per screen size.</summary>
+        static byte[] blankPng; static int blankWidth, blankHeight;
+        static byte[] BlankScreenPng()
+        {
+            if (blankPng == null || blankWidth != Screen.width || blankHeight != Screen.height)
+            {
+                var ms = new MemoryStream();
+                new ImageWriter().WritePng(BlankScreen(), Screen.width, Screen.height, WriteComponents.RedGreenBlueAlpha, ms);
+                (blankPng, blankWidth, blankHeight) = (ms.ToArray(), Screen.width, Screen.height);
+            }
+            return blankPng;
+        }
         static byte[] BlankScreen()
         {
             var b = new byte[Screen.width * Screen.height * 4];
