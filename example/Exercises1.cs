@@ -52,29 +52,8 @@ namespace Example
         /// <summary>A lesson page (PageManager, Game_canvas with zoom, scroll view and scroll bar) whose task module is returned empty.</summary>
         public static RectTransform Page(string title, out RectTransform content)
         {
-            var pm = UI.Node("PageManager").AddComponent<PageManager>();
-            pm.IsTask = true;
-            var canvas = UI.Canvas("Game_canvas");
-            var zoomHolder = UI.Fill("ZoomHolder", canvas.transform);
-            UI.Add<NonDrawingGraphic>("ZoomBlocker", zoomHolder, 1920, 1080).raycastTarget = false;
-            var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", UI.Fill("ZoomBox", zoomHolder));
-            var view = UI.Fill("ScrollView", area);
-            var scroll = view.gameObject.AddComponent<ScrollRect>();
-            content = UI.Rect("Content", view, 1920, 1400);
-            scroll.content = content;
-            scroll.viewport = view;
-            var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, 1400);
-            drawArea.gameObject.AddComponent<DrawSurface2>();
-            pm.DrawAreaScrolable = drawArea.gameObject;
-            var module = UI.Fill("Module", content);
+            var module = Scenes.PageFrame(true, "Module 1", 1400, true, out content);
             UI.Text("Title", module, title).raycastTarget = false;
-            pm.ModuleOfTask = module.gameObject;
-            pm.GoUpCaption = "Module 1";
-            var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
-            UI.Rect("Track", bar, 30, 1080);
-            UI.Rect("Arrows", bar, 30, 1080);
-            scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
-            pm.GameCanvasScrollBar = bar.gameObject;
             return module;
         }
 

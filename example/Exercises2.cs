@@ -20,29 +20,7 @@ namespace Example
         public static int RegisterPage(string name, Action<RectTransform> fill, bool isTask = true)
             => Host.RegisterScene(Scenes.LessonFolder + name + ".unity", () => BuildPage(fill, isTask));
 
-        static void BuildPage(Action<RectTransform> fill, bool isTask)
-        {
-            var pm = UI.Node("PageManager").AddComponent<PageManager>();
-            pm.IsTask = isTask;
-            var canvas = UI.Canvas("Game_canvas");
-            var zoomBox = UI.Fill("ZoomBox", UI.Fill("ZoomHolder", canvas.transform));
-            var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", zoomBox);
-            var view = UI.Fill("ScrollView", area);
-            var scroll = view.gameObject.AddComponent<ScrollRect>();
-            var content = scroll.content = UI.Rect("Content", view, 1920, 1080);
-            scroll.viewport = view;
-            pm.DrawAreaScrolable = UI.RawImage("DrawAreaScrolable", content, 1920, 1080).gameObject;
-            pm.DrawAreaScrolable.AddComponent<DrawSurface2>();
-            var module = UI.Fill("Module", content);
-            pm.ModuleOfTask = module.gameObject;
-            pm.GoUpCaption = "Module 1";
-            var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
-            UI.Rect("Track", bar, 30, 1080);
-            UI.Rect("Arrows", bar, 30, 1080);
-            scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
-            pm.GameCanvasScrollBar = bar.gameObject;
-            fill(module);
-        }
+        static void BuildPage(Action<RectTransform> fill, bool isTask) => fill(Scenes.PageFrame(isTask, "Module 1", 1080, false, out _));
 
         /// <summary>Starts the program (a press skips the intro) and loads the page through the GameMaster.</summary>
         public static bool Enter(int sceneIndex)

@@ -29,27 +29,10 @@ namespace Example
 
         static void GamePage(Action<Transform> build)
         {
-            var pm = UI.Node("PageManager").AddComponent<PageManager>();
-            var canvas = UI.Canvas("Game_canvas");
-            var holder = UI.Fill("ZoomHolder", canvas.transform);
-            var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", UI.Fill("ZoomBox", holder));
-            var view = UI.Fill("ScrollView", area);
-            var scroll = view.gameObject.AddComponent<ScrollRect>();
-            var content = scroll.content = UI.Rect("Content", view, 1920, 1080);
-            scroll.viewport = view;
-            var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, 1080);
-            drawArea.gameObject.AddComponent<DrawSurface2>();
-            pm.DrawAreaScrolable = drawArea.gameObject;
-            var module = UI.Fill("Module", content);
+            var module = Scenes.PageFrame(true, "", 1080, false, out _);
             module.gameObject.AddComponent<GameLogic>();
             module.gameObject.AddComponent<SAMaster>().audioSource = module.gameObject.AddComponent<AudioSource>();
-            pm.ModuleOfTask = module.gameObject;
             UI.Image("Background", module, 1920, 1080);
-            var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
-            UI.Rect("Track", bar, 30, 1080);
-            UI.Rect("Arrows", bar, 30, 1080);
-            scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
-            pm.GameCanvasScrollBar = bar.gameObject;
             build(module);
         }
 

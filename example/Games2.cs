@@ -18,27 +18,8 @@ namespace Example
         public static int RegisterPage(string name, Action<Transform> games) =>
             Host.RegisterScene(Scenes.LessonFolder + name + ".unity", () =>
             {
-                // the page structure of Scenes.BuildPage: scroll area, drawing surface, scroll bar
-                var pm = UI.Node("PageManager").AddComponent<PageManager>();
-                var canvas = UI.Canvas("Game_canvas");
-                var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", canvas.transform);
-                var view = UI.Fill("ScrollView", area);
-                var scroll = view.gameObject.AddComponent<ScrollRect>();
-                var content = UI.Rect("Content", view, 1920, 1080);
-                scroll.content = content;
-                scroll.viewport = view;
-                var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, 1080);
-                drawArea.gameObject.AddComponent<DrawSurface2>();
-                pm.DrawAreaScrolable = drawArea.gameObject;
-                var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
-                UI.Rect("Track", bar, 30, 1080);
-                UI.Rect("Arrows", bar, 30, 1080);
-                scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
-                pm.GameCanvasScrollBar = bar.gameObject;
-                var module = UI.Fill("Module", content);
+                var module = Scenes.PageFrame(true, name, 1080, false, out _);
                 module.gameObject.AddComponent<BlankLogic>();
-                pm.ModuleOfTask = module.gameObject;
-                pm.GoUpCaption = name;
                 games(module);
             });
 

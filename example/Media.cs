@@ -95,29 +95,7 @@ namespace Example
         // ---------------- page scenes ----------------
 
         /// <summary>PageManager and Game_canvas of a task page (as Scenes.BuildPage); returns the module object, ModuleOfTask.</summary>
-        public static Transform Page(string caption = "Module 1")
-        {
-            var pm = UI.Node("PageManager").AddComponent<PageManager>();
-            pm.IsTask = true;
-            var canvas = UI.Canvas("Game_canvas");
-            var zoomHolder = UI.Fill("ZoomHolder", canvas.transform);
-            var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", UI.Fill("ZoomBox", zoomHolder));
-            var view = UI.Fill("ScrollView", area);
-            var scroll = view.gameObject.AddComponent<ScrollRect>();
-            var content = scroll.content = UI.Rect("Content", view, 1920, 1080);
-            scroll.viewport = view;
-            pm.DrawAreaScrolable = UI.RawImage("DrawAreaScrolable", content, 1920, 1080).gameObject;
-            pm.DrawAreaScrolable.AddComponent<DrawSurface2>();
-            var module = UI.Fill("Module", content);
-            pm.ModuleOfTask = module.gameObject;
-            pm.GoUpCaption = caption;
-            var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
-            UI.Rect("Track", bar, 30, 1080);
-            UI.Rect("Arrows", bar, 30, 1080);
-            scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
-            pm.GameCanvasScrollBar = bar.gameObject;
-            return module;
-        }
+        public static Transform Page(string caption = "Module 1") => Scenes.PageFrame(true, caption, 1080, false, out _);
 
         /// <summary>Loads a page scene through the GameMaster, as a lesson button does; false if it did not finish loading.</summary>
         public static bool Open(int buildIndex)

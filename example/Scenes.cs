@@ -446,32 +446,41 @@ namespace Example
         // ---------------- scenes 3-5: lesson pages ----------------
         public static void BuildPage(string title)
         {
+            var module = PageFrame(true, "Module 1", 1400, true, out _);
+            // the last page of the folder shows its task without the control bar
+            module.gameObject.AddComponent<BlankLogic>().ShowToolbars = title != "Page 3";
+            UI.Text("Title", module, title);
+        }
+
+        /// <summary>A lesson page's frame: PageManager; Game_canvas > ZoomHolder (> ZoomBlocker) > ZoomBox > ScrollArea >
+        /// ScrollView (ScrollRect) > Content > DrawAreaScrolable (DrawSurface2) and Module (ModuleOfTask, returned empty);
+        /// Game_canvas > GameCanvasScrollBar.</summary>
+        public static RectTransform PageFrame(bool isTask, string goUpCaption, float contentHeight, bool zoomBlocker, out RectTransform content)
+        {
             var pm = UI.Node("PageManager").AddComponent<PageManager>();
-            pm.IsTask = true;
+            pm.IsTask = isTask;
             var canvas = UI.Canvas("Game_canvas");
             var zoomHolder = UI.Fill("ZoomHolder", canvas.transform);
-            UI.Add<NonDrawingGraphic>("ZoomBlocker", zoomHolder, 1920, 1080).raycastTarget = false;
+            if (zoomBlocker) UI.Add<NonDrawingGraphic>("ZoomBlocker", zoomHolder, 1920, 1080).raycastTarget = false;
             var zoomBox = UI.Fill("ZoomBox", zoomHolder);
             var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", zoomBox);
             var view = UI.Fill("ScrollView", area);
             var scroll = view.gameObject.AddComponent<ScrollRect>();
-            var content = UI.Rect("Content", view, 1920, 1400);
+            content = UI.Rect("Content", view, 1920, contentHeight);
             scroll.content = content;
             scroll.viewport = view;
-            var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, 1400);
+            var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, contentHeight);
             drawArea.gameObject.AddComponent<DrawSurface2>();
             pm.DrawAreaScrolable = drawArea.gameObject;
             var module = UI.Fill("Module", content);
-            // the last page of the folder shows its task without the control bar
-            module.gameObject.AddComponent<BlankLogic>().ShowToolbars = title != "Page 3";
-            UI.Text("Title", module, title);
             pm.ModuleOfTask = module.gameObject;
-            pm.GoUpCaption = "Module 1";
+            pm.GoUpCaption = goUpCaption;
             var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
             UI.Rect("Track", bar, 30, 1080);
             UI.Rect("Arrows", bar, 30, 1080);
             scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
             pm.GameCanvasScrollBar = bar.gameObject;
+            return module;
         }
     }
 }
