@@ -42,9 +42,11 @@ namespace Example
             SceneDetails.isSceneATask = false;
             SceneDetails.TaskIndex = -1;
             SceneDetails.TaskCount = 0;
-            // their backing fields: the setters would run leaving code on the objects of the run before (destroyed)
+            // Enviroment and VisibleWindow through their backing fields: their setters would run book-change and
+            // window-leaving code on the destroyed objects of the run before; the tool bar flags are internal
             SetStatic(typeof(SceneDetails), "_enviroment", Enviroment.Coursebook);
-            SetStatic(typeof(SceneDetails), "isWhiteboardPanelVisible", false);  // a new run starts with the tool bar hidden
+            SceneDetails.PreviousBookType = 0;
+            SetStatic(typeof(SceneDetails), "isWhiteboardPanelVisible", false);
             SetStatic(typeof(SceneDetails), "isWhiteboardPanelSelectedToBeVisible", false);
             SetStatic(typeof(VisibleWindowModel_static), "_visibleWindow", VisibleWindows.Module);
         }
