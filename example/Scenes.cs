@@ -175,7 +175,7 @@ namespace Example
             navigation.anchorMin = navigation.anchorMax = navigation.pivot = new Vector2(0.5f, 0);
             var navigationGroup = navigation.gameObject.AddComponent<CanvasGroup>();
             var interactionGroup = UI.Rect("UIInteractionGroup", navigation, 1920, 90);
-            float[] socketX = { -250, 200, 450, 520, 850 };
+            float[] socketX = { -335, 25, 300, 430, 850 };
             var sockets = Enumerable.Range(0, 5).Select(i => UI.Rect("Socket" + i, interactionGroup, 300, 90)).ToArray();
             for (int i = 0; i < 5; i++) sockets[i].anchoredPosition = new Vector2(socketX[i], 0);
             var bookTypeSocket = UI.Rect("BookTypeSocket", interactionGroup, 200, 90).gameObject;
