@@ -20,31 +20,9 @@ namespace Example
         public static int RegisterPage(string name, Action<RectTransform> fill, bool isTask = true)
             => Host.RegisterScene(Scenes.LessonFolder + name + ".unity", () => BuildPage(fill, isTask));
 
-        static void BuildPage(Action<RectTransform> fill, bool isTask)
-        {
-            var pm = UI.Node("PageManager").AddComponent<PageManager>();
-            pm.IsTask = isTask;
-            var canvas = UI.Canvas("Game_canvas");
-            var zoomBox = UI.Fill("ZoomBox", UI.Fill("ZoomHolder", canvas.transform));
-            var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", zoomBox);
-            var view = UI.Fill("ScrollView", area);
-            var scroll = view.gameObject.AddComponent<ScrollRect>();
-            var content = scroll.content = UI.Rect("Content", view, 1920, 1080);
-            scroll.viewport = view;
-            pm.DrawAreaScrolable = UI.RawImage("DrawAreaScrolable", content, 1920, 1080).gameObject;
-            pm.DrawAreaScrolable.AddComponent<DrawSurface2>();
-            var module = UI.Fill("Module", content);
-            pm.ModuleOfTask = module.gameObject;
-            pm.GoUpCaption = "Module 1";
-            var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
-            UI.Rect("Track", bar, 30, 1080);
-            UI.Rect("Arrows", bar, 30, 1080);
-            scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
-            pm.GameCanvasScrollBar = bar.gameObject;
-            fill(module);
-        }
+        static void BuildPage(Action<RectTransform> fill, bool isTask) => fill(Scenes.PageFrame(isTask, "Module 1", 1080, false, out _));
 
-        /// <summary>Starts the program (a press skips the intro), loads the page through the GameMaster and wires the toolbar's Check and Show all.</summary>
+        /// <summary>Starts the program (a press skips the intro) and loads the page through the GameMaster.</summary>
         public static bool Enter(int sceneIndex)
         {
             UnityEngine.SceneManagement.SceneManager.LoadScene(0);
@@ -52,20 +30,8 @@ namespace Example
             Host.Frames(2);
             Host.PointerDown(Object.FindFirstObjectByType<IntroPageController>().gameObject);
             if (!Host.RunUntil(Scenes.HomeIsUp, 3f)) return false;
-            WireCheckAndShowAll();
             Scenes.UIObjects.gameMaster.LoadSceneById(sceneIndex);
             return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
-        }
-
-        /// <summary>The editor wires a click on the Check / Show all toggles to GameMaster.Check / ShowAll (after the toggle flips).</summary>
-        static void WireCheckAndShowAll()
-        {
-            var gm = Scenes.UIObjects.gameMaster;
-            var check = Scenes.UIObjects.buttons[(int)UIButton.Check];
-            var showAll = Scenes.UIObjects.buttons[(int)UIButton.ShowAll];
-            if (check.GetComponent<EventTrigger>() != null) return;  // already wired in the UI scene
-            Scenes.Wire(check.AddComponent<EventTrigger>(), EventTriggerType.PointerClick, gm, "Check", true);
-            Scenes.Wire(showAll.AddComponent<EventTrigger>(), EventTriggerType.PointerClick, gm, "ShowAll");
         }
 
         public static bool IsOn(UIButton b) => Scenes.UIObjects.buttons[(int)b].GetComponent<IInteractiveButton>().isActive();

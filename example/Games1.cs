@@ -29,48 +29,11 @@ namespace Example
 
         static void GamePage(Action<Transform> build)
         {
-            var pm = UI.Node("PageManager").AddComponent<PageManager>();
-            var canvas = UI.Canvas("Game_canvas");
-            var holder = UI.Fill("ZoomHolder", canvas.transform);
-            var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", UI.Fill("ZoomBox", holder));
-            var view = UI.Fill("ScrollView", area);
-            var scroll = view.gameObject.AddComponent<ScrollRect>();
-            var content = scroll.content = UI.Rect("Content", view, 1920, 1080);
-            scroll.viewport = view;
-            var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, 1080);
-            drawArea.gameObject.AddComponent<DrawSurface2>();
-            pm.DrawAreaScrolable = drawArea.gameObject;
-            var module = UI.Fill("Module", content);
+            var module = Scenes.PageFrame(true, "", 1080, false, out _);
             module.gameObject.AddComponent<GameLogic>();
             module.gameObject.AddComponent<SAMaster>().audioSource = module.gameObject.AddComponent<AudioSource>();
-            pm.ModuleOfTask = module.gameObject;
             UI.Image("Background", module, 1920, 1080);
-            var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
-            UI.Rect("Track", bar, 30, 1080);
-            UI.Rect("Arrows", bar, 30, 1080);
-            scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
-            pm.GameCanvasScrollBar = bar.gameObject;
             build(module);
-        }
-
-        /// <summary>The UI scene's custom cursor (hand over buttons): cursor canvas, follower, cursor image, brush, click effect.</summary>
-        public static void AddCursor()
-        {
-            var canvas = UI.Canvas("Cursor_Canvas", 100);
-            var target = UI.Rect("CursorTarget", canvas.transform, 1, 1);
-            target.anchorMin = target.anchorMax = Vector2.zero;
-            var cursorRect = UI.Rect("Cursor", target, 32, 32);
-            var image = UI.Image("CursorImage", cursorRect, 32, 32);
-            UI.Rect("Particles", image.transform, 32, 32);
-            UI.Image("Brush", target, 32, 32).gameObject.SetActive(false);
-            var effect = UI.Image("ClickEffect", canvas.transform, 64, 64);
-            effect.gameObject.SetActive(false);
-            foreach (var g in canvas.GetComponentsInChildren<Graphic>(true)) g.raycastTarget = false;
-            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
-            cursor.TargetRect = target; cursor.cursorRect = cursorRect; cursor.cursorImage = image; cursor.EffectRect = effect.rectTransform;
-            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("HandDrag"); cursor.selectedCursor = UI.Sprite("Arrow");
-            cursor.pen = UI.Sprite("Pen"); cursor.marker = UI.Sprite("Marker"); cursor.text = UI.Sprite("TextCursor"); cursor.eraser = UI.Sprite("Eraser");
-            cursor.magnifier = UI.Sprite("Magnifier"); cursor.peek = UI.Sprite("Peek"); cursor.hide = UI.Sprite("Hide"); cursor.earth = UI.Sprite("Earth");
         }
 
         static T At<T>(T c, float x, float y) where T : Component { ((RectTransform)c.transform).anchoredPosition = new Vector2(x, y); return c; }

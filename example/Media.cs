@@ -27,7 +27,6 @@ namespace Example
 
             // the progress bar's slider as the editor's slider prefab holds it: background, fill and handle
             var slider = buttons.audioProgressBar.slider;
-            ((RectTransform)buttons.audioProgressBar.transform).anchoredPosition = new Vector2(560, -480);
             slider.transform.SetAsFirstSibling();
             UI.Image("Background", slider.transform, 400, 20).transform.SetAsFirstSibling();
             slider.fillRect = UI.Image("Fill", UI.Fill("Fill Area", slider.transform), 0, 0).rectTransform;
@@ -83,61 +82,20 @@ namespace Example
             c.imageLocation = UI.RawImage("CaptionsImage", c.Captions_Container, 800, 600);
             c.myScrollbar = UI.Add<Scrollbar>("Scrollbar", c.scrollArea, 20, 600);
 
-            // the window model's scene references (one in the UI scene)
-            var model = Object.FindFirstObjectByType<LoadAllVisibleWindowModel>(FindObjectsInactive.Include)
-                ?? UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
-            model.UIPanelBlockers ??= whiteboard.UIPanelBlocker;
-            model.PaintingPanelBlockers ??= buttons.PaintingPanelBlocker;
-            model.audioProgressBars ??= buttons.audioProgressBar.gameObject;
-            model.whiteboardInteractions ??= whiteboard;
-            model.avController ??= av;
+            // the window model's scene references (the one LoadAllVisibleWindowModel of the UI scene)
+            var model = UI.Node("VisibleWindowModel").AddComponent<LoadAllVisibleWindowModel>();
+            model.UIPanelBlockers = whiteboard.UIPanelBlocker;
+            model.PaintingPanelBlockers = buttons.PaintingPanelBlocker;
+            model.audioProgressBars = buttons.audioProgressBar.gameObject;
+            model.whiteboardInteractions = whiteboard;
+            model.avController = av;
             model.showVideoManagers = v;
-            AddCursor();
-        }
-
-        /// <summary>The on-screen cursor (one CursorControllerUI in the UI scene) that speakers turn to a hand.</summary>
-        static void AddCursor()
-        {
-            if (Object.FindFirstObjectByType<CursorControllerUI>(FindObjectsInactive.Include) != null) return;
-            var canvas = UI.Canvas("Cursor_Canvas", 100);
-            var holder = UI.Rect("CursorHolder", canvas.transform, 60, 60);
-            var image = UI.Image("Cursor", holder, 40, 40);
-            UI.Rect("Particles", image.transform, 10, 10);
-            UI.Rect("Brush", holder, 40, 40).gameObject.SetActive(false);
-            image.raycastTarget = false;
-            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
-            cursor.cursorImage = image; cursor.cursorRect = image.rectTransform; cursor.TargetRect = holder;
-            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("DragHand"); cursor.selectedCursor = UI.Sprite("Arrow");
-            (cursor.pen, cursor.marker, cursor.text, cursor.eraser) = (UI.Sprite("PenCursor"), UI.Sprite("MarkerCursor"), UI.Sprite("TextCursor"), UI.Sprite("EraserCursor"));
-            (cursor.magnifier, cursor.peek, cursor.hide, cursor.earth) = (UI.Sprite("MagnifierCursor"), UI.Sprite("PeekCursor"), UI.Sprite("HideCursor"), UI.Sprite("EarthCursor"));
         }
 
         // ---------------- page scenes ----------------
 
         /// <summary>PageManager and Game_canvas of a task page (as Scenes.BuildPage); returns the module object, ModuleOfTask.</summary>
-        public static Transform Page(string caption = "Module 1")
-        {
-            var pm = UI.Node("PageManager").AddComponent<PageManager>();
-            pm.IsTask = true;
-            var canvas = UI.Canvas("Game_canvas");
-            var zoomHolder = UI.Fill("ZoomHolder", canvas.transform);
-            var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", UI.Fill("ZoomBox", zoomHolder));
-            var view = UI.Fill("ScrollView", area);
-            var scroll = view.gameObject.AddComponent<ScrollRect>();
-            var content = scroll.content = UI.Rect("Content", view, 1920, 1080);
-            scroll.viewport = view;
-            pm.DrawAreaScrolable = UI.RawImage("DrawAreaScrolable", content, 1920, 1080).gameObject;
-            pm.DrawAreaScrolable.AddComponent<DrawSurface2>();
-            var module = UI.Fill("Module", content);
-            pm.ModuleOfTask = module.gameObject;
-            pm.GoUpCaption = caption;
-            var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
-            UI.Rect("Track", bar, 30, 1080);
-            UI.Rect("Arrows", bar, 30, 1080);
-            scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
-            pm.GameCanvasScrollBar = bar.gameObject;
-            return module;
-        }
+        public static Transform Page(string caption = "Module 1") => Scenes.PageFrame(true, caption, 1080, false, out _);
 
         /// <summary>Loads a page scene through the GameMaster, as a lesson button does; false if it did not finish loading.</summary>
         public static bool Open(int buildIndex)

@@ -42,9 +42,17 @@ namespace Example
             SceneDetails.isSceneATask = false;
             SceneDetails.TaskIndex = -1;
             SceneDetails.TaskCount = 0;
-            SceneDetails.Enviroment = SceneDetails.Enviroment;
-            VisibleWindowModel_static.VisibleWindow = VisibleWindows.Module;
+            // Enviroment and VisibleWindow through their backing fields: their setters would run book-change and
+            // window-leaving code on the destroyed objects of the run before; the tool bar flags are internal
+            SetStatic(typeof(SceneDetails), "_enviroment", Enviroment.Coursebook);
+            SceneDetails.PreviousBookType = 0;
+            SetStatic(typeof(SceneDetails), "isWhiteboardPanelVisible", false);
+            SetStatic(typeof(SceneDetails), "isWhiteboardPanelSelectedToBeVisible", false);
+            SetStatic(typeof(VisibleWindowModel_static), "_visibleWindow", VisibleWindows.Module);
         }
+
+        static void SetStatic(System.Type type, string field, object value) =>
+            type.GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).SetValue(null, value);
 
         /// <summary>Loads scene 0 and runs frames until the home page's MainMenuLogic is the module logic.</summary>
         public static bool StartProgram(float maxSeconds = 60f)
@@ -135,6 +143,7 @@ namespace Example
 
             var canvas = UI.Canvas("UI_Canvas", 10);
             var root = canvas.transform;
+            AddCursor();
 
             var gmGo = UI.Node("GameMaster");
             gmGo.tag = "GameMaster";
@@ -160,21 +169,27 @@ namespace Example
             look.highlightedButtonColor = new Color(0.3f, 0.5f, 0.9f); look.toggledButtonColor = new Color(1f, 0.6f, 0.1f);
             look.toggledIconColor = Color.white; look.disabledButtonColor = Color.gray; look.disabledIconColor = new Color(0.8f, 0.8f, 0.8f);
 
-            // the control bar: sockets holding the UIButton buttons in enum order
+            // the control bar along the bottom edge (the code moves its interaction group up and down in it): sockets
+            // holding the UIButton buttons in enum order, in a row from the left; the audio progress bar on the right
             var navigation = UI.Rect("NavigationBar", root, 1920, 100);
+            navigation.anchorMin = navigation.anchorMax = navigation.pivot = new Vector2(0.5f, 0);
             var navigationGroup = navigation.gameObject.AddComponent<CanvasGroup>();
             var interactionGroup = UI.Rect("UIInteractionGroup", navigation, 1920, 90);
-            var sockets = Enumerable.Range(0, 5).Select(i => UI.Rect("Socket" + i, interactionGroup, 300, 90).gameObject).ToArray();
+            float[] socketX = { -335, 25, 300, 430, 850 };
+            var sockets = Enumerable.Range(0, 5).Select(i => UI.Rect("Socket" + i, interactionGroup, 300, 90)).ToArray();
+            for (int i = 0; i < 5; i++) sockets[i].anchoredPosition = new Vector2(socketX[i], 0);
             var bookTypeSocket = UI.Rect("BookTypeSocket", interactionGroup, 200, 90).gameObject;
+            ((RectTransform)bookTypeSocket.transform).anchoredPosition = new Vector2(-920 + 90 * (int)UIButton.BookType, 0);
             var buttons = ui.buttons = new GameObject[buttonNames.Length];
             for (int i = 0; i < buttons.Length; i++)
             {
-                var parent = i == (int)UIButton.BookType ? bookTypeSocket.transform : i >= (int)UIButton.Check ? sockets[i < 8 ? 0 : i < 14 ? 1 : 3].transform : interactionGroup;
+                var parent = i == (int)UIButton.BookType ? bookTypeSocket.transform : i >= (int)UIButton.Check ? sockets[i < 8 ? 0 : i < 14 ? 1 : 3] : interactionGroup;
                 buttons[i] = MakeButton(buttonNames[i], (UIButton)i, parent, look, navigationGroup, gm);
+                ((RectTransform)buttons[i].transform).anchoredPosition = new Vector2(-920 + 90 * i - ((RectTransform)parent).anchoredPosition.x, 0);
             }
 
             buttonsSetUp.InteractionButtons = buttons;
-            buttonsSetUp.InteractionSockets = sockets;
+            buttonsSetUp.InteractionSockets = sockets.Select(r => r.gameObject).ToArray();
             buttonsSetUp.BookTypeSocket = bookTypeSocket;
             buttonsSetUp.PaintingPanelBlocker = UI.Add<NonDrawingGraphic>("PaintingPanelBlocker", root, 1920, 1080).gameObject;
             buttonsSetUp.PaintingPanelBlockerPartA = UI.Add<NonDrawingGraphic>("PaintingPanelBlockerA", root).gameObject;
@@ -186,7 +201,8 @@ namespace Example
             buttonsSetUp.backgroundWhitePanel.transform.SetAsFirstSibling();
 
             // audio progress bar
-            var bar = UI.Rect("AudioProgressBar", sockets[3].transform, 400, 20);
+            var bar = UI.Rect("AudioProgressBar", sockets[3], 400, 20);
+            bar.anchoredPosition = new Vector2(760 - socketX[3], 0);
             var progress = bar.gameObject.AddComponent<AudioProgressBar>();
             progress.slider = UI.Add<Slider>("Slider", bar, 400, 20);
             progress.audioSliderBlocker = UI.Add<NonDrawingGraphic>("SliderBlocker", bar, 400, 20).gameObject;
@@ -270,6 +286,27 @@ namespace Example
             transition.fadeToBlackAnimation.plane = fade.rectTransform;
             gm.sceneTransition = transition;
             Navigation.AddToUI(ui, root);
+        }
+
+        /// <summary>The on-screen cursor (CursorControllerUI; CursorControllerStatic reaches its parts by child index):
+        /// Cursor_Canvas > 0 CursorHolder (TargetRect, follows the mouse) > 0 Cursor (cursorRect, cursorImage) > Particles,
+        /// and 1 Brush (hidden); Cursor_Canvas > 1 Effect (the click effect). Nothing on it takes raycasts.</summary>
+        static void AddCursor()
+        {
+            var canvas = UI.Canvas("Cursor_Canvas", 100);
+            var holder = UI.Rect("CursorHolder", canvas.transform, 60, 60);
+            holder.anchorMin = holder.anchorMax = Vector2.zero;
+            var image = UI.Image("Cursor", holder, 40, 40);
+            image.raycastTarget = false;
+            UI.Rect("Particles", image.transform, 10, 10);
+            UI.Rect("Brush", holder, 40, 40).gameObject.SetActive(false);
+            var effect = UI.Rect("Effect", canvas.transform, 40, 40);
+            effect.gameObject.SetActive(false);
+            var cursor = canvas.gameObject.AddComponent<CursorControllerUI>();
+            cursor.cursorImage = image; cursor.cursorRect = image.rectTransform; cursor.TargetRect = holder; cursor.EffectRect = effect;
+            cursor.handCursor = UI.Sprite("Hand"); cursor.handDragCursor = UI.Sprite("DragHand"); cursor.selectedCursor = UI.Sprite("Arrow");
+            (cursor.pen, cursor.marker, cursor.text, cursor.eraser) = (UI.Sprite("PenCursor"), UI.Sprite("MarkerCursor"), UI.Sprite("TextCursor"), UI.Sprite("EraserCursor"));
+            (cursor.magnifier, cursor.peek, cursor.hide, cursor.earth) = (UI.Sprite("MagnifierCursor"), UI.Sprite("PeekCursor"), UI.Sprite("HideCursor"), UI.Sprite("EarthCursor"));
         }
 
         /// <summary>The classroom timer panel, opened by the toolbar's Timer button.</summary>
@@ -411,32 +448,41 @@ namespace Example
         // ---------------- scenes 3-5: lesson pages ----------------
         public static void BuildPage(string title)
         {
+            var module = PageFrame(true, "Module 1", 1400, true, out _);
+            // the last page of the folder shows its task without the control bar
+            module.gameObject.AddComponent<BlankLogic>().ShowToolbars = title != "Page 3";
+            UI.Text("Title", module, title);
+        }
+
+        /// <summary>A lesson page's frame: PageManager; Game_canvas > ZoomHolder (> ZoomBlocker) > ZoomBox > ScrollArea >
+        /// ScrollView (ScrollRect) > Content > DrawAreaScrolable (DrawSurface2) and Module (ModuleOfTask, returned empty);
+        /// Game_canvas > GameCanvasScrollBar.</summary>
+        public static RectTransform PageFrame(bool isTask, string goUpCaption, float contentHeight, bool zoomBlocker, out RectTransform content)
+        {
             var pm = UI.Node("PageManager").AddComponent<PageManager>();
-            pm.IsTask = true;
+            pm.IsTask = isTask;
             var canvas = UI.Canvas("Game_canvas");
             var zoomHolder = UI.Fill("ZoomHolder", canvas.transform);
-            UI.Add<NonDrawingGraphic>("ZoomBlocker", zoomHolder, 1920, 1080).raycastTarget = false;
+            if (zoomBlocker) UI.Add<NonDrawingGraphic>("ZoomBlocker", zoomHolder, 1920, 1080).raycastTarget = false;
             var zoomBox = UI.Fill("ZoomBox", zoomHolder);
             var area = pm.ScrollAreaRect = UI.Fill("ScrollArea", zoomBox);
             var view = UI.Fill("ScrollView", area);
             var scroll = view.gameObject.AddComponent<ScrollRect>();
-            var content = UI.Rect("Content", view, 1920, 1400);
+            content = UI.Rect("Content", view, 1920, contentHeight);
             scroll.content = content;
             scroll.viewport = view;
-            var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, 1400);
+            var drawArea = UI.RawImage("DrawAreaScrolable", content, 1920, contentHeight);
             drawArea.gameObject.AddComponent<DrawSurface2>();
             pm.DrawAreaScrolable = drawArea.gameObject;
             var module = UI.Fill("Module", content);
-            // the last page of the folder shows its task without the control bar
-            module.gameObject.AddComponent<BlankLogic>().ShowToolbars = title != "Page 3";
-            UI.Text("Title", module, title);
             pm.ModuleOfTask = module.gameObject;
-            pm.GoUpCaption = "Module 1";
+            pm.GoUpCaption = goUpCaption;
             var bar = UI.Rect("GameCanvasScrollBar", canvas.transform, 30, 1080);
             UI.Rect("Track", bar, 30, 1080);
             UI.Rect("Arrows", bar, 30, 1080);
             scroll.verticalScrollbar = UI.Add<Scrollbar>("Scrollbar", bar, 30, 1080);
             pm.GameCanvasScrollBar = bar.gameObject;
+            return module;
         }
     }
 }
