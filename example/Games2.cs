@@ -688,12 +688,10 @@ namespace Example
         }
 
         // ---------------- J49 small games ----------------
-        /// <summary>What a page hooks to the small games: told when the items are in order, handed the die.</summary>
-        public class PageHooks : MonoBehaviour, ISetItemsInCorrectOrder, ICreatePlayers
+        /// <summary>What a page hooks to the die: handed its result.</summary>
+        public class PageHooks : MonoBehaviour, ICreatePlayers
         {
-            public bool itemsInOrder;
             public int diceResult;
-            public void TheItemsAreInTheCorrectOrder() => itemsInOrder = true;
             public void ReceiveDiceOrCoinResult(int value) => diceResult = value;
             public void CreateThePlayers(List<Sprite> TeamAvatars) { }
             public void ChangeInNumberOfPossibleAnswers(int possibleAnswers) { }
@@ -728,7 +726,9 @@ namespace Example
 
             // set items in the correct order: boxes whose right places are 1, 2, 0
             var boxes = Game<SetItemsInCorrectOrder>("Boxes", module);
-            S(boxes, "InterfaceHolder", hooks.gameObject);
+            var ending = UI.Node("BoxesEnding", boxes.transform.parent).AddComponent<SetItemsInCorrectOrderEnding>();
+            ending.RevealGameObjects = new[] { Obj("BoxesDone", ending.transform, false) };
+            S(boxes, "InterfaceHolder", ending.gameObject);
             foreach (int place in new[] { 1, 2, 0 })
                 UI.RawImage("Box" + place, boxes.transform).gameObject.AddComponent<SetItemsInCorrectOrder_Item>().correctOrderIndex = place;
 

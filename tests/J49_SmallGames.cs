@@ -28,14 +28,15 @@ public class J49_SmallGames
         Assert.Equal(0.4f, Find<RawImage>("LabelsEnd").color.a, 3);
         Assert.Equal("LabelsVictory", Fx());
 
-        // set items in the correct order: clicked pairs swap places until the holder is told
+        // set items in the correct order: clicked pairs swap places until the holder ends the game
         Press("Box1");
         Press("Box0");
         Assert.Equal(0, Find("Box0").transform.GetSiblingIndex());
-        Assert.False(hooks.itemsInOrder);
+        Assert.False(Active("BoxesDone"));
         Press("Box2");
         Press("Box1");
-        Assert.True(hooks.itemsInOrder);
+        Assert.True(Active("BoxesDone"));
+        Assert.Equal("Victory", Fx());
 
         // press buttons in the correct order: a wrong press shows for a second; the last one ticks the box
         Press("OrderButton1");
