@@ -82,11 +82,6 @@ namespace EngineHost
         }
         internal static SceneData SceneOfOrActive(GameObject g) => g.transform.root.gameObject.sceneData ?? SceneManager.SceneForNewObjects();
         internal static int RootIndex(GameObject g) => g.sceneData?.roots.IndexOf(g) ?? 0;
-        internal static void MoveToDontDestroy(GameObject g)
-        {
-            RemoveRoot(g);
-            AddRoot(g, SceneManager.DontDestroyScene);
-        }
 
         internal static void UpgradeToRect(GameObject g)
         {
@@ -339,10 +334,6 @@ namespace EngineHost
             foreach (var st in coroutines.ToArray()) if (st.owner == mb && (st.root == routine || st.stack.Contains(routine))) Finish(st);
         }
         internal static void StopCoroutine(MonoBehaviour mb, Coroutine c) { if (c?.state != null && !c.state.done) Finish(c.state); }
-        internal static void StopCoroutine(MonoBehaviour mb, string name)
-        {
-            foreach (var st in coroutines.ToArray()) if (ReferenceEquals(st.owner, mb) && st.methodName == name) Finish(st);
-        }
         internal static void StopAllCoroutines(MonoBehaviour mb)
         {
             foreach (var st in coroutines.ToArray()) if (ReferenceEquals(st.owner, mb)) Finish(st);
@@ -352,7 +343,6 @@ namespace EngineHost
         sealed class InvokeEntry { public MonoBehaviour mb; public string name; public float at; public float repeat; }
         internal static void AddInvoke(MonoBehaviour mb, string name, float t, float repeat) => invokes.Add(new InvokeEntry { mb = mb, name = name, at = Time.time + t, repeat = repeat });
         internal static void CancelInvoke(MonoBehaviour mb, string name) => invokes.RemoveAll(i => ReferenceEquals(i.mb, mb) && (name == null || i.name == name));
-        internal static bool IsInvoking(MonoBehaviour mb, string name) => invokes.Any(i => ReferenceEquals(i.mb, mb) && (name == null || i.name == name));
         static void RunInvokes()
         {
             foreach (var i in invokes.ToArray())
@@ -380,7 +370,6 @@ namespace UnityEngine
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -391,11 +380,9 @@ namespace UnityEngine
     public sealed class WaitForSecondsRealtime : CustomYieldInstruction
     {
         public float waitTime; float until = -1;
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
         public override bool keepWaiting { get { if (until < 0) until = Time.realtimeSinceStartup + waitTime; if (Time.realtimeSinceStartup + 1e-5f >= until) { until = -1; return false; } return true; } }
     }
     public sealed class WaitUntil : CustomYieldInstruction { readonly Func<bool> p; public WaitUntil(Func<bool> predicate) { p = predicate; } public override bool keepWaiting => !p(); }
-    public sealed class WaitWhile : CustomYieldInstruction { readonly Func<bool> p; public WaitWhile(Func<bool> predicate) { p = predicate; } public override bool keepWaiting => p(); }
     public sealed class Coroutine : YieldInstruction { internal EngineHost.Engine.CoroutineState state; internal Coroutine(EngineHost.Engine.CoroutineState s) { state = s; } }
 
     public static partial class Time
@@ -404,14 +391,9 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float smoothDeltaTime => deltaTime;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => time;
         public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => time;
-        public static float captureFramerate { get; set; }
         /// <summary>Fixed step of the stand-in's frame loop, in seconds.</summary>
         internal static float step = 1f / 60f;
         internal static void Advance()

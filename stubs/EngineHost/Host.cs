@@ -86,25 +86,10 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild => true;
         public static void Log(object message) => Emit(LogType.Log, message);
-        public static void Log(object message, Object context) => Emit(LogType.Log, message);
         public static void LogWarning(object message) => Emit(LogType.Warning, message);
-        public static void LogWarning(object message, Object context) => Emit(LogType.Warning, message);
         public static void LogError(object message) => Emit(LogType.Error, message);
-        public static void LogError(object message, Object context) => Emit(LogType.Error, message);
-        public static void LogFormat(string format, params object[] args) => Emit(LogType.Log, string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => Emit(LogType.Error, string.Format(format, args));
-        public static void LogWarningFormat(string format, params object[] args) => Emit(LogType.Warning, string.Format(format, args));
         public static void LogException(Exception ex) => EngineHost.Host.ReportException(ex);
-        public static void Assert(bool condition) { if (!condition) Emit(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Emit(LogType.Assert, message); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c, float d) { }
-        public static void DrawRay(Vector3 a, Vector3 b) { }
-        public static void DrawRay(Vector3 a, Vector3 b, Color c) { }
-        public static void Break() { }
         static void Emit(LogType type, object message)
         {
             string s = message?.ToString() ?? "Null";

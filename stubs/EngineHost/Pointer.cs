@@ -113,9 +113,6 @@ namespace EngineHost
             return canvas.rootCanvas.gameObject.AddComponent<GraphicRaycaster>();
         }
 
-        /// <summary>True when a UI object takes raycasts under the current mouse position.</summary>
-        public static bool PointerOverUI() => RaycastUI(Input.mousePosition).Count > 0;
-
         /// <summary>The topmost UI object under a screen point, or null.</summary>
         public static GameObject UIObjectAt(Vector2 screen) { var l = RaycastUI(screen); return l.Count > 0 ? l[0].gameObject : null; }
 
@@ -135,10 +132,6 @@ namespace EngineHost
 
         /// <summary>Moves the pointer: pointer-exit/enter as the object under it changes; with a button held, begin-drag once past the drag threshold, then drag.</summary>
         public static void MovePointer(Vector2 screen) => MoveTo(screen, null, true);
-        /// <summary>Presses a mouse button at a screen point (pointer moved there first): pointer-down to the hit object (bubbling up), selection, potential drag.</summary>
-        public static void PointerDown(Vector2 screen, int button = 0) => Down(screen, button, null);
-        /// <summary>Releases a mouse button at a screen point: pointer-up to the pressed object, click if released over the same click handler, drop and end-drag after a drag.</summary>
-        public static void PointerUp(Vector2 screen, int button = 0) => Up(screen, button, null);
         /// <summary>Press and release at a screen point.</summary>
         public static void Click(Vector2 screen, int button = 0) { Down(screen, button, null); Up(screen, button, null); }
         /// <summary>Presses at the centre of go; events go to go (bubbling up its parents) even when the raycast there does not reach it.</summary>
@@ -149,13 +142,6 @@ namespace EngineHost
         public static void Click(GameObject go, int button = 0) { var p = ScreenPointOf(go); Down(p, button, go); Up(p, button, go); }
         /// <summary>Moves the pointer to the centre of go: pointer-enter to go and its parents (exit to what it leaves).</summary>
         public static void PointerEnter(GameObject go) => MoveTo(ScreenPointOf(go), go, true);
-        /// <summary>Moves the pointer off-screen to (-1, -1): pointer-exit to everything hovered (sent to go directly if it was not hovered).</summary>
-        public static void PointerExit(GameObject go)
-        {
-            bool wasHovered = hovered.Contains(go);
-            MoveTo(new Vector2(-1, -1), null, true);
-            if (!wasHovered) ExecuteEvents.Execute(go, Data(0), ExecuteEvents.pointerExitHandler);
-        }
         /// <summary>Drags go from its centre to a screen point in steps, running one frame after the press and after each move, then releases (drop on the object under the pointer); no frame after the release.</summary>
         public static void Drag(GameObject go, Vector2 toScreen, int steps = 5, int button = 0) => DragFrom(ScreenPointOf(go), toScreen, steps, button, go);
         /// <summary>Drag between two screen points, as Drag(GameObject, ...).</summary>

@@ -61,5 +61,4 @@ public class LTBezierPath
     }
 
     public void place(Transform transform, float ratio) { transform.position = point(ratio); }
-    public void placeLocal(Transform transform, float ratio) { transform.localPosition = point(ratio); }
 }

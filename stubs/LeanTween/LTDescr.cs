@@ -68,7 +68,6 @@ public class LTDescr
     public LTDescr setLoopType(LeanTweenType loopType) { this.loopType = loopType; return this; }
     public LTDescr setLoopCount(int loopCount) { loopType = LeanTweenType.clamp; this.loopCount = loopCount; return this; }
     public LTDescr setLoopClamp() { loopType = LeanTweenType.clamp; if (loopCount == 0) loopCount = -1; return this; }
-    public LTDescr setLoopClamp(int loops) { loopType = LeanTweenType.clamp; loopCount = loops; return this; }
     public LTDescr setLoopPingPong() { loopType = LeanTweenType.pingPong; if (loopCount == 0) loopCount = -1; return this; }
     public LTDescr setLoopPingPong(int loops) { loopType = LeanTweenType.pingPong; loopCount = loops == -1 ? -1 : loops * 2; return this; }
     public LTDescr setRepeat(int repeat)
@@ -78,15 +77,11 @@ public class LTDescr
         return this;
     }
 
-    public LTDescr setOnStart(Action onStart) { this.onStart = onStart; return this; }
     public LTDescr setOnComplete(Action onComplete) { this.onComplete = onComplete; return this; }
     public LTDescr setOnUpdate(Action<float> onUpdate) { onUpdateFloat = onUpdate; return this; }
     public LTDescr setOnUpdate(Action<Vector2> onUpdate) { onUpdateVector2 = onUpdate; return this; }
-    public LTDescr setOnUpdate(Action<Vector3> onUpdate) { onUpdateVector3 = onUpdate; return this; }
-    public LTDescr setOnUpdate(Action<Color> onUpdate) { onUpdateColor = onUpdate; return this; }
 
     public LTDescr pause() { paused = true; return this; }
-    public LTDescr resume() { paused = false; return this; }
 
     internal void Complete() { if (onComplete != null) EngineHost.Engine.Safe(onComplete); }
 

@@ -63,8 +63,6 @@ public class LeanTween
     public static LTDescr moveLocal(GameObject gameObject, Vector3 to, float time) =>
         Push(gameObject, time, to, d => d.from = gameObject.transform.localPosition, (d, e) => gameObject.transform.localPosition = d.V(e));
 
-    public static LTDescr moveX(GameObject gameObject, float to, float time) =>
-        Push(gameObject, time, X(to), d => d.from.x = gameObject.transform.position.x, (d, e) => { var t = gameObject.transform; var p = t.position; p.x = d.F(e); t.position = p; });
     public static LTDescr moveY(GameObject gameObject, float to, float time) =>
         Push(gameObject, time, X(to), d => d.from.x = gameObject.transform.position.y, (d, e) => { var t = gameObject.transform; var p = t.position; p.y = d.F(e); t.position = p; });
     public static LTDescr moveLocalX(GameObject gameObject, float to, float time) =>
@@ -169,12 +167,9 @@ public class LeanTween
     public static void cancel(RectTransform rectTransform) { if (rectTransform is not null) cancel(rectTransform.gameObject, false); }
     public static void cancel(int uniqueId) => cancel(uniqueId, false);
     public static void cancel(int uniqueId, bool callOnComplete) { var d = descr(uniqueId); if (d != null) Remove(d, callOnComplete); }
-    public static void cancelAll() => cancelAll(false);
     public static void cancelAll(bool callComplete) { foreach (var d in tweens.ToArray()) Remove(d, callComplete); }
     public static LTDescr descr(int uniqueId) => tweens.FirstOrDefault(d => d.uniqueId == uniqueId && !d.removed);
     public static void pause(int uniqueId) => descr(uniqueId)?.pause();
-    public static void resume(int uniqueId) => descr(uniqueId)?.resume();
-    public static bool isTweening(GameObject gameObject) => tweens.Any(d => !d.removed && ReferenceEquals(d.gameObject, gameObject));
 
     // ---------- easing ----------
     internal static float Ease(LTDescr d, float t) => d.easeType == LeanTweenType.animationCurve && d.curve != null ? d.curve.Evaluate(t) : Ease(d.easeType, t);

@@ -7,7 +7,5 @@ namespace EngineHost
     {
         /// <summary>Types s into the field at its caret, focusing it first as a click would; '\b' is a backspace. onValueChanged fires per key.</summary>
         public static void Type(TMP_InputField field, string s) => field.HostType(s);
-        /// <summary>Presses Enter in a focused field: onSubmit, then onEndEdit as the field loses focus.</summary>
-        public static void Submit(TMP_InputField field) => field.HostSubmit();
     }
 }

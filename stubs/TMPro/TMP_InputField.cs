@@ -29,10 +29,6 @@ namespace TMPro
         public TMP_Text textComponent { get => m_TextComponent; set { m_TextComponent = value; UpdateLabel(); } }
         public Graphic placeholder { get => m_Placeholder; set { m_Placeholder = value; UpdateLabel(); } }
         public string text { get => m_Text; set => SetText(value, true); }
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
-        public int characterLimit { get => m_CharacterLimit; set { m_CharacterLimit = Math.Max(0, value); SetText(m_Text, true); } }
-        public bool readOnly { get => m_ReadOnly; set => m_ReadOnly = value; }
-        public bool isFocused => focused;
         public int caretPosition { get => caret; set => caret = Math.Clamp(value, 0, m_Text.Length); }
         public float pointSize
         {
@@ -53,10 +49,8 @@ namespace TMPro
             }
         }
         public OnChangeEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public SubmitEvent onEndEdit { get => m_OnEndEdit; set => m_OnEndEdit = value; }
         public SubmitEvent onSubmit { get => m_OnSubmit; set => m_OnSubmit = value; }
         public SelectionEvent onSelect { get => m_OnSelect; set => m_OnSelect = value; }
-        public SelectionEvent onDeselect { get => m_OnDeselect; set => m_OnDeselect = value; }
 
         void SetText(string value, bool notify)
         {
@@ -139,12 +133,6 @@ namespace TMPro
                 UpdateLabel();
                 m_OnValueChanged.Invoke(m_Text);
             }
-        }
-        internal void HostSubmit()
-        {
-            if (!focused) return;
-            m_OnSubmit.Invoke(m_Text);
-            DeactivateInputField();
         }
     }
 }

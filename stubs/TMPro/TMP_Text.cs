@@ -62,8 +62,6 @@ namespace TMPro
         }
         public float fontSize { get => m_fontSize; set { if (m_fontSize == value) return; m_fontSize = value; MarkChanged(); } }
         public FontStyles fontStyle { get => m_fontStyle; set { if (m_fontStyle == value) return; m_fontStyle = value; MarkChanged(); } }
-        public bool enableWordWrapping { get => m_enableWordWrapping; set { if (m_enableWordWrapping == value) return; m_enableWordWrapping = value; MarkChanged(); } }
-        public bool richText { get => m_isRichText; set { if (m_isRichText == value) return; m_isRichText = value; MarkChanged(); } }
         public TMP_ColorGradient colorGradientPreset { get => m_fontColorGradientPreset; set { m_fontColorGradientPreset = value; MarkChanged(); } }
         public override Color color { get => m_Color; set { if (m_Color == value) return; base.color = value; } }
         public float alpha { get => m_Color.a; set { var c = m_Color; c.a = value; color = c; } }
@@ -79,11 +77,6 @@ namespace TMPro
                 for (int i = 0; i < l.glyphs.Count; i++) if (l.glyphs[i].visible) w = Math.Max(w, l.x[i] + l.glyphs[i].advance);
                 return w;
             }
-        }
-        /// <summary>Height of the text wrapped inside the current rect width.</summary>
-        public float preferredHeight
-        {
-            get { var l = Layout(m_enableWordWrapping, rectTransform.rect.width); float h = 0; foreach (var ln in l.lines) h += LineSize(l, ln) * LineHeightRatio; return h; }
         }
 
         public void ForceMeshUpdate(bool ignoreActiveState = false, bool forceTextReparsing = false)

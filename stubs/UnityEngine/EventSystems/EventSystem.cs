@@ -93,8 +93,6 @@ namespace UnityEngine.EventSystems
             }
             finally { alreadySelecting = false; }
         }
-        public bool IsPointerOverGameObject() => EngineHost.Host.PointerOverUI();
-        public bool IsPointerOverGameObject(int pointerId) => IsPointerOverGameObject();
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
