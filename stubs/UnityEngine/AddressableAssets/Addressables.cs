@@ -56,11 +56,9 @@ namespace UnityEngine.AddressableAssets
 
         public AssetReference() { }
         public AssetReference(string guid) { m_AssetGUID = guid ?? ""; }
-        public virtual string AssetGUID => m_AssetGUID;
         public virtual object RuntimeKey => m_AssetGUID;
         /// <summary>True when the key is a well-formed GUID, or (stand-in) a key the host registered.</summary>
         public virtual bool RuntimeKeyIsValid() => Guid.TryParse(m_AssetGUID, out _) || AssetRegistry.Contains(m_AssetGUID);
-        public AsyncOperationHandle OperationHandle => operation;
 
         /// <summary>Loads the referenced asset; a second load before the first is released logs an error and returns an invalid handle, as in Unity.</summary>
         public virtual AsyncOperationHandle<TObject> LoadAssetAsync<TObject>()

@@ -7,9 +7,6 @@ namespace UnityEngine
         AudioClip() { }
         /// <summary>Length in seconds: samples (per channel) / frequency, as Unity computes it.</summary>
         public float length => frequencyField > 0 ? (float)samplesField / frequencyField : 0f;
-        public int samples => samplesField;
-        public int channels => channelsField;
-        public int frequency => frequencyField;
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {

@@ -46,7 +46,6 @@ namespace UnityEngine
             Clock.Add(this);
         }
         public void Pause() { if (playing || oneShots.Count > 0) paused = true; }
-        public void UnPause() { paused = false; }
         public void Stop() { playing = paused = seeked = false; position = delay = 0f; oneShots.Clear(); }
 
         /// <summary>Plays a clip over whatever the source plays, without changing clip; Host.PlayedOneShots records it.</summary>

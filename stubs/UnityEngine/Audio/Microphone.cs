@@ -13,15 +13,6 @@ namespace UnityEngine
         /// <summary>A fresh array of the connected device names on every call, like Unity.</summary>
         public static string[] devices => connected.ToArray();
         public static bool IsRecording(string deviceName) => recording.Contains(Resolve(deviceName) ?? "");
-        /// <summary>Starts recording into a new clip of lengthSec seconds; null (with an error) when the device is not connected.</summary>
-        public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
-        {
-            var d = Resolve(deviceName);
-            if (d == null) { Debug.LogError("Starting Microphone failed. Unknown device: " + deviceName); return null; }
-            recording.Add(d);
-            return AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
-        }
-        public static void End(string deviceName) { var d = Resolve(deviceName); if (d != null) recording.Remove(d); }
         // null or "" means the default (first) device.
         static string Resolve(string deviceName) =>
             string.IsNullOrEmpty(deviceName) ? (connected.Count > 0 ? connected[0] : null)

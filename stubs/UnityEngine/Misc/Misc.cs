@@ -41,11 +41,8 @@ namespace UnityEngine
 
 namespace UnityEngine.Device
 {
-    /// <summary>Device-specific SystemInfo (same values in a player).</summary>
-    public static partial class SystemInfo
-    {
-        public static string operatingSystem => UnityEngine.SystemInfo.operatingSystem;
-    }
+    /// <summary>Device-specific SystemInfo; the project only names its namespace.</summary>
+    public static partial class SystemInfo { }
 }
 
 namespace UnityEngine.Playables
@@ -64,11 +61,7 @@ namespace UnityEngine.Serialization
 {
     /// <summary>Keeps a field's data when it was renamed; no effect in the stand-in.</summary>
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class FormerlySerializedAsAttribute : Attribute
-    {
-        public FormerlySerializedAsAttribute(string oldName) { this.oldName = oldName; }
-        public string oldName { get; }
-    }
+    public sealed class FormerlySerializedAsAttribute : Attribute { }
 }
 
 namespace UnityEngine.Scripting

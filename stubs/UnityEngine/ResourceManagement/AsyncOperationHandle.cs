@@ -17,12 +17,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         internal ResourceOp(string key, Type type) { this.key = key; this.type = type; }
 
         internal void Check(int v) { if (v != version) throw new Exception("Attempting to use an invalid operation handle"); }
-        internal void AddCompleted(Delegate original, Action<ResourceOp> call)
-        {
-            if (original == null) return;
-            if (done) Engine.Safe(() => call(this)); else completed.Add((original, call));
-        }
-        internal void RemoveCompleted(Delegate original) { int i = completed.FindIndex(c => c.original.Equals(original)); if (i >= 0) completed.RemoveAt(i); }
         internal void Finish(object asset, Exception error)
         {
             result = asset; exception = error; done = true;
@@ -43,15 +37,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         /// <summary>True once the load finished; an invalid handle counts as done.</summary>
         public bool IsDone => !IsValid() || op.done;
         public object Result => Op.result;
-        public AsyncOperationStatus Status => Op.status;
-        public Exception OperationException => Op.exception;
-        public float PercentComplete => Op.done ? 1f : 0f;
-        public event Action<AsyncOperationHandle> Completed
-        {
-            add { var o = Op; int v = version; o.AddCompleted(value, x => value(new AsyncOperationHandle(x, v))); }
-            remove => Op.RemoveCompleted(value);
-        }
-        public AsyncOperationHandle<T> Convert<T>() { var o = Op; return new AsyncOperationHandle<T>(o, version); }
     }
 
     public struct AsyncOperationHandle<TObject>
@@ -64,14 +49,7 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         /// <summary>True once the load finished; an invalid handle counts as done.</summary>
         public bool IsDone => !IsValid() || op.done;
         public TObject Result => Op.result is TObject t ? t : default;
-        public AsyncOperationStatus Status => Op.status;
-        public Exception OperationException => Op.exception;
         public float PercentComplete => Op.done ? 1f : 0f;
-        public event Action<AsyncOperationHandle<TObject>> Completed
-        {
-            add { var o = Op; int v = version; o.AddCompleted(value, x => value(new AsyncOperationHandle<TObject>(x, v))); }
-            remove => Op.RemoveCompleted(value);
-        }
         public static implicit operator AsyncOperationHandle(AsyncOperationHandle<TObject> h) => new AsyncOperationHandle(h.op, h.version);
     }
 }

@@ -56,7 +56,6 @@ namespace UnityEngine.Video
             if (trackIndex >= directVolumes.Length) Array.Resize(ref directVolumes, trackIndex + 1);
             directVolumes[trackIndex] = Mathf.Clamp01(volume);
         }
-        public float GetDirectAudioVolume(ushort trackIndex) => trackIndex < directVolumes.Length ? directVolumes[trackIndex] : 1f;
 
         public void Prepare()
         {

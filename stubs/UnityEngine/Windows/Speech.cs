@@ -35,7 +35,6 @@ namespace UnityEngine.Windows.Speech
     public sealed partial class KeywordRecognizer : PhraseRecognizer
     {
         readonly string[] keywords; readonly ConfidenceLevel minimum;
-        public KeywordRecognizer(string[] keywords) : this(keywords, ConfidenceLevel.Medium) { }
         public KeywordRecognizer(string[] keywords, ConfidenceLevel minimumConfidence)
         {
             if (keywords == null) throw new ArgumentNullException(nameof(keywords));
