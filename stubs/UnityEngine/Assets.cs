@@ -84,7 +84,6 @@ namespace UnityEngine
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; } = 100;
         public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
-        public Vector4 border => Vector4.zero;
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f);
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
             new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
@@ -128,7 +127,6 @@ namespace UnityEngine
         public void SetColor(int id, Color c) => props[Shader.NameOf(id)] = c;
         public Color GetColor(string n) => props.TryGetValue(n, out var v) && v is Color c ? c : Color.white;
         public void SetVector(string n, Vector4 v) => props[n] = v;
-        public Vector4 GetVector(string n) => props.TryGetValue(n, out var v) && v is Vector4 x ? x : Vector4.zero;
         public void SetTexture(string n, Texture t) => props[n] = t;
         public Texture GetTexture(string n) => props.TryGetValue(n, out var v) ? v as Texture : null;
         public bool HasProperty(string n) => props.ContainsKey(n);

@@ -18,7 +18,6 @@ namespace UnityEngine
         internal Vector3 localScaleField = Vector3.one;
 
         public virtual Vector3 localPosition { get => localPositionField; set => localPositionField = value; }
-        public Quaternion localRotation { get => localRotationField; set => localRotationField = value; }
         public Vector3 localScale { get => localScaleField; set => localScaleField = value; }
         public Vector3 localEulerAngles { get => localRotationField.eulerAngles; set => localRotationField = Quaternion.Euler(value); }
         public Quaternion rotation
@@ -33,35 +32,24 @@ namespace UnityEngine
             get => parentField == null ? localPosition : parentField.TransformPoint(localPosition);
             set => localPosition = parentField == null ? value : parentField.InverseTransformPoint(value);
         }
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.identity; }
-        public Vector3 up => rotation * Vector3.up;
         public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var s = lossyScale; var v = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => rotation * Vector3.Scale(lossyScale, v);
 
-        public void Translate(Vector3 t) => Translate(t, Space.Self);
-        public void Translate(Vector3 t, Space space) => position += space == Space.World ? t : TransformDirection(t);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
         public void Rotate(Vector3 euler, Space space)
         {
             var q = Quaternion.Euler(euler);
             if (space == Space.Self) localRotationField = localRotationField * q; else rotation = q * rotation;
         }
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
         public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
         public void Rotate(Vector3 axis, float angle, Space space) { var q = Quaternion.AngleAxis(angle, axis); if (space == Space.Self) localRotationField = localRotationField * q; else rotation = q * rotation; }
-        public void LookAt(Transform target) { }
-        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 
         public Transform parent { get => parentField; set => SetParent(value, true); }
         public Transform root { get { var t = this; while (t.parentField != null) t = t.parentField; return t; } }
@@ -81,7 +69,6 @@ namespace UnityEngine
         public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentField) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
         public Transform Find(string n)
         {
             Transform cur = this;
@@ -92,7 +79,6 @@ namespace UnityEngine
             }
             return cur;
         }
-        public Transform GetChildByName(string n) => Find(n);
 
         public void SetParent(Transform p) => SetParent(p, true);
         public virtual void SetParent(Transform p, bool worldPositionStays)
@@ -116,13 +102,10 @@ namespace UnityEngine
         }
 
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
-        public bool hasChanged { get; set; }
     }
 
     public partial class RectTransform : Transform
     {
-        public delegate void ReapplyDrivenProperties(RectTransform driven);
-        public enum Edge { Left, Right, Top, Bottom }
         public enum Axis { Horizontal, Vertical }
 
         internal Vector2 anchorMinField = new Vector2(0.5f, 0.5f), anchorMaxField = new Vector2(0.5f, 0.5f);
@@ -190,18 +173,6 @@ namespace UnityEngine
         {
             int i = (int)axis; var sd = sizeDeltaField; sd[i] = size - ParentSize[i] * (anchorMaxField[i] - anchorMinField[i]); sizeDelta = sd;
         }
-        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-        {
-            int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-            bool end = edge == Edge.Top || edge == Edge.Right;
-            float a = end ? 1 : 0;
-            var min = anchorMinField; var max = anchorMaxField; min[axis] = a; max[axis] = a;
-            anchorMinField = min; anchorMaxField = max;
-            var sd = sizeDeltaField; sd[axis] = size; sizeDeltaField = sd;
-            var ap = anchoredPositionField; ap[axis] = end ? -inset - size * (1 - pivotField[axis]) : inset + size * pivotField[axis]; anchoredPositionField = ap;
-            Changed();
-        }
-        public void ForceUpdateRectTransforms() { }
         void Changed()
         {
             if (gameObject == null) return;
@@ -210,5 +181,4 @@ namespace UnityEngine
     }
 
     public class UnityException : Exception { public UnityException(string m) : base(m) { } public UnityException() { } }
-    public class MissingReferenceException : Exception { public MissingReferenceException(string m) : base(m) { } }
 }

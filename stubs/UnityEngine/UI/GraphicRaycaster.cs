@@ -30,23 +30,4 @@ namespace UnityEngine.UI
         public virtual bool MaskEnabled() => IsActive() && graphic != null;
         public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) => !isActiveAndEnabled || RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
     }
-
-    [DisallowMultipleComponent, RequireComponent(typeof(RectTransform))]
-    public class RectMask2D : UIBehaviour, ICanvasRaycastFilter
-    {
-        [SerializeField] Vector4 m_Padding;
-        [SerializeField] Vector2Int m_Softness;
-        /// <summary>Insets from the left, bottom, right and top edges.</summary>
-        public Vector4 padding { get => m_Padding; set => m_Padding = value; }
-        public Vector2Int softness { get => m_Softness; set => m_Softness = value; }
-        public RectTransform rectTransform => transform as RectTransform;
-        public Rect canvasRect { get { var r = rectTransform.rect; return new Rect(r.x + m_Padding.x, r.y + m_Padding.y, r.width - m_Padding.x - m_Padding.z, r.height - m_Padding.y - m_Padding.w); } }
-        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
-        {
-            if (!isActiveAndEnabled) return true;
-            if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(rectTransform, sp, eventCamera, out var local)) return false;
-            var r = canvasRect;
-            return local.x >= r.xMin && local.x <= r.xMax && local.y >= r.yMin && local.y <= r.yMax;
-        }
-    }
 }

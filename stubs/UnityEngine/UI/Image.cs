@@ -43,7 +43,6 @@ namespace UnityEngine.UI
                 return spritePpu / refPpu;
             }
         }
-        public bool hasBorder => activeSprite != null && !activeSprite.border.Equals(Vector4.zero);
         public override Texture mainTexture
         {
             get
