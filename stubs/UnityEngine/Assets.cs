@@ -7,16 +7,11 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, BGRA32 = 14 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
-    public enum SpriteMeshType { FullRect, Tight }
 
     public partial class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public partial class Texture2D : Texture
@@ -39,25 +34,15 @@ namespace UnityEngine
         public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; this.format = format; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height, format, mipChain) { }
         internal Texture2D() { }
-        public bool isReadable => true;
         public Color GetPixel(int x, int y)
         {
             int i = Math.Clamp(y, 0, height - 1) * width + Math.Clamp(x, 0, width - 1);
             return colors != null ? colors[i] : colors32 != null ? colors32[i] : NewPixel;
         }
-        public Color GetPixelBilinear(float u, float v) => GetPixel((int)(u * width), (int)(v * height));
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) { pixels[y * width + x] = c; colors32 = null; } }
         public Color[] GetPixels() => (Color[])pixels.Clone();
-        public Color[] GetPixels(int x, int y, int w, int h)
-        {
-            var r = new Color[w * h];
-            for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) r[j * w + i] = GetPixel(x + i, y + j);
-            return r;
-        }
         public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); colors32 = null; }
-        public void SetPixels(int x, int y, int w, int h, Color[] colors) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]); }
         public Color32[] GetPixels32() => (Color32[])Pixels32.Clone();
         public void SetPixels32(Color32[] colors)
         {
@@ -67,14 +52,7 @@ namespace UnityEngine
             colors32 = null;
         }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-        public bool Reinitialize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
-        public bool Resize(int w, int h) => Reinitialize(w, h);
-        public void ReadPixels(Rect source, int destX, int destY) { }
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
         public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.white, 16).ToArray()); return t; } }
-        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.black, 16).ToArray()); return t; } }
     }
 
     public sealed partial class Sprite : Object
@@ -83,11 +61,9 @@ namespace UnityEngine
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; } = 100;
-        public Bounds bounds => new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0));
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f);
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
             new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture?.name ?? "" };
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) => Create(texture, rect, pivot, pixelsPerUnit);
     }
 
     public partial class TextAsset : Object
@@ -95,10 +71,7 @@ namespace UnityEngine
         readonly byte[] data;
         public TextAsset() : this("") { }
         public TextAsset(string text) { data = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
-        public TextAsset(byte[] bytes) { data = bytes; }
         public string text => System.Text.Encoding.UTF8.GetString(data);
-        public byte[] bytes => data;
-        public long dataSize => data.Length;
         public override string ToString() => text;
     }
 
@@ -116,22 +89,11 @@ namespace UnityEngine
         public Shader shader { get; set; }
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; foreach (var kv in source.props) props[kv.Key] = kv.Value; name = source.name; }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
         public void SetFloat(string n, float v) => props[n] = v;
         public void SetFloat(int id, float v) => props[Shader.NameOf(id)] = v;
         public float GetFloat(string n) => props.TryGetValue(n, out var v) && v is float f ? f : 0f;
-        public void SetInt(string n, int v) => props[n] = (float)v;
-        public int GetInt(string n) => (int)GetFloat(n);
-        public void SetColor(string n, Color c) => props[n] = c;
-        public void SetColor(int id, Color c) => props[Shader.NameOf(id)] = c;
-        public Color GetColor(string n) => props.TryGetValue(n, out var v) && v is Color c ? c : Color.white;
-        public void SetVector(string n, Vector4 v) => props[n] = v;
         public void SetTexture(string n, Texture t) => props[n] = t;
         public Texture GetTexture(string n) => props.TryGetValue(n, out var v) ? v as Texture : null;
-        public bool HasProperty(string n) => props.ContainsKey(n);
-        public void EnableKeyword(string k) => props["kw:" + k] = true;
-        public void DisableKeyword(string k) => props.Remove("kw:" + k);
-        public bool IsKeywordEnabled(string k) => props.ContainsKey("kw:" + k);
     }
 }

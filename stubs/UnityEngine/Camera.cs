@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Camera: plain orthographic or perspective projection (position, rotation, size/fov); an orthographic size of half the screen height makes world units screen pixels.
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
     public partial class Camera : Behaviour, EngineHost.IEngineComponent
     {
         static Camera mainField;
@@ -13,20 +12,13 @@ namespace UnityEngine
         void EngineHost.IEngineComponent.OnEngineDisable() { }
         void EngineHost.IEngineComponent.OnEngineDestroy() => enabledOnce.Remove(this);
         public static Camera main { get { if (Object.Alive(mainField) && mainField.isActiveAndEnabled) return mainField; foreach (var c in Object.FindObjectsByType<Camera>(FindObjectsSortMode.None)) if (c.CompareTag("MainCamera")) return mainField = c; return null; } }
-        public static Camera current => main;
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 540f;
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
-        public Color backgroundColor { get; set; } = Color.black;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.SolidColor;
         public int cullingMask { get; set; } = -1;
         public float depth { get; set; }
-        public RenderTexture targetTexture { get; set; }
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
-        public float aspect => (float)Screen.width / Screen.height;
         float UnitsPerPixel => orthographicSize * 2f / Screen.height;
         /// <summary>World units per screen pixel at a given depth in front of the camera.</summary>
         float UnitsAt(float depth) => orthographic ? UnitsPerPixel : 2f * depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) / Screen.height;
@@ -43,17 +35,12 @@ namespace UnityEngine
             if (u == 0) u = 1e-6f;
             return new Vector3(l.x / u + Screen.width / 2f, l.y / u + Screen.height / 2f, l.z);
         }
-        public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
-        public Vector3 ViewportToScreenPoint(Vector3 p) => new Vector3(p.x * Screen.width, p.y * Screen.height, p.z);
-        public Vector3 ViewportToWorldPoint(Vector3 p) => ScreenToWorldPoint(ViewportToScreenPoint(p));
-        public Vector3 WorldToViewportPoint(Vector3 w) => ScreenToViewportPoint(WorldToScreenPoint(w));
         public Ray ScreenPointToRay(Vector3 p)
         {
             var o = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
             return new Ray(o, orthographic ? transform.forward : o - transform.position);
         }
         public int eventMask { get; set; } = -1;
-        public void Render() { }
     }
     public struct Ray
     {
@@ -64,8 +51,6 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-        public static RenderTexture active { get; set; }
-        public bool Create() => true;
         public void Release() { }
     }
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
         RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
         Mouse0 = 323, Mouse1, Mouse2
     }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch { public int fingerId; public Vector2 position; public Vector2 deltaPosition; public TouchPhase phase; public int tapCount; }
 
     public static partial class Input
     {
@@ -24,28 +22,13 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
         public static Vector2 mouseScrollDelta { get; set; }
         public static string inputString { get; set; } = "";
-        public static bool mousePresent => true;
-        public static bool touchSupported => false;
-        public static int touchCount => 0;
-        public static bool multiTouchEnabled { get; set; }
-        public static Touch GetTouch(int i) => default;
-        public static bool anyKey => keys.Count > 0 || held.Count > 0;
-        public static bool anyKeyDown => keysDown.Count > 0 || down.Count > 0;
 
         public static bool GetMouseButton(int b) => held.Contains(b);
         public static bool GetMouseButtonDown(int b) => down.Contains(b);
         public static bool GetMouseButtonUp(int b) => up.Contains(b);
         public static bool GetKey(KeyCode k) => keys.Contains(k);
         public static bool GetKeyDown(KeyCode k) => keysDown.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => keysUp.Contains(k);
-        public static bool GetKey(string k) => GetKey(Parse(k));
-        public static bool GetKeyDown(string k) => GetKeyDown(Parse(k));
-        public static bool GetKeyUp(string k) => GetKeyUp(Parse(k));
-        public static bool GetButton(string name) => axes.TryGetValue(name, out var v) && v != 0;
-        public static bool GetButtonDown(string name) => GetButton(name);
-        public static bool GetButtonUp(string name) => false;
         public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : name == "Mouse ScrollWheel" ? mouseScrollDelta.y * 0.1f : 0f;
-        public static float GetAxisRaw(string name) => GetAxis(name);
         static KeyCode Parse(string k)
         {
             k = k.Trim().ToLowerInvariant();
@@ -63,8 +46,6 @@ namespace UnityEngine
 
         // host side
         internal static void SetMouseButton(int b, bool pressed) { if (pressed) { if (held.Add(b)) down.Add(b); } else if (held.Remove(b)) up.Add(b); }
-        internal static void SetKey(KeyCode k, bool pressed) { if (pressed) { if (keys.Add(k)) keysDown.Add(k); } else if (keys.Remove(k)) keysUp.Add(k); }
-        internal static void SetAxis(string name, float v) => axes[name] = v;
         internal static void EndFrame() { down.Clear(); up.Clear(); keysDown.Clear(); keysUp.Clear(); inputString = ""; mouseScrollDelta = Vector2.zero; }
         internal static void Reset() { held.Clear(); keys.Clear(); axes.Clear(); EndFrame(); mousePosition = Vector3.zero; }
     }
@@ -79,10 +60,5 @@ namespace EngineHost
         public static void MoveMouse(Vector2 screen) => Input.mousePosition = screen;
         /// <summary>Presses or releases a mouse button; GetMouseButtonDown/Up see it for the next frame.</summary>
         public static void MouseButton(int button, bool pressed) => Input.SetMouseButton(button, pressed);
-        /// <summary>Presses or releases a key; GetKeyDown/Up see it for the next frame.</summary>
-        public static void Key(KeyCode key, bool pressed) => Input.SetKey(key, pressed);
-        public static void Axis(string name, float value) => Input.SetAxis(name, value);
-        public static void TypeText(string s) => Input.inputString = s;
-        public static void Scroll(float delta) => Input.mouseScrollDelta = new Vector2(0, delta);
     }
 }

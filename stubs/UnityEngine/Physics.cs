@@ -9,12 +9,6 @@ namespace UnityEngine
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
         int mask;
-        public int value { get => mask; set => mask = value; }
-        public static implicit operator int(LayerMask m) => m.mask;
-        public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
-        public static int NameToLayer(string name) => string.IsNullOrEmpty(name) ? -1 : System.Array.IndexOf(names, name);
-        public static int GetMask(params string[] layerNames) { int m = 0; foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 
     public struct RaycastHit
@@ -23,7 +17,6 @@ namespace UnityEngine
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
         public float distance { get; set; }
-        public Transform transform => collider != null ? collider.transform : null;
     }
 
     public struct RaycastHit2D
@@ -33,7 +26,6 @@ namespace UnityEngine
         public Vector2 normal { get; set; }
         public float distance { get; set; }
         public float fraction { get; set; }
-        public Transform transform => collider != null ? collider.transform : null;
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
@@ -107,7 +99,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = ~0;
+        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public static bool queriesHitTriggers { get; set; } = true;
         static IEnumerable<Collider> Colliders(int mask) =>
             Engine.FindObjects<Collider>(false).Where(c => c.isActiveAndEnabled && ((1 << c.gameObject.layer) & mask) != 0 && (queriesHitTriggers || !c.isTrigger));
@@ -123,15 +115,11 @@ namespace UnityEngine
             hitInfo = all.Length > 0 ? all[0] : default;
             return all.Length > 0;
         }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(ray, out _, maxDistance, layerMask);
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) => Raycast(new Ray(origin, direction), out _, maxDistance, layerMask);
     }
 
     public abstract class Collider2D : Behaviour, IEngineComponent
     {
         public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
         public abstract Bounds bounds { get; }
         /// <summary>True if the world point (x, y) lies inside the collider's shape.</summary>
         public abstract bool OverlapPoint(Vector2 point);
@@ -141,47 +129,9 @@ namespace UnityEngine
         void IEngineComponent.OnEngineDestroy() { }
     }
 
-    public class BoxCollider2D : Collider2D
-    {
-        public Vector2 size { get; set; } = Vector2.one;
-        public float edgeRadius { get; set; }
-        public override Bounds bounds
-        {
-            get
-            {
-                var h = size * 0.5f; Vector3 min = new Vector3(float.MaxValue, float.MaxValue), max = -min;
-                for (int x = -1; x <= 1; x += 2) for (int y = -1; y <= 1; y += 2)
-                {
-                    var p = transform.TransformPoint(offset + new Vector2(h.x * x, h.y * y));
-                    min = Vector3.Min(min, p); max = Vector3.Max(max, p);
-                }
-                min.z = max.z = transform.position.z;
-                return new Bounds((min + max) * 0.5f, max - min);
-            }
-        }
-        public override bool OverlapPoint(Vector2 point)
-        {
-            var p = transform.InverseTransformPoint(new Vector3(point.x, point.y, transform.position.z)) - (Vector3)offset;
-            return Mathf.Abs(p.x) <= size.x * 0.5f + edgeRadius && Mathf.Abs(p.y) <= size.y * 0.5f + edgeRadius;
-        }
-        internal override bool LocalRaycast(Vector2 origin, Vector2 direction, out float distance, out Vector2 normal)
-        {
-            float z = transform.position.z;
-            var o = transform.InverseTransformPoint(new Vector3(origin.x, origin.y, z));
-            var d = transform.InverseTransformPoint(new Vector3(origin.x + direction.x, origin.y + direction.y, z)) - o;
-            var h = (Vector3)(size * 0.5f) + new Vector3(edgeRadius, edgeRadius);
-            distance = 0; normal = Vector2.zero;
-            if (!BoxRay.Hit(o, d, (Vector3)offset - h, (Vector3)offset + h, 2, Physics2D.queriesStartInColliders, out float t, out var n)) return false;
-            distance = t;
-            normal = ((Vector2)transform.TransformDirection(n)).normalized;
-            return true;
-        }
-    }
-
     public static class Physics2D
     {
-        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer, AllLayers = ~0;
-        public static bool queriesStartInColliders { get; set; } = true;
+        public const int IgnoreRaycastLayer = 1 << 2, DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public static bool queriesHitTriggers { get; set; } = true;
         static IEnumerable<Collider2D> Colliders(int mask) =>
             Engine.FindObjects<Collider2D>(false).Where(c => c.isActiveAndEnabled && ((1 << c.gameObject.layer) & mask) != 0 && (queriesHitTriggers || !c.isTrigger));
@@ -202,8 +152,6 @@ namespace UnityEngine
             var all = RaycastAll(origin, direction, distance, layerMask);
             return all.Length > 0 ? all[0] : default;
         }
-        public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers) => Colliders(layerMask).FirstOrDefault(c => c.OverlapPoint(point));
-        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers) => Colliders(layerMask).Where(c => c.OverlapPoint(point)).ToArray();
         /// <summary>The nearest 2D collider a 3D ray passes through (each collider lies in the z plane of its transform).</summary>
         public static RaycastHit2D GetRayIntersection(Ray ray, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {

@@ -41,7 +41,6 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) => RectangleContainsScreenPoint(rect, screenPoint, null);
         public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
         {
             if (!ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out var local)) return false;
@@ -50,34 +49,5 @@ namespace UnityEngine
         }
 
         public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) => cam == null ? new Vector2(worldPoint.x, worldPoint.y) : (Vector2)cam.WorldToScreenPoint(worldPoint);
-
-        public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) => point;
-        public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) => rectTransform.rect;
-
-        /// <summary>Bounds of a child's rect (and its descendants') in the local space of root.</summary>
-        public static Bounds CalculateRelativeRectTransformBounds(Transform root, Transform child)
-        {
-            var corners = new Vector3[4];
-            Vector3 min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), max = -min;
-            bool any = false;
-            foreach (var rt in child.GetComponentsInChildren<RectTransform>())
-            {
-                rt.GetWorldCorners(corners);
-                foreach (var c in corners) { var p = root.InverseTransformPoint(c); min = Vector3.Min(min, p); max = Vector3.Max(max, p); any = true; }
-            }
-            if (!any) return new Bounds(Vector3.zero, Vector3.zero);
-            var b = new Bounds((min + max) * 0.5f, max - min);
-            return b;
-        }
-        public static Bounds CalculateRelativeRectTransformBounds(Transform trans) => CalculateRelativeRectTransformBounds(trans, trans);
-
-        public static void FlipLayoutOnAxis(RectTransform rect, int axis, bool keepPositioning, bool recursive)
-        {
-            var p = rect.pivot; p[axis] = 1 - p[axis]; rect.pivot = p;
-            if (keepPositioning) return;
-            var ap = rect.anchoredPosition; ap[axis] = -ap[axis]; rect.anchoredPosition = ap;
-            var min = rect.anchorMin; var max = rect.anchorMax; float t = min[axis];
-            min[axis] = 1 - max[axis]; max[axis] = 1 - t; rect.anchorMin = min; rect.anchorMax = max;
-        }
     }
 }

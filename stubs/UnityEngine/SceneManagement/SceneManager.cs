@@ -7,7 +7,6 @@ using EngineHost;
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single, Additive }
-    public enum UnloadSceneOptions { None, UnloadAllEmbeddedSceneObjects }
 
     internal sealed class SceneData
     {
@@ -26,11 +25,8 @@ namespace UnityEngine.SceneManagement
         public string path => data?.path;
         public int buildIndex => data?.buildIndex ?? -1;
         public bool isLoaded => data?.isLoaded ?? false;
-        public int handle => data?.handle ?? 0;
         public bool IsValid() => data != null;
-        public int rootCount => data?.roots.Count ?? 0;
         public GameObject[] GetRootGameObjects() => data == null ? new GameObject[0] : data.roots.Where(Object.Alive).ToArray();
-        public void GetRootGameObjects(List<GameObject> roots) { roots.Clear(); roots.AddRange(GetRootGameObjects()); }
         public static bool operator ==(Scene a, Scene b) => a.data == b.data;
         public static bool operator !=(Scene a, Scene b) => a.data != b.data;
         public override bool Equals(object o) => o is Scene s && s.data == data;
@@ -78,18 +74,10 @@ namespace UnityEngine.SceneManagement
         }
 
         public static int sceneCount => loaded.Count;
-        public static int loadedSceneCount => loaded.Count;
         public static int sceneCountInBuildSettings => buildList.Count;
-        public static Scene GetActiveScene() => new Scene(active);
-        public static bool SetActiveScene(Scene s)
-        {
-            if (s.data == null || !s.data.isLoaded) return false;
-            var old = active; active = s.data; activeSceneChanged?.Invoke(new Scene(old), s); return true;
-        }
         public static Scene GetSceneAt(int index) => new Scene(loaded[index]);
         public static Scene GetSceneByBuildIndex(int index) => new Scene(loaded.FirstOrDefault(s => s.buildIndex == index));
         public static Scene GetSceneByPath(string path) => new Scene(loaded.FirstOrDefault(s => s.path == path));
-        public static Scene GetSceneByName(string name) => new Scene(loaded.FirstOrDefault(s => s.name == name || s.path == name));
 
         static int IndexOf(string nameOrPath)
         {
@@ -99,15 +87,11 @@ namespace UnityEngine.SceneManagement
         }
 
         public static void LoadScene(int index) => LoadScene(index, LoadSceneMode.Single);
-        public static void LoadScene(string name) => LoadScene(name, LoadSceneMode.Single);
-        public static void LoadScene(string name, LoadSceneMode mode) => LoadScene(IndexOf(name), mode);
         public static void LoadScene(int index, LoadSceneMode mode)
         {
             if (index < 0 || index >= buildList.Count) { Debug.LogError($"Scene with build index {index} couldn't be loaded"); return; }
             DoLoad(index, mode);
         }
-        public static AsyncOperation LoadSceneAsync(int index) => LoadSceneAsync(index, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(string name) => LoadSceneAsync(name, LoadSceneMode.Single);
         public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode) => LoadSceneAsync(IndexOf(name), mode);
         public static AsyncOperation LoadSceneAsync(int index, LoadSceneMode mode)
         {
@@ -118,7 +102,6 @@ namespace UnityEngine.SceneManagement
         }
         public static AsyncOperation UnloadSceneAsync(int index) => Unload(loaded.FirstOrDefault(s => s.buildIndex == index));
         public static AsyncOperation UnloadSceneAsync(string nameOrPath) => Unload(loaded.FirstOrDefault(s => s.path == nameOrPath || s.name == nameOrPath));
-        public static AsyncOperation UnloadSceneAsync(Scene scene) => Unload(scene.data);
         static AsyncOperation Unload(SceneData s)
         {
             if (s == null || !loaded.Contains(s)) { Debug.LogError("Scene to unload is invalid"); return null; }
@@ -193,7 +176,6 @@ namespace UnityEngine
         public bool isDone => done;
         public float progress => done ? 1f : ready ? 0.9f : 0f;
         public bool allowSceneActivation { get => allow; set => allow = value; }
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Complete() { done = true; completed?.Invoke(this); }
     }
