@@ -12,7 +12,6 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() => isActiveAndEnabled;
         protected virtual void OnRectTransformDimensionsChange() { }
-        protected virtual void OnTransformParentChanged() { }
         protected virtual void OnCanvasGroupChanged() { }
         public bool IsDestroyed() => this == null;
     }
@@ -20,29 +19,10 @@ namespace UnityEngine.EventSystems
     public abstract class BaseRaycaster : UIBehaviour
     {
         public abstract Camera eventCamera { get; }
-        public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
     }
 
     public abstract class BaseInputModule : UIBehaviour
     {
-        protected EventSystem eventSystem => GetComponent<EventSystem>();
-        public virtual bool IsModuleSupported() => true;
-        public virtual void Process() { }
-    }
-    public abstract class PointerInputModule : BaseInputModule
-    {
-        public const int kMouseLeftId = -1, kMouseRightId = -2, kMouseMiddleId = -3;
-    }
-    /// <summary>The mouse/keyboard module: the stand-in's pointer processing (EngineHost.Host pointer API and the per-frame poll) does its work.</summary>
-    public class StandaloneInputModule : PointerInputModule
-    {
-        public string horizontalAxis { get; set; } = "Horizontal";
-        public string verticalAxis { get; set; } = "Vertical";
-        public string submitButton { get; set; } = "Submit";
-        public string cancelButton { get; set; } = "Cancel";
-        public float inputActionsPerSecond { get; set; } = 10;
-        public float repeatDelay { get; set; } = 0.5f;
-        public bool forceModuleActive { get; set; }
     }
 
     public class EventSystem : UIBehaviour
@@ -59,12 +39,9 @@ namespace UnityEngine.EventSystems
         public GameObject currentSelectedGameObject => Object.Alive(selected) ? selected : null;
         public GameObject lastSelectedGameObject { get; private set; }
         [SerializeField] GameObject m_FirstSelected;
-        public GameObject firstSelectedGameObject { get => m_FirstSelected; set => m_FirstSelected = value; }
-        public bool sendNavigationEvents { get; set; } = true;
         public int pixelDragThreshold { get; set; } = 10;
         public bool alreadySelecting { get; private set; }
         public BaseInputModule currentInputModule { get { foreach (var m in GetComponents<BaseInputModule>()) if (m.isActiveAndEnabled) return m; return null; } }
-        public bool isFocused => true;
         protected override void OnEnable()
         {
             if (!systems.Contains(this)) systems.Add(this);
@@ -92,11 +69,6 @@ namespace UnityEngine.EventSystems
                 ExecuteEvents.Execute(selected, data, ExecuteEvents.selectHandler);
             }
             finally { alreadySelecting = false; }
-        }
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-        {
-            raycastResults.Clear();
-            raycastResults.AddRange(EngineHost.Host.RaycastUI(eventData.position));
         }
         public override string ToString() => "EventSystem: selected " + (currentSelectedGameObject != null ? currentSelectedGameObject.name : "none");
     }
@@ -140,13 +112,9 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IEndDragHandler> endDragHandler => (h, d) => h.OnEndDrag((PointerEventData)d);
         public static EventFunction<IDropHandler> dropHandler => (h, d) => h.OnDrop((PointerEventData)d);
         public static EventFunction<IScrollHandler> scrollHandler => (h, d) => h.OnScroll((PointerEventData)d);
-        public static EventFunction<ISubmitHandler> submitHandler => (h, d) => h.OnSubmit(d);
-        public static EventFunction<ICancelHandler> cancelHandler => (h, d) => h.OnCancel(d);
         public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag => (h, d) => h.OnInitializePotentialDrag((PointerEventData)d);
-        public static EventFunction<IPointerMoveHandler> pointerMoveHandler => (h, d) => h.OnPointerMove((PointerEventData)d);
         public static EventFunction<ISelectHandler> selectHandler => (h, d) => h.OnSelect(d);
         public static EventFunction<IDeselectHandler> deselectHandler => (h, d) => h.OnDeselect(d);
         public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler => (h, d) => h.OnUpdateSelected(d);
-        public static EventFunction<IMoveHandler> moveHandler => (h, d) => h.OnMove((AxisEventData)d);
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerMoveHandler : IEventSystemHandler { void OnPointerMove(PointerEventData eventData); }
     public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
@@ -23,29 +22,19 @@ namespace UnityEngine.EventSystems
     public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
     public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
 
-    public enum MoveDirection { Left, Up, Right, Down, None }
-
     public abstract class AbstractEventData
     {
-        protected bool m_Used;
-        public virtual bool used => m_Used;
-        public virtual void Use() { m_Used = true; }
-        public virtual void Reset() { m_Used = false; }
     }
 
     public class BaseEventData : AbstractEventData
     {
         public BaseEventData(EventSystem eventSystem) { this.eventSystem = eventSystem; }
         public EventSystem eventSystem { get; }
-        public BaseInputModule currentInputModule => eventSystem != null ? eventSystem.currentInputModule : null;
-        public GameObject selectedObject { get => eventSystem?.currentSelectedGameObject; set => eventSystem?.SetSelectedGameObject(value); }
     }
 
     public class AxisEventData : BaseEventData
     {
         public AxisEventData(EventSystem es) : base(es) { }
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
     }
 
     public struct RaycastResult
@@ -56,14 +45,11 @@ namespace UnityEngine.EventSystems
         public int depth, sortingLayer, sortingOrder;
         public Vector3 worldPosition, worldNormal;
         public Vector2 screenPosition;
-        public bool isValid => gameObject != null;
-        public void Clear() { this = default; }
     }
 
     public class PointerEventData : BaseEventData
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-        public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public GameObject pointerEnter { get; set; }
         GameObject press;
@@ -78,7 +64,6 @@ namespace UnityEngine.EventSystems
         public List<GameObject> hovered = new List<GameObject>();
         public bool eligibleForClick { get; set; }
         public int pointerId { get; set; } = -1;
-        public float pressure { get; set; } = 1f;
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }

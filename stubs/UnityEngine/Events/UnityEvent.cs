@@ -7,8 +7,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
     /// <summary>A call wired in the editor: target object, method name and an optional fixed argument.</summary>
     [Serializable]
@@ -21,9 +19,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         public List<PersistentCall> persistentCalls = new List<PersistentCall>();
-        public int GetPersistentEventCount() => persistentCalls.Count;
-        public Object GetPersistentTarget(int i) => persistentCalls[i].target;
-        public string GetPersistentMethodName(int i) => persistentCalls[i].methodName;
         /// <summary>Wires a call as the editor would (stand-in only): it survives Instantiate with its target remapped.</summary>
         public void AddPersistentListener(Object target, string methodName) => persistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
         public void AddPersistentListener(Object target, string methodName, object argument) => persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument, hasArgument = true });
@@ -77,20 +72,6 @@ namespace UnityEngine.Events
         {
             InvokePersistent(new object[] { arg0 });
             foreach (var c in calls.ToArray()) EngineHost.Engine.Safe(() => c(arg0));
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        [NonSerialized] readonly List<UnityAction<T0, T1>> calls = new List<UnityAction<T0, T1>>();
-        public void AddListener(UnityAction<T0, T1> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => calls.Remove(call);
-        internal override void ClearRuntime() => calls.Clear();
-        public void Invoke(T0 a, T1 b)
-        {
-            InvokePersistent(new object[] { a, b });
-            foreach (var c in calls.ToArray()) EngineHost.Engine.Safe(() => c(a, b));
         }
     }
 }

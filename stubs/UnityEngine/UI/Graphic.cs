@@ -77,7 +77,6 @@ namespace UnityEngine.UI
         protected override void OnEnable() { SetAllDirty(); }
         protected override void OnDisable() { LayoutRebuilder.MarkLayoutForRebuild(rectTransform); }
         protected override void OnRectTransformDimensionsChange() { if (gameObject.activeInHierarchy) { SetVerticesDirty(); SetLayoutDirty(); } }
-        protected override void OnTransformParentChanged() { SetAllDirty(); }
 
         /// <summary>Fades the CanvasRenderer colour (not Graphic.color) to the target over duration seconds.</summary>
         public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) => CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true);

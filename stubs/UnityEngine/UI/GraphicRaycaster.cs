@@ -13,11 +13,6 @@ namespace UnityEngine.UI
         public bool ignoreReversedGraphics { get => m_IgnoreReversedGraphics; set => m_IgnoreReversedGraphics = value; }
         public BlockingObjects blockingObjects { get => m_BlockingObjects; set => m_BlockingObjects = value; }
         public override Camera eventCamera { get { var c = GetComponent<Canvas>(); return c != null ? c.EventCamera : null; } }
-        /// <summary>Appends the hits at the event position whose graphics this raycaster handles, topmost first.</summary>
-        public override void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
-        {
-            foreach (var r in EngineHost.Host.RaycastUI(eventData.position)) if (r.module == this) resultAppendList.Add(r);
-        }
     }
 
     [DisallowMultipleComponent, RequireComponent(typeof(RectTransform))]
