@@ -69,19 +69,6 @@ namespace UnityEngine.UI
             foreach (var c in g.GetComponentsInParent<Canvas>()) { if (!c.enabled) return false; any = true; }
             return any;
         }
-
-        internal static int DepthOf(Graphic g)
-        {
-            if (!IsDrawn(g)) return -1;
-            var root = g.canvas.rootCanvas;
-            int i = 0;
-            foreach (var x in root.GetComponentsInChildren<Graphic>())
-            {
-                if (x == g) return i;
-                if (IsDrawn(x)) i++;
-            }
-            return -1;
-        }
     }
 }
 
@@ -92,14 +79,6 @@ namespace UnityEngine.UI
     {
         internal static readonly List<ICanvasElement> layoutQueue = new List<ICanvasElement>(), graphicQueue = new List<ICanvasElement>();
         internal static bool rebuildingLayout, rebuildingGraphics;
-        public static CanvasUpdateRegistry instance { get; } = new CanvasUpdateRegistry();
-        public static void RegisterCanvasElementForLayoutRebuild(ICanvasElement element) => TryRegisterCanvasElementForLayoutRebuild(element);
-        public static bool TryRegisterCanvasElementForLayoutRebuild(ICanvasElement element) => Add(layoutQueue, element, rebuildingLayout);
-        public static void RegisterCanvasElementForGraphicRebuild(ICanvasElement element) => TryRegisterCanvasElementForGraphicRebuild(element);
-        public static bool TryRegisterCanvasElementForGraphicRebuild(ICanvasElement element) => Add(graphicQueue, element, rebuildingGraphics);
-        public static void UnRegisterCanvasElementForRebuild(ICanvasElement element) { layoutQueue.Remove(element); graphicQueue.Remove(element); }
-        public static bool IsRebuildingLayout() => rebuildingLayout;
-        public static bool IsRebuildingGraphics() => rebuildingGraphics;
         static bool Add(List<ICanvasElement> queue, ICanvasElement e, bool busy)
         {
             if (e == null || busy || queue.Contains(e)) return false;

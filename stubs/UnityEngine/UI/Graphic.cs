@@ -28,17 +28,11 @@ namespace UnityEngine.UI
         public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
         public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); } }
         public virtual Material defaultMaterial => defaultGraphicMaterial;
-        public virtual Material materialForRendering
-        {
-            get { var m = material; foreach (var c in GetComponents<Component>()) if (c is IMaterialModifier mm && (!(c is Behaviour b) || b.enabled)) m = mm.GetModifiedMaterial(m); return m; }
-        }
         public virtual Texture mainTexture => s_WhiteTexture;
         public RectTransform rectTransform => transform as RectTransform;
         /// <summary>The nearest enabled Canvas above (or on) this object.</summary>
         public Canvas canvas { get { foreach (var c in GetComponentsInParent<Canvas>()) if (c.enabled) return c; return null; } }
         public CanvasRenderer canvasRenderer => GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>();
-        /// <summary>Draw order within the root canvas (-1 when not drawn).</summary>
-        public int depth => CanvasUpdateLoop.DepthOf(this);
 
         public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
         public virtual void SetVerticesDirty() { if (!IsActive()) return; verticesDirty = true; CanvasUpdateLoop.MarkGraphic(this); }
@@ -72,7 +66,6 @@ namespace UnityEngine.UI
         public virtual void LayoutComplete() { }
         public virtual void GraphicUpdateComplete() { }
         public Rect GetPixelAdjustedRect() => rectTransform.rect;
-        public Vector2 PixelAdjustPoint(Vector2 point) => point;
 
         protected override void OnEnable() { SetAllDirty(); }
         protected override void OnDisable() { LayoutRebuilder.MarkLayoutForRebuild(rectTransform); }
@@ -122,19 +115,6 @@ namespace UnityEngine.UI
         public virtual Material GetModifiedMaterial(Material baseMaterial) => baseMaterial;
         [SerializeField] bool m_Maskable = true;
         public bool maskable { get => m_Maskable; set => m_Maskable = value; }
-        public bool isMaskingGraphic { get; set; }
-        public virtual void RecalculateMasking() { }
-        public virtual void RecalculateClipping() { }
-    }
-
-    /// <summary>Base of mesh modifiers (Shadow, Outline, ...): called after a Graphic fills its mesh.</summary>
-    [RequireComponent(typeof(RectTransform))]
-    public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
-    {
-        public Graphic graphic => GetComponent<Graphic>();
-        public abstract void ModifyMesh(VertexHelper vh);
-        protected override void OnEnable() { graphic?.SetVerticesDirty(); }
-        protected override void OnDisable() { graphic?.SetVerticesDirty(); }
     }
 }
 
@@ -148,15 +128,6 @@ namespace UnityEngine
         [System.NonSerialized] bool fadeUnscaled, fadeRGB, fadeAlpha;
         [System.NonSerialized] internal bool fading;
         public bool cull { get; set; }
-        public bool hasMoved => false;
-        public int absoluteDepth => GetComponent<UI.Graphic>()?.depth ?? -1;
-        public Color GetColor() => color;
-        public void SetColor(Color c) { color = c; }
-        public float GetAlpha() => color.a;
-        public void SetAlpha(float a) { color.a = a; }
-        public void SetMaterial(Material m, int i) { }
-        public void SetTexture(Texture t) { }
-        public void Clear() { }
 
         internal void StartFade(Color target, float duration, bool unscaled, bool rgb, bool alpha, bool running)
         {

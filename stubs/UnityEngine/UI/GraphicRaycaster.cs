@@ -11,18 +11,6 @@ namespace UnityEngine.UI
         [SerializeField] bool m_IgnoreReversedGraphics = true;
         [SerializeField] BlockingObjects m_BlockingObjects = BlockingObjects.None;
         public bool ignoreReversedGraphics { get => m_IgnoreReversedGraphics; set => m_IgnoreReversedGraphics = value; }
-        public BlockingObjects blockingObjects { get => m_BlockingObjects; set => m_BlockingObjects = value; }
         public override Camera eventCamera { get { var c = GetComponent<Canvas>(); return c != null ? c.EventCamera : null; } }
-    }
-
-    [DisallowMultipleComponent, RequireComponent(typeof(RectTransform))]
-    public class Mask : UIBehaviour, ICanvasRaycastFilter
-    {
-        [SerializeField] bool m_ShowMaskGraphic = true;
-        public bool showMaskGraphic { get => m_ShowMaskGraphic; set { m_ShowMaskGraphic = value; graphic?.SetMaterialDirty(); } }
-        public RectTransform rectTransform => transform as RectTransform;
-        public Graphic graphic => GetComponent<Graphic>();
-        public virtual bool MaskEnabled() => IsActive() && graphic != null;
-        public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) => !isActiveAndEnabled || RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
     }
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
     public struct UIVertex
     {
         public Vector3 position; public Vector3 normal; public Vector4 tangent; public Color32 color;
-        public Vector4 uv0, uv1, uv2, uv3;
+        public Vector4 uv0;
         public static UIVertex simpleVert => new UIVertex { color = new Color32(255, 255, 255, 255), normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1) };
     }
 }
@@ -19,17 +19,11 @@ namespace UnityEngine.UI
         readonly List<UIVertex> verts = new List<UIVertex>();
         readonly List<int> indices = new List<int>();
         public int currentVertCount => verts.Count;
-        public int currentIndexCount => indices.Count;
         public void Clear() { verts.Clear(); indices.Clear(); }
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0) => verts.Add(new UIVertex { position = position, color = color, uv0 = uv0 });
         public void AddVert(Vector3 position, Color32 color, Vector2 uv0) => AddVert(position, color, (Vector4)uv0);
         public void AddVert(UIVertex v) => verts.Add(v);
         public void AddTriangle(int a, int b, int c) { indices.Add(a); indices.Add(b); indices.Add(c); }
-        public void AddUIVertexQuad(UIVertex[] quad) { int s = verts.Count; foreach (var v in quad) verts.Add(v); AddTriangle(s, s + 1, s + 2); AddTriangle(s + 2, s + 3, s); }
-        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = verts[i]; }
-        public void SetUIVertex(UIVertex vertex, int i) { verts[i] = vertex; }
-        public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); foreach (var i in indices) stream.Add(verts[i]); }
-        public void AddUIVertexTriangleStream(List<UIVertex> stream) { foreach (var v in stream) { indices.Add(verts.Count); verts.Add(v); } }
         public void Dispose() { }
     }
 }
