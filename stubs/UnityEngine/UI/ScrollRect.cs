@@ -27,20 +27,11 @@ namespace UnityEngine.UI
         public RectTransform content { get => m_Content; set => m_Content = value; }
         public RectTransform viewport { get => m_Viewport; set => m_Viewport = value; }
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
-        public bool vertical { get => m_Vertical; set => m_Vertical = value; }
         public MovementType movementType { get => m_MovementType; set => m_MovementType = value; }
-        public float elasticity { get => m_Elasticity; set => m_Elasticity = value; }
-        public bool inertia { get => m_Inertia; set => m_Inertia = value; }
-        public float decelerationRate { get => m_DecelerationRate; set => m_DecelerationRate = value; }
         public float scrollSensitivity { get => m_ScrollSensitivity; set => m_ScrollSensitivity = value; }
-        public Scrollbar horizontalScrollbar { get => m_HorizontalScrollbar; set { Listen(false); m_HorizontalScrollbar = value; Listen(true); UpdateScrollbars(Vector2.zero); } }
         public Scrollbar verticalScrollbar { get => m_VerticalScrollbar; set { Listen(false); m_VerticalScrollbar = value; Listen(true); UpdateScrollbars(Vector2.zero); } }
-        public ScrollbarVisibility horizontalScrollbarVisibility { get => m_HorizontalScrollbarVisibility; set => m_HorizontalScrollbarVisibility = value; }
         public ScrollbarVisibility verticalScrollbarVisibility { get => m_VerticalScrollbarVisibility; set => m_VerticalScrollbarVisibility = value; }
-        public float horizontalScrollbarSpacing { get => m_HorizontalScrollbarSpacing; set => m_HorizontalScrollbarSpacing = value; }
-        public float verticalScrollbarSpacing { get => m_VerticalScrollbarSpacing; set => m_VerticalScrollbarSpacing = value; }
         public ScrollRectEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public Vector2 velocity { get => velocityField; set => velocityField = value; }
         protected RectTransform viewRect => m_Viewport != null ? m_Viewport : (RectTransform)transform;
         public Vector2 normalizedPosition { get => new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); set { SetNormalizedPosition(value.x, 0); SetNormalizedPosition(value.y, 1); } }
         public float horizontalNormalizedPosition { get => NormalizedPosition(0); set => SetNormalizedPosition(value, 0); }
@@ -131,7 +122,6 @@ namespace UnityEngine.UI
                 UpdateBounds();
             }
         }
-        public virtual void StopMovement() => velocityField = Vector2.zero;
 
         public virtual void OnScroll(PointerEventData data)
         {
@@ -263,11 +253,6 @@ namespace UnityEngine.UI
             if (bar == null) return;
             bool on = mode == ScrollbarVisibility.Permanent ? axisOn : needed;
             if (bar.gameObject.activeSelf != on) bar.gameObject.SetActive(on);
-        }
-        public virtual void Rebuild(CanvasUpdate executing)
-        {
-            if (executing != CanvasUpdate.PostLayout) return;
-            UpdateBounds(); UpdateScrollbars(Vector2.zero); UpdatePrevData();
         }
     }
 }

@@ -25,8 +25,6 @@ namespace UnityEngine.UI
             && selectedColor == o.selectedColor && disabledColor == o.disabledColor && colorMultiplier == o.colorMultiplier && fadeDuration == o.fadeDuration;
         public override bool Equals(object o) => o is ColorBlock b && Equals(b);
         public override int GetHashCode() => normalColor.GetHashCode();
-        public static bool operator ==(ColorBlock a, ColorBlock b) => a.Equals(b);
-        public static bool operator !=(ColorBlock a, ColorBlock b) => !a.Equals(b);
     }
 
     [Serializable]
@@ -43,11 +41,6 @@ namespace UnityEngine.UI
     {
         [Flags] public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
         public Mode mode { get; set; }
-        public bool wrapAround { get; set; }
-        public Selectable selectOnUp { get; set; }
-        public Selectable selectOnDown { get; set; }
-        public Selectable selectOnLeft { get; set; }
-        public Selectable selectOnRight { get; set; }
         public static Navigation defaultNavigation => new Navigation { mode = Mode.Automatic };
     }
 
@@ -64,10 +57,7 @@ namespace UnityEngine.UI
         [SerializeField] Graphic m_TargetGraphic;
         [NonSerialized] bool pointerInside, pointerDown, selected;
 
-        public Navigation navigation { get => m_Navigation; set { m_Navigation = value; OnSetProperty(); } }
-        public Transition transition { get => m_Transition; set { m_Transition = value; OnSetProperty(); } }
         public ColorBlock colors { get => m_Colors; set { m_Colors = value; OnSetProperty(); } }
-        public SpriteState spriteState { get => m_SpriteState; set { m_SpriteState = value; OnSetProperty(); } }
         public Graphic targetGraphic { get => m_TargetGraphic; set { m_TargetGraphic = value; OnSetProperty(); } }
         public Image image { get => m_TargetGraphic as Image; set => m_TargetGraphic = value; }
         public bool interactable
@@ -96,8 +86,6 @@ namespace UnityEngine.UI
                 }
             return true;
         }
-        protected bool IsHighlighted() => IsActive() && IsInteractable() && pointerInside && !pointerDown && !selected;
-        protected bool IsPressed() => IsActive() && IsInteractable() && pointerDown;
         protected SelectionState currentSelectionState
         {
             get
@@ -129,11 +117,6 @@ namespace UnityEngine.UI
         void OnSetProperty() { if (isActiveAndEnabled) DoStateTransition(currentSelectionState, false); }
         void Evaluate() { if (IsActive() && IsInteractable()) DoStateTransition(currentSelectionState, false); }
 
-        protected virtual void InstantClearState()
-        {
-            pointerInside = pointerDown = selected = false;
-            DoStateTransition(SelectionState.Normal, true);
-        }
         protected virtual void DoStateTransition(SelectionState state, bool instant)
         {
             if (!gameObject.activeInHierarchy) return;

@@ -20,7 +20,6 @@ namespace UnityEngine.UI
 
         public RectTransform fillRect { get => m_FillRect; set { m_FillRect = value; UpdateVisuals(); } }
         public RectTransform handleRect { get => m_HandleRect; set { m_HandleRect = value; UpdateVisuals(); } }
-        public Direction direction { get => m_Direction; set { m_Direction = value; UpdateVisuals(); } }
         public float minValue { get => m_MinValue; set { m_MinValue = value; Set(m_Value, true); UpdateVisuals(); } }
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; Set(m_Value, true); UpdateVisuals(); } }
         public bool wholeNumbers { get => m_WholeNumbers; set { m_WholeNumbers = value; Set(m_Value, true); UpdateVisuals(); } }
@@ -31,7 +30,6 @@ namespace UnityEngine.UI
             set => this.value = Mathf.Lerp(m_MinValue, m_MaxValue, value);
         }
         public SliderEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public virtual void SetValueWithoutNotify(float input) => Set(input, false);
 
         int Axis => m_Direction == Direction.LeftToRight || m_Direction == Direction.RightToLeft ? 0 : 1;
         bool Reversed => m_Direction == Direction.RightToLeft || m_Direction == Direction.TopToBottom;
@@ -107,7 +105,6 @@ namespace UnityEngine.UI
         [NonSerialized] Vector2 offset;
         [NonSerialized] bool pressedNotDragging;
 
-        public RectTransform handleRect { get => m_HandleRect; set { m_HandleRect = value; UpdateVisuals(); } }
         public Direction direction { get => m_Direction; set { m_Direction = value; UpdateVisuals(); } }
         public float value
         {
@@ -115,9 +112,7 @@ namespace UnityEngine.UI
             set => Set(value, true);
         }
         public float size { get => m_Size; set { m_Size = Mathf.Clamp01(value); UpdateVisuals(); } }
-        public int numberOfSteps { get => m_NumberOfSteps; set { m_NumberOfSteps = value; Set(m_Value, true); UpdateVisuals(); } }
         public ScrollEvent onValueChanged { get => m_OnValueChanged; set => m_OnValueChanged = value; }
-        public virtual void SetValueWithoutNotify(float input) => Set(input, false);
 
         int Axis => m_Direction == Direction.LeftToRight || m_Direction == Direction.RightToLeft ? 0 : 1;
         bool Reversed => m_Direction == Direction.RightToLeft || m_Direction == Direction.TopToBottom;
