@@ -1,4 +1,4 @@
-// Stand-in for TMPro.TMP_InputField: text, caret and focus kept, label and placeholder updated, events fired as in Unity; keys come from EngineHost.Host.Type/Submit.
+// Stand-in for TMPro.TMP_InputField: text, caret and focus kept, label and placeholder updated, events fired as in Unity; keys come from EngineHost.Host.Type.
 using System;
 using UnityEngine;
 using UnityEngine.Events;

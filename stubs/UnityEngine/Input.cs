@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input: state the host sets (mouse, keys, axes); "down/up this frame" flags clear after each frame.
+// Stand-in for UnityEngine.Input: mouse state the host sets (keys read as up, axes as 0 apart from the scroll wheel); "down/up this frame" flags clear after each frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -29,20 +29,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode k) => keys.Contains(k);
         public static bool GetKeyDown(KeyCode k) => keysDown.Contains(k);
         public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : name == "Mouse ScrollWheel" ? mouseScrollDelta.y * 0.1f : 0f;
-        static KeyCode Parse(string k)
-        {
-            k = k.Trim().ToLowerInvariant();
-            switch (k)
-            {
-                case "return": case "enter": return KeyCode.Return;
-                case "space": return KeyCode.Space;
-                case "escape": return KeyCode.Escape;
-                case "backspace": return KeyCode.Backspace;
-                case "left": return KeyCode.LeftArrow; case "right": return KeyCode.RightArrow;
-                case "up": return KeyCode.UpArrow; case "down": return KeyCode.DownArrow;
-            }
-            return System.Enum.TryParse<KeyCode>(k, true, out var c) ? c : KeyCode.None;
-        }
 
         // host side
         internal static void SetMouseButton(int b, bool pressed) { if (pressed) { if (held.Add(b)) down.Add(b); } else if (held.Remove(b)) up.Add(b); }

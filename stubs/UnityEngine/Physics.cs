@@ -1,15 +1,11 @@
-// Stand-in for UnityEngine physics queries: box colliders (3D and 2D) with ray and point tests on their transformed shapes, LayerMask, and the OnMouse* messages Unity sends to colliders under the mouse.
+// Stand-in for UnityEngine physics queries: box colliders with ray and point tests on their transformed shapes, the 2D collider base and queries, LayerMask, and the OnMouse* messages Unity sends to colliders under the mouse.
 using System.Collections.Generic;
 using System.Linq;
 using EngineHost;
 
 namespace UnityEngine
 {
-    public struct LayerMask
-    {
-        static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-        int mask;
-    }
+    public struct LayerMask { }
 
     public struct RaycastHit
     {

@@ -21,9 +21,7 @@ namespace UnityEngine.EventSystems
         public abstract Camera eventCamera { get; }
     }
 
-    public abstract class BaseInputModule : UIBehaviour
-    {
-    }
+    public abstract class BaseInputModule : UIBehaviour { }
 
     public class EventSystem : UIBehaviour
     {

@@ -22,9 +22,7 @@ namespace UnityEngine.EventSystems
     public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
     public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
 
-    public abstract class AbstractEventData
-    {
-    }
+    public abstract class AbstractEventData { }
 
     public class BaseEventData : AbstractEventData
     {

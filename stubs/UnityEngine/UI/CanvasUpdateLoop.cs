@@ -79,13 +79,6 @@ namespace UnityEngine.UI
     {
         internal static readonly List<ICanvasElement> layoutQueue = new List<ICanvasElement>(), graphicQueue = new List<ICanvasElement>();
         internal static bool rebuildingLayout, rebuildingGraphics;
-        static bool Add(List<ICanvasElement> queue, ICanvasElement e, bool busy)
-        {
-            if (e == null || busy || queue.Contains(e)) return false;
-            CanvasUpdateLoop.Ensure();
-            queue.Add(e);
-            return true;
-        }
         internal static List<ICanvasElement> Take(List<ICanvasElement> queue) { var l = queue.ToList(); queue.Clear(); return l; }
         internal static void ResetState() { layoutQueue.Clear(); graphicQueue.Clear(); rebuildingLayout = rebuildingGraphics = false; }
     }

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>A component that can veto raycasts at a screen point (Image alpha test, Mask, RectMask2D).</summary>
+    /// <summary>A component that can veto raycasts at a screen point (Image alpha test).</summary>
     public interface ICanvasRaycastFilter { bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera); }
     /// <summary>Something rebuilt by the canvas update (see CanvasUpdateRegistry).</summary>
     public interface ICanvasElement { void Rebuild(CanvasUpdate executing); Transform transform { get; } void LayoutComplete(); void GraphicUpdateComplete(); bool IsDestroyed(); }

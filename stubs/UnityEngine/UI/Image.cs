@@ -11,9 +11,9 @@ namespace UnityEngine.UI
         [SerializeField] Sprite m_Sprite;
         [NonSerialized] Sprite m_OverrideSprite;
         [SerializeField] Type m_Type = Type.Simple;
-        [SerializeField] bool m_PreserveAspect, m_FillCenter = true, m_FillClockwise = true, m_UseSpriteMesh;
+        [SerializeField] bool m_PreserveAspect;
         [SerializeField] FillMethod m_FillMethod = FillMethod.Radial360;
-        [SerializeField] float m_FillAmount = 1f, m_AlphaHitTestMinimumThreshold, m_PixelsPerUnitMultiplier = 1f;
+        [SerializeField] float m_FillAmount = 1f, m_AlphaHitTestMinimumThreshold;
         [SerializeField] int m_FillOrigin;
 
         public Sprite sprite { get => m_Sprite; set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }

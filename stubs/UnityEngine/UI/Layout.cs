@@ -1,13 +1,9 @@
-// Stand-in for the UnityEngine.UI layout system: ILayoutElement sizes, Horizontal/Vertical/Grid layout groups, LayoutElement, ContentSizeFitter and LayoutRebuilder (dirty roots and changed child lists are rebuilt after LateUpdate).
+// Stand-in for the UnityEngine.UI layout system: ILayoutElement sizes, the LayoutGroup base, ContentSizeFitter and LayoutRebuilder (dirty roots and changed child lists are rebuilt after LateUpdate).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using EngineHost;
 using UnityEngine.EventSystems;
-
-namespace UnityEngine
-{
-}
 
 namespace UnityEngine.UI
 {

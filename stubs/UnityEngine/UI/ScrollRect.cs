@@ -18,7 +18,6 @@ namespace UnityEngine.UI
         [SerializeField] float m_Elasticity = 0.1f, m_DecelerationRate = 0.135f, m_ScrollSensitivity = 1f;
         [SerializeField] Scrollbar m_HorizontalScrollbar, m_VerticalScrollbar;
         [SerializeField] ScrollbarVisibility m_HorizontalScrollbarVisibility, m_VerticalScrollbarVisibility;
-        [SerializeField] float m_HorizontalScrollbarSpacing, m_VerticalScrollbarSpacing;
         [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
         [NonSerialized] Vector2 pointerStart, contentStart, velocityField, prevPosition;
         [NonSerialized] Rect viewBounds, contentBounds, prevViewBounds, prevContentBounds;
