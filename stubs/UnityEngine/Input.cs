@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input: mouse state the host sets (keys read as up, axes as 0 apart from the scroll wheel); "down/up this frame" flags clear after each frame.
+// Stand-in for UnityEngine.Input: state the host sets (mouse, keys, axes); "down/up this frame" flags clear after each frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -32,6 +32,8 @@ namespace UnityEngine
 
         // host side
         internal static void SetMouseButton(int b, bool pressed) { if (pressed) { if (held.Add(b)) down.Add(b); } else if (held.Remove(b)) up.Add(b); }
+        internal static void SetKey(KeyCode k, bool pressed) { if (pressed) { if (keys.Add(k)) keysDown.Add(k); } else if (keys.Remove(k)) keysUp.Add(k); }
+        internal static void SetAxis(string name, float v) => axes[name] = v;
         internal static void EndFrame() { down.Clear(); up.Clear(); keysDown.Clear(); keysUp.Clear(); inputString = ""; mouseScrollDelta = Vector2.zero; }
         internal static void Reset() { held.Clear(); keys.Clear(); axes.Clear(); EndFrame(); mousePosition = Vector3.zero; }
     }
@@ -46,5 +48,11 @@ namespace EngineHost
         public static void MoveMouse(Vector2 screen) => Input.mousePosition = screen;
         /// <summary>Presses or releases a mouse button; GetMouseButtonDown/Up see it for the next frame.</summary>
         public static void MouseButton(int button, bool pressed) => Input.SetMouseButton(button, pressed);
+        /// <summary>Presses or releases a key; GetKeyDown sees it for the next frame.</summary>
+        public static void Key(KeyCode key, bool pressed) => Input.SetKey(key, pressed);
+        /// <summary>Sets an input axis ("Mouse X", "Mouse Y") until set again.</summary>
+        public static void Axis(string name, float value) => Input.SetAxis(name, value);
+        /// <summary>Turns the mouse wheel for the next frame.</summary>
+        public static void Scroll(float delta) => Input.mouseScrollDelta = new Vector2(0, delta);
     }
 }
