@@ -23,6 +23,8 @@ namespace EngineHost
         }
         internal static void Log(string s) { Logs.Add(s); if (EchoLogs) Console.WriteLine(s); }
 
+        static string madeFolder;
+
         /// <summary>Clears every object, scene, timer, tween, preference and input state, and points persistentDataPath at a fresh folder.</summary>
         public static void Reset(string persistentDataPath = null)
         {
@@ -31,7 +33,11 @@ namespace EngineHost
             Time.Reset();
             Input.Reset();
             Exceptions.Clear(); Logs.Clear(); Application.OpenedURLs.Clear();
-            Application.persistentDataPath = persistentDataPath ?? Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
+            string path = persistentDataPath ?? Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
+            // A folder made by an earlier reset goes once nothing points at it any more.
+            if (madeFolder != null && madeFolder != path && Directory.Exists(madeFolder)) Directory.Delete(madeFolder, true);
+            madeFolder = persistentDataPath == null ? path : madeFolder == path ? path : null;
+            Application.persistentDataPath = path;
             Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Load();
         }
