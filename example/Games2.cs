@@ -36,6 +36,8 @@ namespace Example
         public static T Find<T>(string name) where T : Component => Find(name).GetComponent<T>();
         public static string Text(string name) => Find<TMP_Text>(name).text;
         public static bool Active(string name) => Find(name).activeInHierarchy;
+        public static void Press(string name) => Host.Click(Find(name));
+        public static string Fx() => Scenes.UIObjects.fxSource.clip?.name;
 
         // ---------------- building blocks ----------------
         static void S(object component, string field, object value) => Scenes.Set(component, field, value);

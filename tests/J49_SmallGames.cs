@@ -8,9 +8,6 @@ using static Example.Games2;
 
 public class J49_SmallGames
 {
-    static void Press(string name) => Host.Click(Find(name));
-    static string Fx() => Scenes.UIObjects.fxSource.clip?.name;
-
     [Fact]
     public void EachGameReachesItsEndAsItsRulesSay()
     {
