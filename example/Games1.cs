@@ -110,10 +110,7 @@ namespace Example
             quiz.AvatarColors = new[] { Color.red, Color.blue, Color.green, Color.yellow, Color.cyan, Color.magenta };
 
             var components = quiz.QuizComponents = Panel("QuizComponents", quiz.transform, false);
-            quiz.theQuestion = At(UI.Text("Question", components.transform, "", 1200, 80), 0, 300);
-            quiz.theSentence = At(UI.Text("Sentence", components.transform, "", 1200, 80), 0, 200);
-            quiz.imageHolder = At(UI.Image("ImageHolder", components.transform, 300, 200), 0, 0);
-            quiz.QuestionIndicator = At(UI.Text("QuestionIndicator", components.transform, "", 80, 80), -800, 300);
+            (quiz.theQuestion, quiz.theSentence, quiz.imageHolder, quiz.QuestionIndicator) = QuestionParts(components.transform);
             quiz.AnswerText = AnswerButtons(components.transform, 3, b => b.quizGame = quiz);
             quiz.delayBar = DelayBar(components.transform);
 
@@ -135,6 +132,13 @@ namespace Example
             AvatarPanel(module, "Lions", "Eagles", "Sharks", "Wolves");
         }
 
+        /// <summary>The question, sentence, picture and question number both quizzes show.</summary>
+        static (TMP_Text, TMP_Text, Image, TMP_Text) QuestionParts(Transform components) => (
+            At(UI.Text("Question", components, "", 1200, 80), 0, 300),
+            At(UI.Text("Sentence", components, "", 1200, 80), 0, 200),
+            At(UI.Image("ImageHolder", components, 300, 200), 0, 0),
+            At(UI.Text("QuestionIndicator", components, "", 80, 80), -800, 300));
+
         // ---------------- J43 grammar quiz with coins ----------------
         public static void BuildGrammarQuiz(Transform module)
         {
@@ -145,10 +149,7 @@ namespace Example
             quiz.selectedSound = UI.Clip("Select", 0.2f);
 
             var components = quiz.QuizComponents = Panel("QuizComponents", quiz.transform, false);
-            quiz.theQuestion = At(UI.Text("Question", components.transform, "", 1200, 80), 0, 300);
-            quiz.theSentence = At(UI.Text("Sentence", components.transform, "", 1200, 80), 0, 200);
-            quiz.imageHolder = At(UI.Image("ImageHolder", components.transform, 300, 200), 0, 0);
-            quiz.QuestionIndicator = At(UI.Text("QuestionIndicator", components.transform, "", 80, 80), -800, 300);
+            (quiz.theQuestion, quiz.theSentence, quiz.imageHolder, quiz.QuestionIndicator) = QuestionParts(components.transform);
             quiz.AnswerText = AnswerButtons(components.transform, 4, b => b.quizGrammar = quiz);
             quiz.delayBar = DelayBar(components.transform);
 
