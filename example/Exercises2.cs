@@ -87,6 +87,13 @@ namespace Example
             return b;
         }
 
+        /// <summary>A click on c calls method on target (with the argument, if one is given), as the inspector wires it.</summary>
+        static T OnClick<T>(T c, Object target, string method, object argument = null) where T : Component
+        {
+            Scenes.Wire(c.gameObject.AddComponent<EventTrigger>(), EventTriggerType.PointerClick, target, method, argument);
+            return c;
+        }
+
         /// <summary>The per-item "show correct" toggle, hidden until a wrong check.</summary>
         static OrangeBlueToggleButton ShowCorrect(Transform parent, float x)
         {
@@ -119,7 +126,8 @@ namespace Example
                     c.isCorrect.Add(j == correct[i]);
                 }
                 c.soloCheckButton = SoloCheck(row, 300, c, "SoloCheckPressed");
-                c.ShowCorrectButton = ShowCorrect(row, 400).gameObject;
+                var show = ShowCorrect(row, 400);
+                c.ShowCorrectButton = OnClick(show, c, "SoloShowCorrectPressed", show).gameObject;
             }
             return logic;
         }
@@ -150,8 +158,8 @@ namespace Example
                     c.ListOfButtonScr.Add(b);
                     c.isButtonSelected.Add(false);
                 }
-                c.soloCheckButton = SoloCheck(row, 300, c, "SoloCheckButtonPressed");
-                c.ShowCorrectButton = ShowCorrect(row, 400);
+                c.soloCheckButton = OnClick(SoloCheck(row, 300, null, null), c, "SoloCheckButtonPressed");
+                c.ShowCorrectButton = OnClick(ShowCorrect(row, 400), c, "ShowCorrectButtonPressed");
                 logic.TickMultipleSentencesComponents.Add(c);
             }
             return logic;
@@ -199,7 +207,7 @@ namespace Example
             c.highlightImages = words.Select(w => { var h = Raw("Found_" + w, c.transform, 300, 0, null, 100, 30); h.raycastTarget = false; h.gameObject.SetActive(false); return h.gameObject; }).ToArray();
             var buttons = Row("Buttons", c.transform, -200);
             c.checkButton = SoloCheck(buttons, 300, c, "CheckButtonPressed", true);
-            c.showCorrectButton = ShowCorrect(buttons, 400);
+            c.showCorrectButton = OnClick(ShowCorrect(buttons, 400), c, "ShowCorrectButtonPressed");
             logic.snakeSearchComponents = new[] { c };
             return logic;
         }

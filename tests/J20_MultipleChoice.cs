@@ -19,6 +19,11 @@ public class J20_MultipleChoice
         Tap(items[1].buttons[2]);  // right
         Assert.True(IsOn(UIButton.Check));
         Assert.Equal("CheckAvailable", Tex(items[0].soloCheckButton));
+        Tap(items[0].soloCheckButton);  // the item's own check
+        Assert.Equal("Wrong", ResultSound());
+        Assert.Equal("CheckWrong", Tex(items[0].soloCheckButton));
+        Tap(items[0].soloCheckButton);  // and off
+        Assert.Equal("CheckAvailable", Tex(items[0].soloCheckButton));
 
         Press(UIButton.Check);
         Assert.Equal("Wrong", ResultSound());
@@ -26,6 +31,11 @@ public class J20_MultipleChoice
         Assert.Equal("Correct", Tex(items[1].buttons[2]));
         Assert.Equal("CheckWrong", Tex(items[0].soloCheckButton));
         Assert.True(items[0].ShowCorrectButton.activeSelf);
+        Tap(items[0].ShowCorrectButton.transform);  // the right option alone
+        Assert.Equal("Correct", Tex(items[0].buttons[1]));
+        Assert.Equal("Default", Tex(items[0].buttons[0]));
+        Tap(items[0].ShowCorrectButton.transform);  // the check again
+        Assert.Equal("Wrong", Tex(items[0].buttons[0]));
         Tap(items[0].buttons[1]);  // locked while checked
         Assert.True(items[0].buttons[0].isSelected);
 

@@ -23,6 +23,16 @@ public class J21_Tick
         Tap(b[1]); Tap(b[2]);
         Assert.True(IsOn(UIButton.Check));
         Assert.Equal("Selected", Sprite(b[2]));
+        Tap(items[0].soloCheckButton);  // the sentence's own check
+        Assert.Equal("Wrong", ResultSound());
+        Assert.Equal("Wrong", Sprite(a[1]));
+        Tap(items[0].ShowCorrectButton);  // the right box alone
+        Assert.Equal("Correct", Sprite(a[0]));
+        Assert.Equal("Default", Sprite(a[1]));
+        Tap(items[0].ShowCorrectButton);  // the check again
+        Assert.Equal("Wrong", Sprite(a[1]));
+        Tap(items[0].soloCheckButton);  // and off
+        Assert.Equal("Selected", Sprite(a[1]));
 
         Press(UIButton.Check);
         Assert.Equal("Wrong", ResultSound());

@@ -29,6 +29,10 @@ public class J23_SnakeSearch
         Assert.Equal("Wrong", ResultSound());
         Assert.Equal("CheckWrong", Tex(c.checkButton));
         Assert.True(c.showCorrectButton.gameObject.activeSelf);
+        Tap(c.showCorrectButton);  // the hidden words shown
+        Assert.True(c.highlightImages[1].activeSelf);
+        Tap(c.showCorrectButton);
+        Assert.False(c.highlightImages[1].activeSelf);
 
         Press(UIButton.Check);  // uncheck
         Press(UIButton.ShowAll);
