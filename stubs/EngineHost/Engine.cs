@@ -204,6 +204,9 @@ namespace EngineHost
             foreach (var mb in behaviours.ToArray())
                 if (Object.Alive(mb) && !mb.started && mb.awakened && mb.enabledField && mb.gameObject.activeInHierarchy)
                 { mb.started = true; CallMessage(mb, "Start", null); }
+            // each frame is one fixed step: FixedUpdate comes before Update, as the engine runs it
+            foreach (var mb in behaviours.ToArray())
+                if (LoopMessages(mb.GetType()).fix && Object.Alive(mb) && mb.started && mb.enabledField && mb.gameObject.activeInHierarchy) CallMessage(mb, "FixedUpdate", null);
             SafeEvent(BeforeUpdate);
             foreach (var mb in behaviours.ToArray())
                 if (LoopMessages(mb.GetType()).update && Object.Alive(mb) && mb.started && mb.enabledField && mb.gameObject.activeInHierarchy) CallMessage(mb, "Update", null);
@@ -219,11 +222,11 @@ namespace EngineHost
             inFrame = false;
             Input.EndFrame();
         }
-        /// <summary>Per script type, whether it has an Update / LateUpdate (most UI components have neither): the frame loops skip the others at once.</summary>
-        static readonly Dictionary<Type, (bool update, bool late)> loopMessages = new Dictionary<Type, (bool, bool)>();
-        static (bool update, bool late) LoopMessages(Type t)
+        /// <summary>Per script type, whether it has an Update / LateUpdate / FixedUpdate (most UI components have none): the frame loops skip the others at once.</summary>
+        static readonly Dictionary<Type, (bool update, bool late, bool fix)> loopMessages = new Dictionary<Type, (bool, bool, bool)>();
+        static (bool update, bool late, bool fix) LoopMessages(Type t)
         {
-            if (!loopMessages.TryGetValue(t, out var r)) loopMessages[t] = r = (FindMethod(t, "Update", 0) != null, FindMethod(t, "LateUpdate", 0) != null);
+            if (!loopMessages.TryGetValue(t, out var r)) loopMessages[t] = r = (FindMethod(t, "Update", 0) != null, FindMethod(t, "LateUpdate", 0) != null, FindMethod(t, "FixedUpdate", 0) != null);
             return r;
         }
         static void SafeEvent(Action a) { if (a == null) return; foreach (Action d in a.GetInvocationList()) Safe(d); }
