@@ -21,11 +21,14 @@ namespace Example
         public static bool Open(string name, Action<Transform> build)
         {
             Scenes.RegisterBuildList();
-            int idx = Host.RegisterScene(Scenes.LessonFolder + name + ".unity", () => GamePage(build));
+            int idx = RegisterGame(name, build);
             if (!Scenes.StartProgram()) return false;
             Scenes.UIObjects.gameMaster.LoadSceneById(idx);
             return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
         }
+
+        /// <summary>Registers a game page (after Scenes.RegisterBuildList); returns its build index.</summary>
+        public static int RegisterGame(string name, Action<Transform> build) => Host.RegisterScene(Scenes.LessonFolder + name + ".unity", () => GamePage(build));
 
         static void GamePage(Action<Transform> build)
         {
@@ -130,6 +133,7 @@ namespace Example
             quiz.celebrationCanvas = Panel("Celebration", quiz.transform, false);
 
             AvatarPanel(module, "Lions", "Eagles", "Sharks", "Wolves");
+            Games2.Die(module, quiz.gameObject);
         }
 
         /// <summary>The question, sentence, picture and question number both quizzes show.</summary>

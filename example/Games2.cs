@@ -690,20 +690,8 @@ namespace Example
         }
 
         // ---------------- J49 small games ----------------
-        /// <summary>What a page hooks to the die: handed its result.</summary>
-        public class PageHooks : MonoBehaviour, ICreatePlayers
-        {
-            public int diceResult;
-            public void ReceiveDiceOrCoinResult(int value) => diceResult = value;
-            public void CreateThePlayers(List<Sprite> TeamAvatars) { }
-            public void ChangeInNumberOfPossibleAnswers(int possibleAnswers) { }
-            public void SetTimeLimit(int timeLimit) { }
-        }
-
         public static void SmallGames(Transform module)
         {
-            var hooks = UI.Node("PageHooks", module).AddComponent<PageHooks>();
-
             // switch labels: three labels out of order
             var labels = Game<SwitchLabels_Game>("Labels", module);
             var startHere = Obj("LabelsStartHere", labels.transform);
@@ -832,15 +820,6 @@ namespace Example
             var blur = UI.Image("BlurButton", module).gameObject.AddComponent<TextBlur>();
             blur.targetTMP = UI.Text("BlurredText", module, "The answer");
 
-            // WELVETIX die: 0 its icon, 1-2 the prompt arrows, 3 the die face
-            var die = UI.Image("Die", module, 120, 120).gameObject;
-            UI.Image("DieIcon", die.transform);
-            for (int i = 1; i <= 3; i++) UI.Rect("DiePart" + i, die.transform);
-            var dice = die.AddComponent<WELVETIX_DiceController>();
-            dice.Frames = Enumerable.Range(1, 6).Select(i => UI.Sprite("DieFace" + i)).ToList();
-            dice.boardManager = hooks.gameObject;
-            dice.blankWhitePanel = UI.Image("DieWhitePanel", module);
-
             // crossword cells from a text file
             var crossword = Game<CrosswordsCreator>("Crossword", module);
             crossword.CrosswordText = new TextAsset("CAT\nOWL\n");
@@ -849,6 +828,25 @@ namespace Example
             UI.Text("Letter", cell.transform);
             crossword.cellPrefab = Host.Prefab(cell);
             Btn("MakeCrossword", crossword.transform).onClick.AddPersistentListener(crossword, "GenerateCrosswordCells");
+        }
+
+        /// <summary>
+        /// The WELVETIX die of a game board (children: 0 its icon, 1-2 the prompt arrows, 3 the die face), at rest where a
+        /// roll leaves it, its white backdrop off until the die is placed; the board manager (an ICreatePlayers) gets each roll.
+        /// </summary>
+        public static WELVETIX_DiceController Die(Transform parent, GameObject boardManager)
+        {
+            var panel = UI.Image("DieWhitePanel", parent, 1920, 1080);
+            panel.enabled = false;
+            var die = UI.Image("Die", parent, 120, 120);
+            die.rectTransform.anchoredPosition = new Vector2(700, -200);
+            UI.Image("DieIcon", die.transform);
+            for (int i = 1; i <= 3; i++) UI.Rect("DiePart" + i, die.transform);
+            var dice = die.gameObject.AddComponent<WELVETIX_DiceController>();
+            dice.Frames = Enumerable.Range(1, 6).Select(i => UI.Sprite("DieFace" + i)).ToList();
+            dice.boardManager = boardManager;
+            dice.blankWhitePanel = panel;
+            return dice;
         }
     }
 }

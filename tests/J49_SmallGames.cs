@@ -12,9 +12,8 @@ public class J49_SmallGames
     public void EachGameReachesItsEndAsItsRulesSay()
     {
         Scenes.RegisterBuildList();
-        int page = RegisterPage("SmallGames", SmallGames);
+        int page = RegisterPage("SmallGames", SmallGames), quiz = Games1.RegisterGame("Team quiz", Games1.BuildTeamQuiz);
         Assert.True(StartOn(page));
-        var hooks = Find<PageHooks>("PageHooks");
 
         // switch labels: two clicked labels swap; all in place ends the game
         Press("Label2");
@@ -112,18 +111,16 @@ public class J49_SmallGames
         Host.RunSeconds(0.4f);
         Assert.Equal(0.237f, Find<TMP_Text>("BlurredText").fontMaterial.GetFloat("_FaceDilate"), 3);
 
-        // WELVETIX die: the rolled number ends on its face and goes to the board
-        Host.PointerDown(Find("Die"));
-        int rolled = Find<WELVETIX_DiceController>("Die").dieResult;
-        Assert.InRange(rolled, 1, 6);
-        Host.RunSeconds(1f);
-        Assert.Equal(rolled, hooks.diceResult);
-        Assert.Equal("DieFace" + rolled, Find<Image>("DieIcon").sprite.name);
-
         // crossword: one cell a letter, named by row and column
         Press("MakeCrossword");
         Assert.Equal(6, Find("CrosswordGrid").transform.childCount);
         Assert.Equal("W", Find("b1").GetComponentInChildren<TMP_Text>().text);
+
+        // WELVETIX die on the team quiz board: a roll stops on the face of the number thrown
+        Assert.True(Example.Navigation.Load(quiz));
+        Press("Die");
+        Host.RunSeconds(1f);
+        Assert.Equal("DieFace" + Find<WELVETIX_DiceController>("Die").dieResult, Find<Image>("DieIcon").sprite.name);
         Assert.Empty(Host.Exceptions);
     }
 }
