@@ -193,7 +193,8 @@ namespace Example
             Place(UI.Image("CreditsButton", menu, 160, 60), 800, -450).gameObject.AddComponent<Button>().onClick.AddPersistentListener(credits.gameObject, "SetActive", true);
         }
 
-        /// <summary>The unit menu: unit buttons fill the lesson buttons (titles and scene paths) of the lesson selector.</summary>
+        /// <summary>The unit menu: a unit button fills the lesson buttons (titles and scene paths) of the coursebook's lesson
+        /// selector and, through the call the editor wires on it, those of the grammar book's unit selector.</summary>
         public static void BuildUnits()
         {
             var menu = Page<MainMenuLogic>(false);
@@ -202,29 +203,47 @@ namespace Example
             var unitBar = UI.Rect("UnitBar", selectorRt, 1600, 100);
             unitBar.anchoredPosition = new Vector2(0, 400);
             selector.Unit_SelectorRectTransform = UI.Rect("UnitHighlight", unitBar, 100, 100);
+            var grammarRt = UI.Rect("UnitSelector", menu, 1920, 1080);
+            var grammar = grammarRt.gameObject.AddComponent<UnitSelector>();
+            grammar.Unit_SelectorRectTransform = selector.Unit_SelectorRectTransform;
             selector.lessonDetails = new LessonSelector.LessonDetails[2];
+            grammar.lessonDetails = new UnitSelector.LessonDetails[2];
             for (int u = 0; u < 2; u++)
             {
                 var unit = Place(UI.Image("Unit" + (u + 1), unitBar, 100, 100), -600 + 200 * u, 0).gameObject.AddComponent<UnitButton>();
                 unit.ID = u;
                 unit.lessonSelector = selector;
+                Trigger(unit.gameObject, grammar, "ButtonSelected", unit, EventTriggerType.PointerDown);
                 selector.lessonDetails[u] = new LessonSelector.LessonDetails
                 {
                     Title = new[] { "Intro", "Lesson 1", "Lesson 2", "Lesson 3", "Lesson 4", "Lesson 5", "Time for fun", "Review" }.Select(t => "U" + (u + 1) + " " + t).ToArray()
                 };
+                grammar.lessonDetails[u] = new UnitSelector.LessonDetails
+                {
+                    Title = new[] { "Module 1", "Module 2", "Module 3", "Module 4", "Module 5", "Revision" }.Select(t => "U" + (u + 1) + " " + t).ToArray()
+                };
             }
-            var links = new LoadSceneOnClick[8];
-            var texts = new TMP_Text[8];
-            for (int i = 0; i < 8; i++)
+            LessonButtons(selector, "LessonButton", selectorRt, 8, 0);
+            Scenes.Set(selector, "StartingPath", "Assets/Scenes/PE1/CB/Module ");
+            LessonButtons(grammar, "GrammarButton", grammarRt, 6, 450);
+            Scenes.Set(grammar, "StartingPath", "Assets/Scenes/PE1/GR/Module ");
+            Scenes.Set(grammar, "isCoursebook", false);
+        }
+
+        /// <summary>A column of lesson buttons (scene link and title) for a lesson or unit selector.</summary>
+        static void LessonButtons(Component selector, string name, Transform parent, int count, float x)
+        {
+            var links = new LoadSceneOnClick[count];
+            var texts = new TMP_Text[count];
+            for (int i = 0; i < count; i++)
             {
-                var button = Place(UI.Image("LessonButton" + i, selectorRt, 300, 80), 0, 300 - 90 * i);
+                var button = Place(UI.Image(name + i, parent, 300, 80), x, 300 - 90 * i);
                 links[i] = button.gameObject.AddComponent<LoadSceneOnClick>();
                 texts[i] = UI.Text("Title", button.transform, "", 300, 80);
                 texts[i].raycastTarget = false;
             }
             Scenes.Set(selector, "lessonButtonsText", texts);
             Scenes.Set(selector, "ButtonsLinks", links);
-            Scenes.Set(selector, "StartingPath", "Assets/Scenes/PE1/CB/Module ");
         }
 
         /// <summary>A lesson's index page: one tab per lesson part, each page holding the pins of its tasks

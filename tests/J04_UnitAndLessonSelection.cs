@@ -14,6 +14,7 @@ public class J04_UnitAndLessonSelection
         return SceneDetails.LoadedModulePath;
     }
     static GameObject Lesson(int i) => Find("LessonButton" + i);
+    static GameObject Grammar(int i) => Find("GrammarButton" + i);
     static GameObject Pin(int tab, int i) => Find("Lesson" + tab).GetComponentsInChildren<Load_Scene_Task_By_TabController>(true)[i].gameObject;
 
     [Fact]
@@ -32,6 +33,10 @@ public class J04_UnitAndLessonSelection
         Assert.Equal("Assets/Scenes/PE1/CB/Module 2/Lesson_3.unity", Lesson(3).GetComponent<LoadSceneOnClick>().linkedScenePath);
         Assert.Equal("Assets/Scenes/PE1/CB/Module 2/TimeForFun_2.unity", Lesson(6).GetComponent<LoadSceneOnClick>().linkedScenePath);
         Assert.Equal(2, PlayerPrefs.GetInt("SelectedUnit"));  // its place in the unit bar
+        // the unit selector fills the grammar book's lessons of the unit: five modules, then its revision
+        Assert.Equal("U2 Module 5", Grammar(4).GetComponentInChildren<TMP_Text>().text);
+        Assert.Equal("Assets/Scenes/PE1/GR/Module 6/Lesson0.unity", Grammar(0).GetComponent<LoadSceneOnClick>().linkedScenePath);
+        Assert.Equal("Assets/Scenes/PE1/GR/Revision2/Revision2.unity", Grammar(5).GetComponent<LoadSceneOnClick>().linkedScenePath);
 
         // the lesson's index page becomes the base of its tasks' build indices
         Assert.Equal(LessonIndexPath, Press(Lesson(1)));
