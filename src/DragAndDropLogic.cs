@@ -1208,10 +1208,10 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
     {
         if (slotUnderDraggingMouse)
         {
-            if (lastClickedSlot == slotUnderDraggingMouse)
+            if (lastClickedSlot == draggedSlot)
             {
                 // The source slot's text is restored before the drop is processed, because the
-                // drag may have changed what the slot shows.
+                // drag blanked what the slot shows.
                 if (lastClickedSlot.finalForm != string.Empty)
                 {
                     lastClickedSlot.transform.GetChild(0).GetComponent<TMP_Text>().text = lastClickedSlot.GetComponent<DragAndDropSlot>().finalForm;

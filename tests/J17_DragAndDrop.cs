@@ -58,13 +58,14 @@ public class J17_DragAndDrop
     [Fact]
     public void AnAnswerMovedNextToTheSameAnswerIsRefused()
     {
-        var logic = Open(new[] { "a", "b" }, new[] { new[] { 0, 1 }, new[] { 1, 0 } }, onlyOne: false, dontAllowSame: true);
+        var logic = Open(new[] { "a", "b" }, new[] { new[] { 0, 1 }, new[] { 1, 0 } }, onlyOne: false, dontAllowSame: true, tapTap: false);
         var (first, second) = (logic.dragAndDropComponents[0], logic.dragAndDropComponents[1]);
-        var a = logic.Buttons[0].transform;
-        Tap(a); Tap(first.slots[1].transform);
-        Tap(a); Tap(second.slots[0].transform);
+        var a = logic.Buttons[0];
+        Host.Drag(a, Host.ScreenPointOf(first.slots[1])); Host.Frames(2);
+        Host.Drag(a, Host.ScreenPointOf(second.slots[0])); Host.Frames(2);
 
-        Tap(second.slots[0].transform); Tap(first.slots[0].transform);   // "a" is already in the other slot of that sentence
+        // "a" is already in the other slot of that sentence: the dragged slot keeps and shows it
+        Host.Drag(second.slots[0], Host.ScreenPointOf(first.slots[0])); Host.Frames(3);
         Assert.Equal(-1, first.slots[0].GetComponent<DragAndDropSlot>().selectedID);
         Assert.Equal(("", "a"), (Text(first.slots[0]).text, Text(second.slots[0]).text));
         Assert.Empty(Host.Exceptions);
