@@ -236,6 +236,7 @@ namespace Example
                 }
                 c.soloCheckButton = SoloCheck(row, 300, c, "SoloCheckButtonPressed");
                 c.showCorrectButton = ShowCorrect(row, 400);
+                c.showCorrectButton.gameObject.AddComponent<Button>().onClick.AddPersistentListener(c, "ShowCorrectButtonPressed");
             }
             return logic;
         }

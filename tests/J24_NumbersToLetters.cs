@@ -31,7 +31,10 @@ public class J24_NumbersToLetters
         Press(UIButton.Check);
         Assert.Equal("Wrong", ResultSound());
         Assert.Equal("CheckWrong", Tex(cat.soloCheckButton));
-        Assert.True(cat.showCorrectButton.gameObject.activeSelf);
+        Tap(cat.showCorrectButton);
+        Assert.Equal("CAT", Word(cat));
+        Tap(cat.showCorrectButton);
+        Assert.Equal("CAG", Word(cat));
         Press(UIButton.Check);  // uncheck
         Assert.False(cat.showCorrectButton.gameObject.activeSelf);
 
