@@ -146,7 +146,7 @@ public class NumbersToLetters_Cell : MonoBehaviour, IPointerDownHandler, IPointe
 
     internal void RevertFromCorrect()
     {
-        letterSelectedTMP.text = selectedChar.ToString();
+        letterSelectedTMP.text = selectedChar == '\0' ? string.Empty : selectedChar.ToString();
         myImage.raycastTarget = true;
     }
 }

@@ -44,7 +44,7 @@ public class J24_NumbersToLetters
         Press(UIButton.ShowAll);
         Assert.Equal("DOG", Word(logic.numbersToLettersComponents[1]));
         Press(UIButton.ShowAll);
-        Assert.Equal("CAT", Word(cat));
+        Assert.Equal(("CAT", ""), (Word(cat), Word(logic.numbersToLettersComponents[1])));
 
         Press(UIButton.Check);
         Assert.Equal("Right", ResultSound());
