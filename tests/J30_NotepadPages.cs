@@ -33,7 +33,8 @@ public class J30_NotepadPages
         Assert.Equal(("1/2", first), (pad.pageCounter.text, Ink()));
         Host.Click(b["Undo"]);   // page 1's own history
         Assert.Equal(0, Ink());
-        Host.Click(b["Redo"]);
+        Host.Drag(new Vector2(400, 800), new Vector2(700, 800), 6);
+        Assert.True(d.undoButton.raycastTarget);   // the new stroke can be undone
         Host.Click(b["NextPage"]);
         Assert.Equal(("2/2", second), (pad.pageCounter.text, Ink()));
 

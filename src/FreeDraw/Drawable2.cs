@@ -829,7 +829,7 @@ namespace FreeDraw
                         // undone, stepsTaken becomes 6 and then 4, and slot 4 is overwritten.
                         notepadBlocks[i].stepsTaken -= notepadBlocks[i].undoCounter;
 
-                        if (notepadBlocks[i].stepsTaken == 0)
+                        if (notepadBlocks[i].stepsTaken == 1)
                         {
                             undoButton.raycastTarget = true;
                             undoButton.color = Color.white;
