@@ -73,13 +73,23 @@ public class J27_Drawing
         Assert.Equal(0, Ink(d.scrollableTexture, red).count + Ink(d.scrollableTexture, d.MarkerColor).count);
         Assert.False(d.undoButton.raycastTarget);
 
-        // Ten snapshots are kept: after eleven dots, nine undos leave the first two.
+        // Ten snapshots are kept on the page and on the notepad: after eleven dots, two undos and
+        // a new dot (nothing left to redo then), eight undos leave the first two.
+        void FullHistory(Texture2D tex)
+        {
+            for (int i = 0; i < 11; i++) Host.Click(new Vector2(200 + 50 * i, 900));
+            int dot = Ink(tex, red).count / 11;
+            Host.Click(b["Undo"]); Host.Click(b["Undo"]);
+            Host.Click(new Vector2(750, 900));
+            Assert.False(d.redoButton.raycastTarget);
+            for (int i = 0; i < 8; i++) Host.Click(b["Undo"]);
+            Assert.Equal(2 * dot, Ink(tex, red).count);
+            Assert.False(d.undoButton.raycastTarget);
+        }
         Host.Click(b["Pen"]);
-        for (int i = 0; i < 11; i++) Host.Click(new Vector2(100 + 50 * i, 900));
-        int dot = Ink(d.scrollableTexture, red).count / 11;
-        for (int i = 0; i < 9; i++) Host.Click(b["Undo"]);
-        Assert.Equal(2 * dot, Ink(d.scrollableTexture, red).count);
-        Assert.False(d.undoButton.raycastTarget);
+        FullHistory(d.scrollableTexture);
+        Host.Click(b["NotePad"]); Host.Click(b["Pen"]);
+        FullHistory(d.notePadTexture);
         Assert.Empty(Host.Exceptions);
     }
 }

@@ -811,8 +811,8 @@ namespace FreeDraw
                     // pageIndex counts from 1, while the blocks array counts from 0.
                     int i = notePadManager.pageIndex - 1;
 
-                    // Room remains, so advance and store the snapshot in the next slot.
-                    if (notepadBlocks[i].stepsTaken < 9)
+                    // Room remains or undone slots are free, so store the snapshot in the next slot.
+                    if (notepadBlocks[i].stepsTaken < 9 || notepadBlocks[i].undoCounter > 0)
                     {
                         notepadBlocks[i].stepsTaken++;
 
@@ -852,7 +852,7 @@ namespace FreeDraw
                 }
                 else
                 {
-                    if (stepsTaken_main < 9)
+                    if (stepsTaken_main < 9 || undoCounter_main > 0)
                     {
                         stepsTaken_main++;
 
