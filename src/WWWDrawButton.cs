@@ -44,11 +44,10 @@ public class WWWDrawButton : MonoBehaviour, IPointerDownHandler, IPointerEnterHa
     {
         if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Module)
         {
-            // The whole address is escaped, so characters like "/" in a path become percent codes
-            // in the link that opens.
-            WebAddressURL = UnityWebRequest.EscapeURL(WebAddressString);
+            // The address opens as typed; one without a scheme gets "https://".
+            WebAddressURL = WebAddressString.Contains("://") ? WebAddressString : "https://" + WebAddressString;
 
-            Application.OpenURL("https://" + WebAddressURL);
+            Application.OpenURL(WebAddressURL);
             DeActivate();
             return;
         }

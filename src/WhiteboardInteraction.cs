@@ -1192,10 +1192,9 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
     public void GoButtonPressedForWebLink(TMP_Text inputText)
     {
-        SelectedWebButton.WebAddressURL = UnityWebRequest.EscapeURL(inputText.text);
+        SelectedWebButton.WebAddressURL = inputText.text.Contains("://") ? inputText.text : "https://" + inputText.text;
         SelectedWebButton.WebAddressString = inputText.text;
-        // EscapeURL escapes the whole string, including any slashes.
-        Application.OpenURL("https://" + SelectedWebButton.WebAddressURL);
+        Application.OpenURL(SelectedWebButton.WebAddressURL);
     }
 
     public void DeleteSelectedWebLink()

@@ -52,19 +52,23 @@ public class J28_BoardItems
         Assert.Equal((100f, -100f, 200f, -200f), (peek.TOP.anchoredPosition.y, peek.BOTTOM.anchoredPosition.y, peek.RIGHT.anchoredPosition.x, peek.LEFT.anchoredPosition.x));
         Assert.Equal(Color.clear, peek.GetComponent<Image>().color);
 
-        // A web link: placed, given an address, then opened from the page once the board is left.
+        // A web link: placed, tried with Go as a bare host and as a full address (which opens as
+        // typed), given that address, then opened from the page once the board is left.
         Host.Click(b["WWWLink"]);
         Host.Click(new Vector2(800, 300));
         var link = Item(b, "WWWLink").GetComponent<WWWDrawButton>();
         Assert.Equal("www.", b.webAddress.text);
+        const string full = "https://example.org/a?b=1";
         Host.Type(b.webAddress, "example.com");
+        Host.Click(b["GoLink"]);
+        Host.Type(b.webAddress, new string('\b', 15) + full);
+        Host.Click(b["GoLink"]);
         Host.Click(b["AssignLink"]);
-        Assert.Equal("www.example.com", link.WebAddressString);
+        Assert.Equal(full, link.WebAddressString);
         Host.Click(b["Mouse_button"]);
         Host.Frames(3);
-        int opened = Application.OpenedURLs.Count;
         Host.Click(link.gameObject);
-        Assert.Equal("https://www.example.com", Assert.Single(Application.OpenedURLs.Skip(opened)));
+        Assert.Equal(new[] { "https://www.example.com", full, full }, Application.OpenedURLs);
         Assert.Empty(Host.Exceptions);
     }
 }
