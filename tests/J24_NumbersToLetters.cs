@@ -31,7 +31,10 @@ public class J24_NumbersToLetters
         Press(UIButton.Check);
         Assert.Equal("Wrong", ResultSound());
         Assert.Equal("CheckWrong", Tex(cat.soloCheckButton));
-        Assert.True(cat.showCorrectButton.gameObject.activeSelf);
+        Tap(cat.showCorrectButton);
+        Assert.Equal("CAT", Word(cat));
+        Tap(cat.showCorrectButton);
+        Assert.Equal("CAG", Word(cat));
         Press(UIButton.Check);  // uncheck
         Assert.False(cat.showCorrectButton.gameObject.activeSelf);
 
@@ -41,7 +44,7 @@ public class J24_NumbersToLetters
         Press(UIButton.ShowAll);
         Assert.Equal("DOG", Word(logic.numbersToLettersComponents[1]));
         Press(UIButton.ShowAll);
-        Assert.Equal("CAT", Word(cat));
+        Assert.Equal(("CAT", ""), (Word(cat), Word(logic.numbersToLettersComponents[1])));
 
         Press(UIButton.Check);
         Assert.Equal("Right", ResultSound());
