@@ -243,8 +243,7 @@ namespace Example
                     logic.AllCells.Add(cell);
                 }
                 c.soloCheckButton = SoloCheck(row, 300, c, "SoloCheckButtonPressed");
-                c.showCorrectButton = ShowCorrect(row, 400);
-                c.showCorrectButton.gameObject.AddComponent<Button>().onClick.AddPersistentListener(c, "ShowCorrectButtonPressed");
+                c.showCorrectButton = OnClick(ShowCorrect(row, 400), c, "ShowCorrectButtonPressed");
             }
             return logic;
         }
