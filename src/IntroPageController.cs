@@ -124,7 +124,8 @@ public class IntroPageController : MonoBehaviour, IPointerDownHandler
            SceneManager.UnloadSceneAsync(0);
         }
 
-        SoundManager_static.PlayMusic(0);
+        if (GameObject.FindGameObjectWithTag("GameMaster").GetComponent<SettingsManager>().MainMenuMusicIsOn == 1)
+            SoundManager_static.PlayMusic(0);
 
 
     }

@@ -154,6 +154,7 @@ public class SettingsManager : MonoBehaviour
                 break;
             case IWBSettings.WhiteboardMenuMinimized:
                 PlayerPrefs.SetInt("WhiteboardToolBarMinimized", (int)value);
+                SceneDetails.isWhiteboardPanelSelectedToBeVisible = value == 0;
 
                 // 1 means minimized: the panel is hidden only in task scenes where it is currently
                 // visible, and the button arrow is turned to match.
@@ -239,9 +240,9 @@ public class SettingsManager : MonoBehaviour
         //WhiteBoardMiniToolbar
         PlayerPrefs.SetInt("WhiteboardToolBarMinimized", 1);//bool
 
-        // The toggle is called only when the panel was not selected visible, before both flags are
+        // The toggle is called only when the panel is shown, to hide it, before both flags are
         // cleared to false.
-        if (!SceneDetails.isWhiteboardPanelSelectedToBeVisible)
+        if (SceneDetails.isWhiteboardPanelVisible)
             whiteBoardToolBarController.ToggleWhiteboardPanel();
         SceneDetails.isWhiteboardPanelSelectedToBeVisible = false;
         SceneDetails.isWhiteboardPanelVisible = false;

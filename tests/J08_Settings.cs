@@ -17,6 +17,7 @@ public class J08_Settings
     static string Label(string name) => Find(name).transform.GetChild(1).GetChild(0).GetComponent<TMP_Text>().text;
     static bool On(string toggle) => Find(toggle + "Switch").GetComponent<ToggleOnOff>().isToggled;
     static SettingsManager Settings() => Scenes.UIObjects.gameMaster.GetComponent<SettingsManager>();
+    static Vector2 Tools() => Scenes.UIObjects.gameMaster.buttonsSetUpController.whiteBoardPanelRect.anchoredPosition;
     static void Open() { Host.Click(Find("SettingsButton")); Host.RunSeconds(0.7f); }
 
     [Fact]
@@ -56,6 +57,7 @@ public class J08_Settings
         Assert.True(Load(3));
         Assert.Equal(75, Scenes.UIObjects.gameMaster.pageManager.ScrollAreaRect.GetComponentInChildren<ScrollRect>().scrollSensitivity);
         Assert.Equal(1.25f, Scenes.UIObjects.fxSource.pitch);
+        Assert.Equal(Vector2.zero, Tools());  // not minimised, as chosen on the home page
 
         // a new run starts with the saved settings
         Scenes.RegisterBuildList(prefs);
@@ -69,8 +71,9 @@ public class J08_Settings
         Assert.Equal("Cursor2", CursorControllerStatic.CCUI.cursorImage.sprite.name);
         Assert.False(On("ToolbarMinimized") || On("MenuMusic"));
         Assert.Equal(1f, Find("MenuMusicButton").GetComponent<UIEffect>().effectFactor);
+        Assert.False(Scenes.UIObjects.musicSource.isPlaying);
         Assert.True(Load(3));
-        Assert.Equal(Vector2.zero, Scenes.UIObjects.gameMaster.buttonsSetUpController.whiteBoardPanelRect.anchoredPosition);  // tools not minimised
+        Assert.Equal(Vector2.zero, Tools());  // tools not minimised
 
         Open();
         Host.Click(Find("RestoreDefaults"));
@@ -80,6 +83,7 @@ public class J08_Settings
         Assert.Equal(1f, Scenes.UIObjects.fxSource.volume);
         Assert.Equal("Cursor4", CursorControllerStatic.CCUI.cursorImage.sprite.name);
         Assert.True(On("ToolbarMinimized") && On("MenuMusic"));
+        Assert.Equal(Vector2.down * 100, Tools());  // the shown tools are minimised
         Assert.Equal((0, 1, 100, 1), (PlayerPrefs.GetInt("TapTap"), PlayerPrefs.GetInt("WhiteboardToolBarMinimized"), PlayerPrefs.GetInt("Volume"), PlayerPrefs.GetInt("MainMenuMusicIsOn")));
         Assert.Empty(Host.Exceptions);
     }
