@@ -100,6 +100,7 @@ class CreditsController : MonoBehaviour
     }
     void CloseWindow()
     {
+        thisWindow = WindowState.Closed;
         gameObject.SetActive(false);
     }
 }

@@ -14,18 +14,21 @@ public class J09_CreditsAndSongMenu
         RegisterScenes();
         Assert.True(Scenes.StartProgram());
 
-        // credits: the panel slides in, the titles roll with their music, then it closes itself
+        // credits: the panel slides in, the titles roll with their music, then it closes itself; again when opened again
         Assert.True(Load(Menu));
         var credits = Find("Credits_Canvas");
         var text = (RectTransform)Find("CreditsText").transform;
-        Host.Click(Find("CreditsButton"));
-        Host.RunSeconds(0.7f);
-        Assert.Equal(0f, ((RectTransform)Find("BlackScreen").transform).anchoredPosition.x, 3);
-        Assert.True(credits.GetComponent<AudioSource>().isPlaying);
-        Host.RunSeconds(10f);
-        Assert.InRange(text.anchoredPosition.y, 600f, 900f);  // half way up after 10 of its 20 s
-        Host.RunSeconds(14f);
-        Assert.False(credits.activeSelf);
+        for (int i = 0; i < 2; i++)
+        {
+            Host.Click(Find("CreditsButton"));
+            Host.RunSeconds(0.7f);
+            Assert.Equal(0f, ((RectTransform)Find("BlackScreen").transform).anchoredPosition.x, 3);
+            Assert.True(credits.GetComponent<AudioSource>().isPlaying);
+            Host.RunSeconds(10f);
+            Assert.InRange(text.anchoredPosition.y, 600f, 900f);  // half way up after 10 of its 20 s
+            Host.RunSeconds(14f);
+            Assert.False(credits.activeSelf);
+        }
 
         // songs: the first pick locks the buttons, changes the record's sticker, then loads that song
         Assert.True(Load(SongMenu));
