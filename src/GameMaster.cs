@@ -286,7 +286,7 @@ public class GameMaster : MonoBehaviour
         // Index 15 is used directly rather than through UIButton.
         ButtonActions.UIButtons[15].GetComponent<NonDrawingGraphic>().raycastTarget = true; // (' . ') set pause as on
 
-        ButtonActions.UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().SetButtonToToggledState();
+        ButtonActions.UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().SetByCodeToPlayState();
 
         avController.PauseButtonPressed();
 

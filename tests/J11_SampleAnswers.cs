@@ -17,7 +17,8 @@ public class J11_SampleAnswers
         var answers = Object.FindObjectsByType<SAButton>(FindObjectsSortMode.None).OrderBy(b => b.ID).Select(b => b.gameObject).ToArray();
         void Tap(GameObject go) => Host.Click(Host.ScreenPointOf(go));
 
-        Host.Click(Scenes.UIObjects.buttons[(int)UIButton.PlayPause]);
+        var play = Scenes.UIObjects.buttons[(int)UIButton.PlayPause];
+        Host.Click(play);
         Host.RunSeconds(1f);
         Tap(answers[1]);
         Host.Frame();
@@ -38,8 +39,9 @@ public class J11_SampleAnswers
         Host.RunSeconds(3f);
         Assert.False(source.isPlaying);
 
-        // Play goes back to the main track from its start
-        SceneDetails.soundManager.PlayMedia();
+        // the paused track shows Play; a press goes back to the main track from its start
+        Assert.False(play.GetComponent<MyUIPlayPauseButton>().isToggled);
+        Host.Click(play);
         Host.Frame();
         Assert.Equal("MainTrack", source.clip.name);
         Assert.InRange(source.time, 0f, 0.1f);
