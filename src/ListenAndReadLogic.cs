@@ -169,6 +169,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic, IModul
             nextTime = 0f;
             playAllSelectedIndex = 0;
             lastUsedParagraphButton = null;
+            isPlayAllOn = false;
             TurnOnAVControls(true);
             return;
         }
@@ -309,6 +310,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic, IModul
         }
         audioSource.Stop();
         audioSource.time = 0f;
+        isPlayAllOn = false;
         TurnOnAVControls(true);
         containtContainerMaskable.raycastTarget = true;
     }

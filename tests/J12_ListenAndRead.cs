@@ -70,16 +70,28 @@ public class J12_ListenAndRead
         Assert.False(source.isPlaying);
         Assert.Equal("", Lit(top));
 
-        // a paragraph button plays its paragraph only, then gives the controls back
+        // a paragraph button plays its paragraph only, then gives the controls back; a second press cancels it;
+        // sentence clicks work after either
         Host.PointerDown(Find("ParagraphButton0"));
         Host.RunSeconds(1f);
         Assert.Equal("One.", Lit(top));
         Assert.False(play.isActive);
-        Host.RunSeconds(4f);
+        Host.PointerDown(Find("ParagraphButton0"));
+        Host.Frame();
+        Assert.False(source.isPlaying);
+        ClickSentence(top, 1);
+        Host.RunSeconds(1f);
+        Assert.Equal("Two.", Lit(top));
+        Host.RunSeconds(3f);
+        Host.PointerDown(Find("ParagraphButton0"));
+        Host.RunSeconds(5f);
         Assert.Equal("Two.", Lit(top));
         Host.RunSeconds(1.5f);
         Assert.False(source.isPlaying);
         Assert.True(play.isActive);
+        ClickSentence(top, 0);
+        Host.RunSeconds(0.5f);
+        Assert.Equal("One.", Lit(top));
         Assert.Empty(Host.Exceptions);
     }
 }
