@@ -66,9 +66,21 @@ namespace Example
             v.displayMinutes = UI.Text("VideoMinutes", panel, "0", 40, 30);
             v.displaySeconds = UI.Text("VideoSeconds", panel, "00", 40, 30);
             v.displaySpeed = UI.Text("VideoSpeed", panel, "", 200, 30);
-            var speed = UI.Add<Slider>("VideoSpeedSlider", panel, 200, 20);
-            speed.minValue = 0.5f; speed.maxValue = 2f; speed.value = 1f;
-            speed.onValueChanged.AddPersistentListener(v, "ChangeInSpeed");
+            // the speed buttons: a button's child index picks its speed; button 2, the normal speed, starts cyan
+            var speeds = UI.Rect("VideoSpeedButtons", panel, 400, 40);
+            speeds.anchoredPosition = new Vector2(0, 310);
+            var speed = speeds.gameObject.AddComponent<ManagerForSpeedButtons>();
+            speed.videoManager2 = v;
+            speed.speedValues = new[] { 0.5f, 0.75f, 1f, 1.5f, 2f };
+            speed.brownColor = new Color(0.6f, 0.4f, 0.2f);
+            speed.cyanColor = Color.cyan;
+            for (int i = 0; i < speed.speedValues.Length; i++)
+            {
+                var button = Button("Speed" + i, speeds, -160 + 80 * i, 0, 70, 40);
+                button.GetComponent<Image>().color = i == 2 ? speed.cyanColor : speed.brownColor;
+                UI.Text("Label", button.transform, speed.speedValues[i] + "x", 70, 40).raycastTarget = false;
+                button.GetComponent<Button>().onClick.AddPersistentListener(speed, "ButtonPressed", i);
+            }
             Scenes.Set(v, "loadingText", UI.Text("VideoLoading", panel, "", 300, 40));
             gm.showVideoManager = popUps.showVideoManager = av.showVideoManager = v;
 

@@ -2,7 +2,6 @@ using System.Linq;
 using EngineHost;
 using Example;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class J15_Video
@@ -55,7 +54,7 @@ public class J15_Video
         Assert.Equal("1", v.displayMinutes.text);
         Assert.Equal("04", v.displaySeconds.text);
 
-        Find("VideoSpeedSlider").GetComponent<Slider>().value = 1.5f;
+        Tap("Speed3");
         Assert.Equal(1.5f, player.playbackSpeed);
         Assert.Equal(1.5f, v.audioSource.pitch);
         Assert.Equal("Speed: 1.5", v.displaySpeed.text);
