@@ -716,10 +716,10 @@ public class ShowVideoManager : MonoBehaviour
     {
         videoPlayer.playbackSpeed = value;
         audioSource.pitch = value;
-        // A value of 2 is treated as normal speed in the label. Other values route audio through
+        // A value of 1 is normal speed in the label. Other values route audio through
         // the mixer with pitchBend = 1/value, so that the pitch change caused by audioSource.pitch
         // is countered.
-        if (value == 2)
+        if (value == 1)
         {
             displaySpeed.text = "Speed: Normal";
             audioSource.outputAudioMixerGroup = null;

@@ -54,11 +54,17 @@ public class J15_Video
         Assert.Equal("1", v.displayMinutes.text);
         Assert.Equal("04", v.displaySeconds.text);
 
-        Tap("Speed3");
-        Assert.Equal(1.5f, player.playbackSpeed);
-        Assert.Equal(1.5f, v.audioSource.pitch);
-        Assert.Equal("Speed: 1.5", v.displaySpeed.text);
-        Assert.True(v.audioMixer.GetFloat("pitchBend", out float bend) && Mathf.Approximately(bend, 1 / 1.5f));
+        // speed 2 keeps the pitch through the mixer; button 2, normal speed, plays without it
+        Tap("Speed4");
+        Assert.Equal((2f, 2f), (player.playbackSpeed, v.audioSource.pitch));
+        Assert.Equal("Speed: 2", v.displaySpeed.text);
+        Assert.Equal(v.masterGroup, v.audioSource.outputAudioMixerGroup);
+        Assert.True(v.audioMixer.GetFloat("pitchBend", out float bend) && Mathf.Approximately(bend, 0.5f));
+        Tap("Speed2");
+        Assert.Equal((1f, 1f), (player.playbackSpeed, v.audioSource.pitch));
+        Assert.Equal("Speed: Normal", v.displaySpeed.text);
+        Assert.Null(v.audioSource.outputAudioMixerGroup);
+        Tap("Speed4");
 
         // at the end everything is set back as by Stop
         Host.RunSeconds(11f);
