@@ -132,7 +132,7 @@ namespace Example
         }
 
         // ---------------- pop-up 1: word search ----------------
-        public const int LessonButtons = 6;
+        public const int LessonButtons = 5, Units = 8;  // five lessons a unit, as the word lists are grouped
 
         static void AddWordSearch(PopUpCanvasesController popUps, GameMaster gm)
         {
@@ -190,12 +190,15 @@ namespace Example
             ws.wordInput.onValueChanged.AddPersistentListener(ws, "ValueChangedInSearchInputField");
             var lessons = ws.SelectByLessonButtonsContainer = UI.Rect("SelectByLesson", root, 700, 60).gameObject;
             ((RectTransform)lessons.transform).anchoredPosition = new Vector2(-300, 380);
+            var titles = new TMP_Text[LessonButtons];
             for (int i = 0; i < LessonButtons; i++)
             {
                 var lesson = UI.Image("SearchLesson" + i, lessons.transform, 100, 50);
                 lesson.rectTransform.anchoredPosition = new Vector2(-300 + 110 * i, 0);
                 lesson.gameObject.AddComponent<UnitLessonSearchListPressed>().manager = ws;
+                (titles[i] = UI.Text("LessonTitle", lesson.transform, "", 100, 50)).raycastTarget = false;
             }
+            AddUnitStrip(ws, lessons.transform, titles);
             var letters = UI.Rect("AlphabetPage", root, 900, 60);
             letters.anchoredPosition = new Vector2(-300, 380);
             ws.AlphabetStrip = letters;
@@ -218,6 +221,28 @@ namespace Example
                 Scenes.Wire(trigger, EventTriggerType.PointerDown, ws, resets[i]);
                 tabs.Pages[i].SetActive(i == 0);
             }
+        }
+
+        /// <summary>The units under the lesson buttons: the selector frame (child 0), then one button a unit.</summary>
+        static void AddUnitStrip(WordSearchManager ws, Transform lessons, TMP_Text[] lessonTitles)
+        {
+            var strip = UI.Rect("WordSearchUnits", lessons, 700, 60);
+            strip.anchoredPosition = new Vector2(0, -70);
+            var selector = strip.gameObject.AddComponent<UnitSelectorForWordSearch>();
+            selector.wordSearchManager = ws; selector.lessonsButtonsText = lessonTitles;
+            var titles = Enumerable.Range(0, Units * LessonButtons).Select(i => $"Lesson {i / LessonButtons + 1}.{i % LessonButtons + 1}").ToArray();
+            Scenes.Set(selector, "LessonTitles", titles);
+            for (int i = 0; i < LessonButtons; i++) lessonTitles[i].text = titles[i];  // saved showing the first unit
+            var frame = selector.Unit_SelectorRectTransform = UI.Image("WordSearchUnitFrame", strip, 74, 60).rectTransform;
+            frame.GetComponent<Image>().raycastTarget = false;
+            for (int i = 0; i < Units; i++)
+            {
+                var unit = UI.Image("WordSearchUnit" + (i + 1), strip, 70, 50);
+                unit.rectTransform.anchoredPosition = new Vector2(-280 + 80 * i, 0);
+                unit.gameObject.AddComponent<WordSearchUnitSelection>().unitSelectorForWordSearch = selector;
+                UI.Text("Label", unit.transform, (i + 1).ToString(), 70, 50).raycastTarget = false;
+            }
+            frame.anchoredPosition = ((RectTransform)strip.GetChild(1)).anchoredPosition;
         }
 
         static Button Key(string name, Transform parent, string label, Vector2 at, Object target, string method, object argument = null)

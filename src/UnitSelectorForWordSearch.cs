@@ -16,9 +16,7 @@ public class UnitSelectorForWordSearch : MonoBehaviour
 
         for (int x = 0; x < lessonsButtonsText.Length; x++)
         {
-            // Index is unit * (n - 1) + x - 1; with four buttons unit 0 starts at -1, and unit 1
-            // reads titles 2 to 5, overlapping unit 0 by one.
-            lessonsButtonsText[x].text = LessonTitles[(_unitIndex * (lessonsButtonsText.Length - 1)) + x - 1];
+            lessonsButtonsText[x].text = LessonTitles[(_unitIndex * lessonsButtonsText.Length) + x];
             // Called once per button with the same unit.
             wordSearchManager.UnitSelectionMade(_unitIndex);
         }

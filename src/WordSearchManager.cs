@@ -562,7 +562,7 @@ public class WordSearchManager : MonoBehaviour
 
     public void LoadTheUnitLessonList(int _buttonindex)
     {
-        int index = _buttonindex;
+        int index = UnitSelected * numberOfLessonsPerUnit + _buttonindex;
         // Each tab moves the scroll area's top edge (-70, -109, -146, -216) to fit the header it
         // shows.
         scrollAreaRect.offsetMax = new Vector2(scrollAreaRect.offsetMax.x, -70);

@@ -25,8 +25,8 @@ public class J35_WordSearch
         var ws = gm.wordSearchManager;
         ws.CompleteWordList = new TextAsset(string.Join("\n", "<b>bag</b>$τσάντα$a school bag$bag_snd", "<b>bed</b>$κρεβάτι$$bed_snd",
             "<b>cake</b>$κέικ$a birthday cake$cake_snd", "<b>car</b>$αυτοκίνητο$a red car$car_snd", "<b>cat</b>$γάτα$a black cat$cat_snd", "<b>dog</b>$σκύλος$$dog_snd"));
-        gm.GetComponent<PopUpCanvasesController>().wordListManager.wordsData.EnglishGreekTextLessonList = new[]
-            { new TextAsset("sun$ήλιος$") { name = "L0" }, new TextAsset("<b>moon</b>$φεγγάρι$the moon at night\r\nstar$αστέρι\r\n") { name = "L1" } };
+        gm.GetComponent<PopUpCanvasesController>().wordListManager.wordsData.EnglishGreekTextLessonList = Enumerable.Range(0, 7)
+            .Select(i => new TextAsset(i == 1 ? "<b>moon</b>$φεγγάρι$the moon at night\r\nstar$αστέρι\r\n" : "sun$ήλιος$") { name = "L" + i }).ToArray();
         var car = UI.Clip("car", 1f);
         Host.RegisterAsset("car_snd", car);
         gm.LoadSceneById(page);
@@ -67,6 +67,16 @@ public class J35_WordSearch
         Assert.Equal("L1", ws.ModuleLessonLabel.GetComponent<TMP_Text>().text);
         Assert.Equal(new[] { "moon", "star" }, Words(block));
         Assert.Equal(new[] { "L1-1", "L1-2" }, ws.CurrentListEntries.Select(x => x.soundPath));
+
+        Host.Click(tabs[(int)WordSearchTab.Lesson].gameObject);  // each unit's buttons show and load its own lessons
+        var units = Object.FindFirstObjectByType<UnitSelectorForWordSearch>();
+        foreach (int unit in new[] { 1, 2 })
+        {
+            Host.Click(units.transform.GetChild(unit).gameObject);
+            Assert.Equal(Enumerable.Range(1, 5).Select(l => $"Lesson {unit}.{l}"), units.lessonsButtonsText.Select(t => t.text));
+        }
+        Host.Click(ws.SelectByLessonButtonsContainer.transform.GetChild(1).gameObject);
+        Assert.Equal("L6", ws.ModuleLessonLabel.GetComponent<TMP_Text>().text);
         Assert.Empty(Host.Exceptions);
     }
 }
