@@ -16,7 +16,7 @@ public class SmartContentContainerManager : MonoBehaviour
     public int VisibleRows;
     public Scrollbar myScrollBar;
     private float PosY;
-    public int highThresshold,lowThresshold = -900, downCounter, upCounter;
+    public int highThresshold,lowThresshold = -900, downCounter, upCounter = -1;
     public List<string> Infinite = new List<string>();
     public List<string> SimplePast = new List<string>();
     public List<string> PastParticiple = new List<string>();
@@ -113,7 +113,7 @@ public class SmartContentContainerManager : MonoBehaviour
                     downCounter = (int)temp / entryHeight;
                     for (int i = 0; i < RowsUsed.Count; i++)
                     {
-                        RowsUsed[i].anchoredPosition = Vector2.down * (downCounter + i - 1) * entryHeight;
+                        RowsUsed[i].anchoredPosition = Vector2.down * (downCounter + i) * entryHeight;
                         RowsUsed[i].name = (downCounter + i).ToString();
                         RowsUsed[i].transform.GetChild(2).GetComponent<TMPro.TMP_Text>().text = Infinite[downCounter + i];
                     }
@@ -121,17 +121,17 @@ public class SmartContentContainerManager : MonoBehaviour
 
                     // After the rebuild the counters and thresholds are re-derived from
                     // downCounter so single-row recycling resumes from the new window.
-                    downCounter += numberOfRowsNeeded - 2;
-                    upCounter = downCounter - numberOfRowsNeeded + 3;
-                    highThresshold = (upCounter - 1) * entryHeight;
+                    downCounter += numberOfRowsNeeded - 1;
+                    upCounter = downCounter - numberOfRowsNeeded + 1;
+                    highThresshold = (upCounter + 1) * entryHeight;
                     lowThresshold = highThresshold - (numberOfRowsNeeded + 1) * entryHeight;
                 }
             }
             else
             {
-                if (ContainerRect.anchoredPosition.y - lastYposition < 200)
+                if (lastYposition - ContainerRect.anchoredPosition.y < 200)
                 {
-                    if (ContainerRect.anchoredPosition.y < highThresshold + entryHeight)
+                    if (ContainerRect.anchoredPosition.y < highThresshold - entryHeight)
                     {
 
                         highThresshold -= entryHeight;
@@ -161,15 +161,15 @@ public class SmartContentContainerManager : MonoBehaviour
                     downCounter = (int)temp / entryHeight;
                     for (int i = 0; i < RowsUsed.Count; i++)
                     {
-                        RowsUsed[i].anchoredPosition = Vector2.down * (downCounter + i - 1) * entryHeight;
+                        RowsUsed[i].anchoredPosition = Vector2.down * (downCounter + i) * entryHeight;
                         RowsUsed[i].name = (downCounter + i).ToString();
                         RowsUsed[i].transform.GetChild(2).GetComponent<TMPro.TMP_Text>().text = Infinite[downCounter + i];
                     }
 
 
-                    downCounter += numberOfRowsNeeded - 2;
-                    upCounter = downCounter - numberOfRowsNeeded + 3;
-                    highThresshold = (upCounter - 1) * entryHeight;
+                    downCounter += numberOfRowsNeeded - 1;
+                    upCounter = downCounter - numberOfRowsNeeded + 1;
+                    highThresshold = (upCounter + 1) * entryHeight;
                     lowThresshold = highThresshold - (numberOfRowsNeeded + 1) * entryHeight;
                 }
             }

@@ -72,6 +72,14 @@ public class J37_IrregularVerbs
         Assert.Equal("6", smart.RowsUsed[6].name);
         Assert.Equal("inf6", smart.RowsUsed[6].GetChild(2).GetComponent<TMP_Text>().text);
         Assert.Equal(-600, smart.RowsUsed[6].anchoredPosition.y);
+        foreach (float down in new[] { 70f, 70, 70, 70, -70, -70, -70, -70, -70, -70, -70, -70, 700, -70, 70, 70, -700 })  // small steps down and up to the top, a jump down, small steps, a jump up
+        {
+            Host.ScrollOver(smartScroll.gameObject, new Vector2(0, -down));
+            Host.Frame();
+            float top = smart.ContainerRect.anchoredPosition.y;  // each row in view shows its own verb
+            for (int k = (int)top / 100; k * 100 < top + 450; k++)
+                Assert.Contains(smart.RowsUsed, r => r.anchoredPosition.y == -100 * k && r.GetChild(2).GetComponent<TMP_Text>().text == "inf" + k);
+        }
         Assert.Empty(Host.Exceptions);
     }
 }
