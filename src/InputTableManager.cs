@@ -151,6 +151,7 @@ public class InputTableManager : MonoBehaviour
         int entryIndex = ClassStoredDetails_Static.InputTablesData.SceneIndex.IndexOf(currentSceneIndex);
         if (entryIndex == -1)
         {
+            lastY -= (entriesParent.GetChild(0) as RectTransform).rect.height;
             return;
         }
 
@@ -176,11 +177,11 @@ public class InputTableManager : MonoBehaviour
             TMP_InputField[] inputs = clone.GetComponentsInChildren<TMP_InputField>();
             string[] values = linesOfData[i].Split('$');
 
-            // Stops at whichever is shorter, so a changed row layout leaves extra fields blank or
-            // ignores extra values.
-            for (int j = 0; j < values.Length && j < inputs.Length; j++)
+            // Fields past the saved values are emptied (a clone copies row 0's text); extra values
+            // are ignored.
+            for (int j = 0; j < inputs.Length; j++)
             {
-                inputs[j].text = values[j];
+                inputs[j].text = j < values.Length ? values[j] : "";
             }
 
             RectTransform rt = clone.GetComponent<RectTransform>();

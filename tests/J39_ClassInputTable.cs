@@ -32,9 +32,10 @@ public class J39_ClassInputTable
         SelectClass("Lions");
 
         Load(table);
-        Host.Type(Cell(0, 0), "go"); Host.Type(Cell(0, 1), "went");
+        Host.Type(Cell(0, 0), "go"); Host.Type(Cell(0, 1), "went"); Host.Type(Cell(0, 3), "πάω");
         var add = Object.FindObjectsByType<RectTransform>(FindObjectsSortMode.None).First(t => t.name == "AddRow").gameObject;
         Host.Click(add);
+        Assert.True(Host.UIObjectAt(Host.ScreenPointOf(Cell(0, 0).gameObject)).transform.IsChildOf(Rows().GetChild(0)));  // the new row goes below row 0
         Host.Type(Cell(1, 0), "see"); Host.Type(Cell(1, 2), "seen");
         Host.Click(add);
         Host.Type(Cell(2, 0), "drop me");
@@ -46,7 +47,7 @@ public class J39_ClassInputTable
         Load(3);  // leaving the page saves its table in the class file
         var saved = JsonUtility.FromJson<ClassForInputTableData>(File.ReadAllText(dir + "/Lions.txt").TrimStart('\uFEFF'));
         Assert.Equal(new[] { table }, saved.SceneIndex);
-        Assert.Equal(new[] { "go$went|see$$seen" }, saved.TableRawString);
+        Assert.Equal(new[] { "go$went$$πάω|see$$seen" }, saved.TableRawString);
 
         SelectClass("Eagles");  // another class starts with an empty table
         Load(table);
