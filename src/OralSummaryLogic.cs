@@ -110,7 +110,7 @@ public class OralSummaryLogic : MonoBehaviour, IInteractiveModuleLogic {
 
         // Polled once per frame, so playback can run up to a frame past the marker before
         // stopping.
-        while (audioSource.time < soundMarkers[buttonScript.ID + 1]) {
+        while (audioSource.isPlaying && audioSource.time < soundMarkers[buttonScript.ID + 1]) {
             yield return null;
         }
         audioSource.Stop();

@@ -13,7 +13,7 @@ public class J25_OralSummaryAndOtherPages
     public void SectionsPlayBetweenTheirMarkersAnswersShowAndPageKindsSetTheBar()
     {
         Scenes.RegisterBuildList();
-        int oral = RegisterPage("Oral summary", m => OralSummary(m, 3f, new[] { 0f, 1f, 2f }, 2));
+        int oral = RegisterPage("Oral summary", m => OralSummary(m, 3f, new[] { 0f, 1f, 2f, 3f }, 2));
         int subMenu = RegisterPage("Lessons", m => m.gameObject.AddComponent<SubMenuLogic>(), isTask: false);
         int special = RegisterPage("Special", m => m.gameObject.AddComponent<SpecialCaseLogic>());
         Assert.True(Enter(oral));
@@ -29,6 +29,10 @@ public class J25_OralSummaryAndOtherPages
         Host.RunSeconds(1.1f);
         Assert.False(audio.isPlaying);  // stopped at the next marker
         Assert.Equal(Color.blue, sections[1].GetComponent<Image>().color);
+        Tap(sections[2]);  // the last section ends with the track
+        Host.RunSeconds(1.1f);
+        Assert.False(audio.isPlaying);
+        Assert.Equal(Color.blue, sections[2].GetComponent<Image>().color);
 
         Tap(sections[0]);
         Host.RunSeconds(0.2f);
