@@ -240,7 +240,7 @@ namespace Example
             return logic;
         }
 
-        // ---------------- J25 oral summary, special case, sub menu ----------------
+        // ---------------- J25 oral summary, special case, sub menu, sample answers ----------------
 
         /// <summary>One track in sections (markers in seconds, one more than the sections), a play button per section, and hidden answers.</summary>
         public static OralSummaryLogic OralSummary(Transform module, float trackSeconds, float[] markers, int answers)
@@ -266,6 +266,17 @@ namespace Example
                 logic.entries.Add(answer.gameObject);
             }
             return logic;
+        }
+
+        /// <summary>A module with logic T whose SAMaster holds a main track (10 s) and one sample answer (2 s), with its answer button.</summary>
+        public static void SampleAnswers<T>(RectTransform module) where T : Component
+        {
+            module.gameObject.AddComponent<AudioSource>();
+            var sa = module.gameObject.AddComponent<SAMaster>();
+            sa.mainTrack = UI.Clip("MainTrack", 10f);
+            sa.SAClips.Add(UI.Clip("Answer", 2f));
+            Media.Button("SAButton", module, 0, 0).AddComponent<SAButton>();
+            module.gameObject.AddComponent<T>();
         }
 
         // ---------------- J26 second part ----------------

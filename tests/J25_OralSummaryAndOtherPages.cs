@@ -16,6 +16,7 @@ public class J25_OralSummaryAndOtherPages
         int oral = RegisterPage("Oral summary", m => OralSummary(m, 3f, new[] { 0f, 1f, 2f, 3f }, 2));
         int subMenu = RegisterPage("Lessons", m => m.gameObject.AddComponent<SubMenuLogic>(), isTask: false);
         int special = RegisterPage("Special", m => m.gameObject.AddComponent<SpecialCaseLogic>());
+        int[] answerPages = { RegisterPage("Sample answers", SampleAnswers<SampleAnswersLogic>), RegisterPage("Game", SampleAnswers<GameLogic>) };
         Assert.True(Enter(oral));
         var logic = Object.FindFirstObjectByType<OralSummaryLogic>();
         var sections = Object.FindObjectsByType<ButtonPlaySection>(FindObjectsSortMode.InstanceID);
@@ -58,6 +59,16 @@ public class J25_OralSummaryAndOtherPages
         Assert.True(IsOn(UIButton.GoUp));
         Host.RunSeconds(0.5f);
         Assert.False(IsOn(UIButton.GoUp));
+
+        foreach (int page in answerPages)  // a sample answer pauses the main track
+        {
+            gm.LoadSceneById(page);
+            Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
+            Press(UIButton.PlayPause);
+            Tap(Object.FindFirstObjectByType<SAButton>());
+            Assert.Equal("Answer", SceneDetails.soundManager.audioSource.clip.name);
+            Assert.True(gm.avController.audioProgressBar.audioSliderBlocker.activeSelf);
+        }
         Assert.Empty(Host.Exceptions);
     }
 }
