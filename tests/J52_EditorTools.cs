@@ -38,10 +38,12 @@ public class J52_EditorTools
             var excel = Tool<ImportExcelData>(t => t.xlfile = new TextAsset("Text;Time\napple;1,2345\npear;7\n"));
             Assert.Equal(new[] { "apple|1,23|", "pear|7|" }, excel.DataEntries.Select(e => e.EnglishText + "|" + e.Timeline_0 + "|" + e.Timeline_1));
 
-            Tool<WordListBreaker>(t => t.RawText = new TextAsset("S$hello$γεια\r\n$$$\nA$cat$γάτα\nA$dog$σκύλος\nB$red$κόκκινο\n"));
+            Tool<WordListBreaker>(t => t.RawText = new TextAsset("S$hello$γεια\r\n$$$\nA$cat$γάτα\nA$dog$σκύλος\nB$red$κόκκινο\nC$one$ένα\nR$two$δύο\nS$sun$ήλιος\n"));
             Assert.Equal(new[] { "hello$γεια" }, File.ReadAllLines("Assets/TextFiles/WordLists/U1L0.csv"));
             Assert.Equal(new[] { "cat$γάτα", "dog$σκύλος" }, File.ReadAllLines("Assets/TextFiles/WordLists/U1L1.csv"));
             Assert.Equal(new[] { "red$κόκκινο" }, File.ReadAllLines("Assets/TextFiles/WordLists/U1L2.csv"));
+            Assert.Equal(new[] { "two$δύο" }, File.ReadAllLines("Assets/TextFiles/WordLists/U1L4.csv"));
+            Assert.Equal(new[] { "sun$ήλιος" }, File.ReadAllLines("Assets/TextFiles/WordLists/U2L0.csv"));  // five lessons a unit
 
             string sounds = Path.Combine(dir, "Sounds") + "/";
             Directory.CreateDirectory(sounds);
