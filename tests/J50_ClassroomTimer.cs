@@ -15,16 +15,27 @@ public class J50_ClassroomTimer
     public void SetByDraggingCountsDownPausesAndRingsAtZero()
     {
         Scenes.RegisterBuildList();
-        Assert.True(Scenes.StartProgram());
+        int page = Games2.RegisterPage("SmallGames", Games2.SmallGames);  // its find-the-items game has a countdown
+        Assert.True(Games2.StartOn(page));  // the toolbar's timer shows on lesson pages
         var timer = Object.FindFirstObjectByType<Timer>();
-        Scenes.UIObjects.gameMaster.LoadSceneById(3);  // the toolbar's timer shows on lesson pages
-        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
+
+        Games2.Press("FindStart");
+        Host.RunSeconds(2.1f);
+        Assert.True(Games2.Active("FindTimeIsUp"));  // the countdown tells the game its time is up
 
         Host.Click(Scenes.UIObjects.buttons[(int)UIButton.Timer]);
         Assert.True(timer.GetComponent<Canvas>().enabled);
 
         Tap(Find("StartButton"));
         Assert.False(timer.isTimerOn);  // locked at 0:00
+
+        var minutes = Find("MinutesDrag");
+        Host.Drag(minutes, Host.ScreenPointOf(minutes) + new Vector2(0, 100), 4);
+        Assert.Equal("01", Text("Minutes"));
+        Tap(Find("StartButton"));
+        Assert.Equal("00", Text("Minutes"));  // a minute borrowed: 1:00 goes on to 0:59
+        Assert.Equal("59", Text("Seconds"));
+        Tap(Find("ResetButton"));
 
         var seconds = Find("SecondsDrag");
         Vector2 from = Host.ScreenPointOf(seconds);
