@@ -217,6 +217,7 @@ namespace Example
             var narration = At(UI.Image("Narration", frame.transform, 60, 60), -700, 450).gameObject;
             narration.AddComponent<Button>();
             Scenes.Set(book, "_saButton", narration.AddComponent<SAButton>());
+            module.GetComponent<SAMaster>().SAClips = Enumerable.Range(0, 5).Select(i => UI.Clip("Narration" + i, 2f)).ToList();  // the step in place n narrates clip n + 1
             Scenes.Set(book, "startGameButton", start);
             Scenes.Set(book, "panelInformation", info);
             Scenes.Set(book, "mainFrameGameObj", frame);
@@ -289,6 +290,16 @@ namespace Example
                 new BookStep_Manager.BookStep { StepTitle = "The map", NodeIndex = 3, Body = "Put the pieces in order.", Options = new string[0], GotoSteps = new int[0], StepUIPrefab = Host.Prefab(map.gameObject) },
             };
             info.transform.SetAsLastSibling();
+        }
+
+        /// <summary>The book steps page with its story read from a JSON file (a root array of steps; a file holds no step prefabs).</summary>
+        public static void BuildJsonBookSteps(Transform module)
+        {
+            BuildBookSteps(module);
+            Scenes.Set(module.GetComponent<BookStep_Manager>(), "storyJsonFile", new TextAsset("""
+                [{"StepTitle":"The gate","NodeIndex":0,"Body":"A gate.","Options":["Go in"],"GotoSteps":[5]},
+                 {"StepTitle":"The garden","NodeIndex":5,"Body":"Flowers.","Options":[],"GotoSteps":[]}]
+                """));
         }
 
         // ---------------- J41 wheel of fortune ----------------

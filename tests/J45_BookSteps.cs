@@ -55,6 +55,21 @@ public class J45_BookSteps
         Assert.True(Host.RunUntil(() => Find("MapContinue").activeSelf, 2f));
         Assert.Equal(new[] { 2, 1, 0 }, BookSteps_PlaceInCorrectOrder.Instance.actualOrder);
         Assert.False(Find("Tile1").GetComponent<NonDrawingGraphic>().raycastTarget);
+        Assert.Empty(Host.Exceptions);  // a new start clears them
+
+        // a story read from its JSON file; the narration button reads the step out
+        Assert.True(Games1.Open("Book steps", Games1.BuildJsonBookSteps));
+        var voice = SceneDetails.soundManager.audioSource;
+        Host.Click(Find("StartStory"));
+        Assert.Equal("The gate", Title());
+        Host.Click(Find("Narration"));
+        Assert.True(voice.isPlaying);
+        Assert.Equal("Narration1", voice.clip.name);
+        Host.Click(Find("Option0"));
+        Assert.Equal("The garden", Title());
+        Assert.False(voice.isPlaying);  // the next step stops the narration
+        Host.Click(Find("Narration"));
+        Assert.Equal("Narration2", voice.clip.name);
         Assert.Empty(Host.Exceptions);
     }
 }
