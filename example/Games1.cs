@@ -98,13 +98,13 @@ namespace Example
             var quiz = UI.Fill("TeamQuiz", module).gameObject.AddComponent<QuizGameMultiplayer>();
             quiz.gameObject.AddComponent<AudioSource>();
             quiz.correct = UI.Clip("Correct", 1f); quiz.wrong = UI.Clip("Wrong", 1f); quiz.selectedSound = UI.Clip("Select", 0.2f);
-            quiz.questions = new[] { "Choose the past of 'go'.", "Choose the plural of 'mouse'." };
-            quiz.sentences = new[] { "Yesterday I ... to school.", "Two ... ran away." };
-            quiz.answer1 = new[] { "goed", "mouses" };
-            quiz.answer2 = new[] { "went", "mice" };
-            quiz.answer3 = new[] { "gone", "mousen" };
+            quiz.questions = new[] { "Choose the past of 'go'.", "Choose the plural of 'mouse'.", "Choose the past of 'see'." };
+            quiz.sentences = new[] { "Yesterday I ... to school.", "Two ... ran away.", "I ... a film last night." };
+            quiz.answer1 = new[] { "goed", "mouses", "seed" };
+            quiz.answer2 = new[] { "went", "mice", "saw" };
+            quiz.answer3 = new[] { "gone", "mousen", "seen" };
             quiz.answer4 = new string[0];
-            quiz.correctIndex = new[] { 1, 1 };
+            quiz.correctIndex = new[] { 1, 1, 1 };
             quiz.Image1 = new Sprite[0];
             quiz.TimeBetweenQuestions = 2;
             quiz.AvatarColors = new[] { Color.red, Color.blue, Color.green, Color.yellow, Color.cyan, Color.magenta };
@@ -128,6 +128,7 @@ namespace Example
             quiz.teamName = At(UI.Text("TeamName", quiz.transform, "", 400, 80), 750, 150);
             quiz.teamName.gameObject.SetActive(false);
             quiz.celebrationCanvas = Panel("Celebration", quiz.transform, false);
+            UI.Text("VictoryText", quiz.celebrationCanvas.transform, "", 1200, 200);
 
             AvatarPanel(module, "Lions", "Eagles", "Sharks", "Wolves");
         }

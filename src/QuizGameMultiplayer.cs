@@ -442,6 +442,7 @@ public class QuizGameMultiplayer : MonoBehaviour, ICreatePlayers {
 		}
 
 		celebrationCanvas.SetActive(true);
+		celebrationCanvas.GetComponentInChildren<TMP_Text>().text = victoryText;
 
 	}
 

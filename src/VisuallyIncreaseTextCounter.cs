@@ -32,11 +32,12 @@ public class VisuallyIncreaseTextCounter : MonoBehaviour
 
     IEnumerator IncreaseTextCounter_coroutine(int value)
     {
+        int shown = currentValue;
+        currentValue = currentValue + value;
         for (int i = 0; i < value; i++)
         {
-            currentValue = currentValue + 1;
             yield return displaySpeedDelay;
-            counterText.text = currentValue.ToString();
+            counterText.text = (shown + i + 1).ToString();
         }
     }
 
@@ -78,8 +79,8 @@ public class VisuallyIncreaseTextCounter : MonoBehaviour
 
     public void Reset(bool instantly = false)
     {
-        // The running count-up coroutines are not stopped, so they can raise the value again
-        // during the reset.
+        // The running count-up coroutines are not stopped, so they can still write their count
+        // to the text during the reset.
         StartCoroutine(DecreaseTextCounter_coroutine(instantly));
     }
 

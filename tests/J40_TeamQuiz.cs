@@ -21,7 +21,7 @@ public class J40_TeamQuiz
     }
 
     [Fact]
-    public void TwoTeamsPickedTakeTurnsAndTheRightAnswerWins()
+    public void TeamsPickedTakeTurnsAndTheTopScoresWin()
     {
         Assert.True(Games1.Open("Team quiz", Games1.BuildTeamQuiz));
         var quiz = UnityEngine.Object.FindFirstObjectByType<QuizGameMultiplayer>();
@@ -31,6 +31,7 @@ public class J40_TeamQuiz
         Host.Click(Find("Avatar Sharks"));
         Host.Click(Find("Avatar Eagles"));
         Host.Click(Find("Avatar Eagles"));                       // picked again: removed
+        Host.Click(Find("Avatar Wolves"));
         Host.Click(Find("StartTeams"));
         Assert.False(Find("SelectPlayersPanel").activeSelf);
 
@@ -44,11 +45,12 @@ public class J40_TeamQuiz
         Assert.True(Host.RunUntil(() => Text("QuestionIndicator") == "2" && quiz.QuizComponents.activeSelf, 6f));
         Assert.Equal("Team Sharks", Text("TeamName"));
         Answer(quiz, right: false);
+        Assert.True(Host.RunUntil(() => Text("QuestionIndicator") == "3" && quiz.QuizComponents.activeSelf, 6f));
+        Answer(quiz, right: true);                               // a last right answer ties Wolves with Lions
         Assert.True(Host.RunUntil(() => quiz.celebrationCanvas.activeSelf, 6f));
 
-        Assert.Equal(new[] { 0 }, quiz.winners);
-        Assert.Equal(10, quiz.scoreCounter[0].currentValue);
-        Assert.Equal(0, quiz.scoreCounter[1].currentValue);
+        Assert.Equal(new[] { 0, 2 }, quiz.winners);
+        Assert.Equal("It's a tie! Well done teams Lions and Wolves.", Text("VictoryText"));
         Assert.Empty(Host.Exceptions);
     }
 }
