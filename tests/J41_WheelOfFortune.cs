@@ -81,6 +81,9 @@ public class J41_WheelOfFortune
         Host.Click(Find("PlayerWonPanel"));
         Assert.Contains("Eagles Won the Game!", Text("WonMessage"));
         Assert.True(Find("WinnerParticles").activeSelf && Find("Burst2").activeSelf);
+        Host.Click(Find("PlayerWonPanel"));                  // "Click anywhere to restart": the page loads afresh
+        Assert.True(Host.RunUntil(() => Object.FindFirstObjectByType<Game_WheelOfFortune_Mananger>() != game && SceneDetails.loadingPageComplete, 5f));
+        Assert.True(Find("SelectPlayersPanel").activeSelf);
         Assert.Empty(Host.Exceptions);
     }
 

@@ -365,7 +365,7 @@ namespace Games.WheelOfFortune
         {
             roundCounter++;
 
-            if (roundCounter != MaxNumberOfRounds)
+            if (roundCounter < MaxNumberOfRounds)
             {
                 RoundSetup();
                 // Each new round opens with the next team in order; for example with 3 teams,
@@ -394,8 +394,10 @@ namespace Games.WheelOfFortune
 
 
             }
-            else
+            else if (roundCounter == MaxNumberOfRounds)
                 GameEnds();
+            else
+                StartCoroutine(RestartSceneAfterDelay(0.5f));
 
         }
 
