@@ -71,7 +71,8 @@ public class NORBEDOR_CanYouSpotTheHobbies_Manager : MonoBehaviour
         if (progressImage != null && progressImage.fillAmount < 1f)
         {
  
-            // Blocks further clicks while filling, so the counter cannot drop twice for one item.
+            // Blocks further clicks on the button's own image; a tap on its fill image still gets
+            // through.
             button.GetComponent<Image>().raycastTarget = false;
 
             
@@ -94,15 +95,15 @@ public class NORBEDOR_CanYouSpotTheHobbies_Manager : MonoBehaviour
         image.fillAmount = 1f;
 
         // The found button is dropped from both lists at the same index, which keeps buttons and
-        // targetValues aligned for hints.
+        // targetValues aligned for hints, and counted only then, once however often it was tapped.
         int buttonIndex = buttons.IndexOf(button);
         if (buttonIndex >= 0 && buttonIndex < targetValues.Count)
         {
             buttons.RemoveAt(buttonIndex);
             targetValues.RemoveAt(buttonIndex);
+            remainingHobbyItems--;
         }
 
-        remainingHobbyItems--;
         UpdateRemainingHobbyItems();  
     }
 

@@ -25,8 +25,10 @@ public class J46_NorbedorGames
         Assert.Equal(1f, Find<Image>("WordFill1").fillAmount);
         Assert.Equal("Remaining hidden items: 2", Text("SpotWordsText"));
 
-        // spot the hobbies: a hobby fills in a second and leaves the hints
+        // spot the hobbies: a hobby fills in a second, counts once however often it is tapped, and leaves the hints
         Press("HobbiesStart");
+        Press("Hobby0");
+        Host.RunSeconds(0.5f);
         Press("Hobby0");
         Host.RunSeconds(1.1f);
         Assert.Equal("Remaining Hobby Items: 11", Text("HobbiesText"));
