@@ -130,12 +130,19 @@ namespace Example
         }
 
         // ---------------- J17 drag and drop ----------------
-        /// <summary>Answer buttons (one per word, at the bottom) and components of two slots ("Slot 1", "Slot 2") whose correct
-        /// answers are the given word indices; each slot has its check button and show-correct toggle.</summary>
+        /// <summary>A lesson page whose module holds the drag and drop below.</summary>
         public static void BuildDragAndDropPage(string[] words, int[][] correct, bool onlyOne, bool dontAllowSameInBothSlots)
         {
-            var look = new Look();
             var module = Page("Drag and drop", out var content);
+            DragAndDrop(module, content, words, correct, onlyOne, dontAllowSameInBothSlots);
+        }
+
+        /// <summary>A DragAndDropLogic on module with answer buttons ("Button " + word, at the bottom) and one component per row
+        /// of slots ("Slot 1", "Slot 2"...) whose correct answers are the given word indices; each slot has its check button
+        /// and show-correct toggle.</summary>
+        public static DragAndDropLogic DragAndDrop(Transform module, Transform content, string[] words, int[][] correct, bool onlyOne, bool dontAllowSameInBothSlots)
+        {
+            var look = new Look();
             var logic = module.gameObject.AddComponent<DragAndDropLogic>();
             logic.ThereCanBeOnlyOne = onlyOne;
             logic.DontAllowSameValuesInBothSlots = dontAllowSameInBothSlots;
@@ -160,7 +167,9 @@ namespace Example
                 var row = At(UI.Rect("Sentence " + (c + 1), module, 1400, 80), 0, 350 - 120 * c);
                 var comp = row.gameObject.AddComponent<DragAndDropComponent>();
                 comp.dragAndDropLogic = logic;
-                for (int s = 0; s < 2; s++)
+                int n = correct[c].Length;
+                (comp.slots, comp.soloCheckButtons, comp.soloCheckCorrectButtons) = (new GameObject[n], new SoloCheckButton[n], new GameObject[n]);
+                for (int s = 0; s < n; s++)
                 {
                     var slot = Word("Slot " + (s + 1), row, "", -300 + 350 * s, 0).gameObject.AddComponent<DragAndDropSlot>();
                     slot.correctID = correct[c][s];
@@ -176,7 +185,8 @@ namespace Example
                 }
                 logic.dragAndDropComponents.Add(comp);
             }
-            logic.numberOfSlots = 2 * correct.Length;
+            logic.numberOfSlots = correct.Sum(c => c.Length);
+            return logic;
         }
 
         // ---------------- J18 cross off ----------------

@@ -279,14 +279,10 @@ namespace Example
         static void WhosWho(Transform parent)
         {
             var m = Game<NORBEDOR_WhosWho_Manager>("WhosWho", parent, true);
-            var slots = new List<DragAndDropSlot>();
-            for (int i = 0; i < 3; i++)
-            {
-                var slot = UI.Image("WhoSlot" + i, m.transform).gameObject.AddComponent<DragAndDropSlot>();
-                slot.correctID = i;
-                slots.Add(slot);
-            }
-            S(m, "dragAndDropSlots", slots);
+            // the seats (slots 0-2, whose right names are Anna, Tom, Kate): a drag and drop of the names (tap a name, then its seat)
+            var seats = Exercises1.DragAndDrop(m.transform, parent.parent, new[] { "Anna", "Tom", "Kate" }, new[] { new[] { 0, 1, 2 } }, true, false).dragAndDropComponents[0].slots;
+            for (int i = 0; i < seats.Length; i++) seats[i].name = "WhoSlot" + i;
+            S(m, "dragAndDropSlots", seats.Select(s => s.GetComponent<DragAndDropSlot>()).ToList());
             S(m, "ActiveSlots", new List<ActiveSlotThisRound> { new ActiveSlotThisRound { Slot = { 0 } }, new ActiveSlotThisRound { Slot = { 1, 2 } } });
             S(m, "mustBeEmptySlot", new List<int> { 0, 1, 2 });
             S(m, "clues", new List<string> { "Anna wears glasses.", "Tom and Kate sit next to Anna." });

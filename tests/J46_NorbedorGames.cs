@@ -90,19 +90,18 @@ public class J46_NorbedorGames
         Host.RunSeconds(4f);  // past the 5 s countdown
         Assert.StartsWith("Well done! You found", Text("CelebrationMessage"));
 
-        // who's who: a round passes when its slots are right and the slots still to come are empty
-        var slots = new[] { Find<DragAndDropSlot>("WhoSlot0"), Find<DragAndDropSlot>("WhoSlot1"), Find<DragAndDropSlot>("WhoSlot2") };
+        // who's who: a round passes when its seats hold the right names and the seats still to come are empty
         Press("WhoStart");
         Host.RunSeconds(1.5f);
         Assert.Equal("Anna wears glasses.", Text("WhoClue"));
-        slots[0].selectedID = 0;  // what a drop sets
-        slots[1].selectedID = 1;
+        Press("Button Anna"); Press("WhoSlot0");  // a name tapped, then its seat
+        Press("Button Tom"); Press("WhoSlot1");
         Host.RunSeconds(0.3f);
         Assert.Equal(0, Find<NORBEDOR_WhosWho_Manager>("WhosWho").round);
-        slots[1].selectedID = -1;
+        Press("WhoSlot1"); Press("Button Tom");   // the seat tapped, then the name: it goes back
         Host.RunSeconds(1.8f);
         Assert.Equal(1, Find<NORBEDOR_WhosWho_Manager>("WhosWho").round);
-        Assert.False(slots[0].GetComponent<Image>().raycastTarget);
+        Assert.False(Find<Image>("WhoSlot0").raycastTarget);
         Assert.Equal("Tom and Kate sit next to Anna.", Text("WhoClue"));
 
         // what to wear: likes turn green and dislikes red as clothes are worn; dressed for them all wins
