@@ -95,7 +95,7 @@ namespace Example
             CreateYourOwnStory(module);
             FunAtTheFair(module);
             WhatDidSheBuy(module, celebration);
-            WhosWho(module);
+            WhosWho(module, celebration);
             WhatToWear(module, celebration);
         }
 
@@ -276,9 +276,10 @@ namespace Example
             S(m, "celebrationManager", celebration);
         }
 
-        static void WhosWho(Transform parent)
+        static void WhosWho(Transform parent, CelebrationManager celebration)
         {
             var m = Game<NORBEDOR_WhosWho_Manager>("WhosWho", parent, true);
+            S(m, "celebrationManager", celebration);
             // the seats (slots 0-2, whose right names are Anna, Tom, Kate): a drag and drop of the names (tap a name, then its seat)
             var seats = Exercises1.DragAndDrop(m.transform, parent.parent, new[] { "Anna", "Tom", "Kate" }, new[] { new[] { 0, 1, 2 } }, true, false).dragAndDropComponents[0].slots;
             for (int i = 0; i < seats.Length; i++) seats[i].name = "WhoSlot" + i;

@@ -45,6 +45,8 @@ public class NORBEDOR_WhosWho_Manager : MonoBehaviour
 	List<DragAndDropSlot> dragAndDropSlots;
 	[SerializeField]
 	TMP_Text clueTMP;
+	[SerializeField]
+	CelebrationManager celebrationManager;
 
 
 	bool changeMade = false;
@@ -172,7 +174,7 @@ public class NORBEDOR_WhosWho_Manager : MonoBehaviour
 
 	void Celebration()
 	{
-		print("mpla");
+		celebrationManager.BeginCelebration("Well done!<br>You found who's who");
 	}
 
 

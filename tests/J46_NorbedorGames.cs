@@ -103,6 +103,10 @@ public class J46_NorbedorGames
         Assert.Equal(1, Find<NORBEDOR_WhosWho_Manager>("WhosWho").round);
         Assert.False(Find<Image>("WhoSlot0").raycastTarget);
         Assert.Equal("Tom and Kate sit next to Anna.", Text("WhoClue"));
+        Press("Button Tom"); Press("WhoSlot1");
+        Press("Button Kate"); Press("WhoSlot2");
+        Host.RunSeconds(0.3f);
+        Assert.Equal("Well done!<br>You found who's who", Text("CelebrationMessage"));
 
         // what to wear: likes turn green and dislikes red as clothes are worn; dressed for them all wins
         Assert.Equal("striped shirts", Text("Like0"));
