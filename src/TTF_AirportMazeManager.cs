@@ -121,7 +121,7 @@ public class TTF_AirportMazeManager : MonoBehaviour
 
     /// <summary>
     /// A checkpoint counts as passed when its highlight's first child is active, or the highlight
-    /// itself when it has no children; the same test is repeated in both answer handlers.
+    /// itself when it has no children; the same test is repeated in the direction handler.
     /// </summary>
     private void SetupCheckpoint()
     {
@@ -189,34 +189,6 @@ public class TTF_AirportMazeManager : MonoBehaviour
             if (cardPanel != null)
             {
                 cardPanel.SetActive(false);
-            }
-
-            bool allCheckpointsPassed = true;
-            foreach (var buttonHighlight in buttonHighlights)
-            {
-                if (buttonHighlight.transform.childCount > 0)
-                {
-                    if (!buttonHighlight.transform.GetChild(0).gameObject.activeSelf)
-                    {
-                        allCheckpointsPassed = false;
-                        break;
-                    }
-                }
-                else
-                {
-                    if (!buttonHighlight.activeSelf)
-                    {
-                        allCheckpointsPassed = false;
-                        break;
-                    }
-                }
-            }
-
-            if (allCheckpointsPassed)
-            {
-                // Waits 2 seconds so the success sound and highlight show before the airplane
-                // moves.
-                Invoke("AirplaneAnimation", 2);
             }
         }
         else
@@ -305,8 +277,7 @@ public class TTF_AirportMazeManager : MonoBehaviour
 
             if (allCheckpointsPassed)
             {
-                // Celebration runs now, and AirplaneAnimation schedules it again 3 seconds later.
-                Celebration();
+                // AirplaneAnimation schedules the celebration 3 seconds later.
                 AirplaneAnimation();
             }
             else

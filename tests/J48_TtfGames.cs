@@ -32,15 +32,21 @@ public class J48_TtfGames
         Host.RunSeconds(1.05f);
         Assert.Equal("Time : 3:54", Text("AirportTime"));
         int[] answers = { 3, 4, 0, 2, 1 }, arrows = { 1, 2, 0, 1, 2 };
+        const string boarded = "Great job! You boarded your flight to Paris!";
         for (int i = 0; i < 5; i++)
         {
             Press("Answer" + answers[i]);
             Assert.True(Active("CheckpointTick" + i) && Active("Arrows" + i));
+            if (i == 4) Host.RunSeconds(6f);                 // the last direction is still to give: no win yet
+            Assert.NotEqual(boarded, Text("CelebrationMessage"));
             Press("Arrow" + i + "_" + arrows[i]);
             Host.RunSeconds(0.6f);
             if (i < 4) Assert.Equal("Checkpoint " + (i + 2), Text("AirportQuestion"));
         }
-        Assert.Equal("Great job! You boarded your flight to Paris!", Text("CelebrationMessage"));
+        Assert.True(Host.RunUntil(() => Text("CelebrationMessage") == boarded, 3f));  // the plane flies off, then the win
+        Assert.Equal("Victory", Fx());
+        Scenes.UIObjects.fxSource.Stop();
+        Assert.False(Host.RunUntil(() => Scenes.UIObjects.fxSource.isPlaying, 6f));  // the victory sound plays once
         Assert.False(Find<Button>("Answer3").interactable);
 
         // decode the mess: every clue opens the second part; the thieves' photo catches them and stops the clock
