@@ -91,7 +91,11 @@ public class TTF_CanYouRescueZoeManager : MonoBehaviour
     {
         yield return new WaitForSeconds(delay);
         // Reads currentStageIndex when the wait ends, not when it began, so if the stage changed
-        // meanwhile the new stage's buttons are enabled.
+        // meanwhile the new stage's buttons are enabled; past the last stage there are none.
+        if (currentStageIndex >= stagesOfTheMapElements.Count)
+        {
+            yield break;
+        }
         foreach (var button in stagesOfTheMapElements[currentStageIndex].SelectionAndLocationPerson)
         {
             Image buttonImage = button.GetComponent<Image>();

@@ -71,6 +71,8 @@ public class J48_TtfGames
         Assert.True(Active("ZoeMobiles") && Active("ZoeHintsPanel"));
         Press("ZoeHints");
         Assert.Equal("Go past the bank.", Text("ZoeHint"));
+        Assert.False(Find<Image>("Stage0Choice1").raycastTarget);  // the choices open 5 s after the start
+        Host.RunSeconds(5.1f);
         Press("Stage0Choice0");
         Assert.Equal("That is the wrong way.", Text("ZoeFeedback"));
         Assert.False(Find<Image>("Stage0Choice0").raycastTarget || Active("ZoeNext"));
@@ -81,8 +83,10 @@ public class J48_TtfGames
         Press("ZoeNext");
         Assert.True(Active("ZoePhone1") && !Active("ZoePhone0"));
         Press("Stage1Choice1");
-        Press("ZoeNext");
+        Press("ZoeNext");                                     // the last stage done within 5 s of its start
         Assert.True(Active("ZoeEnd"));
+        Host.RunSeconds(5f);
+        Assert.Empty(Host.Exceptions);
 
         // spot the hidden items and close clues
         Press("HiddenItem1");
