@@ -87,14 +87,15 @@ namespace Example
             for (int i = 0; i < 4; i++) Trigger(ui.buttons[(int)UIButton.ShowMore + i], popUps, "ShowAndHidePopUpPanels", i);
             Trigger(B(UIButton.Captions), popUps, "CaptionsButtonPressed");
 
-            // book type menu: one entry per book, in BookTypes order
+            // book type menu: one entry per book, in BookTypes order from the top
             var drop = B(UIButton.BookType).GetComponent<MyUIDropDown>();
             drop.navigationController = nav;
-            foreach (var book in new[] { "Coursebook", "Workbook", "Companion" })
+            string[] books = { "Coursebook", "Workbook", "Companion" };
+            for (int i = 0; i < books.Length; i++)
             {
-                var entry = UI.Image(book, drop.BookTypeMenu.transform, 340, 45);
+                var entry = Place(UI.Image(books[i], drop.BookTypeMenu.transform, 340, 45), 0, 50 - 50 * i);
                 entry.gameObject.AddComponent<SelectBookTypeButton>();
-                UI.Text("Label", entry.transform, book).raycastTarget = false;
+                UI.Text("Label", entry.transform, books[i]).raycastTarget = false;
             }
 
             Settings.AddSettingsPanel(ui, root);
@@ -108,7 +109,7 @@ namespace Example
             var pm = UI.Node("PageManager").AddComponent<PageManager>();
             pm.IsTask = isTask;
             pm.enableWhiteboardBar = isTask;
-            var canvas = UI.Canvas("Game_canvas");
+            var canvas = Scenes.PageCanvas(isTask);
             var module = UI.Fill("Module", canvas.transform);
             module.gameObject.AddComponent<T>();
             pm.ModuleOfTask = module.gameObject;

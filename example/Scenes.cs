@@ -70,7 +70,7 @@ namespace Example
         // ---------------- scene 0: intro ----------------
         public static void BuildIntro()
         {
-            var canvas = UI.Canvas("IntroCanvas");
+            var canvas = UI.Canvas("IntroCanvas", 50);   // over the UI scene, which loads under it
             var root = canvas.transform;
             var intro = root.gameObject.AddComponent<IntroPageController>();
             root.gameObject.AddComponent<Image>().color = Color.white;
@@ -159,9 +159,6 @@ namespace Example
 
             // information bubbles and the button look
             var info = UI.Node("InfoBubbles", root).AddComponent<LoadAllCaptionsToInfoBubblesModel>();
-            info.captionsInfo = UI.Text("CaptionsInfo", info.transform);
-            info.upwardsInfo = UI.Text("UpwardsInfo", info.transform);
-            info.bookTypeInfo = UI.Text("BookTypeInfo", info.transform);
             var look = UI.Node("InteractionGroupInfo", root).AddComponent<InteractionGroupInfo>();
             look.gameMaster = gm;
             look.audioSource = ui.fxSource;
@@ -188,12 +185,22 @@ namespace Example
                 ((RectTransform)buttons[i].transform).anchoredPosition = new Vector2(-920 + 90 * i - ((RectTransform)parent).anchoredPosition.x, 0);
             }
 
+            // the renamed info texts are those in the bubbles of their buttons
+            TMP_Text BubbleText(UIButton b) => buttons[(int)b].transform.Find("InfoBubble/Info").GetComponent<TMP_Text>();
+            (info.captionsInfo, info.upwardsInfo, info.bookTypeInfo) = (BubbleText(UIButton.Captions), BubbleText(UIButton.GoUp), BubbleText(UIButton.BookType));
             buttonsSetUp.InteractionButtons = buttons;
             buttonsSetUp.InteractionSockets = sockets.Select(r => r.gameObject).ToArray();
             buttonsSetUp.BookTypeSocket = bookTypeSocket;
-            buttonsSetUp.PaintingPanelBlocker = UI.Add<NonDrawingGraphic>("PaintingPanelBlocker", root, 1920, 1080).gameObject;
-            buttonsSetUp.PaintingPanelBlockerPartA = UI.Add<NonDrawingGraphic>("PaintingPanelBlockerA", root).gameObject;
-            buttonsSetUp.PaintingPanelBlockerPartB = UI.Add<NonDrawingGraphic>("PaintingPanelBlockerB", root).gameObject;
+            // the painting-panel blockers, on a canvas of their own over task pages (order 0) and under menu pages (PageCanvas),
+            // the pop-ups and this canvas: the blocker covers the page; the magnifier's parts A and B its title strip and scroll bar
+            var blockers = UI.Fill("PaintingPanelBlockers", root).gameObject.AddComponent<Canvas>();
+            (blockers.overrideSorting, blockers.sortingOrder) = (true, 1);
+            buttonsSetUp.PaintingPanelBlocker = UI.Add<NonDrawingGraphic>("PaintingPanelBlocker", blockers.transform, 1920, 1080).gameObject;
+            var partA = UI.Add<NonDrawingGraphic>("PaintingPanelBlockerA", blockers.transform, 1920, 100).rectTransform;
+            partA.anchoredPosition = new Vector2(0, 490);
+            var partB = UI.Add<NonDrawingGraphic>("PaintingPanelBlockerB", blockers.transform, 30, 1080).rectTransform;
+            partB.anchoredPosition = new Vector2(945, 0);
+            (buttonsSetUp.PaintingPanelBlockerPartA, buttonsSetUp.PaintingPanelBlockerPartB) = (partA.gameObject, partB.gameObject);
             buttonsSetUp.navigationCanvasGroup = navigationGroup;
             buttonsSetUp.uiInteractionGroupRect = interactionGroup;
             buttonsSetUp.backgroundWhitePanel = UI.RawImage("BackgroundWhitePanel", root, 1920, 1080);
@@ -222,7 +229,8 @@ namespace Example
             toolbar.ToggleWhiteBoardbutton = UI.Rect("ToggleWhiteBoardButton", toolbar.toggleWhiteboardSocket.transform, 100, 40);
             UI.Text("Label", UI.Rect("LabelHolder", toolbar.ToggleWhiteBoardbutton, 100, 40), "Show Tools");
 
-            // pop-up panels: show more, word search, word list, grammar reference, video, captions
+            // pop-up panels: show more, word search, word list, grammar reference, video, captions; under this canvas, so the
+            // control bar stays over them (and over the word search's list, which runs on below its view)
             popUps.PopUpCanvases = new Canvas[6];
             popUps.CanvasGroups = new CanvasGroup[6];
             popUps.isCanvasOpen = new bool[6];
@@ -230,7 +238,7 @@ namespace Example
             string[] popUpNames = { "ShowMore", "WordSearch", "WordList", "GrammarReference", "Video", "Captions" };
             for (int i = 0; i < 6; i++)
             {
-                var c = UI.Canvas(popUpNames[i] + "_Canvas", 20 + i);
+                var c = UI.Canvas(popUpNames[i] + "_Canvas", 3 + i);
                 popUps.PopUpCanvases[i] = c;
                 popUps.CanvasGroups[i] = c.gameObject.AddComponent<CanvasGroup>();
                 c.enabled = false;
@@ -245,6 +253,7 @@ namespace Example
             whiteboard.zoomInButton = UI.Image("ZoomIn", wbPanel, 40, 40);
             whiteboard.zoomOutButton = UI.Image("ZoomOut", wbPanel, 40, 40);
             whiteboard.UIPanelBlocker = UI.Add<NonDrawingGraphic>("UIPanelBlocker", root, 1920, 1080).gameObject;
+            whiteboard.UIPanelBlocker.transform.SetSiblingIndex(wbPanel.GetSiblingIndex());   // over the control bar, under the tools
             whiteboard.UIPanelBlocker.SetActive(false);
             whiteboard.MagnifierImage = UI.Image("Magnifier", wbPanel, 40, 40);
             var drawable = whiteboard.myDrawable = UI.Rect("Drawable", wbPanel, 1920, 1080).gameObject.AddComponent<FreeDraw.Drawable2>();
@@ -252,7 +261,9 @@ namespace Example
             drawable.undoButton = UI.Image("Undo", wbPanel, 40, 40);
             drawable.redoButton = UI.Image("Redo", wbPanel, 40, 40);
 
-            var notes = UI.Image("NotesIndicator", wbPanel, 40, 40).gameObject.AddComponent<NotesIndicator>();
+            var notesImage = UI.Image("NotesIndicator", wbPanel, 40, 40);
+            notesImage.raycastTarget = false;   // a sign only
+            var notes = notesImage.gameObject.AddComponent<NotesIndicator>();
             notes.BlankNotes = UI.Sprite("BlankNotes");
             notes.NotesTick = UI.Sprite("NotesTick");
             var textController = UI.Rect("DrawTextController", wbPanel, 300, 60).gameObject;
@@ -388,10 +399,12 @@ namespace Example
             var rt = UI.Rect(name, parent, 80, 80);
             var go = rt.gameObject;
             go.AddComponent<NonDrawingGraphic>();
+            // only the button's NonDrawingGraphic takes raycasts at first (the scripts turn them off on a turned-off button)
             var holder = UI.RawImage("Button", rt, 80, 80);
             var icon = UI.RawImage("Icon", holder.transform, 60, 60);
+            holder.raycastTarget = icon.raycastTarget = false;
             var bubble = UI.Rect("InfoBubble", rt, 160, 40).gameObject;
-            UI.Text("Info", bubble.transform, name, 160, 40);
+            UI.Text("Info", bubble.transform, name, 160, 40).raycastTarget = false;
             bubble.SetActive(false);
             switch (id)
             {
@@ -399,9 +412,11 @@ namespace Example
                     var drop = go.AddComponent<MyUIDropDown>();
                     drop.buttonImage = holder;
                     drop.ButtonTMP = UI.Text("Label", rt, "Coursebook");
+                    drop.ButtonTMP.raycastTarget = false;
                     drop.BookTypeMenu = UI.Rect("BookTypeMenu", rt, 360, 155).gameObject;
                     drop.BookTypeMenu.SetActive(false);
                     drop.SocketThatOpensRect = rt;
+                    rt.anchorMin = rt.anchorMax = rt.pivot = new Vector2(0.5f, 0);   // it grows upwards from the bar as the menu opens
                     drop.buttonAreaRaycast = go.GetComponent<NonDrawingGraphic>();
                     drop.SelectedColors = Enumerable.Range(0, 10).Select(i => Color.HSVToRGB(i / 10f, 0.6f, 0.9f)).ToArray();
                     break;
@@ -437,7 +452,7 @@ namespace Example
             var pm = UI.Node("PageManager").AddComponent<PageManager>();
             pm.IsTask = false;
             pm.enableWhiteboardBar = false;
-            var canvas = UI.Canvas("Game_canvas");
+            var canvas = PageCanvas(false);
             var menu = UI.Fill("MainMenu", canvas.transform);
             menu.gameObject.AddComponent<MainMenuLogic>();
             pm.ModuleOfTask = menu.gameObject;
@@ -454,6 +469,10 @@ namespace Example
             UI.Text("Title", module, title);
         }
 
+        /// <summary>A page scene's Game_canvas: a task page's under the UI scene's painting-panel blockers (order 1),
+        /// a menu page's (not a task: the scripts keep the blocker on there) over them.</summary>
+        public static Canvas PageCanvas(bool isTask) => UI.Canvas("Game_canvas", isTask ? 0 : 2);
+
         /// <summary>A lesson page's frame: PageManager; Game_canvas > ZoomHolder (> ZoomBlocker) > ZoomBox > ScrollArea >
         /// ScrollView (ScrollRect) > Content > DrawAreaScrolable (DrawSurface2) and Module (ModuleOfTask, returned empty);
         /// Game_canvas > GameCanvasScrollBar.</summary>
@@ -461,7 +480,7 @@ namespace Example
         {
             var pm = UI.Node("PageManager").AddComponent<PageManager>();
             pm.IsTask = isTask;
-            var canvas = UI.Canvas("Game_canvas");
+            var canvas = PageCanvas(isTask);
             var zoomHolder = UI.Fill("ZoomHolder", canvas.transform);
             if (zoomBlocker) UI.Add<NonDrawingGraphic>("ZoomBlocker", zoomHolder, 1920, 1080).raycastTarget = false;
             var zoomBox = UI.Fill("ZoomBox", zoomHolder);

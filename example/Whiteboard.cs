@@ -89,6 +89,7 @@ namespace Example
 
             // fonts, text controller
             var textController = panel.GetComponentInChildren<DrawTextController>(true);
+            ((RectTransform)textController.transform).anchoredPosition = new Vector2(810, 0);   // the font size box at the bar's right end
             textController.Fonts = new[] { "Regular", "Handwriting", "Print" }.Select(n => new TMP_FontAsset { name = n }).ToArray();
             textController.myPanelInput.textComponent = UI.Text("Size", textController.myPanelInput.transform, "", 80, 40);
             textController.myPanelInput.text = "30";
@@ -154,6 +155,8 @@ namespace Example
             // tool panels: 0 pen, 1 marker, 2 text, 3 eraser, 4 magnifier, 5 hide, 6 web link; they slide up to y 78
             string[] panelNames = { "PenPanel", "MarkerPanel", "TextPanel", "EraserPanel", "MagnifierPanel", "HidePanel", "WebLinkPanel" };
             wb.SecondaryPanels = panelNames.Select(n => UI.Rect(n, panel, 800, 70).gameObject.AddComponent<TogglePanel>()).ToList();
+            // they slide out from behind the tool row, where a closed one keeps its IgnoreMe controls
+            foreach (var p in wb.SecondaryPanels) p.transform.SetSiblingIndex(row.GetSiblingIndex());
             var textPanel = wb.SecondaryPanels[2].transform;
             var colors = textPanel.gameObject.AddComponent<TextColorSelected>();
             colors.drawTextController = textController;
