@@ -276,7 +276,9 @@ namespace Example
                 order.imageTransforms[i] = tile.transform;
             }
             party.correctSound = UI.Clip("Solved", 1f);
-            party.PowerGrid = UI.Image("PowerGrid", map, 1300, 286).rectTransform;
+            var grid = UI.Image("PowerGrid", map, 1300, 286);
+            grid.raycastTarget = false;   // a picture under the tiles' row
+            party.PowerGrid = grid.rectTransform;
             party.PowerGridFillerMask = UI.Rect("PowerGridFiller", map, 1300, 0);
             party.ContinueButton = UI.Image("MapContinue", map, 200, 60).gameObject;
             party.ContinueButton.SetActive(false);

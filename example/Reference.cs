@@ -125,6 +125,7 @@ namespace Example
             blinds.anchoredPosition = new Vector2(560, 0);
             manager.blinds2 = blinds.gameObject;
             manager.ImageOfText = UI.Text("ImageOfText", blinds, "", 500, 600);
+            manager.ImageOfText.raycastTarget = false;
             manager.PhotoGlow = UI.Image("PhotoGlow", root, 70, 70).gameObject;
             manager.PhotoGlow.GetComponent<Image>().raycastTarget = false;
             manager.englishToggle = ColumnToggle("EnglishColumn", root, 0, manager, manager.audioSource, -440);
@@ -296,6 +297,7 @@ namespace Example
             b.start = Key("StartButton", manager.transform, "Start", new Vector2(300, -450), manager, "StartButtonPressedToExit").gameObject;
             manager.CreateButton = b.create; manager.EditButton = b.edit; manager.DeleteButton = b.delete; manager.StartButton = b.start;
             b.mainMenuCrest = manager.MainMenuCrestIcon = UI.RawImage("MainMenuCrestIcon", root, 80, 100);
+            b.mainMenuCrest.rectTransform.anchoredPosition = new Vector2(-880, 460);   // top left, clear of the banners
 
             // the banner box: post-it / banner (the button) / crest icon / class name / nickname
             var box = UI.Rect("BannerBox", null, 330, 340);
@@ -319,21 +321,24 @@ namespace Example
             creator.manager = manager;
             creator.BannerBoxPrefab = prefab;
             creator.BannerPos = UI.Rect("BannerPos", panel.transform, 330, 340);
+            ((RectTransform)creator.BannerPos).anchoredPosition = new Vector2(-300, 50);   // the preview on the left, the pickers on the right
             creator.BannerContainer = b.container;
             creator.GrayGradient = bannerButton.GreyGradient;
             creator.OrangeGradient = bannerButton.OrangeGradient;
             b.crests = UI.Rect("CrestIconContainer", panel.transform, 600, 100);
             manager.CrestIconContainer = b.crests;
             b.colours = UI.Rect("ColourContainer", panel.transform, 600, 100);
+            (((RectTransform)b.crests).anchoredPosition, ((RectTransform)b.colours).anchoredPosition) = (new Vector2(250, 200), new Vector2(250, 50));
             for (int i = 0; i < crestNames.Length; i++)
-                UI.RawImage(crestNames[i], b.crests, 60, 80).gameObject.AddComponent<CrestMiniIcon>().manager = creator;
+                Row(UI.RawImage(crestNames[i], b.crests, 60, 80), i).gameObject.AddComponent<CrestMiniIcon>().manager = creator;
             for (int i = 0; i < manager.BannerColors.Length; i++)
             {
-                var mini = UI.RawImage("Colour" + i, b.colours, 60, 60).gameObject.AddComponent<CrestMiniIcon>();
+                var mini = Row(UI.RawImage("Colour" + i, b.colours, 60, 60), i).gameObject.AddComponent<CrestMiniIcon>();
                 mini.manager = creator; mini.ButtonType = 1;
             }
             b.nickname = creator.inputField = manager.TMP_Nickname = UI.Add<TMP_InputField>("NicknameField", panel.transform, 400, 60);
             b.nickname.textComponent = UI.Text("Text", b.nickname.transform, "", 400, 60);
+            ((RectTransform)b.nickname.transform).anchoredPosition = new Vector2(250, -100);
             b.nickname.onValueChanged.AddPersistentListener(creator, "InputFieldForNicknameUpdated");
             b.ok = creator.OkButton = Key("OkButton", panel.transform, "OK", new Vector2(450, -350), creator, "OKButtonPressed").gameObject;
             b.cancel = creator.CancelButton = Key("CancelButton", panel.transform, "Cancel", new Vector2(-450, -350), creator, "CancelButtonPressed").gameObject;
@@ -350,6 +355,9 @@ namespace Example
             confirm.SetActive(false);
             return b;
         }
+
+        /// <summary>Places a picker's i-th icon in its row, 80 apart from the left.</summary>
+        static RawImage Row(RawImage icon, int i) { icon.rectTransform.anchoredPosition = new Vector2(-260 + 80 * i, 0); return icon; }
 
         // ---------------- lesson pages with reference material ----------------
         /// <summary>A lesson page whose module links show-more images and a grammar reference, and shows the word list.</summary>
