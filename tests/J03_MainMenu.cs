@@ -36,14 +36,15 @@ public class J03_MainMenu
         Assert.Equal(MenuPath, SceneDetails.LoadedModulePath);  // a right press loads nothing
         Assert.Equal(MenuLessonPath, Press("LessonButton3"));
 
-        // the word search button opens pop-up 1 over the menu, a second press closes it
+        // the word search button opens pop-up 1 over the menu, which it hides; going home closes it
         Assert.True(Load(Menu));
         var popUps = Scenes.UIObjects.gameMaster.GetComponent<PopUpCanvasesController>();
         Host.Click(Find("WordSearchButton"));
         Assert.True(popUps.PopUpCanvases[1].enabled && popUps.isCanvasOpen[1]);
         Assert.Equal(VisibleWindows.WordSearch, VisibleWindowModel_static.VisibleWindow);
         Assert.Equal(2, popUps.wordSearchManager.MasterWordListEntries.Count);
-        Host.Click(Find("WordSearchButton"));
+        Host.Click(Button(UIButton.Home));
+        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
         Assert.False(popUps.PopUpCanvases[1].enabled);
         Assert.Equal(VisibleWindows.Module, VisibleWindowModel_static.VisibleWindow);
         Assert.Empty(Host.Exceptions);

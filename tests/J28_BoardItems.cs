@@ -24,6 +24,7 @@ public class J28_BoardItems
         Assert.Equal(new Vector2(300, 150), box.sizeDelta);
         Assert.Same(box.gameObject, x.SelectedTextPanel);
         Host.Type(box.GetChild(1).GetComponent<TMP_InputField>(), "Hello class");
+        Host.RunSeconds(0.6f);  // the text panel slides up from behind the tool row
         Host.Click(b["TextColor1"]);
         Host.Click(b["FontBigger"]);
         var label = box.GetChild(0).GetComponent<TMP_Text>();

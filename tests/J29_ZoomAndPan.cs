@@ -16,6 +16,7 @@ public class J29_ZoomAndPan
 
         Host.Click(b["Zoom"]);
         Assert.True(x.whiteBoardControls.isZoomPanelVisable);
+        Host.RunSeconds(0.5f);     // the panel slides up from behind the tool row
         Host.Click(b["ZoomIn"]);
         Host.Click(b["ZoomIn"]);   // ignored while the first zoom runs
         Host.RunSeconds(0.3f);

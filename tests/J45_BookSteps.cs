@@ -21,6 +21,7 @@ public class J45_BookSteps
         Assert.Equal("The locked door", Title());
         Assert.Equal("Look for the key", Find("Option0").GetComponentInChildren<TMP_Text>().text);
 
+        Host.RunSeconds(0.5f);  // the options move apart to their places
         Host.Click(Find("Option0"));
         Assert.Equal("The riddle", Title());
         Assert.False(Find("Option0").activeSelf);

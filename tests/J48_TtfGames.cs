@@ -65,6 +65,7 @@ public class J48_TtfGames
         Assert.True(Active("ZoeMobiles") && Active("ZoeHintsPanel"));
         Press("ZoeHints");
         Assert.Equal("Go past the bank.", Text("ZoeHint"));
+        Host.RunSeconds(5f);  // the choices take presses 5 s after the start
         Press("Stage0Choice0");
         Assert.Equal("That is the wrong way.", Text("ZoeFeedback"));
         Assert.False(Find<Image>("Stage0Choice0").raycastTarget || Active("ZoeNext"));

@@ -101,18 +101,6 @@ namespace EngineHost
             hits.Add(new Hit { r = r, overlay = cam == null, camDepth = cam == null ? float.MaxValue : cam.depth, root = ctx.root, index = index });
         }
 
-        /// <summary>The GraphicRaycaster handling a canvas: the first one found going up the canvases (null when that one is disabled); one is added to the root canvas if there is none.</summary>
-        static GraphicRaycaster RaycasterFor(Canvas canvas, bool enabledOnly)
-        {
-            if (canvas == null) return null;
-            foreach (var c in canvas.GetComponentsInParent<Canvas>(true))
-            {
-                var r = c.GetComponent<GraphicRaycaster>();
-                if (r != null) return r.isActiveAndEnabled || !enabledOnly ? r : null;
-            }
-            return canvas.rootCanvas.gameObject.AddComponent<GraphicRaycaster>();
-        }
-
         /// <summary>The topmost UI object under a screen point, or null.</summary>
         public static GameObject UIObjectAt(Vector2 screen) { var l = RaycastUI(screen); return l.Count > 0 ? l[0].gameObject : null; }
 
@@ -131,25 +119,38 @@ namespace EngineHost
         // ---------- pointer API ----------
 
         /// <summary>Moves the pointer: pointer-exit/enter as the object under it changes; with a button held, begin-drag once past the drag threshold, then drag.</summary>
-        public static void MovePointer(Vector2 screen) => MoveTo(screen, null, true);
+        public static void MovePointer(Vector2 screen) => MoveTo(screen, true);
         /// <summary>Press and release at a screen point.</summary>
-        public static void Click(Vector2 screen, int button = 0) { Down(screen, button, null); Up(screen, button, null); }
-        /// <summary>Presses at the centre of go; events go to go (bubbling up its parents) even when the raycast there does not reach it.</summary>
-        public static void PointerDown(GameObject go, int button = 0) => Down(ScreenPointOf(go), button, go);
-        /// <summary>Releases at the centre of go, which counts as the object under the pointer.</summary>
-        public static void PointerUp(GameObject go, int button = 0) => Up(ScreenPointOf(go), button, go);
-        /// <summary>Clicks go at the centre of its rect: enter, down, up, click sent to go (or the child hit there) and bubbled up like ExecuteEvents.ExecuteHierarchy.</summary>
-        public static void Click(GameObject go, int button = 0) { var p = ScreenPointOf(go); Down(p, button, go); Up(p, button, go); }
-        /// <summary>Moves the pointer to the centre of go: pointer-enter to go and its parents (exit to what it leaves).</summary>
-        public static void PointerEnter(GameObject go) => MoveTo(ScreenPointOf(go), go, true);
-        /// <summary>Drags go from its centre to a screen point in steps, running one frame after the press and after each move, then releases (drop on the object under the pointer); no frame after the release.</summary>
-        public static void Drag(GameObject go, Vector2 toScreen, int steps = 5, int button = 0) => DragFrom(ScreenPointOf(go), toScreen, steps, button, go);
+        public static void Click(Vector2 screen, int button = 0) { Down(screen, button); Up(screen, button); }
+        /// <summary>Presses at the centre of go; events go to what the UI raycast hits there (go only when it is on top), bubbling up its parents.</summary>
+        public static void PointerDown(GameObject go, int button = 0) => Down(ScreenPointOf(go), button);
+        /// <summary>Releases at the centre of go.</summary>
+        public static void PointerUp(GameObject go, int button = 0) => Up(ScreenPointOf(go), button);
+        /// <summary>Clicks at the centre of go's rect: enter, down, up, click sent to what the raycast hits there and bubbled up like ExecuteEvents.ExecuteHierarchy.</summary>
+        public static void Click(GameObject go, int button = 0) => Click(ScreenPointOf(go), button);
+        /// <summary>Moves the pointer to the centre of go: pointer-enter to what it reaches there and its parents (exit to what it leaves).</summary>
+        public static void PointerEnter(GameObject go) => MovePointer(ScreenPointOf(go));
+        /// <summary>Drags from go's centre (what the raycast hits there) to a screen point in steps, running one frame after the press and after each move, then releases (drop on the object under the pointer); no frame after the release.</summary>
+        public static void Drag(GameObject go, Vector2 toScreen, int steps = 5, int button = 0) => Drag(ScreenPointOf(go), toScreen, steps, button);
         /// <summary>Drag between two screen points, as Drag(GameObject, ...).</summary>
-        public static void Drag(Vector2 fromScreen, Vector2 toScreen, int steps = 5, int button = 0) => DragFrom(fromScreen, toScreen, steps, button, null);
-        /// <summary>Turns the wheel over go (pointer moved to its centre): scroll event to the first scroll handler from go up; Input.mouseScrollDelta set too.</summary>
-        public static void ScrollOver(GameObject go, Vector2 delta) => ScrollTo(ScreenPointOf(go), delta, go);
+        public static void Drag(Vector2 fromScreen, Vector2 toScreen, int steps = 5, int button = 0)
+        {
+            Down(fromScreen, button);
+            Engine.Frame();
+            steps = Mathf.Max(1, steps);
+            for (int i = 1; i <= steps; i++) { MoveTo(Vector2.Lerp(fromScreen, toScreen, i / (float)steps), true); Engine.Frame(); }
+            Up(toScreen, button);
+        }
+        /// <summary>Turns the wheel over go's centre (pointer moved there): scroll event to the first scroll handler up from what the raycast hits; Input.mouseScrollDelta set too.</summary>
+        public static void ScrollOver(GameObject go, Vector2 delta) => ScrollAt(ScreenPointOf(go), delta);
         /// <summary>Turns the wheel at a screen point.</summary>
-        public static void ScrollAt(Vector2 screen, Vector2 delta) => ScrollTo(screen, delta, null);
+        public static void ScrollAt(Vector2 screen, Vector2 delta)
+        {
+            MoveTo(screen, true);
+            Input.mouseScrollDelta = delta;
+            scrollSent = true;
+            SendScroll(delta);
+        }
 
         // ---------- processing (as the input module does) ----------
 
@@ -173,26 +174,14 @@ namespace EngineHost
             return d;
         }
 
-        static RaycastResult HitAt(Vector2 screen, GameObject force)
-        {
-            var list = RaycastUI(screen);
-            var top = list.Count > 0 ? list[0] : default;
-            if (force == null || (top.gameObject != null && top.gameObject.transform.IsChildOf(force.transform))) return top;
-            var canvas = force.transform.GetComponentInParent<Canvas>(true);
-            var module = RaycasterFor(canvas, false);
-            var cam = canvas != null ? canvas.EventCamera : null;
-            Vector3 world = screen;
-            if (force.transform is RectTransform rt) RectTransformUtility.ScreenPointToWorldPointInRectangle(rt, screen, cam, out world);
-            return new RaycastResult { gameObject = force, module = module, screenPosition = screen, worldPosition = world, sortingOrder = canvas != null ? canvas.EffectiveSortingOrder : 0 };
-        }
-
-        static void MoveTo(Vector2 screen, GameObject force, bool drag)
+        static void MoveTo(Vector2 screen, bool drag)
         {
             EnsurePointer();
             var delta = pointerKnown ? screen - pointerPos : Vector2.zero;
             pointerPos = screen; pointerKnown = true;
             Input.mousePosition = screen;
-            var hit = HitAt(screen, force);
+            var list = RaycastUI(screen);
+            var hit = list.Count > 0 ? list[0] : default;
             UpdateHover(hit.gameObject);
             for (int b = 0; b < 3; b++)
             {
@@ -234,9 +223,9 @@ namespace EngineHost
                 }
         }
 
-        static void Down(Vector2 screen, int b, GameObject force)
+        static void Down(Vector2 screen, int b)
         {
-            MoveTo(screen, force, true);
+            MoveTo(screen, true);
             Input.SetMouseButton(b, true);
             pointerPressed[b] = true;
             var d = Data(b);
@@ -256,9 +245,9 @@ namespace EngineHost
             if (d.pointerDrag != null) ExecuteEvents.Execute(d.pointerDrag, d, ExecuteEvents.initializePotentialDrag);
         }
 
-        static void Up(Vector2 screen, int b, GameObject force)
+        static void Up(Vector2 screen, int b)
         {
-            MoveTo(screen, force, false);
+            MoveTo(screen, false);
             Input.SetMouseButton(b, false);
             if (!pointerPressed[b]) return;
             pointerPressed[b] = false;
@@ -292,22 +281,6 @@ namespace EngineHost
             ExecuteEvents.Execute(d.pointerDrag, d, ExecuteEvents.dragHandler);
         }
 
-        static void DragFrom(Vector2 from, Vector2 to, int steps, int button, GameObject force)
-        {
-            Down(from, button, force);
-            Engine.Frame();
-            steps = Mathf.Max(1, steps);
-            for (int i = 1; i <= steps; i++) { MoveTo(Vector2.Lerp(from, to, i / (float)steps), null, true); Engine.Frame(); }
-            Up(to, button, null);
-        }
-
-        static void ScrollTo(Vector2 screen, Vector2 delta, GameObject force)
-        {
-            MoveTo(screen, force, true);
-            Input.mouseScrollDelta = delta;
-            scrollSent = true;
-            SendScroll(delta);
-        }
         static void SendScroll(Vector2 delta)
         {
             var d = Data(0);
@@ -322,12 +295,12 @@ namespace EngineHost
             var es = EventSystem.current;
             if (es == null) { scrollSent = false; return; }
             Vector2 pos = Input.mousePosition;
-            if (pointerKnown || pos != pointerPos) MoveTo(pos, null, true);
+            if (pointerKnown || pos != pointerPos) MoveTo(pos, true);
             for (int b = 0; b < 3; b++)
             {
                 bool held = Input.GetMouseButton(b);
-                if (held && !pointerPressed[b]) Down(pos, b, null);
-                else if (!held && pointerPressed[b]) Up(pos, b, null);
+                if (held && !pointerPressed[b]) Down(pos, b);
+                else if (!held && pointerPressed[b]) Up(pos, b);
             }
             if (!scrollSent && Input.mouseScrollDelta.sqrMagnitude > 0) SendScroll(Input.mouseScrollDelta);
             scrollSent = false;

@@ -11,7 +11,6 @@ namespace UnityEngine
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
-        public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
         public Canvas rootCanvas { get { var c = this; foreach (var p in GetComponentsInParent<Canvas>(true)) c = p; return c; } }
         /// <summary>Runs pending layout and mesh rebuilds now.</summary>
         public static void ForceUpdateCanvases() => UI.CanvasUpdateLoop.Run();
@@ -24,15 +23,6 @@ namespace UnityEngine
                 var root = rootCanvas;
                 if (root.renderMode == RenderMode.ScreenSpaceOverlay || (root.renderMode == RenderMode.ScreenSpaceCamera && root.worldCamera == null)) return null;
                 return root.worldCamera != null ? root.worldCamera : Camera.main;
-            }
-        }
-        /// <summary>The sorting order that applies to this canvas's content: its own if root or overriding, else its parent canvas's.</summary>
-        internal int EffectiveSortingOrder
-        {
-            get
-            {
-                foreach (var c in GetComponentsInParent<Canvas>(true)) if (c.overrideSorting || c.isRootCanvas) return c.sortingOrder;
-                return sortingOrder;
             }
         }
     }
