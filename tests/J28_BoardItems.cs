@@ -24,6 +24,7 @@ public class J28_BoardItems
         Assert.Equal(new Vector2(300, 150), box.sizeDelta);
         Assert.Same(box.gameObject, x.SelectedTextPanel);
         Host.Type(box.GetChild(1).GetComponent<TMP_InputField>(), "Hello class");
+        Host.RunSeconds(0.6f);  // the text panel slides up from behind the tool row
         Host.Click(b["TextColor1"]);
         Host.Click(b["FontBigger"]);
         var label = box.GetChild(0).GetComponent<TMP_Text>();
@@ -58,6 +59,7 @@ public class J28_BoardItems
         Host.Click(new Vector2(800, 300));
         var link = Item(b, "WWWLink").GetComponent<WWWDrawButton>();
         Assert.Equal("www.", b.webAddress.text);
+        Host.RunSeconds(0.6f);  // the link panel slides up from behind the tool row
         const string full = "https://example.org/a?b=1";
         Host.Type(b.webAddress, "example.com");
         Host.Click(b["GoLink"]);

@@ -68,7 +68,8 @@ public class J35_WordSearch
         Assert.Equal(new[] { "moon", "star" }, Words(block));
         Assert.Equal(new[] { "L1-1", "L1-2" }, ws.CurrentListEntries.Select(x => x.soundPath));
 
-        Host.Click(tabs[(int)WordSearchTab.Lesson].gameObject);  // each unit's buttons show and load its own lessons
+        Host.Click(tabs[(int)WordSearchTab.Letter].gameObject);  // back to the lesson tab: each unit's buttons show and load its own lessons
+        Host.Click(tabs[(int)WordSearchTab.Lesson].gameObject);
         var units = Object.FindFirstObjectByType<UnitSelectorForWordSearch>();
         foreach (int unit in new[] { 1, 2 })
         {

@@ -98,7 +98,7 @@ public class J46_NorbedorGames
         Press("Button Tom"); Press("WhoSlot1");
         Host.RunSeconds(0.3f);
         Assert.Equal(0, Find<NORBEDOR_WhosWho_Manager>("WhosWho").round);
-        Press("WhoSlot1"); Press("Button Tom");   // the seat tapped, then the name: it goes back
+        Press("WhoSlot1"); Press("Button Kate");  // the seat tapped, then another name: Tom goes back
         Host.RunSeconds(1.8f);
         Assert.Equal(1, Find<NORBEDOR_WhosWho_Manager>("WhosWho").round);
         Assert.False(Find<Image>("WhoSlot0").raycastTarget);
