@@ -277,7 +277,8 @@ public class TTF_AirportMazeManager : MonoBehaviour
 
             if (allCheckpointsPassed)
             {
-                // AirplaneAnimation schedules the celebration 3 seconds later.
+                // AirplaneAnimation schedules the celebration 3 seconds later, so the countdown stops now.
+                StopCoroutine(CountdownTimerCoroutine);
                 AirplaneAnimation();
             }
             else

@@ -37,13 +37,14 @@ public class J48_TtfGames
         {
             Press("Answer" + answers[i]);
             Assert.True(Active("CheckpointTick" + i) && Active("Arrows" + i));
-            if (i == 4) Host.RunSeconds(6f);                 // the last direction is still to give: no win yet
+            if (i == 4) Assert.True(Host.RunUntil(() => Text("AirportTime") == "Time : 0:02", 240f));  // the last direction still to give: no win yet
             Assert.NotEqual(boarded, Text("CelebrationMessage"));
             Press("Arrow" + i + "_" + arrows[i]);
             Host.RunSeconds(0.6f);
             if (i < 4) Assert.Equal("Checkpoint " + (i + 2), Text("AirportQuestion"));
         }
-        Assert.True(Host.RunUntil(() => Text("CelebrationMessage") == boarded, 3f));  // the plane flies off, then the win
+        Assert.True(Host.RunUntil(() => Text("CelebrationMessage") != "", 3f));  // the plane flies off, then the win; the clock stopped
+        Assert.Equal(boarded, Text("CelebrationMessage"));
         Assert.Equal("Victory", Fx());
         Scenes.UIObjects.fxSource.Stop();
         Assert.False(Host.RunUntil(() => Scenes.UIObjects.fxSource.isPlaying, 6f));  // the victory sound plays once
