@@ -50,6 +50,7 @@ public class NumbersToLetters_Cell : MonoBehaviour, IPointerDownHandler, IPointe
 
     private void ClearEntry()
     {
+        selectedChar = '\0';
         letterSelectedTMP.text = string.Empty;
         component.CheckIfCheckButtonShouldBeOnOrNot();
     }

@@ -40,11 +40,11 @@ public class J24_NumbersToLetters
 
         Tap(cat.MyCells[2]);
         Assert.Equal("CA", Word(cat));
-        Tap(Key('T'));
         Press(UIButton.ShowAll);
         Assert.Equal("DOG", Word(logic.numbersToLettersComponents[1]));
         Press(UIButton.ShowAll);
-        Assert.Equal(("CAT", ""), (Word(cat), Word(logic.numbersToLettersComponents[1])));
+        Assert.Equal(("CA", ""), (Word(cat), Word(logic.numbersToLettersComponents[1])));  // a cleared letter stays cleared
+        Tap(Key('T'));
 
         Press(UIButton.Check);
         Assert.Equal("Right", ResultSound());
