@@ -275,7 +275,7 @@ public class ButtonsSetUpController : MonoBehaviour
         }
 
         // Only the first module's type decides; a non-whiteboard page slides the bar in from y =
-        // -100 to -11 only when it is not already visible.
+        // -100 to -11, or to 66.65967 above shown tools, only when it is not already visible.
         if (SceneDetails.moduleLogicArray[0].ReturnModuleType() != Modules.WhiteBoard && !isUIVisible)
         {
 
@@ -288,7 +288,7 @@ public class ButtonsSetUpController : MonoBehaviour
 
             // Zero-duration tween snaps alpha to 1 in case HideNavigationBar set it to 0.
             navigationCanvasGroup.LeanAlpha(1, 0f); // this will revert it to the right stage if the navigation bar was set to be hiden prior
-            LeanTween.moveY(uiInteractionGroupRect, -11, 0.4f).setEaseOutSine();
+            LeanTween.moveY(uiInteractionGroupRect, SceneDetails.isWhiteboardPanelVisible ? 66.65967f : -11, 0.4f).setEaseOutSine();
         }
         else if (SceneDetails.moduleLogicArray[0].ReturnModuleType() == Modules.WhiteBoard)
         {

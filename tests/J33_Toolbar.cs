@@ -20,11 +20,17 @@ public class J33_Toolbar
         float PageBottom() => SceneDetails.GameCanvas.transform.GetChild(0).GetComponent<RectTransform>().offsetMin.y;
         void Load(int page) { gm.LoadSceneById(page); Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f)); Host.Frames(4); }
 
+        // Set not minimised in the settings: the first task page shows the tools, the control bar above them.
+        Host.Click(Navigation.Find("SettingsButton"));
+        Host.RunSeconds(0.7f);
+        Host.Click(Navigation.Find("ToolbarMinimizedSwitch"));
+        Host.Click(Navigation.Find("CloseSettings"));
+        Host.RunSeconds(0.7f);
         Load(pages[0]);
-        Assert.Equal(("Show Tools", false, 88f), (Label(), PenReachable(), PageBottom()));
-        Host.Click(b.toggleTools);
+        Host.RunSeconds(0.5f);
+        var wordSearch = Scenes.UIObjects.buttons[(int)UIButton.WordSearch];
         Assert.Equal(("Hide Tools", true, 124.5f), (Label(), PenReachable(), PageBottom()));
-        Assert.Equal(1f, toolbar.WhiteboardCanvasGroup.alpha);
+        Assert.Equal(wordSearch, Host.UIObjectAt(Host.ScreenPointOf(wordSearch)));
 
         // The home page puts the bar away; the next lesson page brings it back as chosen.
         Load(2);
@@ -36,6 +42,9 @@ public class J33_Toolbar
         Assert.Equal(("Show Tools", false, 88f), (Label(), PenReachable(), PageBottom()));
         Load(pages[0]);
         Assert.Equal(("Show Tools", false), (Label(), PenReachable()));
+        Host.Click(b.toggleTools);
+        Assert.Equal(("Hide Tools", true, 124.5f), (Label(), PenReachable(), PageBottom()));
+        Assert.Equal(1f, toolbar.WhiteboardCanvasGroup.alpha);
         Assert.Empty(Host.Exceptions);
     }
 }
