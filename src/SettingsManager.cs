@@ -241,9 +241,10 @@ public class SettingsManager : MonoBehaviour
         PlayerPrefs.SetInt("WhiteboardToolBarMinimized", 1);//bool
 
         // The toggle is called only when the panel is shown, to hide it, before both flags are
-        // cleared to false.
+        // cleared to false; the arrow is turned back either way.
         if (SceneDetails.isWhiteboardPanelVisible)
             whiteBoardToolBarController.ToggleWhiteboardPanel();
+        whiteBoardToolBarController.toggleWhiteboardSocket.transform.GetChild(0).GetComponent<MyUIToggleWhiteBoardButton>().RotateButtonToZero();
         SceneDetails.isWhiteboardPanelSelectedToBeVisible = false;
         SceneDetails.isWhiteboardPanelVisible = false;
 

@@ -18,6 +18,7 @@ public class J08_Settings
     static bool On(string toggle) => Find(toggle + "Switch").GetComponent<ToggleOnOff>().isToggled;
     static SettingsManager Settings() => Scenes.UIObjects.gameMaster.GetComponent<SettingsManager>();
     static Vector2 Tools() => Scenes.UIObjects.gameMaster.buttonsSetUpController.whiteBoardPanelRect.anchoredPosition;
+    static Vector3 Arrow() => Whiteboard.Objects.toggleTools.GetComponent<MyUIToggleWhiteBoardButton>().myButton.transform.eulerAngles;
     static void Open() { Host.Click(Find("SettingsButton")); Host.RunSeconds(0.7f); }
 
     [Fact]
@@ -83,7 +84,7 @@ public class J08_Settings
         Assert.Equal(1f, Scenes.UIObjects.fxSource.volume);
         Assert.Equal("Cursor4", CursorControllerStatic.CCUI.cursorImage.sprite.name);
         Assert.True(On("ToolbarMinimized") && On("MenuMusic"));
-        Assert.Equal(Vector2.down * 100, Tools());  // the shown tools are minimised
+        Assert.Equal((Vector2.down * 100, Vector3.zero), (Tools(), Arrow()));  // the shown tools are minimised, their arrow turned back
         Assert.Equal((0, 1, 100, 1), (PlayerPrefs.GetInt("TapTap"), PlayerPrefs.GetInt("WhiteboardToolBarMinimized"), PlayerPrefs.GetInt("Volume"), PlayerPrefs.GetInt("MainMenuMusicIsOn")));
         Assert.Empty(Host.Exceptions);
     }
