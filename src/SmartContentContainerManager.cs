@@ -79,9 +79,9 @@ public class SmartContentContainerManager : MonoBehaviour
                 // scrollbar jump) rebuilds every row from the new position.
                 if (ContainerRect.anchoredPosition.y - lastYposition < 200)
                 {
-                    // One row moves per frame, so a step between 100 and 199 can leave the pool a
-                    // row behind until later frames catch up.
-                    if (ContainerRect.anchoredPosition.y > highThresshold + entryHeight)
+                    // Rows move until the pool covers the view again, so a step between 100 and 199
+                    // moves two; the bottom row stops at the last verb.
+                    while (ContainerRect.anchoredPosition.y > highThresshold + entryHeight && downCounter < Infinite.Count - 1)
                     {
 
                         highThresshold += entryHeight;
@@ -99,8 +99,6 @@ public class SmartContentContainerManager : MonoBehaviour
                         }
 
                         temp.name = downCounter.ToString();
-                        // Throws if downCounter passes the end of Infinite, so the scroll range
-                        // must not exceed the list length.
                         temp.transform.GetChild(2).GetComponent<TMPro.TMP_Text>().text = Infinite[downCounter];
                         RowsUsed[RowsUsed.Count - 1] = temp;
                     }
@@ -108,9 +106,9 @@ public class SmartContentContainerManager : MonoBehaviour
                 else
                 {
                     // Snaps the position down to a whole row; y = 1234 gives 1200, so downCounter
-                    // becomes 12.
+                    // becomes 12, or less near the end so the last row shows the last verb.
                     float temp = ContainerRect.anchoredPosition.y - ContainerRect.anchoredPosition.y % entryHeight;
-                    downCounter = (int)temp / entryHeight;
+                    downCounter = (int)Mathf.Min((int)temp / entryHeight, Infinite.Count - numberOfRowsNeeded);
                     for (int i = 0; i < RowsUsed.Count; i++)
                     {
                         RowsUsed[i].anchoredPosition = Vector2.down * (downCounter + i) * entryHeight;
@@ -131,7 +129,7 @@ public class SmartContentContainerManager : MonoBehaviour
             {
                 if (lastYposition - ContainerRect.anchoredPosition.y < 200)
                 {
-                    if (ContainerRect.anchoredPosition.y < highThresshold - entryHeight)
+                    while (ContainerRect.anchoredPosition.y < highThresshold - entryHeight)
                     {
 
                         highThresshold -= entryHeight;
@@ -158,7 +156,7 @@ public class SmartContentContainerManager : MonoBehaviour
                 else
                 {
                     float temp = ContainerRect.anchoredPosition.y - ContainerRect.anchoredPosition.y % entryHeight;
-                    downCounter = (int)temp / entryHeight;
+                    downCounter = (int)Mathf.Min((int)temp / entryHeight, Infinite.Count - numberOfRowsNeeded);
                     for (int i = 0; i < RowsUsed.Count; i++)
                     {
                         RowsUsed[i].anchoredPosition = Vector2.down * (downCounter + i) * entryHeight;

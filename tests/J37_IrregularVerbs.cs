@@ -72,14 +72,25 @@ public class J37_IrregularVerbs
         Assert.Equal("6", smart.RowsUsed[6].name);
         Assert.Equal("inf6", smart.RowsUsed[6].GetChild(2).GetComponent<TMP_Text>().text);
         Assert.Equal(-600, smart.RowsUsed[6].anchoredPosition.y);
-        foreach (float down in new[] { 70f, 70, 70, 70, -70, -70, -70, -70, -70, -70, -70, -70, 700, -70, 70, 70, -700 })  // small steps down and up to the top, a jump down, small steps, a jump up
+        void InView()
         {
-            Host.ScrollOver(smartScroll.gameObject, new Vector2(0, -down));
-            Host.Frame();
             float top = smart.ContainerRect.anchoredPosition.y;  // each row in view shows its own verb
             for (int k = (int)top / 100; k * 100 < top + 450; k++)
                 Assert.Contains(smart.RowsUsed, r => r.anchoredPosition.y == -100 * k && r.GetChild(2).GetComponent<TMP_Text>().text == "inf" + k);
         }
+        // small steps down and up to the top, a jump down, small steps, a jump up; wheel steps of 150, a jump to the bottom, steps up and back to the bottom
+        foreach (float down in new[] { 70f, 70, 70, 70, -70, -70, -70, -70, -70, -70, -70, -70, 700, -70, 70, 70, -700, 150, 150, 150, 150, 150, 3000, -150, -150, -150, 150, 150, 150 })
+        {
+            Host.ScrollOver(smartScroll.gameObject, new Vector2(0, -down));
+            Host.Frame();
+            InView();
+        }
+        var from = Host.ScreenPointOf(smartScroll.gameObject);
+        Host.PointerDown(smartScroll.gameObject);  // a swipe back up, held at its end
+        for (int i = 1; i <= 5; i++) { Host.MovePointer(from - new Vector2(0, 150 * i)); Host.Frame(); }
+        Host.Frames(3);
+        InView();
+        Assert.Equal(7, smart.RowsUsed.Distinct().Count());
         Assert.Empty(Host.Exceptions);
     }
 }
