@@ -19,7 +19,7 @@ namespace Example
         public const string LessonIndexPath = UnitFolder + "Lesson_1.unity";
         public const string TaskFolder = UnitFolder + "Lesson_1/";
         public const string WorkbookLessonPath = "Assets/Scenes/WHO/WB/Lesson_1.unity";
-        public const string MenuLessonPath = "Assets/Scenes/B1+/CB/Module 2/Module 2-Lessons/Lesson 3.unity";
+        public const string MenuLessonPath = "Assets/Scenes/B1+/CB/Module 2/Module 2-Lessons/Lesson 2.unity";
         public const string SongMenuPath = "Assets/Scenes/WHO/Songs/Songs.unity";
         public const string SongPath = "Assets/Scenes/WHO/Songs/Song 2.unity";
         public const int TasksPerTab = 2;
@@ -42,7 +42,7 @@ namespace Example
             }
             Lesson2 = Host.RegisterScene(UnitFolder + "Lesson_2.unity", () => BuildLessonIndex(new[] { 1 }));
             WorkbookLesson = Host.RegisterScene(WorkbookLessonPath, () => BuildLessonIndex(new[] { 1 }));
-            MenuLesson = Host.RegisterScene(MenuLessonPath, () => Scenes.BuildPage("Lesson 3"));
+            MenuLesson = Host.RegisterScene(MenuLessonPath, () => Scenes.BuildPage("Lesson 2"));
             SongMenu = Host.RegisterScene(SongMenuPath, BuildSongMenu);
             Song = Host.RegisterScene(SongPath, () => Scenes.BuildPage("Song 2"));
         }
@@ -174,7 +174,10 @@ namespace Example
             units.lessonButtons = new RectTransform[3];
             for (int i = 0; i < 3; i++)
             {
-                var lesson = Place(UI.Image("LessonButton" + (i + 1), menu, 120, 60), 800, 200 - 150 * i);
+                // each in a holder of its own: a lock sets the button's place in its parent to (0,-90), then raises it
+                var holder = UI.Rect("LessonHolder" + (i + 1), menu, 120, 60);
+                holder.anchoredPosition = new Vector2(800, 200 - 150 * i);
+                var lesson = UI.Image("LessonButton" + (i + 1), holder, 120, 60);
                 var button = lesson.gameObject.AddComponent<MainMenuLessonButton>();
                 Scenes.Set(button, "panelTweensController", units);
                 Scenes.Set(button, "ID", i);

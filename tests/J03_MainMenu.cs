@@ -32,9 +32,9 @@ public class J03_MainMenu
         Host.PointerEnter(Find("Unit2"));
         Host.Click(Find("Unit2"), 1);
         Host.PointerEnter(Find("Unit1"));
-        Host.RunSeconds(0.5f);
+        Host.RunSeconds(1f);  // the lesson buttons have risen in their places
         Assert.Equal(MenuPath, SceneDetails.LoadedModulePath);  // a right press loads nothing
-        Assert.Equal(MenuLessonPath, Press("LessonButton3"));
+        Assert.Equal(MenuLessonPath, Press("LessonButton2"));
 
         // the word search button opens pop-up 1 over the menu, which it hides; going home closes it
         Assert.True(Load(Menu));
