@@ -103,7 +103,7 @@ namespace Example
 
         // ---------------- page scenes ----------------
 
-        /// <summary>PageManager and Game_canvas with the module object holding logic T.</summary>
+        /// <summary>PageManager and the page canvas with the module object holding logic T.</summary>
         static RectTransform Page<T>(bool isTask) where T : Component
         {
             var pm = UI.Node("PageManager").AddComponent<PageManager>();

@@ -138,10 +138,10 @@ namespace Example
         static void AddWordSearch(PopUpCanvasesController popUps, GameMaster gm)
         {
             var root = popUps.PopUpCanvases[1].transform;
-            UI.Image("Frame", root, 1700, 1000).raycastTarget = false;
+            UI.Image("Frame", root, 1700, 1000);
             var ws = popUps.wordSearchManager = gm.wordSearchManager = root.gameObject.AddComponent<WordSearchManager>();
             ws.OrangeFrame = UI.Sprite("OrangeFrame"); ws.OrangeFrameWithExit = UI.Sprite("OrangeFrameWithExit");
-            ws.ExitButton = UI.Image("Exit", root, 40, 40).gameObject;
+            ws.ExitButton = Key("Exit", root, "X", new Vector2(815, 400), popUps, "ShowAndHidePopUpPanels", 1).gameObject;  // at the frame's right, below the settings button
             ws.audioSource = root.gameObject.AddComponent<AudioSource>();
             ws.wordListManager = popUps.wordListManager;
             ws.CompleteWordList = new TextAsset("apple$μήλο$apple$apple\ncat$γάτα$cat$cat") { name = "CompleteWordList" };

@@ -469,9 +469,9 @@ namespace Example
             UI.Text("Title", module, title);
         }
 
-        /// <summary>A page scene's Game_canvas: a task page's under the UI scene's painting-panel blockers (order 1),
-        /// a menu page's (not a task: the scripts keep the blocker on there) over them.</summary>
-        public static Canvas PageCanvas(bool isTask) => UI.Canvas("Game_canvas", isTask ? 0 : 2);
+        /// <summary>A page scene's canvas: a task page's Game_canvas under the UI scene's painting-panel blockers (order 1),
+        /// a menu page's (not a task: the scripts keep the blocker on there) over them, named otherwise as no game page.</summary>
+        public static Canvas PageCanvas(bool isTask) => UI.Canvas(isTask ? "Game_canvas" : "Menu_canvas", isTask ? 0 : 2);
 
         /// <summary>A lesson page's frame: PageManager; Game_canvas > ZoomHolder (> ZoomBlocker) > ZoomBox > ScrollArea >
         /// ScrollView (ScrollRect) > Content > DrawAreaScrolable (DrawSurface2) and Module (ModuleOfTask, returned empty);

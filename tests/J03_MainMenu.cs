@@ -1,5 +1,7 @@
 using EngineHost;
 using Example;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using static Example.Navigation;
 
@@ -36,16 +38,19 @@ public class J03_MainMenu
         Assert.Equal(MenuPath, SceneDetails.LoadedModulePath);  // a right press loads nothing
         Assert.Equal(MenuLessonPath, Press("LessonButton2"));
 
-        // the word search button opens pop-up 1 over the menu, which it hides; going home closes it
+        // the word search button opens pop-up 1, framed with its Exit, over the menu, which stays; the Exit closes it
         Assert.True(Load(Menu));
         var popUps = Scenes.UIObjects.gameMaster.GetComponent<PopUpCanvasesController>();
         Host.Click(Find("WordSearchButton"));
         Assert.True(popUps.PopUpCanvases[1].enabled && popUps.isCanvasOpen[1]);
         Assert.Equal(VisibleWindows.WordSearch, VisibleWindowModel_static.VisibleWindow);
         Assert.Equal(2, popUps.wordSearchManager.MasterWordListEntries.Count);
-        Host.Click(Button(UIButton.Home));
-        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
-        Assert.False(popUps.PopUpCanvases[1].enabled);
+        Assert.True(Find("BookButton").transform.root.GetComponent<Canvas>().enabled);
+        Assert.Same(popUps.wordSearchManager.OrangeFrameWithExit, popUps.wordSearchManager.transform.GetChild(0).GetComponent<Image>().sprite);
+        Host.Click(Find("BookButton"));
+        Assert.True(SceneDetails.loadingPageComplete);  // the window takes a press over the book button behind it
+        Host.Click(Find("Exit"));
+        Assert.False(popUps.PopUpCanvases[1].enabled || popUps.isCanvasOpen[1]);
         Assert.Equal(VisibleWindows.Module, VisibleWindowModel_static.VisibleWindow);
         Assert.Empty(Host.Exceptions);
     }

@@ -54,6 +54,14 @@ public class J07_PopUpPanels
         Assert.Equal(VisibleWindows.Module, VisibleWindowModel_static.VisibleWindow);
         Assert.True(SceneDetails.GameCanvas.enabled);
         Assert.False(audio.isPlaying);
+
+        // on a game page (a root named Game_canvas) the word search hides the page and has no Exit; its bar button closes it
+        Press(UIButton.WordSearch);
+        Assert.True(popUps.PopUpCanvases[1].enabled);
+        Assert.False(SceneDetails.GameCanvas.enabled || popUps.wordSearchManager.ExitButton.activeSelf);
+        Press(UIButton.WordSearch);
+        Assert.False(popUps.PopUpCanvases[1].enabled);
+        Assert.True(SceneDetails.GameCanvas.enabled);
         Assert.Empty(Host.Exceptions);
     }
 }
