@@ -325,9 +325,10 @@ namespace Example
             list.captions = new[] { new TextAsset(Captions0), null };
             for (int i = 0; i < 2; i++)
             {
-                var entry = Button("Entry" + i, module, 0, 200 - 120 * i, 600, 100);
+                var entry = UI.RawImage("Entry" + i, module, 600, 100);
+                entry.rectTransform.anchoredPosition = new Vector2(0, 200 - 120 * i);
                 UI.Text("Title", entry.transform, "Grammar video " + (i + 1), 600, 100).raycastTarget = false;
-                entry.GetComponent<Button>().onClick.AddPersistentListener(list, "VideoSelectionMade", i);
+                entry.gameObject.AddComponent<VideoManagerMainButton>().VideoManager = list;
             }
 
             var extras = UI.Canvas("VideoExtras_canvas", 30);

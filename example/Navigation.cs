@@ -84,7 +84,7 @@ namespace Example
             Trigger(B(UIButton.Check), gm, "Check", true);
             Trigger(B(UIButton.ShowAll), gm, "ShowAll");
             B(UIButton.Reset).AddComponent<ResetSceneButton>();
-            for (int i = 0; i < 4; i++) Trigger(ui.buttons[(int)UIButton.ShowMore + i], popUps, "ShowAndHidePopUpPanels", i);
+            for (int i = 0; i < 5; i++) Trigger(ui.buttons[(int)UIButton.ShowMore + i], popUps, "ShowAndHidePopUpPanels", i);
             Trigger(B(UIButton.Captions), popUps, "CaptionsButtonPressed");
 
             // book type menu: one entry per book, in BookTypes order from the top

@@ -83,16 +83,17 @@ public class J15_Video
         Host.RunSeconds(1f);
         Assert.Equal("", v.captions.text);
 
-        // closed, the page is back; the list's second entry opens the panel again with its video
-        var list = Object.FindFirstObjectByType<VideoManagerMain>();
-        list.ShowAndHidePopUpPanel();
+        // the bar's video button, toggled by the entry, closes it and the page is back; the list's second entry opens it again
+        var showVideo = Scenes.UIObjects.buttons[(int)UIButton.ShowVideo].GetComponent<MyUIToggle>();
+        Assert.True(showVideo.isToggled);
+        Host.Click(showVideo.gameObject);
         Assert.Equal(VisibleWindows.Module, VisibleWindowModel_static.VisibleWindow);
         Assert.True(SceneDetails.GameCanvas.enabled);
-        Assert.False(player.isPlaying);
+        Assert.False(player.isPlaying || showVideo.isToggled);
         Tap("Entry1");
         Assert.True(Host.RunUntil(() => player.isPlaying, 2f));
         Assert.Equal("Video1", player.clip.name);
-        list.ShowAndHidePopUpPanel();
+        Host.Click(showVideo.gameObject);
 
         // a page's listening scripts open in the captions pop-up, sized to the image with a capped scroll area
         Assert.True(Media.Open(audioPage));
