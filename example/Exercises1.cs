@@ -15,7 +15,9 @@ namespace Example
         {
             int idx = Host.RegisterScene(Scenes.LessonFolder + name + ".unity", build);
             Scenes.UIObjects.gameMaster.LoadSceneById(idx);
-            return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
+            if (!Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f)) return false;
+            Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
+            return true;
         }
 
         /// <summary>A tap at the centre of c's rect, reaching whatever takes the raycast there.</summary>

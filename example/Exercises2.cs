@@ -31,7 +31,9 @@ namespace Example
             Host.PointerDown(Object.FindFirstObjectByType<IntroPageController>().gameObject);
             if (!Host.RunUntil(Scenes.HomeIsUp, 3f)) return false;
             Scenes.UIObjects.gameMaster.LoadSceneById(sceneIndex);
-            return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
+            if (!Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f)) return false;
+            Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
+            return true;
         }
 
         public static bool IsOn(UIButton b) => Scenes.UIObjects.buttons[(int)b].GetComponent<IInteractiveButton>().isActive();

@@ -25,15 +25,16 @@ namespace Example
             });
 
         /// <summary>Lays the page out so that no control covers another, as on the editor's page: each graphic that is not
-        /// inside another goes, in hierarchy order, to the next place of rows running from the top left (big panels stay).</summary>
+        /// inside another goes, in hierarchy order, to the next place of rows running from the top left of what the screen shows
+        /// of the page, left of the settings button (big panels stay).</summary>
         static void Spread(Transform module)
         {
-            float x = -940, y = 530, rowHeight = 0;
+            float x = -940, y = 490, rowHeight = 0;
             foreach (var g in module.GetComponentsInChildren<Graphic>(true))
             {
                 var size = g.rectTransform.rect.size;
                 if (size.x > 400 || g.transform.parent.GetComponentsInParent<Graphic>(true).Any(p => p.transform.IsChildOf(module))) continue;
-                if (x + size.x > 910) (x, y, rowHeight) = (-940, y - rowHeight - 10, 0);
+                if (x + size.x > 790) (x, y, rowHeight) = (-940, y - rowHeight - 10, 0);
                 g.transform.position = module.TransformPoint(new Vector3(x + size.x / 2, y - size.y / 2, 0));
                 (x, rowHeight) = (x + size.x + 10, Mathf.Max(rowHeight, size.y));
             }

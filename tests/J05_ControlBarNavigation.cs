@@ -21,6 +21,7 @@ public class J05_ControlBarNavigation
         RegisterScenes();
         Assert.True(Scenes.StartProgram());
         Assert.True(Load(LessonIndex));
+        Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
         Assert.True(Active(UIButton.Next));
         Assert.False(Active(UIButton.Previous));  // nothing before it in its folder
 

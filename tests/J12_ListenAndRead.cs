@@ -17,6 +17,7 @@ public class J12_ListenAndRead
         int page = Host.RegisterScene(Scenes.LessonFolder + "Listen and read.unity", Media.BuildListenAndReadPage);
         Assert.True(Scenes.StartProgram());
         Assert.True(Media.Open(page));
+        Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
         var logic = Object.FindFirstObjectByType<ListenAndReadLogic>();
         var source = logic.audioSource;
         var top = logic.clickableSections[0].script[0];
@@ -41,7 +42,7 @@ public class J12_ListenAndRead
         Assert.InRange(source.time, 5f, 5.2f);
 
         // the karaoke track takes over at the same time
-        Host.PointerDown(Find("KaraokeButton"));
+        Host.Click(Find("KaraokeButton"));
         Host.Frame();
         Assert.Equal("Karaoke", source.clip.name);
         Assert.True(source.isPlaying);
@@ -57,7 +58,8 @@ public class J12_ListenAndRead
         Assert.Equal("", Lit(bottom));
         Assert.False(play.isToggled);
 
-        // a clicked sentence plays alone; another click moves to that one
+        // a clicked sentence plays alone (the text scrolled back up to it); another click moves to that one
+        Host.ScrollOver(Find("Window"), new Vector2(0, content.anchoredPosition.y));
         ClickSentence(top, 1);
         Host.RunSeconds(1f);
         Assert.Equal("Two.", Lit(top));
@@ -72,23 +74,24 @@ public class J12_ListenAndRead
 
         // a paragraph button plays its paragraph only, then gives the controls back; a second press cancels it;
         // sentence clicks work after either
-        Host.PointerDown(Find("ParagraphButton0"));
+        Host.Click(Find("ParagraphButton0"));
         Host.RunSeconds(1f);
         Assert.Equal("One.", Lit(top));
         Assert.False(play.isActive);
-        Host.PointerDown(Find("ParagraphButton0"));
+        Host.Click(Find("ParagraphButton0"));
         Host.Frame();
         Assert.False(source.isPlaying);
         ClickSentence(top, 1);
         Host.RunSeconds(1f);
         Assert.Equal("Two.", Lit(top));
         Host.RunSeconds(3f);
-        Host.PointerDown(Find("ParagraphButton0"));
+        Host.Click(Find("ParagraphButton0"));
         Host.RunSeconds(5f);
         Assert.Equal("Two.", Lit(top));
         Host.RunSeconds(1.5f);
         Assert.False(source.isPlaying);
         Assert.True(play.isActive);
+        Host.ScrollOver(Find("Window"), new Vector2(0, content.anchoredPosition.y));  // back up to the first sentence
         ClickSentence(top, 0);
         Host.RunSeconds(0.5f);
         Assert.Equal("One.", Lit(top));

@@ -32,9 +32,10 @@ namespace EngineHost
 
         // ---------- raycast ----------
 
-        /// <summary>Every UI Graphic under a screen point that takes raycasts, topmost first (overlay above camera canvases, higher canvas sorting order above lower, later in hierarchy above earlier).</summary>
+        /// <summary>Every UI Graphic under a screen point that takes raycasts, topmost first (overlay above camera canvases, higher canvas sorting order above lower, later in hierarchy above earlier); none off the screen.</summary>
         public static List<RaycastResult> RaycastUI(Vector2 screen)
         {
+            if (screen.x < 0 || screen.y < 0 || screen.x > Screen.width || screen.y > Screen.height) return new List<RaycastResult>();
             var hits = new List<Hit>();
             int index = 0;
             var scenes = new List<SceneData>(SceneManager.loaded) { SceneManager.DontDestroyScene };
