@@ -297,8 +297,9 @@ namespace Example
         {
             var m = Game<NORBEDOR_WhosWho_Manager>("WhosWho", parent, true);
             S(m, "celebrationManager", celebration);
-            // the seats (slots 0-2, whose right names are Anna, Tom, Kate): a drag and drop of the names (tap a name, then its seat)
-            var seats = Exercises1.DragAndDrop(m.transform, parent.parent, new[] { "Anna", "Tom", "Kate" }, new[] { new[] { 0, 1, 2 } }, true, false).dragAndDropComponents[0].slots;
+            // the seats (slots 0-2, whose right names are Anna, Tom, Kate): a drag and drop of the names (tap a name, then its
+            // seat, or drag it there), its logic on the page's module, which the GameMaster hands itself and the tap-tap setting
+            var seats = Exercises1.DragAndDrop(parent, parent.parent, new[] { "Anna", "Tom", "Kate" }, new[] { new[] { 0, 1, 2 } }, true, false).dragAndDropComponents[0].slots;
             for (int i = 0; i < seats.Length; i++) seats[i].name = "WhoSlot" + i;
             S(m, "dragAndDropSlots", seats.Select(s => s.GetComponent<DragAndDropSlot>()).ToList());
             S(m, "ActiveSlots", new List<ActiveSlotThisRound> { new ActiveSlotThisRound { Slot = { 0 } }, new ActiveSlotThisRound { Slot = { 1, 2 } } });

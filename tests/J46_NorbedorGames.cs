@@ -104,7 +104,8 @@ public class J46_NorbedorGames
         Assert.False(Find<Image>("WhoSlot0").raycastTarget);
         Assert.Equal("Tom and Kate sit next to Anna.", Text("WhoClue"));
         Press("Button Tom"); Press("WhoSlot1");
-        Press("Button Kate"); Press("WhoSlot2");
+        Press("SettingsButton"); Host.RunSeconds(0.7f); Press("DragMode"); Press("CloseSettings"); Host.RunSeconds(0.7f);
+        Host.Drag(Find("Button Kate"), Host.ScreenPointOf(Find("WhoSlot2")));  // in drag mode, a name dragged to its seat
         Host.RunSeconds(0.3f);
         Assert.Equal("Well done!<br>You found who's who", Text("CelebrationMessage"));
 
