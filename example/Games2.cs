@@ -855,7 +855,7 @@ namespace Example
             panel.enabled = false;
             var die = UI.Image("Die", parent, 120, 120);
             die.rectTransform.anchoredPosition = new Vector2(700, -200);
-            UI.Image("DieIcon", die.transform);
+            UI.Image("DieIcon", die.transform).raycastTarget = false;  // presses go to the die, which locks itself after a roll
             for (int i = 1; i <= 3; i++) UI.Rect("DiePart" + i, die.transform);
             var dice = die.gameObject.AddComponent<WELVETIX_DiceController>();
             dice.Frames = Enumerable.Range(1, 6).Select(i => UI.Sprite("DieFace" + i)).ToList();

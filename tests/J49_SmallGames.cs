@@ -116,11 +116,14 @@ public class J49_SmallGames
         Assert.Equal(6, Find("CrosswordGrid").transform.childCount);
         Assert.Equal("W", Find("b1").GetComponentInChildren<TMP_Text>().text);
 
-        // WELVETIX die on the team quiz board: a roll stops on the face of the number thrown
+        // WELVETIX die on the team quiz board: a roll stops on the face of the number thrown; the die is then locked
         Assert.True(Example.Navigation.Load(quiz));
         Press("Die");
         Host.RunSeconds(1f);
-        Assert.Equal("DieFace" + Find<WELVETIX_DiceController>("Die").dieResult, Find<Image>("DieIcon").sprite.name);
+        string face = "DieFace" + Find<WELVETIX_DiceController>("Die").dieResult;
+        Assert.Equal(face, Find<Image>("DieIcon").sprite.name);
+        Press("Die");
+        Assert.False(Host.RunUntil(() => Find<Image>("DieIcon").sprite.name != face, 1f));
         Assert.Empty(Host.Exceptions);
     }
 }
