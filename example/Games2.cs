@@ -25,15 +25,16 @@ namespace Example
             });
 
         /// <summary>Lays the page out so that no control covers another, as on the editor's page: each graphic that is not
-        /// inside another goes, in hierarchy order, to the next place of rows running from the top left (big panels stay).</summary>
+        /// inside another goes, in hierarchy order, to the next place of rows running from the top left of what the screen shows
+        /// of the page, left of the settings button (big panels stay).</summary>
         static void Spread(Transform module)
         {
-            float x = -940, y = 530, rowHeight = 0;
+            float x = -940, y = 490, rowHeight = 0;
             foreach (var g in module.GetComponentsInChildren<Graphic>(true))
             {
                 var size = g.rectTransform.rect.size;
                 if (size.x > 400 || g.transform.parent.GetComponentsInParent<Graphic>(true).Any(p => p.transform.IsChildOf(module))) continue;
-                if (x + size.x > 910) (x, y, rowHeight) = (-940, y - rowHeight - 10, 0);
+                if (x + size.x > 790) (x, y, rowHeight) = (-940, y - rowHeight - 10, 0);
                 g.transform.position = module.TransformPoint(new Vector3(x + size.x / 2, y - size.y / 2, 0));
                 (x, rowHeight) = (x + size.x + 10, Mathf.Max(rowHeight, size.y));
             }
@@ -296,8 +297,9 @@ namespace Example
         {
             var m = Game<NORBEDOR_WhosWho_Manager>("WhosWho", parent, true);
             S(m, "celebrationManager", celebration);
-            // the seats (slots 0-2, whose right names are Anna, Tom, Kate): a drag and drop of the names (tap a name, then its seat)
-            var seats = Exercises1.DragAndDrop(m.transform, parent.parent, new[] { "Anna", "Tom", "Kate" }, new[] { new[] { 0, 1, 2 } }, true, false).dragAndDropComponents[0].slots;
+            // the seats (slots 0-2, whose right names are Anna, Tom, Kate): a drag and drop of the names (tap a name, then its
+            // seat, or drag it there), its logic on the page's module, which the GameMaster hands itself and the tap-tap setting
+            var seats = Exercises1.DragAndDrop(parent, parent.parent, new[] { "Anna", "Tom", "Kate" }, new[] { new[] { 0, 1, 2 } }, true, false).dragAndDropComponents[0].slots;
             for (int i = 0; i < seats.Length; i++) seats[i].name = "WhoSlot" + i;
             S(m, "dragAndDropSlots", seats.Select(s => s.GetComponent<DragAndDropSlot>()).ToList());
             S(m, "ActiveSlots", new List<ActiveSlotThisRound> { new ActiveSlotThisRound { Slot = { 0 } }, new ActiveSlotThisRound { Slot = { 1, 2 } } });
@@ -853,7 +855,7 @@ namespace Example
             panel.enabled = false;
             var die = UI.Image("Die", parent, 120, 120);
             die.rectTransform.anchoredPosition = new Vector2(700, -200);
-            UI.Image("DieIcon", die.transform);
+            UI.Image("DieIcon", die.transform).raycastTarget = false;  // presses go to the die, which locks itself after a roll
             for (int i = 1; i <= 3; i++) UI.Rect("DiePart" + i, die.transform);
             var dice = die.gameObject.AddComponent<WELVETIX_DiceController>();
             dice.Frames = Enumerable.Range(1, 6).Select(i => UI.Sprite("DieFace" + i)).ToList();
