@@ -440,6 +440,7 @@ namespace Example
                     {
                         var button = go.AddComponent<MyUIButton>();
                         button.genericButtoninfo = look; button.myButton = holder.gameObject; button.InfoBubble = bubble; button.ID = (int)id;
+                        button.EnableInteractionAfterClick = id == UIButton.Reset;   // the others' page loads turn them back on
                     }
                     break;
             }

@@ -55,6 +55,12 @@ public class J06_CheckAndShowAll
         Assert.False(summary);  // the old page is gone
         Assert.True(reloaded.entries.TrueForAll(e => !e.activeSelf));
         Assert.False(Toggled(UIButton.ShowAll) || Toggled(UIButton.Check));
+
+        // and Reset reloads it again
+        Host.Click(Button(UIButton.Reset));
+        Assert.False(SceneDetails.loadingPageComplete);
+        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
+        Assert.NotSame(reloaded, SceneDetails.moduleLogicArray[1]);
         Assert.Empty(Host.Exceptions);
     }
 }
