@@ -329,12 +329,14 @@ namespace Example
             canvas.enabled = false;
             var timer = timerGo.AddComponent<Timer>();
             timerGo.AddComponent<AudioSource>();
-            var panel = UI.Image("TimerPanel", canvas.transform, 600, 400).transform;
+            var panel = UI.Image("TimerPanel", canvas.transform, 600, 400).rectTransform;
+            panel.pivot = new Vector2(0.25f, 0.125f);   // its centre at local (150, 150): the digits come back to (150, 147) from the toolbar
             var digits = UI.Rect("MinutesSeconds", panel, 400, 150);
             var minutes = UI.Text("Minutes", digits, "00", 150, 150);
             var seconds = UI.Text("Seconds", digits, "00", 150, 150);
             minutes.rectTransform.anchoredPosition = new Vector2(-76, 11);
             seconds.rectTransform.anchoredPosition = new Vector2(76, 11);
+            minutes.raycastTarget = seconds.raycastTarget = false;   // the drag areas take the presses, under them when the digits come back
             foreach (var (name, isMinutes, x) in new[] { ("MinutesDrag", true, -76f), ("SecondsDrag", false, 76f) })
             {
                 var area = UI.Add<NonDrawingGraphic>(name, panel, 150, 150);

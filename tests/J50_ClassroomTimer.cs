@@ -35,6 +35,12 @@ public class J50_ClassroomTimer
         Tap(Find("StartButton"));
         Assert.Equal("00", Text("Minutes"));  // a minute borrowed: 1:00 goes on to 0:59
         Assert.Equal("59", Text("Seconds"));
+        var toolbarTimer = Scenes.UIObjects.buttons[(int)UIButton.Timer];
+        Host.RunSeconds(0.5f);
+        Host.Click(toolbarTimer);  // the running timer docks in the toolbar
+        Host.RunSeconds(1.1f);
+        Host.Click(toolbarTimer);  // and comes back, to be set again
+        Host.RunSeconds(1.1f);
         Tap(Find("ResetButton"));
 
         var seconds = Find("SecondsDrag");
