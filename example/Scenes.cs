@@ -430,6 +430,7 @@ namespace Example
                 case UIButton.Stop:
                     var stop = go.AddComponent<MyUIStopButton>();
                     stop.buttonImage = holder; stop.stopIcon = icon; stop.InfoBubble = bubble; stop.genericButtoninfo = look;
+                    go.GetComponent<NonDrawingGraphic>().raycastTarget = false;   // off: its image takes the presses once it is turned on
                     break;
                 default:
                     if (id >= UIButton.Check)

@@ -139,7 +139,7 @@ namespace Example
 
             // zoom panel above the bar: + and - buttons
             var controls = wb.whiteBoardControls;
-            ((RectTransform)controls.ZoomPanel.transform).anchoredPosition = new Vector2(600, 30);
+            ((RectTransform)controls.ZoomPanel.transform).anchoredPosition = new Vector2(640, 30);   // open, right of the raised control bar's Stop
             controls.ZoomButton = board["Zoom"].transform;
             foreach (var (image, name, method) in new[] { (wb.zoomInButton, "ZoomIn", "ZoomINButtonPressed"), (wb.zoomOutButton, "ZoomOut", "ZoomOutButtonPressed") })
             {

@@ -59,6 +59,14 @@ public class J10_ModuleAudio
         Assert.False(source.isPlaying);
         Assert.False(stop.isActive || play.isToggled);
         Assert.Equal(0f, bar.slider.value);
+
+        // with the board's tools up (the bar rises over them) and their zoom panel open, all of Stop is pressed
+        Host.Click(Whiteboard.Objects.toggleTools);
+        Host.Click(Whiteboard.Objects["Zoom"]);
+        Host.Click(play.gameObject);
+        Host.RunSeconds(1f);
+        Host.Click(Host.ScreenPointOf(stop.gameObject) + new Vector2(30, 0));
+        Assert.False(source.isPlaying || stop.isActive);
         Assert.Empty(Host.Exceptions);
     }
 }

@@ -14,7 +14,7 @@ public class J27_Drawing
         Assert.True(Scenes.StartProgram());
         Scenes.UIObjects.gameMaster.LoadSceneById(pages[0]);
         Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
-        Host.Frames(4);
+        Host.RunSeconds(0.5f);   // the control bar has come up
         Host.Click(Whiteboard.Objects.toggleTools);
         return Whiteboard.Objects;
     }

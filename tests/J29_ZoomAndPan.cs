@@ -28,6 +28,8 @@ public class J29_ZoomAndPan
         Host.Click(b["ZoomOut"]);
         Host.RunSeconds(0.3f);
         Assert.Equal((1.2f, 1), (Scale(), x.zoomStepCounter));
+        for (int i = 0; i < 6; i++) { Host.Click(b["ZoomIn"]); Host.RunSeconds(0.3f); }   // to the last step; the press past it reaches nothing
+        Assert.Equal((5f, 6), (Scale(), x.zoomStepCounter));
         Host.Click(b["Zoom"]);     // closing the zoom panel takes the page back to scale 1
         Host.RunSeconds(0.3f);
         Assert.Equal((1f, 0), (Scale(), x.zoomStepCounter));
