@@ -157,6 +157,8 @@ namespace Example
             wb.SecondaryPanels = panelNames.Select(n => UI.Rect(n, panel, 800, 70).gameObject.AddComponent<TogglePanel>()).ToList();
             // they slide out from behind the tool row, where a closed one keeps its IgnoreMe controls
             foreach (var p in wb.SecondaryPanels) p.transform.SetSiblingIndex(row.GetSiblingIndex());
+            // the row's backing hides them: it takes the presses between the buttons and under one that takes none
+            UI.Image("ToolRowBacking", panel, 1920, 70).transform.SetSiblingIndex(row.GetSiblingIndex());
             var textPanel = wb.SecondaryPanels[2].transform;
             var colors = textPanel.gameObject.AddComponent<TextColorSelected>();
             colors.drawTextController = textController;

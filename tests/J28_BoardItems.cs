@@ -16,6 +16,7 @@ public class J28_BoardItems
     {
         var b = J27_Drawing.OpenBoardPage();
         var x = b.interaction;
+        Host.Click(b["Redo"]);   // greyed, with nothing to redo: the press reaches nothing
 
         // A text box drawn 300 x 150, typed into, coloured and enlarged from the text panel.
         Host.Click(b["Text"]);
