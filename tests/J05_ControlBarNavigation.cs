@@ -20,6 +20,7 @@ public class J05_ControlBarNavigation
         Scenes.RegisterBuildList();
         RegisterScenes();
         Assert.True(Scenes.StartProgram());
+        var drop = Button(UIButton.BookType).GetComponent<MyUIDropDown>();
         Assert.True(Load(LessonIndex));
         Assert.True(Active(UIButton.Next));
         Assert.False(Active(UIButton.Previous));  // nothing before it in its folder
@@ -28,6 +29,10 @@ public class J05_ControlBarNavigation
         Assert.Equal(UnitFolder + "Lesson_2.unity", Press(UIButton.Next));
         Assert.True(Active(UIButton.Previous));
         Assert.False(Active(UIButton.Next));
+        Host.Click(Button(UIButton.Next));   // greyed out: the press reaches nothing, on it or under it
+        Host.RunSeconds(0.5f);
+        Assert.Equal((true, UnitFolder + "Lesson_2.unity"), (SceneDetails.loadingPageComplete, SceneDetails.LoadedModulePath));
+        Assert.False(drop.BookTypeMenu.activeSelf);
         Assert.Equal(LessonIndexPath, Press(UIButton.Previous));
 
         // inside a lesson's tasks, next and previous step by one build index
@@ -40,7 +45,6 @@ public class J05_ControlBarNavigation
         Assert.Equal(LessonIndexPath, Press(UIButton.GoUp));  // the scene named after the task's folder
 
         // the book-type menu loads the same page of the other book
-        var drop = Button(UIButton.BookType).GetComponent<MyUIDropDown>();
         Host.PointerDown(drop.gameObject);
         Host.PointerUp(drop.gameObject);
         Host.RunSeconds(0.3f);
