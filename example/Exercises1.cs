@@ -13,11 +13,7 @@ namespace Example
         /// <summary>Loads a page scene through the GameMaster (register it after Scenes.RegisterBuildList and StartProgram).</summary>
         public static bool LoadPage(string name, System.Action build)
         {
-            int idx = Host.RegisterScene(Scenes.LessonFolder + name + ".unity", build);
-            Scenes.UIObjects.gameMaster.LoadSceneById(idx);
-            if (!Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f)) return false;
-            Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
-            return true;
+            return Navigation.Load(Host.RegisterScene(Scenes.LessonFolder + name + ".unity", build));
         }
 
         /// <summary>A tap at the centre of c's rect, reaching whatever takes the raycast there.</summary>

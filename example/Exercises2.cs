@@ -30,10 +30,7 @@ namespace Example
             Host.Frames(2);
             Host.PointerDown(Object.FindFirstObjectByType<IntroPageController>().gameObject);
             if (!Host.RunUntil(Scenes.HomeIsUp, 3f)) return false;
-            Scenes.UIObjects.gameMaster.LoadSceneById(sceneIndex);
-            if (!Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f)) return false;
-            Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
-            return true;
+            return Navigation.Load(sceneIndex);
         }
 
         public static bool IsOn(UIButton b) => Scenes.UIObjects.buttons[(int)b].GetComponent<IInteractiveButton>().isActive();

@@ -110,11 +110,7 @@ namespace Example
         public static Transform Page(string caption = "Module 1") => Scenes.PageFrame(true, caption, 1080, false, out _);
 
         /// <summary>Loads a page scene through the GameMaster, as a lesson button does; false if it did not finish loading.</summary>
-        public static bool Open(int buildIndex)
-        {
-            Scenes.UIObjects.gameMaster.LoadSceneById(buildIndex);
-            return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
-        }
+        public static bool Open(int buildIndex) => Navigation.Load(buildIndex);
 
         /// <summary>A UI Button with an image, at a position in its parent.</summary>
         public static GameObject Button(string name, Transform parent, float x, float y, float w = 80, float h = 80)

@@ -51,7 +51,9 @@ namespace Example
         public static bool Load(int buildIndex)
         {
             Scenes.UIObjects.gameMaster.LoadSceneById(buildIndex);
-            return Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f);
+            if (!Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f)) return false;
+            Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
+            return true;
         }
 
         public static GameObject Button(UIButton b) => Scenes.UIObjects.buttons[(int)b];

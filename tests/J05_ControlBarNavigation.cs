@@ -22,7 +22,6 @@ public class J05_ControlBarNavigation
         Assert.True(Scenes.StartProgram());
         var drop = Button(UIButton.BookType).GetComponent<MyUIDropDown>();
         Assert.True(Load(LessonIndex));
-        Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
         Assert.True(Active(UIButton.Next));
         Assert.False(Active(UIButton.Previous));  // nothing before it in its folder
 

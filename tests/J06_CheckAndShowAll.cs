@@ -22,7 +22,6 @@ public class J06_CheckAndShowAll
 
         // a page whose only logic checks right
         Assert.True(Load(3));
-        Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
         Assert.False(Active(UIButton.Check) || Active(UIButton.ShowAll));
         gm.SwitchButtonState(UIButton.Check);  // as a logic does once there is something to check
         Press(UIButton.Check);

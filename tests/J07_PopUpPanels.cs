@@ -17,7 +17,6 @@ public class J07_PopUpPanels
         SceneDetails.TaskCount = 1;
         SceneDetails.TaskIndex = 1;
         Assert.True(Load(page));
-        Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
         var popUps = Scenes.UIObjects.gameMaster.GetComponent<PopUpCanvasesController>();
         var audio = SceneDetails.soundManager.audioSource;
         Assert.True(Active(UIButton.ShowMore) && Active(UIButton.GrammarReference));

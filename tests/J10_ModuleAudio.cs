@@ -14,7 +14,6 @@ public class J10_ModuleAudio
         int page = Host.RegisterScene(Scenes.LessonFolder + "Audio.unity", Media.BuildAudioPage);
         Assert.True(Scenes.StartProgram());
         Assert.True(Media.Open(page));
-        Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
         var source = SceneDetails.soundManager.audioSource;
         var bar = Scenes.UIObjects.gameMaster.avController.audioProgressBar;
         var play = Button(UIButton.PlayPause).GetComponent<MyUIPlayPauseButton>();

@@ -13,7 +13,6 @@ public class J11_SampleAnswers
         int page = Host.RegisterScene(Scenes.LessonFolder + "Audio.unity", Media.BuildAudioPage);
         Assert.True(Scenes.StartProgram());
         Assert.True(Media.Open(page));
-        Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
         var source = SceneDetails.soundManager.audioSource;
         var answers = Object.FindObjectsByType<SAButton>(FindObjectsSortMode.None).OrderBy(b => b.ID).Select(b => b.gameObject).ToArray();
         void Tap(GameObject go) => Host.Click(Host.ScreenPointOf(go));

@@ -17,7 +17,6 @@ public class J12_ListenAndRead
         int page = Host.RegisterScene(Scenes.LessonFolder + "Listen and read.unity", Media.BuildListenAndReadPage);
         Assert.True(Scenes.StartProgram());
         Assert.True(Media.Open(page));
-        Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
         var logic = Object.FindFirstObjectByType<ListenAndReadLogic>();
         var source = logic.audioSource;
         var top = logic.clickableSections[0].script[0];

@@ -15,7 +15,6 @@ public class J13_StoryKaraoke
         int page = Host.RegisterScene(Scenes.LessonFolder + "Story.unity", Media.BuildStoryKaraokePage);
         Assert.True(Scenes.StartProgram());
         Assert.True(Media.Open(page));
-        Host.RunSeconds(0.4f);  // the control bar slides in where a pointer reaches it
         var logic = Object.FindFirstObjectByType<StoryKaraokeLogic>();
         var strip = logic.sceneFrameMovement;
         var frames = strip.filmFrameDetails;
