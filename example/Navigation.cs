@@ -19,6 +19,7 @@ namespace Example
         public const string LessonIndexPath = UnitFolder + "Lesson_1.unity";
         public const string TaskFolder = UnitFolder + "Lesson_1/";
         public const string WorkbookLessonPath = "Assets/Scenes/WHO/WB/Lesson_1.unity";
+        public const string GrammarLessonPath = "Assets/Scenes/WHO/GR/Lesson_1.unity";
         public const string MenuLessonPath = "Assets/Scenes/B1+/CB/Module 2/Module 2-Lessons/Lesson 2.unity";
         public const string SongMenuPath = "Assets/Scenes/WHO/Songs/Songs.unity";
         public const string SongPath = "Assets/Scenes/WHO/Songs/Song 2.unity";
@@ -42,6 +43,7 @@ namespace Example
             }
             Lesson2 = Host.RegisterScene(UnitFolder + "Lesson_2.unity", () => BuildLessonIndex(new[] { 1 }));
             WorkbookLesson = Host.RegisterScene(WorkbookLessonPath, () => BuildLessonIndex(new[] { 1 }));
+            Host.RegisterScene(GrammarLessonPath, () => BuildLessonIndex(new[] { 1 }));
             MenuLesson = Host.RegisterScene(MenuLessonPath, () => Scenes.BuildPage("Lesson 2"));
             SongMenu = Host.RegisterScene(SongMenuPath, BuildSongMenu);
             Song = Host.RegisterScene(SongPath, () => Scenes.BuildPage("Song 2"));
@@ -92,10 +94,12 @@ namespace Example
             // book type menu: one entry per book, in BookTypes order from the top
             var drop = B(UIButton.BookType).GetComponent<MyUIDropDown>();
             drop.navigationController = nav;
-            string[] books = { "Coursebook", "Workbook", "Companion" };
+            string[] books = { "Coursebook", "Workbook", "Companion", "Grammar Ref" };
             for (int i = 0; i < books.Length; i++)
             {
-                var entry = Place(UI.Image(books[i], drop.BookTypeMenu.transform, 340, 45), 0, 50 - 50 * i);
+                var entry = UI.Image(books[i], drop.BookTypeMenu.transform, 340, 66);
+                entry.rectTransform.anchorMin = entry.rectTransform.anchorMax = Vector2.zero; entry.rectTransform.pivot = new Vector2(0.5f, 0);
+                Place(entry, 173.5f, 76 * (3 - i));   // from the menu's bottom left, as ManuallyModifyTheBookTypeDropDown sets them
                 entry.gameObject.AddComponent<SelectBookTypeButton>();
                 UI.Text("Label", entry.transform, books[i]).raycastTarget = false;
             }

@@ -413,12 +413,17 @@ namespace Example
                 case UIButton.BookType:
                     var drop = go.AddComponent<MyUIDropDown>();
                     drop.buttonImage = holder;
+                    var menu = UI.Rect("BookTypeMenu", rt, 360, 240);   // child 2, where the scripts look for it
+                    menu.anchorMin = menu.anchorMax = new Vector2(0.5f, 1); menu.pivot = new Vector2(0.5f, 0);   // the entries stand on the button
+                    drop.BookTypeMenu = menu.gameObject;
+                    drop.BookTypeMenu.SetActive(false);
+                    drop.MenuSetHeight = 240;
                     drop.ButtonTMP = UI.Text("Label", rt, "Coursebook");
                     drop.ButtonTMP.raycastTarget = false;
-                    drop.BookTypeMenu = UI.Rect("BookTypeMenu", rt, 360, 155).gameObject;
-                    drop.BookTypeMenu.SetActive(false);
-                    drop.SocketThatOpensRect = rt;
-                    rt.anchorMin = rt.anchorMax = rt.pivot = new Vector2(0.5f, 0);   // it grows upwards from the bar as the menu opens
+                    var backing = drop.SocketThatOpensRect = UI.RawImage("Backing", parent, 360, 0).rectTransform;
+                    backing.GetComponent<RawImage>().raycastTarget = false;
+                    backing.SetAsFirstSibling();   // behind the button
+                    backing.anchorMin = backing.anchorMax = backing.pivot = new Vector2(0.5f, 0);   // it grows upwards from the bar as the menu opens
                     drop.buttonAreaRaycast = go.GetComponent<NonDrawingGraphic>();
                     drop.SelectedColors = Enumerable.Range(0, 10).Select(i => Color.HSVToRGB(i / 10f, 0.6f, 0.9f)).ToArray();
                     break;

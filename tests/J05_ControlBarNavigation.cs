@@ -57,6 +57,16 @@ public class J05_ControlBarNavigation
         Host.RunSeconds(0.5f);
         Assert.False(drop.BookTypeMenu.activeSelf);
 
+        // a second time, to the same lesson's grammar reference
+        Host.PointerDown(drop.gameObject);
+        Host.PointerUp(drop.gameObject);
+        Host.RunSeconds(0.3f);
+        Assert.True(drop.BookTypeMenu.activeSelf);
+        Host.Click(drop.BookTypeMenu.transform.Find("Grammar Ref").gameObject);
+        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
+        Assert.Equal(GrammarLessonPath, SceneDetails.LoadedModulePath);
+        Assert.Equal("Grammar Ref", drop.ButtonTMP.text);
+
         Assert.Equal(Scenes.HomePath, Press(UIButton.Home));
         Assert.IsType<MainMenuLogic>(SceneDetails.moduleLogicArray[0]);
         Assert.Equal(Enviroment.Coursebook, SceneDetails.Enviroment);
