@@ -79,10 +79,10 @@ namespace Example
                 var button = Button("Speed" + i, speeds, -160 + 80 * i, 0, 70, 40);
                 button.GetComponent<Image>().color = i == 2 ? speed.cyanColor : speed.brownColor;
                 UI.Text("Label", button.transform, speed.speedValues[i] + "x", 70, 40).raycastTarget = false;
-                button.GetComponent<Button>().onClick.AddPersistentListener(speed, "ButtonPressed", i);
+                button.AddComponent<VideoSpeedButton>();
             }
             Scenes.Set(v, "loadingText", UI.Text("VideoLoading", panel, "", 300, 40));
-            gm.showVideoManager = popUps.showVideoManager = av.showVideoManager = v;
+            gm.showVideoManager = popUps.showVideoManager = av.showVideoManager = gm.transform.parent.GetComponent<AlertCanvasRectChange>().showVideoManager = v;
 
             // captions pop-up (panel 5): the listening scripts image in a scroll area
             var captionsCanvas = popUps.PopUpCanvases[5];

@@ -145,7 +145,9 @@ namespace Example
             var root = canvas.transform;
             AddCursor();
 
-            var gmGo = UI.Node("GameMaster");
+            // the GameMaster under the canvas its tool bar controller asks to fit the video screen again
+            var gmGo = UI.Node("GameMaster", root);
+            root.gameObject.AddComponent<AlertCanvasRectChange>();
             gmGo.tag = "GameMaster";
             var gm = ui.gameMaster = gmGo.AddComponent<GameMaster>();
             var settings = gmGo.AddComponent<SettingsManager>();

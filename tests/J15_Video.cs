@@ -34,6 +34,9 @@ public class J15_Video
         Assert.Equal("06", v.displaySeconds.text);
         Assert.Equal(player.time, v.audioSource.time, 0.05);
         Assert.True(play.isToggled && stop.isActive);
+        Host.Click(Whiteboard.Objects.toggleTools);  // the tools shown with the video open: the video screen is fitted again
+        Assert.Equal(1f, Scenes.UIObjects.gameMaster.GetComponent<WhiteBoardToolBarController>().WhiteboardCanvasGroup.alpha);
+        Assert.Empty(Host.Exceptions);
 
         Host.Click(play.gameObject);  // pause
         double at = player.time;
@@ -97,13 +100,14 @@ public class J15_Video
 
         // a page's listening scripts open in the captions pop-up, sized to the image with a capped scroll area
         Assert.True(Media.Open(audioPage));
-        var popUps = Scenes.UIObjects.gameMaster.GetComponent<PopUpCanvasesController>();
-        popUps.CaptionsButtonPressed();
+        var captions = Scenes.UIObjects.buttons[(int)UIButton.Captions];
+        Host.Click(captions);
         Assert.Equal(VisibleWindows.Captions, VisibleWindowModel_static.VisibleWindow);
         Assert.Equal("ListeningScripts", Media.Captions.imageLocation.texture.name);
         Assert.Equal(new Vector2(800, 1007), Media.Captions.Captions_Container.sizeDelta);
         Assert.Equal(-0.3f * 1080, Media.Captions.scrollArea.offsetMax.y, 1f);
-        popUps.CaptionsButtonPressed();
+        Host.RunSeconds(0.5f);  // the button's flip gives it back to the pointer
+        Host.Click(captions);
         Assert.Equal(VisibleWindows.Module, VisibleWindowModel_static.VisibleWindow);
         Assert.Empty(Host.Exceptions);
     }

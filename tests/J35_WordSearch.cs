@@ -29,9 +29,8 @@ public class J35_WordSearch
             .Select(i => new TextAsset(i == 1 ? "<b>moon</b>$φεγγάρι$the moon at night\r\nstar$αστέρι\r\n" : "sun$ήλιος$") { name = "L" + i }).ToArray();
         var car = UI.Clip("car", 1f);
         Host.RegisterAsset("car_snd", car);
-        gm.LoadSceneById(page);
-        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
-        gm.GetComponent<PopUpCanvasesController>().ShowAndHidePopUpPanels(1);  // what the toolbar's word search button asks for
+        Assert.True(Navigation.Load(page));
+        Host.Click(Scenes.UIObjects.buttons[(int)UIButton.WordSearch]);
 
         Host.Type(ws.wordInput, "ca");
         Host.Frame();
