@@ -131,7 +131,7 @@ namespace Example
         public static void BuildUI()
         {
             var ui = UIObjects = new UIScene();
-            UI.Node("EventSystem").AddComponent<EventSystem>();
+            UI.Node("EventSystem").AddComponent<EventSystem>().gameObject.AddComponent<StandaloneInputModule>();
 
             // sounds shared by every scene
             var sound = UI.Node("SoundManager");

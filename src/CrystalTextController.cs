@@ -37,8 +37,8 @@ public class CrystalTextController : MonoBehaviour
     {
         int start = 0;
         int end = 0;
-        // Leaves the text alone when the box index is past the laid-out line count.
-        if (myText.textInfo.lineCount < _boxIndex)
+        // Leaves the text alone when the box index is past the last laid-out line.
+        if (myText.textInfo.lineCount <= _boxIndex)
             return;
         for (int i = 0; i < _boxIndex; i++)
         {

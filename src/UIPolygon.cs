@@ -105,7 +105,7 @@ public class UIPolygon : MaskableGraphic
 
         // These two triangles close the fade band across the seam between the last and the first
         // points.
-        _vh.AddTriangle(numberOfPointsInArray + 1, numberOfPointsInArray * 3, numberOfPointsInArray * 3 + 1);
+        _vh.AddTriangle(numberOfPointsInArray + 1, numberOfPointsInArray * 2, numberOfPointsInArray * 3 + 1);
         _vh.AddTriangle(2 * numberOfPointsInArray, numberOfPointsInArray * 4, 3 * numberOfPointsInArray + 1);
     }
 

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-    public abstract class TMP_Text : MaskableGraphic
+    public abstract class TMP_Text : MaskableGraphic, ILayoutElement
     {
         [SerializeField] protected string m_text = "";
         [SerializeField] protected TMP_FontAsset m_fontAsset;
@@ -44,7 +44,7 @@ namespace TMPro
         public virtual string text
         {
             get => m_text;
-            set { value ??= ""; if (value == m_text) return; m_text = value; MarkChanged(); }
+            set { value ??= ""; if (value == m_text) return; m_text = value; SetLayoutDirty(); }
         }
         public TMP_FontAsset font
         {
@@ -78,6 +78,24 @@ namespace TMPro
                 return w;
             }
         }
+        /// <summary>Height of the lines the text wraps to in its rect's width.</summary>
+        public float preferredHeight
+        {
+            get
+            {
+                var l = Layout(m_enableWordWrapping, rectTransform.rect.width); float h = 0;
+                foreach (var line in l.lines) h += LineHeightRatio * LineSize(l, line);
+                return h;
+            }
+        }
+        // ILayoutElement: the preferred size is the laid-out text's; no min or flexible size.
+        public void CalculateLayoutInputHorizontal() { }
+        public void CalculateLayoutInputVertical() { }
+        public float minWidth => 0;
+        public float flexibleWidth => -1;
+        public float minHeight => 0;
+        public float flexibleHeight => -1;
+        public int layoutPriority => 0;
 
         public void ForceMeshUpdate(bool ignoreActiveState = false, bool forceTextReparsing = false)
         {
@@ -86,7 +104,7 @@ namespace TMPro
         }
 
         public override void SetVerticesDirty() => MarkChanged();
-        public override void SetLayoutDirty() => MarkChanged();
+        public override void SetLayoutDirty() { MarkChanged(); base.SetLayoutDirty(); }
         protected override void OnEnable() { base.OnEnable(); MarkChanged(); }
         protected override void OnRectTransformDimensionsChange() => MarkChanged();
         void MarkChanged()

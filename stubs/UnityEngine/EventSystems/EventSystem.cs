@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.EventSystems.EventSystem, UIBehaviour, ExecuteEvents and the raycaster/input-module bases; pointer processing lives in EngineHost/Pointer.cs.
+// Stand-in for UnityEngine.EventSystems.EventSystem, UIBehaviour, ExecuteEvents, the raycaster/input-module bases and StandaloneInputModule; pointer processing lives in EngineHost/Pointer.cs.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
@@ -22,6 +22,8 @@ namespace UnityEngine.EventSystems
     }
 
     public abstract class BaseInputModule : UIBehaviour { }
+    /// <summary>The mouse/touch and keyboard input module of a UI scene; the pointer itself is processed by EngineHost/Pointer.cs.</summary>
+    public class StandaloneInputModule : BaseInputModule { }
 
     public class EventSystem : UIBehaviour
     {
