@@ -44,27 +44,23 @@ public class J05_ControlBarNavigation
         Assert.Equal(TaskFolder + "Task 1.unity", Press(UIButton.Previous));
         Assert.Equal(LessonIndexPath, Press(UIButton.GoUp));  // the scene named after the task's folder
 
-        // the book-type menu loads the same page of the other book
-        Host.PointerDown(drop.gameObject);
-        Host.PointerUp(drop.gameObject);
-        Host.RunSeconds(0.3f);
-        Assert.True(drop.BookTypeMenu.activeSelf);
-        Host.Click(drop.BookTypeMenu.transform.Find("Workbook").gameObject);
-        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
-        Assert.Equal(WorkbookLessonPath, SceneDetails.LoadedModulePath);
+        // the book-type menu loads the same page of the other book, and opens again for another
+        string Choose(string book)
+        {
+            Host.PointerDown(drop.gameObject);
+            Host.PointerUp(drop.gameObject);
+            Host.RunSeconds(0.3f);
+            Assert.True(drop.BookTypeMenu.activeSelf);
+            Host.Click(drop.BookTypeMenu.transform.Find(book).gameObject);
+            Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
+            return SceneDetails.LoadedModulePath;
+        }
+        Assert.Equal(WorkbookLessonPath, Choose("Workbook"));
         Assert.Equal(Enviroment.Workbook, SceneDetails.Enviroment);
         Assert.Equal("Workbook", drop.ButtonTMP.text);
         Host.RunSeconds(0.5f);
         Assert.False(drop.BookTypeMenu.activeSelf);
-
-        // a second time, to the same lesson's grammar reference
-        Host.PointerDown(drop.gameObject);
-        Host.PointerUp(drop.gameObject);
-        Host.RunSeconds(0.3f);
-        Assert.True(drop.BookTypeMenu.activeSelf);
-        Host.Click(drop.BookTypeMenu.transform.Find("Grammar Ref").gameObject);
-        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
-        Assert.Equal(GrammarLessonPath, SceneDetails.LoadedModulePath);
+        Assert.Equal(GrammarLessonPath, Choose("Grammar Ref"));   // the same lesson's grammar reference
         Assert.Equal("Grammar Ref", drop.ButtonTMP.text);
 
         Assert.Equal(Scenes.HomePath, Press(UIButton.Home));

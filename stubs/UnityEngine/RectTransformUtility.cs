@@ -45,7 +45,7 @@ namespace UnityEngine
         {
             if (!ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out var local)) return false;
             var r = rect.rect;
-            return local.x >= r.xMin && local.x <= r.xMax && local.y >= r.yMin && local.y <= r.yMax;
+            return local.x >= r.xMin && local.x < r.xMax && local.y >= r.yMin && local.y < r.yMax;   // max edges outside, as the engine has it: an empty rect holds no point
         }
 
         public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint) => cam == null ? new Vector2(worldPoint.x, worldPoint.y) : (Vector2)cam.WorldToScreenPoint(worldPoint);
