@@ -42,7 +42,14 @@ public class AVController : MonoBehaviour
         else
         {
             audioProgressBar.GetComponent<AudioProgressBar>().StopAudioBar();
-            SceneDetails.soundManager.StopMedia();
+            if (SceneDetails.soundManager)
+            {
+                SceneDetails.soundManager.StopMedia();
+            }
+            else if (SceneDetails.DoWeHaveThisTypeOfTask(Modules.StoryKaraoke))
+            {
+                SceneDetails.pageManager.ModuleOfTask.GetComponent<StoryKaraokeLogic>().StopAllTracks(true);
+            }
         }
 
     }
