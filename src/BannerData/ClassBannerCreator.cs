@@ -75,6 +75,7 @@ namespace BannerData {
         public void InstantiateThePrefabBanner() {
             // reset selections and input fields
             userSelectedCrest_Index = userSelectedColor_Index = -1;
+            userSetNickname = null;
             inputFieldChangedByCode = true;
             inputField.text = string.Empty;
             inputFieldChangedByCode = false;
