@@ -68,7 +68,7 @@ public class BookSteps_PlaceInCorrectOrder : MonoBehaviour
         else
         {
             // Clicking the selected tile again cancels the selection.
-            if (firstSelected == image) // ακύρωση επιλογής της ήδη επιλεγμένης
+            if (firstSelected == image && secondSelected == null) // ακύρωση επιλογής της ήδη επιλεγμένης
             {
                 firstSelected.SetToWhite();
                 firstSelected = null;
