@@ -19,9 +19,11 @@ public class ChangeImageAlpha : MonoBehaviour
     WaitForSeconds tweenTime;
     Image myImage;
     Color tempColor;
+    int alphaTweenId = -1;
 
     public void OnEnable()
     {
+        if (alphaTweenId != -1) LeanTween.cancel(alphaTweenId);
         StartCoroutine(TextAlphaChange());
     }
 
@@ -42,12 +44,12 @@ public class ChangeImageAlpha : MonoBehaviour
         if (pingpongLoop)
         {
             // numberOfLoops of -1 loops forever; each round trip goes start to end and back.
-            LeanTween.value(gameObject, ChangeAlpha, startValue, EndValue, transitionTime).setLoopPingPong(numberOfLoops);
+            alphaTweenId = LeanTween.value(gameObject, ChangeAlpha, startValue, EndValue, transitionTime).setLoopPingPong(numberOfLoops).id;
         }
         else
         {
             // Without ping-pong, each loop jumps back to startValue and tweens up again.
-            LeanTween.value(gameObject, ChangeAlpha, startValue, EndValue, transitionTime).setLoopCount(numberOfLoops);
+            alphaTweenId = LeanTween.value(gameObject, ChangeAlpha, startValue, EndValue, transitionTime).setLoopCount(numberOfLoops).id;
         }
     }
 
