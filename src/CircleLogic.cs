@@ -153,8 +153,8 @@ public class CircleLogic : MonoBehaviour, IInteractiveModuleLogic
 
             if (numberOfIncorrectResponces == 0)
             {
-                // All answers correct: start the follow-up step, if the page has one.
-                TriggerSecondPart();
+                // All given answers correct: start the follow-up step once every group is answered, if the page has one.
+                CheckIfAllComponentsAreCorrect();
                 return true;
             }
         }
@@ -225,9 +225,9 @@ public class CircleLogic : MonoBehaviour, IInteractiveModuleLogic
             {
                 if (circleComponents[i].CircleGroups[j].numberOfClickedSlots > 0)
                 {
-                    // The break leaves only the inner loop, so the button can switch once per
-                    // component that has a selection.
+                    // Both loops end here, so the button switches only once.
                     gameMaster.SwitchButtonState(UIButton.Check);
+                    i = circleComponents.Length;
                     break;
                 }
             }
@@ -316,12 +316,11 @@ public class CircleLogic : MonoBehaviour, IInteractiveModuleLogic
     }
 
     /// <summary>
-    /// Compares checked groups to the number of components, so with one group per component it
-    /// fires once everything is checked and correct.
+    /// Fires once every answered group is checked and every group of every component is correct.
     /// </summary>
     internal void CheckIfAllComponentsAreCorrect()
     {
-        if(NumberOfSlotsChecked == circleComponents.Length)
+        if(NumberOfSlotsChecked == NumberOfSlotsActive)
         {
             for (int i = 0; i < circleComponents.Length; i++)
             {
