@@ -18,9 +18,7 @@ public class ClassPostItController : MonoBehaviour
             classNameTMP = iconImage.transform.GetChild(0).GetComponent<TMP_Text>();
             classNicknameTMP = classNameTMP.transform.GetChild(0).GetComponent<TMP_Text>();
 
-            // Stops setup when the nickname text is missing; the references stay cached, so later
-            // calls do not repeat this check.
-            if (classNicknameTMP == null) return;
+            // The nickname text may be missing; it is checked where it is used on every call.
         }
 
         if (_crestTexture != null)
@@ -32,7 +30,7 @@ public class ClassPostItController : MonoBehaviour
         }
 
         // Null or empty nickname keeps the current text.
-        if (!string.IsNullOrEmpty(_nickName))
+        if (!string.IsNullOrEmpty(_nickName) && classNicknameTMP != null)
         {
             classNicknameTMP.text = _nickName;
         }
