@@ -62,7 +62,7 @@ class CreditsController : MonoBehaviour
             case WindowState.Closed:
                 thisWindow = WindowState.Opening;
 
-                TweenID = LeanTween.moveX(BlackScreen, 0, .6f).setEase(easetype).setOnComplete(ChangeState).setOnComplete(PlayTitles).id;
+                TweenID = LeanTween.moveX(BlackScreen, 0, .6f).setEase(easetype).setOnComplete(() => { ChangeState(); PlayTitles(); }).id;
                 break;
             case WindowState.Closing:
                 LeanTween.cancel(TweenID);
