@@ -26,7 +26,7 @@ public class CrosswordsCreator : MonoBehaviour
     {
         // Splitting on each newline character gives empty pieces between carriage return and line
         // feed, which the loop drops.
-        var entries = CrosswordText.text.Split(System.Environment.NewLine.ToCharArray());
+        var entries = CrosswordText.text.Split(new[] { '\r', '\n' });
 
         CleanEntries.Clear();
 
