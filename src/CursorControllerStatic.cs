@@ -45,14 +45,16 @@ public static class CursorControllerStatic
     }
 
 
+    // The sprite pivot is given in pixels, so it is divided by the sprite size to get the 0-1
+    // fraction a RectTransform pivot takes.
+    static Vector2 PivotOf(Sprite sprite) => new Vector2(sprite.pivot.x / sprite.rect.width, sprite.pivot.y / sprite.rect.height);
+
     public static void SetSelectedCursor(Sprite image)
     {
         Debug.Log("Ch_Imag" + image.name);
         CCUI.selectedCursor = image;
         CCUI.cursorImage.sprite = CCUI.selectedCursor;
-        // The sprite pivot is normalized as a vector, so its direction is kept but its length
-        // becomes 1.
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.selectedCursor.pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = PivotOf(CCUI.selectedCursor);
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
@@ -60,21 +62,21 @@ public static class CursorControllerStatic
     {
 
         CCUI.cursorImage.sprite = CCUI.handCursor;
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.handCursor.pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = PivotOf(CCUI.handCursor);
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
     public static void CursorToDragHand()
     {
         CCUI.cursorImage.sprite = CCUI.handDragCursor;
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.handDragCursor.pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = PivotOf(CCUI.handDragCursor);
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
     public static void CursorToDefault()
     {
         CCUI.cursorImage.sprite = CCUI.selectedCursor;
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.selectedCursor.pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = PivotOf(CCUI.selectedCursor);
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
@@ -164,7 +166,7 @@ public static class CursorControllerStatic
     public static void SetToMagnifier()
     {
         CCUI.cursorImage.sprite = whiteboardCursors[4];
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = whiteboardCursors[4].pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = PivotOf(whiteboardCursors[4]);
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
@@ -184,7 +186,7 @@ public static class CursorControllerStatic
 
 
         CCUI.cursorImage.sprite = whiteboardCursors[cursorType - 1];
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = whiteboardCursors[cursorType - 1].pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = PivotOf(whiteboardCursors[cursorType - 1]);
 
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = CursorOffset[cursorType-1];
 
