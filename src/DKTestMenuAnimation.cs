@@ -54,7 +54,7 @@ public class DKTestMenuAnimation : MonoBehaviour
         lastSelectedUnit = _selectedPanelIndex;
         // The glow becomes the selected panel's first child, so it is drawn behind that panel's
         // content.
-        glow.transform.SetParent(transform.GetChild(_selectedPanelIndex));
+        glow.transform.SetParent(panels[_selectedPanelIndex].transform);
         glow.transform.SetSiblingIndex(0);
         glow.transform.localPosition = Vector3.zero;
         glow.transform.localScale = Vector3.one * 0.9f;
@@ -107,6 +107,7 @@ public class DKTestMenuAnimation : MonoBehaviour
             return;
         glow.SetActive(false);
         LeanTween.cancel(panels[_deselectedPanelIndex]);
+        LeanTween.cancel(panels[_deselectedPanelIndex].transform.GetChild(0).gameObject);
         counter--;
 
 
