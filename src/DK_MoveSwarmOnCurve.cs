@@ -9,6 +9,8 @@ public class DK_MoveSwarmOnCurve : MonoBehaviour
 
     public Vector2 inactivePosition = new Vector2(-2000, 0);
 
+    private Vector3[] baseScales;
+
     public void DropCoins(int _numberOfCoins)
     {
         // The coin count also sets how often each tween loops: numberOfCoins / 6, e.g. 32 coins
@@ -23,6 +25,12 @@ public class DK_MoveSwarmOnCurve : MonoBehaviour
     void SetNotesOnJourney()
     {
         int spawnIndex = 0;
+        if (baseScales == null || baseScales.Length != spawn.Length)
+        {
+            baseScales = new Vector3[spawn.Length];
+            for (int j = 0; j < spawn.Length; j++)
+                baseScales[j] = spawn[j].transform.localScale;
+        }
         for (int i = 0; i < numberOfCoins; i++)
         {
             // spawnIndex cycles through 0 to spawn.Length-1 and wraps, so when there are more
@@ -31,9 +39,9 @@ public class DK_MoveSwarmOnCurve : MonoBehaviour
                 spawnIndex = -1;
             spawnIndex++;
 
-            // The scale shrinks cumulatively on each reuse, because it multiplies the current
-            // scale.
-            spawn[spawnIndex].transform.localScale *= Random.Range(0.5f, 1f);
+            // The scale is taken from the object's original scale on each reuse, so it does not
+            // shrink cumulatively.
+            spawn[spawnIndex].transform.localScale = baseScales[spawnIndex] * Random.Range(0.5f, 1f);
             LeanTween.move(spawn[spawnIndex], paths[Random.Range(0, paths.Length)], Random.Range(3.3f, 3.7f)).setDelay(Random.Range(0, 0.2f)).setEaseInCubic().setLoopClamp().setLoopCount(numberOfCoins / 6);
         }
     }
