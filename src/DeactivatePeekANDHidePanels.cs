@@ -23,6 +23,8 @@ public class DeactivatePeekANDHidePanels : MonoBehaviour
 
     public void Deactivate()
     {
+        transform.GetChild(2).gameObject.SetActive(false);
+        transform.GetChild(3).gameObject.SetActive(false);
         
         
         // Only peek panels get their four first-child images back as raycast targets; hide panels
