@@ -169,6 +169,10 @@ public class DragAndDropComponent : MonoBehaviour
             {
                slots[id].transform.GetChild(0).GetComponent<TMP_Text>().text = slots[id].GetComponent<DragAndDropSlot>().finalForm;
             }
+            else if (slots[id].GetComponent<DragAndDropSlot>().correctID == 100)
+            {
+               slots[id].transform.GetChild(0).GetComponent<TMP_Text>().text = "-";
+            }
             else
             {
                if (slots[id].GetComponent<DragAndDropAcceptMultipleAnswers>())
@@ -186,7 +190,7 @@ public class DragAndDropComponent : MonoBehaviour
             print(slots[id].name);
               // Compares the button texts, not the IDs, so different buttons with the same text
               // count as correct.
-              if (dragAndDropLogic.ListWithAllButtons[slots[id].GetComponent<DragAndDropSlot>().selectedID] == dragAndDropLogic.ListWithAllButtons[slots[id].GetComponent<DragAndDropSlot>().correctID])
+              if (slots[id].GetComponent<DragAndDropSlot>().correctID != 100 && dragAndDropLogic.ListWithAllButtons[slots[id].GetComponent<DragAndDropSlot>().selectedID] == dragAndDropLogic.ListWithAllButtons[slots[id].GetComponent<DragAndDropSlot>().correctID])
               {
                   slots[id].transform.GetChild(0).GetComponent<TMP_Text>().color = Color.green;
               }
