@@ -44,7 +44,7 @@ public class DraggablePanel2 : MonoBehaviour, IPointerDownHandler, IDragHandler,
             out globalMousePos))
         {
             // Position the panel at the mouse minus the offset so it won’t jump
-            panelRectTransform.position = globalMousePos - (Vector3)pointerOffset;
+            panelRectTransform.position = globalMousePos - panelRectTransform.TransformVector(pointerOffset);
         }
     }
 
