@@ -33,12 +33,8 @@ public class DrawTextController : MonoBehaviour
     /// </summary>
     public void ChangeFontSize(int value)
     {
-        // The flag is never cleared, so once set, every later call reactivates the input field
-        // too.
-        if (myInput.gameObject.activeInHierarchy)
-        {
-            reactivateInputField = true;
-        }
+        // The flag is set afresh on each call, so only a field active now is reactivated.
+        reactivateInputField = myInput.gameObject.activeInHierarchy;
 
         fontSize = int.Parse(myPanelInput.text) + value;
 
@@ -68,10 +64,7 @@ public class DrawTextController : MonoBehaviour
     // in case the game object is deactivated remember it and reactive it by the end of this function
     public void PassColor(Color color)
     {
-        if (myInput.gameObject.activeInHierarchy)
-        {
-            reactivateInputField = true;
-        }
+        reactivateInputField = myInput.gameObject.activeInHierarchy;
 
         myText.color = color;
         myInput.textComponent.color = color;
@@ -87,10 +80,7 @@ public class DrawTextController : MonoBehaviour
     /// </summary>
     public void passFont(int Id)
     {
-        if (myInput.gameObject.activeInHierarchy)
-        {
-            reactivateInputField = true;
-        }
+        reactivateInputField = myInput.gameObject.activeInHierarchy;
 
         myText.font = Fonts[Id];
         myInput.fontAsset = Fonts[Id];
