@@ -9,7 +9,7 @@ public class GlowIndicator : MonoBehaviour, IPointerEnterHandler
 
     public void StartGlowing()
     {
-        // The shadow is fetched here, so OnPointerEnter before StartGlowing finds uiShadow null.
+        // The shadow is fetched here; before StartGlowing, OnPointerEnter has no shadow to show.
         uiShadow = GetComponent<UIShadow>();
         uiShadow.enabled = true;
         // The shadow alpha pulses from 1 to 0 and back each blinkSpeed seconds until the pointer
@@ -28,6 +28,7 @@ public class GlowIndicator : MonoBehaviour, IPointerEnterHandler
     {
         // Stops the pulse and leaves the glow fully visible.
         LeanTween.cancel(gameObject);
+        if (uiShadow == null) return;
         Color color = uiShadow.effectColor;
         color.a = 1;
         uiShadow.effectColor = color;
