@@ -7,6 +7,7 @@ public class GoToLessons : MonoBehaviour
     public Material fontMaterial;
     public TMP_Text screenText;
     public TextAnimationWithCursor textAnimation;
+    private float originalGlowPower;
 
     private void Update()
     {
@@ -38,6 +39,7 @@ public class GoToLessons : MonoBehaviour
         LeanTween.cancel(gameObject);
         LeanTween.scale(gameObject, Vector3.one * 1.2f, 0.1f);
         // This changes the shared material, so every text using it glows too.
+        originalGlowPower = fontMaterial.GetFloat("_GlowPower");
         fontMaterial.SetFloat("_GlowPower", 8);
     }
 
@@ -47,6 +49,7 @@ public class GoToLessons : MonoBehaviour
         LeanTween.cancel(gameObject);
         LeanTween.scale(gameObject, Vector3.one, 0.1f);
         screenText.fontSize = 20;
+        fontMaterial.SetFloat("_GlowPower", originalGlowPower);
         textAnimation.EndTyping();
         textAnimation.SetToOriginalText();
     }
