@@ -17,6 +17,7 @@ public class HideForXSecondsGame : MonoBehaviour
     private WaitForSeconds oneSec = new WaitForSeconds(1);
     public int SecondsToBeforeHiding = 60; 
     private bool isHidden = true;
+    private int fadeTweenId = -1;
 
     public void BeginTimer()
     {
@@ -25,6 +26,15 @@ public class HideForXSecondsGame : MonoBehaviour
         {
             StopCoroutine(TimerCoroutine);
         }
+
+        if (fadeTweenId >= 0)
+        {
+            LeanTween.cancel(fadeTweenId);
+            fadeTweenId = -1;
+        }
+        Color clearColor = FadeInImage.color;
+        clearColor.a = 0;
+        FadeInImage.color = clearColor;
 
         TimerFrame.SetActive(true);
         TimerCoroutine = Timer_coroutine();
@@ -49,12 +59,12 @@ public class HideForXSecondsGame : MonoBehaviour
         fadeColor.a = 0;
         FadeInImage.color = fadeColor;
 
-        LeanTween.value(0, 1, 2).setOnUpdate(delegate (float value)
+        fadeTweenId = LeanTween.value(0, 1, 2).setOnUpdate(delegate (float value)
         {
             fadeColor = FadeInImage.color;
             fadeColor.a = value;
             FadeInImage.color = fadeColor;
-        });
+        }).id;
         ShowHideButton.SetActive(true);
         // The timer frame is hidden three seconds later, after the fade has finished.
         yield return oneSec;
