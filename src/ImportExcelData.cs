@@ -40,7 +40,7 @@ public class ImportExcelData : MonoBehaviour
 
             // Keeps the whole field when it has at most two characters after the comma, or no
             // comma at all (IndexOf gives -1).
-            if (rowData[1].Length - (rowData[1].IndexOf(',')) <= 2)
+            if (rowData[1].IndexOf(',') < 0 || rowData[1].Length - (rowData[1].IndexOf(',')) <= 2)
             {
                 entry.Timeline_0 = rowData[1];
                 entry.Timeline_1 = "";
