@@ -74,6 +74,8 @@ public class InfiniteScrollerForIrregularVerbs : MonoBehaviour
         // Pooled rows are placed from the top starting at row 0, so the container must be back at
         // the top as well.
         ContainerRect.anchoredPosition = Vector2.zero;
+        MinVisible = 0;
+        lastYposition = 0;
 
         for (int i = 0; i < numberOfRowsNeeded; i++)
         {
