@@ -9,6 +9,7 @@ public class IntroPageController : MonoBehaviour, IPointerDownHandler
 {
     IEnumerator WaitForUILoadCoroutine;
     IEnumerator FadeAudioSource;
+    IEnumerator IntroSequenceCoroutine;
 
     public TweenLogoAnimation logoAnimationScript;
     AsyncOperation UI_SceneLoading;
@@ -23,7 +24,8 @@ public class IntroPageController : MonoBehaviour, IPointerDownHandler
     public GameObject ClickableLogo;
     public void Start()
     {
-        StartCoroutine(IntroSequenceManager_coroutine());
+        IntroSequenceCoroutine = IntroSequenceManager_coroutine();
+        StartCoroutine(IntroSequenceCoroutine);
 
         // Loads scene 1 additively while the intro plays; the coroutines wait on this operation.
         UI_SceneLoading = SceneManager.LoadSceneAsync(1, LoadSceneMode.Additive);
@@ -82,6 +84,12 @@ public class IntroPageController : MonoBehaviour, IPointerDownHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
+        if (WaitForUILoadCoroutine != null)
+        {
+            return;
+        }
+
+        StopCoroutine(IntroSequenceCoroutine);
         FadeAudioSource =  StartFade(audioSource, 1f, 0);
         StartCoroutine(FadeAudioSource);
         // A pointer press skips the intro: it fades the music, stops the logo animation and loads
