@@ -23,20 +23,21 @@ public class LeanTweenMovementUI : MonoBehaviour
 
     private float timeToReachDestination;
 
-    public void Start()
-
+    public void Awake()
     {
-        
-        // Starting point is captured in Start, so OnEnable before the first Start can use a zero
-        // starting point.
+        // Starting point is captured in Awake, so it is set before OnEnable and Start.
         startingPoint = (transform as RectTransform).anchoredPosition;
 
         if (loop)
         {
             totalDistanceAB = Vector2.Distance(startingPoint, destination);
         }
+    }
 
-  
+    public void Start()
+
+    {
+        
         if (autoplay)
         {
             StartMovement();
@@ -59,7 +60,8 @@ public class LeanTweenMovementUI : MonoBehaviour
 
     public void StartMovement()
     {
-        
+        // A movement still running (e.g. from an earlier enable) is stopped before the new one.
+        CancelMovement();
 
         if(loop)
         {
@@ -70,10 +72,10 @@ public class LeanTweenMovementUI : MonoBehaviour
             // Scales time to the remaining distance; example: 10 units left of 40 with
             // animationTime 2 gives 0.5 s. A zero total distance divides by zero.
             timeToReachDestination = (animationTime * currentDistanceTOB) / totalDistanceAB;
-            ID1 = LeanTween.move(transform as RectTransform, destination, timeToReachDestination).setDelay(delay).setLoopPingPong(-1).setEase(type).id;
+            ID1 = LeanTween.move(transform as RectTransform, destination, timeToReachDestination).setDelay(delay).setEase(type).id;
             // The return tween waits until the first leg should arrive before it starts
             // ping-ponging.
-            ID2 = LeanTween.move(transform as RectTransform, startingPoint, animationTime).setDelay(timeToReachDestination).setLoopPingPong(-1).setEase(type).id;
+            ID2 = LeanTween.move(transform as RectTransform, startingPoint, animationTime).setDelay(delay + timeToReachDestination).setLoopPingPong(-1).setEase(type).id;
 
 
         }
