@@ -113,8 +113,8 @@ public class LessonSelector : MonoBehaviour
 
     }
     /// <summary>
-    /// Sets every slot, including 6 and 7, to Lesson_(i+1) in coursebook mode, unlike
-    /// ButtonSelected. Each title array must be at least as long as lessonButtonsText.
+    /// Sets every slot's path in coursebook mode with the same names as ButtonSelected.
+    /// Each title array must be at least as long as lessonButtonsText.
     /// </summary>
     public void ButtonSelectedByCode(int _ID)
     {
@@ -123,7 +123,7 @@ public class LessonSelector : MonoBehaviour
             lessonButtonsText[i].text = lessonDetails[_ID].Title[i];
             if (isCoursebook)
             {
-                ButtonsLinks[i].linkedScenePath = StartingPath + (_ID + 1).ToString() + "/" + "Lesson_" + (i+1).ToString() + ".unity";
+                ButtonsLinks[i].linkedScenePath = StartingPath + (_ID + 1).ToString() + "/" + ArrayOfTaskNames[i] + ((i == 0 || i >= 6) ? _ID + 1 : i).ToString() + ".unity";
             }
             else
             {
