@@ -660,11 +660,13 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic, IModul
         {
             StopSoundCoroutine();
 
-            // Uses selectedIndex from the previous single-sentence play. After a play-all it can
-            // point at the wrong sentence or go negative.
-            for (int i = 0; i < clickableSections[selectedIndex - NumberOfIntoSoundParts - 1].script.Count; i++) // Remove last sentance
+            // Clears whichever sentence is currently highlighted, if any.
+            if (lastColoredIndex != -1)
             {
-                clickableSections[selectedIndex - NumberOfIntoSoundParts - 1].script[i].RemoveColourText();
+                for (int i = 0; i < clickableSections[lastColoredIndex].script.Count; i++) // Remove last sentance
+                {
+                    clickableSections[lastColoredIndex].script[i].RemoveColourText();
+                }
             }
             audioSource.Stop();
 
@@ -728,8 +730,8 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic, IModul
 
         int checkStopValue = 0;
         playAllSelectedIndex = index;
-        // Throws if the time is past the last marker, because the index runs beyond soundMarkers.
-        while (audioSource.time >= soundMarkers[playAllSelectedIndex] && checkStopValue < 200)
+        // Stops at the last marker if the time is past it.
+        while (playAllSelectedIndex < soundMarkers.Count - 1 && audioSource.time >= soundMarkers[playAllSelectedIndex] && checkStopValue < 200)
         {
             checkStopValue++;
             playAllSelectedIndex++;
@@ -760,11 +762,13 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic, IModul
     public IEnumerator PlayAllSounds_coroutine22222(float time = 0f)
     {
         lastAudioTime = time;
-        // Busy-waits without yielding. If audio never starts playing, this freezes the main
-        // thread.
+        // Waits frame by frame until the audio is playing.
         do
         {
-
+            if (!audioSource.isPlaying)
+            {
+                yield return null;
+            }
         } while (!audioSource.isPlaying);
         while (audioSource.isPlaying)
         {
