@@ -466,10 +466,9 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleMeldTas
 
         Vector2 raycastDir = (Vector2)(EndingPos.position - StartingPos.position).normalized;
 
-        // Start and end are UI positions, measured from the dot's anchoredPosition plus its
-        // parent's.
-        Vector3 rayLoc2D = StartingPos.position + StartingPos.parent.position;
-        Vector3 endLoc2D = EndingPos.position + EndingPos.parent.position;
+        // Start and end are the dots' world positions.
+        Vector3 rayLoc2D = StartingPos.position;
+        Vector3 endLoc2D = EndingPos.position;
 
         //THIS RAYCAST IS JUST TO CHECK IF ITS LONGER THAN EXPECTING TO BE
         RaycastHit2D raycastHit2D = Physics2D.Raycast(rayLoc2D, raycastDir, CanvasTransform.localScale.x * distance - 1f);
@@ -537,14 +536,16 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleMeldTas
             else
             {
                 LTSeq seq = LeanTween.sequence(true);
+                GameObject grownLine = newLine;
+                GameObject grownLine2 = newLine2;
 
                 // The first segment grows 2 units past its length, then the second grows, one
                 // after the other in sequence.
                 seq.append(LeanTween.value(newLine, 0, distance1 + 2, 0.2f)
-                    .setOnUpdate(LineIncrease));
+                    .setOnUpdate((float width) => grownLine.GetComponent<RectTransform>().sizeDelta = new Vector2(width, 10f)));
 
                 seq.append(LeanTween.value(newLine2, 0, distance2est, 0.2f)
-                    .setOnUpdate(LineIncrease2));
+                    .setOnUpdate((float width) => grownLine2.GetComponent<RectTransform>().sizeDelta = new Vector2(width, 10f)));
 
                 newLine2.transform.SetParent(newLine.transform);
             }
@@ -561,8 +562,9 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleMeldTas
             }
             else
             {
+                GameObject grownLine = newLine;
                 LeanTween.value(newLine, 0, distance, 0.2f)
-                        .setOnUpdate(LineIncrease);
+                        .setOnUpdate((float width) => grownLine.GetComponent<RectTransform>().sizeDelta = new Vector2(width, 10f));
             }
         }
         // All work happens before this single yield, on the first step started by StartCoroutine.
@@ -570,7 +572,7 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleMeldTas
     }
 
     /// <summary>
-    /// Resizes whatever newLine holds when the tween updates, which is the latest line drawn.
+    /// Resizes whatever newLine holds, which is the latest line drawn.
     /// </summary>
     public void LineIncrease(float width)
     {
