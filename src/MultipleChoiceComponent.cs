@@ -123,8 +123,8 @@ public class MultipleChoiceComponent : MonoBehaviour
         else
         {
             // When the limit is reached, the oldest selection is dropped first. With
-            // maxSelectableButtons 0 the list is empty and index 0 throws.
-            if (currentlySelectedButtons.Count >= maxSelectableButtons)
+            // maxSelectableButtons 0 and an empty list there is nothing to drop.
+            if (currentlySelectedButtons.Count >= maxSelectableButtons && currentlySelectedButtons.Count > 0)
             {
                 FourStateMultipleChoicesButton clickedPanel = currentlySelectedButtons[0];
                 clickedPanel.isSelected = false;
