@@ -202,14 +202,15 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
     }
 
     /// <summary>
-    /// With SwitchIcon only the icon texture changes; without it the button colour marks the
-    /// toggled state.
+    /// With SwitchIcon the icon texture changes and the button keeps its normal colour; without it
+    /// the button colour marks the toggled state.
     /// </summary>
     public void SetButtonToToggledState()
     {
         if (SwitchIcon)
         {
             iconRenderer.texture = icon2;
+            buttonRenderer.color = genericButtoninfo.normalButtonColor;
         }
         else
         {
@@ -350,7 +351,7 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
         InfoBubble.SetActive(false);
         // The scale is reset to zero so the next show grows the bubble from nothing.
         LeanTween.scaleX(InfoBubble, 0, 0.01f);
-        buttonRenderer.color = genericButtoninfo.normalButtonColor;
+        buttonRenderer.color = (isToggled && !SwitchIcon) ? genericButtoninfo.toggledButtonColor : genericButtoninfo.normalButtonColor;
     }
 
     /// <summary>
