@@ -230,9 +230,9 @@ public class NORBEDOR_CanYouGiveDirectionsManager : MonoBehaviour
             step.activationObject.SetActive(true);
         }
 
-        // Runs after a successful move too, flashing errorMessageObject for 1.5 seconds. On a
+        // Hides errorMessageObject after a successful move. On a
         // failed validation it shows for 3 seconds.
-        ActivateError(step);
+        ClearError(step);
     }
 
     private void ActivateError(Step step)
