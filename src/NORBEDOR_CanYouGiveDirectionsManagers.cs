@@ -299,6 +299,8 @@ public class NORBEDOR_CanYouGiveDirectionsManagers : MonoBehaviour
             scrollbar.value = endValue; 
         }
 
+        bool showArrows = enableArrow;
+
         // Reference comparison: the B route is treated as the wrong path. It shows the error, then
         // resets the object to a fixed anchored position and rotation.
         if (activeControlPoints == controlPointsB)
@@ -312,16 +314,14 @@ public class NORBEDOR_CanYouGiveDirectionsManagers : MonoBehaviour
                 rectTransform.rotation = Quaternion.Euler(0, 0, 0);
             }
 
-            // Clearing this stops the arrow branch below from running after a B route, and also
-            // after any later A route.
-            enableArrow = false;
+            // Clearing this stops the arrow branch below from running after a B route.
+            showArrows = false;
         }
 
-        if (enableArrow)
+        if (showArrows)
         {
             ShowArrowPoints();
             RayCastNextButtons();
-            ErrorMessage();
         }
 
         if (isAnimationComplete) 
