@@ -71,9 +71,9 @@ public class NORBEDOR_CanYouSpotTheHobbies_Manager : MonoBehaviour
         if (progressImage != null && progressImage.fillAmount < 1f)
         {
  
-            // Blocks further clicks on the button's own image; a tap on its fill image still gets
-            // through.
+            // Blocks further clicks on the button's own image and on its fill image.
             button.GetComponent<Image>().raycastTarget = false;
+            progressImage.raycastTarget = false;
 
             
             StartCoroutine(FillImage(progressImage, button)); 
