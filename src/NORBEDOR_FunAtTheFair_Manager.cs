@@ -140,9 +140,8 @@ public class NORBEDOR_FunAtTheFair_Manager : MonoBehaviour
         if (buttonData.isPurchased[index]) return; 
 
  
-        // The time check uses the market's time even when it is already charged, so a nearly spent
-        // clock can block buys in a market that is already paid.
-        if (totalPoints >= cost && (totalTime - buttonData.time >= 0))
+        // The time check applies only when this market's time is not yet charged.
+        if (totalPoints >= cost && (buttonData.timeDeducted || totalTime - buttonData.time >= 0))
         {
             totalPoints -= cost;
 
