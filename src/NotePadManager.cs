@@ -119,6 +119,10 @@ public class NotePadManager : MonoBehaviour
         notePadPages.RemoveAt(pageIndex-1);
         Destroy(ListOfItemContainers[pageIndex - 1].gameObject);
         ListOfItemContainers.RemoveAt(pageIndex - 1);
+        for (int i = pageIndex - 1; i < notePadPages.Count; i++)
+        {
+            whiteboardInteraction.myDrawable.notepadBlocks[i] = whiteboardInteraction.myDrawable.notepadBlocks[i + 1];
+        }
 
         // Deleting the last page moves back one; otherwise the next page moves down into the same
         // index. With three pages, deleting page 3 shows page 2.
