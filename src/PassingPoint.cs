@@ -36,9 +36,9 @@ public class PassingPoint : MonoBehaviour
         {
             return;
         }
-        if (ID == 0 && passingStages == PassingStages.Zero)
+        if (ID == 0 && (passingStages == PassingStages.Zero || passingStages == PassingStages.ExitedSecondCollider))
         {
-            passingStages += 1;
+            passingStages = PassingStages.EnteredFirstCollider;
         }
         else if (ID == 1 && passingStages == PassingStages.EnteredFirstCollider)
         {
@@ -52,6 +52,10 @@ public class PassingPoint : MonoBehaviour
 
     internal void ExitedCollider(int ID)
     {
+        if (triggerOnlyOnce && passingStages == PassingStages.ExitedSecondCollider)
+        {
+            return;
+        }
         if (ID == 0 && passingStages == PassingStages.EnteredSecondCollider)
         {
             passingStages += 1;
