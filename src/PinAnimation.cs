@@ -25,6 +25,7 @@ public class PinAnimation : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
     {
         // Leaving the pin shrinks it back to normal size, then restarts the ping-pong loop from
         // the start.
+        LeanTween.cancel(loopingAnimation.id);
         loopingAnimation = LeanTween.scale(this.gameObject, Vector3.one, pinAnimationTime).setEase(easeType).setOnComplete(LoopingAnimationTween);
     }
 
