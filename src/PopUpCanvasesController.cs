@@ -237,7 +237,10 @@ public class PopUpCanvasesController : MonoBehaviour
             {
                 case 0:
                     // Panel 0 hides the game canvas until the panel closes.
-                    SceneDetails.GameCanvas.enabled = false;
+                    if (SceneDetails.GameCanvas)
+                    {
+                        SceneDetails.GameCanvas.enabled = false;
+                    }
                     PopUpCanvases[0].GetComponent<ShowMoreManager>().InstantiateCanvas();
 
                     break;
