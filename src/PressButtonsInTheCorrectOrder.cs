@@ -38,7 +38,7 @@ public class PressButtonsInTheCorrectOrder : MonoBehaviour
         foreach (PressInTheCorrectOrderButton I in OrderButtons)
         {
             I.manager = this;
-            if(I.ID == -1)
+            if(I.ID == -1 && CounterEndsAt == -1)
             {
                 // Example: 5 buttons, one with ID -1, gives a max of 4.
                 counterMaxValue--;
