@@ -37,7 +37,7 @@ public class QuizGrammarGame : MonoBehaviour, IGrammarGame
     public TMP_Text endGameMessage;
 
     /// <summary>
-    /// cash is indexed by roundCounter, so more than 13 correct answers runs past the end.
+    /// cash is indexed by roundCounter, capped at the last entry.
     /// </summary>
     int[] cash = new int[] { 0, 100, 200, 300, 400, 500, 600, 700, 800, 900, 1000, 1100, 1200, 1300, };
 
@@ -79,8 +79,7 @@ public class QuizGrammarGame : MonoBehaviour, IGrammarGame
             }
         }
 
-        // An odd final line is dropped by the integer division, but the loop below still reads i+1
-        // for it.
+        // An odd final line is dropped by the integer division, and the loop below skips it.
         int numberOfLines = trimmedLines.Count / 2;
         questions = new string[numberOfLines];
         answer1 = new string[numberOfLines];
@@ -91,7 +90,7 @@ public class QuizGrammarGame : MonoBehaviour, IGrammarGame
         sentences = new string[numberOfLines];
 
         int index = 0;
-        for (int i = 0; i < trimmedLines.Count; i += 2)
+        for (int i = 0; i + 1 < trimmedLines.Count; i += 2)
         {
             string questionLine = trimmedLines[i];
 
@@ -137,14 +136,14 @@ public class QuizGrammarGame : MonoBehaviour, IGrammarGame
             index++;
         }
 
-        // Arrays are always sized numberOfLines, so these checks trigger only when the file has no
-        // questions; numberOfAnswers otherwise keeps its previous value.
-        if(answer4.Length == 0 || answer4 == null)
+        // The answer count drops when no question supplies a fourth (or third) answer.
+        numberOfAnswers = 4;
+        if(answer4 == null || System.Array.TrueForAll(answer4, a => string.IsNullOrEmpty(a)))
         {
             numberOfAnswers = 3;
         }
 
-        if(answer3.Length == 0 || answer3 == null)
+        if(answer3 == null || System.Array.TrueForAll(answer3, a => string.IsNullOrEmpty(a)))
         {
             numberOfAnswers = 2;
         }
@@ -282,6 +281,7 @@ public class QuizGrammarGame : MonoBehaviour, IGrammarGame
         {
             // The NonDrawingGraphic two levels up from each answer text is the click target; it is
             // re-enabled for the new question.
+            AnswerText[i].transform.parent.parent.gameObject.SetActive(i < numberOfAnswers);
             AnswerText[i].transform.parent.parent.GetComponent<NonDrawingGraphic>().raycastTarget = true;
         }
     }
@@ -313,7 +313,7 @@ public class QuizGrammarGame : MonoBehaviour, IGrammarGame
             // Removing the answered question and stepping wordStep back makes the next
             // PickASentence land on the same slot, now the next question.
             randomIndexListOfSentences.RemoveAt(wordStep);
-            scoreCounter.CounterRequestSetTo(cash[roundCounter]);
+            scoreCounter.CounterRequestSetTo(cash[Mathf.Min(roundCounter, cash.Length - 1)]);
             wordStep--;
             SoundManager_static.PlayExerciseResult(result: true);
 
@@ -402,9 +402,9 @@ public class QuizGrammarGame : MonoBehaviour, IGrammarGame
 
         endGameMessage.gameObject.SetActive(true);
         if (isvictory)
-            endGameMessage.text = "Amazing! You won " + cash[roundCounter].ToString() + " coins!";
+            endGameMessage.text = "Amazing! You won " + cash[Mathf.Min(roundCounter, cash.Length - 1)].ToString() + " coins!";
         else
-            endGameMessage.text = "You gathered " + cash[roundCounter].ToString() + " coins, better luck next time.";
+            endGameMessage.text = "You gathered " + cash[Mathf.Min(roundCounter, cash.Length - 1)].ToString() + " coins, better luck next time.";
 
         celebrationCanvas.enabled = true;
         // Coins scale with score: 32*r/8 = 4r, e.g. 5 correct gives 20 coins.
