@@ -145,7 +145,8 @@ public class RankMyRectTransforms : MonoBehaviour {
 			leftover++;
 
 			// This value is used only when leftoversGetCentered is false.
-			float HPos = objects[(leftover) * (x) - 1].localPosition.x;
+			float HPos = x > 0 ? objects[(leftover) * (x) - 1].localPosition.x
+				: ((buttonLength + horizontalSpacing) * (leftover - 1)) + (buttonLength / 2F) - (buttonLength * columns / 2F) - (horizontalSpacing * (columns - 1) / 2F);
 			if (leftoversGetCentered)
 			{
 				HPos = ((buttonLength + horizontalSpacing) * (leftover - 1)) + (buttonLength / 2F);
@@ -154,7 +155,7 @@ public class RankMyRectTransforms : MonoBehaviour {
 
 				
 			}
-			float VPos = objects[(leftover) * (x) - 1].localPosition.y - buttonHeight - verticalSpacing;
+			float VPos = x > 0 ? objects[(leftover) * (x) - 1].localPosition.y - buttonHeight - verticalSpacing : 0F;
 
 			objects[(x * columns) + leftover - 1].localPosition = new Vector3(HPos, VPos, 0);
 		}
