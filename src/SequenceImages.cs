@@ -64,8 +64,8 @@ public class SequenceImages : MonoBehaviour {
         yield return new WaitForSeconds(delayTime);
         WaitForSeconds loopTime = new WaitForSeconds(loopPause);
 
-        // loopCounter is never incremented here, so with numberOfLoops above zero the loop repeats
-        // until stopped or disabled.
+        // loopCounter counts completed passes, so the loop repeats until numberOfLoops passes have
+        // played or it is stopped or disabled.
         do {
             for (int i = 0; i < Sprites.Length; i++) {
                 myImage.sprite = Sprites[i];
@@ -86,6 +86,7 @@ public class SequenceImages : MonoBehaviour {
 
                 yield return loopTime;
             }
+            loopCounter++;
         } while (loopCounter < numberOfLoops);
 
         // The looped path always deactivates when not destroying; DeactivateAtEnd is only
