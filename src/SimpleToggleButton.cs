@@ -42,6 +42,8 @@ public class SimpleToggleButton : MonoBehaviour, IPointerDownHandler
     void ButtonAnimation()
     {
         // With one ping-pong loop the button shrinks to 88% and returns.
+        LeanTween.cancel(gameObject);
+        transform.localScale = Vector3.one;
         LeanTween.scale(gameObject, Vector3.one*0.88f,0.2f).setLoopPingPong(1);
     }
     public void SetToVisible()
