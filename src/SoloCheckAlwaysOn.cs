@@ -40,7 +40,6 @@ public class SoloCheckAlwaysOn : MonoBehaviour
     {
         isSelected = false;
         myImage.sprite = Available;
-        myImage.sprite = Correct;
     }
 
     /// <summary>
