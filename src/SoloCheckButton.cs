@@ -55,7 +55,6 @@ public class SoloCheckButton : MonoBehaviour
     {
         isSelected = false;
         myImage.texture = Available;
-        myImage.texture = Correct;
     }
 
     /// <summary>
