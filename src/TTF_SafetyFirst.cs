@@ -138,6 +138,8 @@ public class TTF_SafetyFirst : MonoBehaviour
 
     void Start()
     {
+        saMaster = GetComponent<SAMaster>();
+
         if (kitItemsParent != null)
             kitRemaining = kitItemsParent.childCount;
 
