@@ -145,6 +145,7 @@ public class TextAnimationWithCursor : MonoBehaviour
         SoundManager_static.StopAudioFX();
         fakeCursor.SetActive(false);
         StopAllCoroutines();
+        textVisibleCoroutine = null;
     }
 
 }
