@@ -61,11 +61,12 @@ public class TimerMemoryGame : MonoBehaviour
 
 
     /// <summary>
-    /// Each click starts another coroutine, and each one subtracts its own second, so the count
-    /// would run faster. Only the first DisplayTime call disables the Button.
+    /// The Button is disabled at once, so a second click cannot start another coroutine that
+    /// would subtract its own second and make the count run faster.
     /// </summary>
     private void StartTimer()
     {
+        btn.enabled = false;
         StartCoroutine(CountdownTimer());
 
         menu_Icons_Block.SetActive(false);
