@@ -542,6 +542,7 @@ public static class VisibleWindowModel_static
                             void handlingVisibilityWhenShowMoreIsShown_MainTrack()
                             {
 
+                                if (!SceneDetails.soundManager) return;
                                 //doublecheck
                                 if (SceneDetails.soundManager.mainTrack)
                                 {
