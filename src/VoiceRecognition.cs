@@ -44,6 +44,20 @@ public class VoiceRecognition : MonoBehaviour
         
     }
 
+    private void OnDestroy()
+    {
+        if (keywordRecognizer != null)
+        {
+            keywordRecognizer.OnPhraseRecognized -= KeywordRecogniserOnPhraseRecognized;
+            if (keywordRecognizer.IsRunning)
+            {
+                keywordRecognizer.Stop();
+            }
+            keywordRecognizer.Dispose();
+            keywordRecognizer = null;
+        }
+    }
+
     private void KeywordRecogniserOnPhraseRecognized(PhraseRecognizedEventArgs args)
     {
         for (int i = 0; i < voiceActionScripts.Length; i++)

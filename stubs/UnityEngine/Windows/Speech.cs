@@ -16,7 +16,7 @@ namespace UnityEngine.Windows.Speech
         internal PhraseRecognizedEventArgs(string text, ConfidenceLevel confidence) { this.text = text; this.confidence = confidence; }
     }
 
-    public abstract partial class PhraseRecognizer
+    public abstract partial class PhraseRecognizer : IDisposable
     {
         internal static readonly List<PhraseRecognizer> all = new List<PhraseRecognizer>();
         static PhraseRecognizer() { Engine.AddReset(all.Clear); }
@@ -28,6 +28,8 @@ namespace UnityEngine.Windows.Speech
 
         public void Start() => running = true;
         public void Stop() => running = false;
+        public bool IsRunning => running;
+        public void Dispose() { running = false; all.Remove(this); }
         internal abstract string Match(string said, ConfidenceLevel confidence);
         internal void Raise(PhraseRecognizedEventArgs args) => OnPhraseRecognized?.Invoke(args);
     }
