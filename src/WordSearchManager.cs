@@ -132,7 +132,7 @@ public class WordSearchManager : MonoBehaviour
         MasterWordListEntries.Clear();
         // Splitting on both CR and LF leaves an empty string between the pair, which the
         // blank-line filter below drops.
-        string[] linesOfWordList = CompleteWordList.text.Split(System.Environment.NewLine.ToCharArray());
+        string[] linesOfWordList = CompleteWordList.text.Split("\r\n".ToCharArray());
         List<string> tempLinesOfWordList = new List<string>();
         for (int i = 0; i < linesOfWordList.Length; i++)
         {
@@ -377,7 +377,7 @@ public class WordSearchManager : MonoBehaviour
         if (SelectedWordID != -1)
         {
             // the same word was clicked again, so play it again
-            if (SelectedWordID == LastGoodID)
+            if (SelectedWordID == LastGoodID && newTextBlock == oldTextBlock)
             {
                 speaker.PlaySound();
                 return;
@@ -460,7 +460,7 @@ public class WordSearchManager : MonoBehaviour
 
             if (wordIndex != -1)
             {
-                if (wordIndex != SelectedWordID)
+                if (wordIndex != SelectedWordID || theTextBlock != theTextFromBlock)
                 {
                     if (isCursorHand)
                     {
@@ -576,7 +576,7 @@ public class WordSearchManager : MonoBehaviour
         CurrentListEntries.Clear();
         WordSearch_Container.anchoredPosition = Vector2.zero;
         //split by lines in text
-        string[] linesOfLesson = wordListManager.wordsData.EnglishGreekTextLessonList[index].text.Split(System.Environment.NewLine.ToCharArray());
+        string[] linesOfLesson = wordListManager.wordsData.EnglishGreekTextLessonList[index].text.Split("\r\n".ToCharArray());
 
         //remove Blank Lines
         List<string> tempLinesOfLesson = new List<string>();
