@@ -96,4 +96,25 @@ public class J12_ListenAndRead
         Assert.Equal("One.", Lit(top));
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void ASeekPastTheLastSentenceEndsTheReadingAndGivesTheControlsBack()
+    {
+        Scenes.RegisterBuildList();
+        int page = Host.RegisterScene(Scenes.LessonFolder + "Listen and read.unity", Media.BuildListenAndReadPage);
+        Assert.True(Scenes.StartProgram());
+        Assert.True(Media.Open(page));
+        var source = Object.FindFirstObjectByType<ListenAndReadLogic>().audioSource;
+        var bar = Scenes.UIObjects.gameMaster.avController.audioProgressBar;
+        var play = Scenes.UIObjects.buttons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>();
+
+        Host.Click(play.gameObject);
+        Host.RunSeconds(2f);
+        // a press at nine tenths of the bar (10.8 s of 12) lands past the last sentence's end (10 s)
+        var r = (RectTransform)bar.slider.transform;
+        Host.Click(Host.ScreenPointOf(bar.slider.gameObject) + new Vector2(r.rect.width * 0.4f, 0));
+        Host.RunSeconds(1f);
+        Assert.False(source.isPlaying || play.isToggled);
+        Assert.Empty(Host.Exceptions);
+    }
 }
