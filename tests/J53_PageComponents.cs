@@ -56,4 +56,23 @@ public class J53_PageComponents
         Assert.Equal("EventSystem (StandaloneInputModule)", Text("Readout"));
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void LoopedImageSequenceEndsAfterItsLoops()
+    {
+        Scenes.RegisterBuildList();
+        int page = RegisterPage("ImageSequence", module =>
+        {
+            var image = UI.Image("Sparkle", module, 100, 100);
+            var sequence = image.gameObject.AddComponent<SequenceImages>();
+            (sequence.myImage, sequence.Sprites, sequence.frameTime) = (image, new[] { UI.Sprite("Sparkle1"), UI.Sprite("Sparkle2") }, 0.1f);
+            (sequence.ActivateOnEnable, sequence.loop, sequence.numberOfLoops, sequence.DestroyAtEnd) = (true, true, 2, false);
+        });
+        Assert.True(StartOn(page));
+
+        // two passes of two frames, then the sequence hides its image
+        Host.RunSeconds(2f);
+        Assert.False(Active("Sparkle"));
+        Assert.Empty(Host.Exceptions);
+    }
 }
