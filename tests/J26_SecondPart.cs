@@ -46,4 +46,28 @@ public class J26_SecondPart
         Assert.Equal("CheckCorrect", Tex(part2.TickMultipleSentencesComponents[0].soloCheckButton));
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void ACircleCheckHandsOverOnlyOnceEveryQuestionIsAnsweredRight()
+    {
+        Scenes.RegisterBuildList();
+        Assert.True(Scenes.StartProgram());
+        Assert.True(Exercises1.LoadPage("Circle", () =>
+        {
+            Exercises1.BuildCirclePage();
+            var module = Object.FindFirstObjectByType<CircleLogic>().gameObject;
+            module.AddComponent<TriggerSecondPartOfExersice>().SetSecondaryLogic(new GameObject("Part2").AddComponent<BlankLogic>());
+        }));
+        var comp = Object.FindFirstObjectByType<CircleComponent>();
+        var (one, many) = (comp.CircleGroups[0], comp.CircleGroups[1]);
+
+        Exercises1.Tap(one.Slots[0]);                   // "is", right; the other question left blank
+        Assert.True(Exercises1.Toolbar(UIButton.Check));
+        Assert.IsType<CircleLogic>(SceneDetails.moduleLogicArray[0]);
+        Assert.True(Exercises1.Toolbar(UIButton.Check));  // uncheck
+        Exercises1.Tap(many.Slots[0]); Exercises1.Tap(many.Slots[2]);
+        Assert.True(Exercises1.Toolbar(UIButton.Check));
+        Assert.IsType<BlankLogic>(SceneDetails.moduleLogicArray[0]);
+        Assert.Empty(Host.Exceptions);
+    }
 }
