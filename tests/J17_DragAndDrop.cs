@@ -93,4 +93,19 @@ public class J17_DragAndDrop
         Assert.False(a.GetComponent<DragAndDropButton>().isEnabled);
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void ASlotWhoseAnswerIsBlankShowsADashAsItsCorrectAnswer()
+    {
+        var logic = Open(new[] { "is", "are" }, new[] { new[] { 0, 100 } }, onlyOne: true);
+        var comp = logic.dragAndDropComponents[0];
+        Tap(logic.Buttons[1].transform); Tap(comp.slots[1].transform);   // "are" where nothing belongs
+
+        Assert.Equal("Wrong", SoundOf(() => Tap(comp.soloCheckButtons[1])));
+        Tap(comp.soloCheckCorrectButtons[1].transform);
+        Assert.Equal("-", Text(comp.slots[1]).text);
+        Tap(comp.soloCheckCorrectButtons[1].transform);   // the learner's pick again
+        Assert.Equal(("are", Color.red), (Text(comp.slots[1]).text, Text(comp.slots[1]).color));
+        Assert.Empty(Host.Exceptions);
+    }
 }
