@@ -54,4 +54,20 @@ public class J19_Match
         Assert.True(Scenes.UIObjects.buttons[(int)UIButton.Check].GetComponent<MyUIToggle>().isToggled);
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void TwoPairsLinkedQuicklyBothGetTheirFullLines()
+    {
+        Scenes.RegisterBuildList();
+        Assert.True(Scenes.StartProgram());
+        Assert.True(LoadPage("Match", () => BuildMatchPage(2)));
+        var logic = Object.FindFirstObjectByType<MatchLogic>();
+        var (s0, s1, r0, r1) = (logic.Senders[0], logic.Senders[1], logic.Receivers[0], logic.Receivers[1]);
+
+        Tap(s0); Tap(r0); Host.Frames(3);               // the next pair while the first line still grows
+        Tap(s1); Tap(r1); Host.RunSeconds(0.5f);
+        Assert.Equal(600, ((RectTransform)s0.lineConnected.transform).sizeDelta.x, 1f);
+        Assert.Equal(600, ((RectTransform)s1.lineConnected.transform).sizeDelta.x, 1f);
+        Assert.Empty(Host.Exceptions);
+    }
 }
