@@ -57,4 +57,17 @@ public class J20_MultipleChoice
         Assert.Equal("CheckCorrect", Tex(items[1].soloCheckButton));
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void WithTheLimitLeftAtItsDefaultAChoiceIsSelected()
+    {
+        Scenes.RegisterBuildList();
+        int page = RegisterPage("Multiple choice", m => MultipleChoice(m, 3, 1).MultipleChoiceComponents[0].maxSelectableButtons = 0);
+        Assert.True(Enter(page));
+        var item = Object.FindFirstObjectByType<MultipleChoiceLogic>().MultipleChoiceComponents[0];
+
+        Tap(item.buttons[0]);
+        Assert.Equal("Selected", Tex(item.buttons[0]));
+        Assert.Empty(Host.Exceptions);
+    }
 }
