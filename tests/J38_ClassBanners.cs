@@ -83,4 +83,22 @@ public class J38_ClassBanners
         Assert.Same(ClassStoredDetails_Static.CrestTexture, b.mainMenuCrest.texture);
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void ANewClassDoesNotTakeTheLastClassesNickname()
+    {
+        Scenes.RegisterBuildList();
+        Assert.True(Scenes.StartProgram());
+        ClassStoredDetails_Static.SchoolClassDataPath = Application.persistentDataPath + "/School_Class_Data";
+        var b = Open();
+        Assert.True(Host.RunUntil(() => b.manager.AllTheExistingBanners != null, 5f));
+        Create(b, 1, 2, "Room 5");
+        Host.Click(b.create);
+        Host.Click(b.crests.GetChild(0).gameObject);
+        Host.Click(b.colours.GetChild(0).gameObject);
+        Host.Click(b.ok);  // no nickname typed
+        Host.RunSeconds(1.1f);
+        Assert.Equal("{\"UserSelectedCrestIconIndex\":0,\"UserSelectedBannerColorIndex\":0,\"Nickname\":\"\"}", Lines()[1]);
+        Assert.Empty(Host.Exceptions);
+    }
 }
