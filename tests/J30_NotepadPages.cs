@@ -46,6 +46,17 @@ public class J30_NotepadPages
         Host.Click(b["ConfirmDelete"]);
         Assert.Equal(("1/1", first), (pad.pageCounter.text, Ink()));
         Assert.False(pad.RemoveButton.raycastTarget || pad.ConfirmationCanvas.enabled);
+
+        // Deleting page 1 moves page 2 down with its own history: undo takes back page 2's stroke.
+        Host.Drag(new Vector2(400, 500), new Vector2(700, 500), 6);
+        Host.Click(b["AddPage"]);
+        Host.Drag(new Vector2(400, 300), new Vector2(1000, 300), 6);
+        Host.Click(b["PreviousPage"]);
+        Host.Click(b["RemovePage"]);
+        Host.Click(b["ConfirmDelete"]);
+        Assert.Equal("1/1", pad.pageCounter.text);
+        Host.Click(b["Undo"]);
+        Assert.Equal(0, Ink());
         Assert.Empty(Host.Exceptions);
     }
 }
