@@ -74,4 +74,26 @@ public class J28_BoardItems
         Assert.Equal(new[] { "https://www.example.com", full, full }, Application.OpenedURLs);
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void LeavingTheBoardPutsAwayHideAndPeekControlsButAPeekPanelCanBeTakenUpAgain()
+    {
+        var b = J27_Drawing.OpenBoardPage();
+        Host.Click(b["Hide"]);
+        Host.Drag(new Vector2(200, 900), new Vector2(500, 700), 6);
+        var hide = Item(b, "HidePanel");
+        Host.Click(b["Peek"]);
+        Host.Drag(new Vector2(1200, 450), new Vector2(1600, 250), 6);
+        var peek = Item(b, "PeekPanel");
+        Host.Click(hide.gameObject);
+        Assert.True(hide.GetChild(2).gameObject.activeSelf);
+        Host.Click(b["Mouse_button"]);
+        Host.Frames(3);
+        Assert.False(hide.GetChild(2).gameObject.activeSelf || hide.GetChild(3).gameObject.activeSelf);
+        Assert.False(peek.GetChild(2).gameObject.activeSelf || peek.GetChild(3).gameObject.activeSelf);
+        Host.Click(peek.gameObject);  // from the page: back to the board with the peek panel selected
+        Assert.Equal(VisibleWindows.Painting, VisibleWindowModel_static.VisibleWindow);
+        Assert.True(peek.GetChild(3).gameObject.activeSelf);
+        Assert.Empty(Host.Exceptions);
+    }
 }
