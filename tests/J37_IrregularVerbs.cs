@@ -93,4 +93,24 @@ public class J37_IrregularVerbs
         Assert.Equal(7, smart.RowsUsed.Distinct().Count());
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void AWindowResizedAfterScrollingShowsEachVerbInItsRow()
+    {
+        Host.Reset();
+        Reference.VerbsScene v = null;
+        Host.Build(() => v = Reference.BuildIrregularVerbs(Verbs()));
+        Host.Frame();
+        Scroll(v, 250);
+        v.viewport.sizeDelta = new Vector2(1000, 650);  // the pool is laid out again from the top
+        Host.Frame();
+        foreach (float down in new[] { 70f, 70, 70, 70, 70, 70, 70, 70, -70, -70, -70, -70, -70, -70, -70 })
+        {
+            Scroll(v, down);
+            float top = v.scroller.ContainerRect.anchoredPosition.y;
+            for (int k = (int)top / 100; k * 100 < top + 650; k++)
+                Assert.Contains(v.scroller.RowsUsed, r => r.anchoredPosition.y == -100 * k && r.GetChild(2).GetComponent<TMP_Text>().text == "inf" + k);
+        }
+        Assert.Empty(Host.Exceptions);
+    }
 }
