@@ -79,4 +79,37 @@ public class J35_WordSearch
         Assert.Equal("L6", ws.ModuleLessonLabel.GetComponent<TMP_Text>().text);
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void AWordListWithWindowsLineEndsPlaysTheFirstWordOfTheSecondBlock()
+    {
+        Scenes.RegisterBuildList();
+        int page = Host.RegisterScene(Scenes.LessonFolder + "Words.unity", () => Reference.BuildReferencePage("Words", null, null));
+        Assert.True(Scenes.StartProgram());
+        var ws = Scenes.UIObjects.gameMaster.wordSearchManager;
+        ws.CompleteWordList = new TextAsset(string.Join("\r\n", Enumerable.Range(0, 105).Select(i => $"word{i:000}$λέξη{i}$picture {i}$snd{i}")));
+        var clip = UI.Clip("word100", 1f);
+        Host.RegisterAsset("snd100", clip);
+        Assert.True(Navigation.Load(page));
+        Host.Click(Scenes.UIObjects.buttons[(int)UIButton.WordSearch]);
+        Host.Type(ws.wordInput, "word");
+        Host.Frames(20);
+        var (first, second) = (ws.WordSearchBlocks[0].GetComponent<TMP_Text>(), ws.WordSearchBlocks[1].GetComponent<TMP_Text>());
+        var point = LinkPoint(first, 0);
+        Host.MovePointer(point);
+        Host.RunSeconds(0.15f);
+        Host.Click(point);
+        Assert.Equal("word000", ws.englishText.text);
+        for (int i = 0; i < 120; i++) Host.ScrollAt(Host.ScreenPointOf(ws.scrollArea), new Vector2(0, -1));  // down to the second block
+        point = LinkPoint(second, 0);
+        Host.MovePointer(point);
+        Host.RunSeconds(0.15f);
+        Host.Click(point);
+        Assert.Equal(("word100", "λέξη100"), (ws.englishText.text, ws.greekText.text));
+        Host.Click(ws.speaker.gameObject);
+        Host.Frames(3);
+        Assert.Same(clip, ws.audioSource.clip);
+        Assert.True(ws.audioSource.isPlaying);
+        Assert.Empty(Host.Exceptions);
+    }
 }
