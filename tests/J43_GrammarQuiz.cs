@@ -46,4 +46,24 @@ public class J43_GrammarQuiz
         Assert.Equal("200", Find("Coins").GetComponent<TMP_Text>().text);
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void AQuizFileWithThreeAnswersManyQuestionsAndAnOddLinePlaysToTheEnd()
+    {
+        // fourteen questions of three answers, and a stray last line without answers
+        string file = string.Concat(Enumerable.Range(1, 14).Select(i => $"Question {i}?\n$a{i}$b{i}$c{i}_2\n")) + "A stray line\n";
+        Assert.True(Games1.Open("Grammar quiz", m => { Games1.BuildGrammarQuiz(m); m.GetComponentInChildren<QuizGrammarGame>().quizTextFile = new TextAsset(file); }));
+        var quiz = UnityEngine.Object.FindFirstObjectByType<QuizGrammarGame>();
+        Host.Click(Find("StartQuiz"));
+        Assert.True(Host.RunUntil(() => quiz.QuizComponents.activeSelf, 1f));
+        Assert.False(Find("Answer3").activeSelf);   // no blank fourth answer
+        for (int i = 0; i < 14; i++)
+        {
+            string question = quiz.theQuestion.text;
+            Answer(quiz, right: true);
+            Assert.True(Host.RunUntil(() => quiz.theQuestion.text != question || quiz.endGameMessage.gameObject.activeSelf, 2f));
+        }
+        Assert.Equal("Amazing! You won 1300 coins!", quiz.endGameMessage.text);
+        Assert.Empty(Host.Exceptions);
+    }
 }
