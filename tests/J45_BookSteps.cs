@@ -53,6 +53,7 @@ public class J45_BookSteps
         Host.Frames(1);
         Host.Click(Find("Tile0"));
         Host.Click(Find("Tile2"));
+        Host.Click(Find("Tile0"));                                  // clicked again while they swap
         Assert.True(Host.RunUntil(() => Find("MapContinue").activeSelf, 2f));
         Assert.Equal(new[] { 2, 1, 0 }, BookSteps_PlaceInCorrectOrder.Instance.actualOrder);
         Assert.False(Find("Tile1").GetComponent<NonDrawingGraphic>().raycastTarget);
