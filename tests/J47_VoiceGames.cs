@@ -57,6 +57,11 @@ public class J47_VoiceGames
         Host.MicrophoneDevices.Clear();
         Host.RunSeconds(1f);
         Assert.True(Active("NoMicInGame"));
+
+        // leaving the page ends the recogniser that was left listening
+        Host.Click(Example.Navigation.Button(UIButton.Home));
+        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
+        Assert.Equal(0, Host.SayPhrase("piano"));
         Assert.Empty(Host.Exceptions);
     }
 }
