@@ -210,6 +210,18 @@ namespace Example
             S(taxi, "ShowArrowPointsButton", new List<GameObject> { Obj("ArrowPoints", m.transform, false) });
             S(taxi, "enableRayCastNextButtons", new List<Button> { nextStop });
             S(taxi, "enableArrow", true);
+            // route B, the wrong way: it shows the error path and puts the taxi back
+            var pointsB = new List<Transform>();
+            foreach (var (x, y) in new[] { (0f, 0f), (-300f, 300f) })
+            {
+                var p = UI.Rect("RouteBPoint" + pointsB.Count, m.transform, 10, 10);
+                p.localPosition = new Vector3(x, y, 0);
+                pointsB.Add(p);
+            }
+            S(taxi, "controlPointsB", pointsB);
+            S(taxi, "startButtonB", Btn("RouteB", m.transform));
+            S(taxi, "startValueB", 1f);
+            S(taxi, "endValueB", 0.8f);
             S(taxi, "activateObjectsFootPrint", new List<ActivateObjectsFootPrint>());
         }
 
@@ -254,7 +266,7 @@ namespace Example
                     closeButtons = costs.Select((c, i) => Btn(name + "Return" + i, market.transform, false)).ToList()
                 };
             }
-            S(m, "activatedButtonsSpots", new List<NORBEDOR_FunAtTheFair_Manager.ButtonData> { Market("Rides", 60, 20, 10), Market("Food", 90, 25) });
+            S(m, "activatedButtonsSpots", new List<NORBEDOR_FunAtTheFair_Manager.ButtonData> { Market("Rides", 60, 20, 10, 5), Market("Food", 90, 25) });
             S(m, "ButtonbtnAtTheFairStarGame", Btn("FairStart", m.transform));
             S(m, "IntroGame", Obj("FairIntro", m.transform));
             S(m, "costText", UI.Text("FairPounds", m.transform));

@@ -36,11 +36,18 @@ public class J46_NorbedorGames
         float hint = Find<Scrollbar>("HobbiesScrollbar").value;
         Assert.InRange(System.Math.Round(hint * 12), 1, 11);  // an unfound hobby's place
 
-        // give directions: the walker goes through its pivots, turning before the second; the taxi follows route A
+        // give directions: the wrong route B shows the error path; the walker goes through its pivots, turning before the
+        // second; the taxi then follows route A, which shows the arrows and no error
+        Press("RouteB");
+        Host.RunSeconds(1.1f);
+        Assert.True(Active("ErrorPath") && !Active("ArrowPoints"));
+        Host.RunSeconds(2f);
         Press("GoStraightOn");
         Assert.False(Find<Image>("GoStraightOn").raycastTarget);
         Press("RouteA");
-        Host.RunSeconds(3.2f);
+        Host.RunSeconds(1.5f);
+        Assert.False(Active("ErrorPath"));
+        Host.RunSeconds(1.7f);
         Assert.Equal(Find("Pivot2").transform.localPosition, Find("Walker").transform.localPosition);
         Assert.Equal(90f, Find("Walker").transform.localEulerAngles.z, 1);
         Assert.True(Active("TurnLeft") && Find<Image>("TurnLeft").raycastTarget);
@@ -68,6 +75,9 @@ public class J46_NorbedorGames
         Press("RidesReturn0");
         Press("FoodBuy0");
         Assert.Equal("Pounds: 15", Text("FairPounds"));
+        Assert.Equal("Hours: 0 Hours and 30 Minutes", Text("FairHours"));
+        Press("RidesBuy2");                                     // the rides' time is paid already
+        Assert.Equal("Pounds: 10", Text("FairPounds"));
         Assert.Equal("Hours: 0 Hours and 30 Minutes", Text("FairHours"));
 
         // what did she buy: the clicked item fills and leads the bought strip; all found before time is up wins
