@@ -75,4 +75,26 @@ public class J53_PageComponents
         Assert.False(Active("Sparkle"));
         Assert.Empty(Host.Exceptions);
     }
+
+    [Fact]
+    public void LoopingMoveStartedOnEnableGoesToItsDestinationAndBack()
+    {
+        Scenes.RegisterBuildList();
+        int page = RegisterPage("MovingPanel", module =>
+        {
+            var mover = UI.Rect("Mover", module, 50, 50);
+            mover.anchoredPosition = new Vector2(-100, 0);
+            var move = mover.gameObject.AddComponent<LeanTweenMovementUI>();
+            foreach (var (field, value) in new (string, object)[] { ("loop", true), ("autoplay", false), ("playOnEnable", true),
+                ("destination", new Vector2(100, 0)), ("type", LeanTweenType.linear), ("animationTime", 1f), ("delay", 0.5f) })
+                Scenes.Set(move, field, value);
+        });
+        Assert.True(StartOn(page));
+
+        // enabled before its first Start: after the delay it reaches the destination, then swings back to where it began
+        var mover = Find<RectTransform>("Mover");
+        Assert.True(Host.RunUntil(() => mover.anchoredPosition.x >= 99.9f, 3f));
+        Assert.True(Host.RunUntil(() => mover.anchoredPosition.x <= -99.9f, 1.5f));
+        Assert.Empty(Host.Exceptions);
+    }
 }
