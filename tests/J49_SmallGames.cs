@@ -64,9 +64,14 @@ public class J49_SmallGames
         Assert.True(Active("ShowHide") && Active("HideTimerFrame"));
         Press("ShowHide");
         Assert.Equal(0f, Find<RawImage>("HideCover").color.a);
+        Press("ShowHide");
+        Press("HideBegin");                                   // a new round shows the picture again while it counts down
+        Host.RunSeconds(0.5f);
+        Assert.Equal(0f, Find<RawImage>("HideCover").color.a);
 
         // timer memory game: after the countdown the menu pictures fade; show brings them back
         Press("MemoryTimer");
+        Press("MemoryTimer");                                 // a second press starts no second countdown
         Host.RunSeconds(1.05f);
         Assert.Equal("00:01", Text("MemoryTime"));
         Host.RunSeconds(1f);
@@ -115,6 +120,9 @@ public class J49_SmallGames
         Press("MakeCrossword");
         Assert.Equal(6, Find("CrosswordGrid").transform.childCount);
         Assert.Equal("W", Find("b1").GetComponentInChildren<TMP_Text>().text);
+        Find<CrosswordsCreator>("Crossword").CrosswordText = new TextAsset("CAT\r\nOWL\r\n");  // a text saved with Windows line ends
+        Press("MakeCrossword");
+        Assert.Equal(6, Find("CrosswordGrid").transform.childCount);
 
         // WELVETIX die on the team quiz board: a roll stops on the face of the number thrown; the die is then locked
         Assert.True(Example.Navigation.Load(quiz));
