@@ -37,6 +37,8 @@ public class J52_EditorTools
 
             var excel = Tool<ImportExcelData>(t => t.xlfile = new TextAsset("Text;Time\napple;1,2345\npear;7\n"));
             Assert.Equal(new[] { "apple|1,23|", "pear|7|" }, excel.DataEntries.Select(e => e.EnglishText + "|" + e.Timeline_0 + "|" + e.Timeline_1));
+            excel = Tool<ImportExcelData>(t => t.xlfile = new TextAsset("Text;Time\nplum;125\n"));  // a whole number keeps all its digits
+            Assert.Equal("125", excel.DataEntries[0].Timeline_0);
 
             Tool<WordListBreaker>(t => t.RawText = new TextAsset("S$hello$γεια\r\n$$$\nA$cat$γάτα\nA$dog$σκύλος\nB$red$κόκκινο\nC$one$ένα\nR$two$δύο\nS$sun$ήλιος\n"));
             Assert.Equal(new[] { "hello$γεια" }, File.ReadAllLines("Assets/TextFiles/WordLists/U1L0.csv"));
