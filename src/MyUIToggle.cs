@@ -115,9 +115,7 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
         myButtonImageHolder.transform.Rotate(new Vector3(0, -180, 0));
         if (SwitchIcon)
         {
-            // Only the last setOnComplete is kept by a LeanTween descriptor, so only
-            // EnableInteraction runs here.
-            LeanTween.rotateY(myButtonImageHolder, 0, 0.4f).setEase(easeType).setOnComplete(SetBackToBlue).setOnComplete(EnableInteraction);
+            LeanTween.rotateY(myButtonImageHolder, 0, 0.4f).setEase(easeType).setOnComplete(() => { SetBackToBlue(); EnableInteraction(); });
         }
         else
         {
