@@ -57,7 +57,7 @@ public class TickComponent : MonoBehaviour
         {
 			// When the limit is reached, the oldest selection is removed first. With a limit of 2
 			// and buttons 0 and 1 selected, pressing 3 clears 0 and leaves 1 and 3.
-			if (currentlySelectedButtons.Count >= maxSelectableButtons)
+			if (currentlySelectedButtons.Count >= maxSelectableButtons && currentlySelectedButtons.Count > 0)
 			{
 				int _indexToRemove = currentlySelectedButtons[0];
 				isButtonSelected[_indexToRemove] = false;
