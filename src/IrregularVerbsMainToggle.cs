@@ -62,6 +62,8 @@ public class IrregularVerbsMainToggle : MonoBehaviour, IPointerDownHandler
     private void buttonAnimation()
     {
         // Shrinks to 88% and back once as tap feedback.
+        LeanTween.cancel(gameObject);
+        transform.localScale = Vector3.one;
         LeanTween.scale(gameObject, Vector3.one * 0.88f, 0.2f).setLoopPingPong(1);
     }
     public void OnPointerDown(PointerEventData eventData)
