@@ -506,7 +506,7 @@ public static class VisibleWindowModel_static
                             showVideoManager.captions.alpha = 1f;
                             // Splitting on both newline characters with empty entries removed
                             // gives one entry per caption line on either line-ending style.
-                            showVideoManager.ExtractCaptions(SceneDetails.moduleLinks.ReturnCaptions_TXT().text.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
+                            showVideoManager.ExtractCaptions(SceneDetails.moduleLinks.ReturnCaptions_TXT().text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
                             ButtonActions.EnableInteraction(UIButton.Captions);
                             ButtonActions.SetToToggledState(UIButton.Captions);
                             ButtonActions.SetIsToggledValue(UIButton.Captions, true);
