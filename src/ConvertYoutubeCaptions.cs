@@ -14,7 +14,7 @@ public class ConvertYoutubeCaptions : MonoBehaviour
     {
         // Splitting on each newline character creates empty entries for CRLF text, and the
         // empty-line filter below removes them.
-        string[] entries = TxTFileToConvert.text.Split(System.Environment.NewLine.ToCharArray());
+        string[] entries = TxTFileToConvert.text.Split(new[] { '\r', '\n' });
         CleanEntries.Clear();
         for (int i = 0; i < entries.Length; i++)
         {
