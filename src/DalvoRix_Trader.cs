@@ -343,8 +343,7 @@ public class DalvoRix_Trader : MonoBehaviour
     private void UpdateTeamTradeLists(int _teamIndex)
     {//Update the trade lists
         // Throws if this team's recipe is still -1.
-        int _understandMe = selectedRecipeIndex[_teamIndex];
-        List<Ingredients> _recipe = RecipeLists[_understandMe].RecipeIngredients;
+        List<Ingredients> _recipe = RecipeLists[selectedRecipeIndex[_teamIndex]].RecipeIngredients;
         teamTrades[_teamIndex].IngredientTheTeamNeeds.Clear();
         teamTrades[_teamIndex].IngredientTheTeamOffers.Clear();
         //Populate the need list.
