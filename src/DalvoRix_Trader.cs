@@ -67,7 +67,7 @@ public class DalvoRix_Trader : MonoBehaviour
     //Sound for a bad selection.
     public AudioClip badSelectionSound;
     //When both buttons in the trading panel have been pressed. We test for 1]: recipe match. 2]: ownership. If successful we swap the ingredients.
-    private DalvoRix_TradeButton[] giveButtonIndex = new DalvoRix_TradeButton[2];
+    private DalvoRix_TradeButton[] pressedTradeButtons = new DalvoRix_TradeButton[2];
     //A string used to show the results of the trades.
     private string transactionMessage;
     //The panel showing the results of trades.
@@ -378,19 +378,19 @@ public class DalvoRix_Trader : MonoBehaviour
     /// </summary>
     public void TradeButtonPressed(DalvoRix_TradeButton _buttonScr)
     {
-        if (giveButtonIndex[0] == null)
+        if (pressedTradeButtons[0] == null)
         {
-            giveButtonIndex[0] = _buttonScr;
+            pressedTradeButtons[0] = _buttonScr;
         }
         else
         {
-            if (giveButtonIndex[0].myData.y == _buttonScr.myData.y)             //check we are not selecting from the one team
+            if (pressedTradeButtons[0].myData.y == _buttonScr.myData.y)             //check we are not selecting from the one team
             {
-                giveButtonIndex[0].Reset();
-                giveButtonIndex[0] = _buttonScr;
+                pressedTradeButtons[0].Reset();
+                pressedTradeButtons[0] = _buttonScr;
                 return;
             }
-            giveButtonIndex[1] = _buttonScr;
+            pressedTradeButtons[1] = _buttonScr;
             //We "MakeTrade()" when both buttons are selected
             MakeTrade();
 
@@ -403,10 +403,10 @@ public class DalvoRix_Trader : MonoBehaviour
         bool _makingTrade = true;
         // x of myData is the button's row in the offer list and y is the team, so the row must
         // still match IngredientTheTeamOffers after the last redraw.
-        int _ingIndex_takingFrom = (int)giveButtonIndex[0].myData.x;
-        int _teamIndexTheGivingTo = (int)giveButtonIndex[0].myData.y;
-        int _ingIndex_givingTo = (int)giveButtonIndex[1].myData.x;
-        int _teamIndexTakingFrom = (int)giveButtonIndex[1].myData.y;
+        int _ingIndex_takingFrom = (int)pressedTradeButtons[0].myData.x;
+        int _teamIndexTheGivingTo = (int)pressedTradeButtons[0].myData.y;
+        int _ingIndex_givingTo = (int)pressedTradeButtons[1].myData.x;
+        int _teamIndexTakingFrom = (int)pressedTradeButtons[1].myData.y;
         Ingredients _ingIfrom = teamTrades[_teamIndexTheGivingTo].IngredientTheTeamOffers[_ingIndex_takingFrom];
         Ingredients _ingItaking = teamTrades[_teamIndexTakingFrom].IngredientTheTeamOffers[_ingIndex_givingTo];
         print(_ingIfrom.ToString() + "  =  " + _ingItaking.ToString());
@@ -414,8 +414,8 @@ public class DalvoRix_Trader : MonoBehaviour
         if (_ingIfrom == _ingItaking)
         {
             _makingTrade = false;
-            giveButtonIndex[0].Shake();
-            giveButtonIndex[1].Shake();
+            pressedTradeButtons[0].Shake();
+            pressedTradeButtons[1].Shake();
         }
         // Each team may hold an ingredient only once, so a team never receives an item it already
         // has.
@@ -490,10 +490,10 @@ public class DalvoRix_Trader : MonoBehaviour
             transactionMessage = "<color=green>" + teamSprites[_teamIndexTheGivingTo].name + " trades " + _ingIfrom.ToString() + " for " + _ingItaking.ToString() + ".<br>" + teamSprites[_teamIndexTakingFrom].name + " trades " + _ingItaking.ToString() + " for " + _ingIfrom.ToString() + ".";
         }
         // Both selections are cleared whatever the result, so the next press starts a new pair.
-        giveButtonIndex[0].Reset();
-        giveButtonIndex[1].Reset();
-        giveButtonIndex[0] = null;
-        giveButtonIndex[1] = null;
+        pressedTradeButtons[0].Reset();
+        pressedTradeButtons[1].Reset();
+        pressedTradeButtons[0] = null;
+        pressedTradeButtons[1] = null;
         print(transactionMessage);
         // A win replaces the trade message with the celebration.
         if (!CheckIfWeHaveAWinner())
