@@ -256,7 +256,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic, IModul
         isPlayAllOn = true;
         // The play-all coroutine handles highlighting inside the paragraph, and StopWatchCoroutine
         // cuts the audio at endingSecond.
-        AllSoundsCoroutine = PlayAllSounds_coroutine22222(startTime);         // - start the Play All, but set to start on correct audio part 
+        AllSoundsCoroutine = PlayAllSounds_coroutine(startTime);         // - start the Play All, but set to start on correct audio part 
         StartCoroutine(AllSoundsCoroutine);
         StopWatchCoroutine = StopAudioAtEndTime(startTime, endingTime);
         StartCoroutine(StopWatchCoroutine);
@@ -708,7 +708,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic, IModul
         // argument only seeds the coroutine's jump detection.
         audioSource.time = lastAudioTime;
         isPlayAllOn = true;
-        AllSoundsCoroutine = PlayAllSounds_coroutine22222(time);
+        AllSoundsCoroutine = PlayAllSounds_coroutine(time);
         StartCoroutine(AllSoundsCoroutine);
     }
 
@@ -759,7 +759,7 @@ public class ListenAndReadLogic : MonoBehaviour, IInteractiveModuleLogic, IModul
     /// Drives highlighting from audioSource.time every frame. A backwards jump means a restart, a
     /// jump of more than 0.1 s means a seek, and crossing nextTime moves to the next sentence.
     /// </summary>
-    public IEnumerator PlayAllSounds_coroutine22222(float time = 0f)
+    public IEnumerator PlayAllSounds_coroutine(float time = 0f)
     {
         lastAudioTime = time;
         // Waits frame by frame until the audio is playing.
