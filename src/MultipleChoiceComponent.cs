@@ -126,9 +126,9 @@ public class MultipleChoiceComponent : MonoBehaviour
             // maxSelectableButtons 0 and an empty list there is nothing to drop.
             if (currentlySelectedButtons.Count >= maxSelectableButtons && currentlySelectedButtons.Count > 0)
             {
-                FourStateMultipleChoicesButton clickedPanel = currentlySelectedButtons[0];
-                clickedPanel.isSelected = false;
-                clickedPanel.SetToDefault();
+                FourStateMultipleChoicesButton oldestSelectedButton = currentlySelectedButtons[0];
+                oldestSelectedButton.isSelected = false;
+                oldestSelectedButton.SetToDefault();
                 currentlySelectedButtons.RemoveAt(0);
             }
 
