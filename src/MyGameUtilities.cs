@@ -123,15 +123,15 @@ public class MyGameUtilities : MonoBehaviour
     }
 
     public static int CountCharsInPath(string text, char characterInSearch) {
-        int candName = 0;
+        int count = 0;
         string temp = text;
         for (int i = 0; i < temp.Length; i++) {
             if (temp[i] == characterInSearch) {
-                candName++;
+                count++;
             }
         }
       
-        return candName;
+        return count;
     }
 
     /// <summary>
