@@ -124,9 +124,8 @@ public class MyGameUtilities : MonoBehaviour
 
     public static int CountCharsInPath(string text, char characterInSearch) {
         int count = 0;
-        string temp = text;
-        for (int i = 0; i < temp.Length; i++) {
-            if (temp[i] == characterInSearch) {
+        for (int i = 0; i < text.Length; i++) {
+            if (text[i] == characterInSearch) {
                 count++;
             }
         }
