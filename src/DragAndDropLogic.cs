@@ -365,7 +365,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                 // Multi-use mode. When DontAllowSameValuesInBothSlots is set and the component's
                 // partner slot already holds this answer, the placement is refused and the partner
                 // slot is nudged as a cue.
-                bool areWeSwapping = false;
+                bool partnerSlotHasSameAnswer = false;
                 bool isItTheFirstSlot = true;
                 if (DontAllowSameValuesInBothSlots)
                 {
@@ -378,21 +378,21 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                         {
                             if (slotScript.dragAndDropComponent.slots[1].GetComponent<DragAndDropSlot>().selectedID == lastClickedDragButton.ID)
                             {
-                                areWeSwapping = true;
+                                partnerSlotHasSameAnswer = true;
                             }
                         }
                         else
                         {
                             if (slotScript.dragAndDropComponent.slots[0].GetComponent<DragAndDropSlot>().selectedID == lastClickedDragButton.ID)
                             {
-                                areWeSwapping = true;
+                                partnerSlotHasSameAnswer = true;
                             }
                         }
                     }
                 }
 
-                // swapping values
-                if (areWeSwapping)
+                // The partner slot already holds this answer: refuse the placement.
+                if (partnerSlotHasSameAnswer)
                 {
                     //button logic
                     ChangeToBlue(Buttons[lastClickedDragButton.ID]);
@@ -491,7 +491,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                 }
                 else //swap code
                 {
-                    bool areWeSwapping = false;
+                    bool partnerSlotHasSameAnswer = false;
                     bool isItTheFirstSlot = true;
                     if (DontAllowSameValuesInBothSlots)
                     { 
@@ -502,21 +502,21 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                         {
                             if (slotScript.dragAndDropComponent.slots[1].GetComponent<DragAndDropSlot>().selectedID == lastClickedSlot.selectedID)
                             {
-                                areWeSwapping = true;
+                                partnerSlotHasSameAnswer = true;
                             }
                         }
                         else
                         {
                             if (slotScript.dragAndDropComponent.slots[0].GetComponent<DragAndDropSlot>().selectedID == lastClickedSlot.selectedID)
                             {
-                                areWeSwapping = true;
+                                partnerSlotHasSameAnswer = true;
                             }
                         }                        
                     }
                     }
 
-                    // swapping values
-                    if (areWeSwapping)
+                    // The partner slot already holds this answer: refuse the move.
+                    if (partnerSlotHasSameAnswer)
                     {
                         lastClickedSlot.transform.GetChild(0).GetComponent<TMP_Text>().color = ValrirexBlue;                        
                         GameObject backgroundOfHighlightOfSecondSlot;
