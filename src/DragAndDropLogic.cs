@@ -415,7 +415,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                 {
 
                     //if CheckALL is toggled on the Tap tap feature should be disabled
-                    if (ButtonActions.UIButtons[6].GetComponent<MyUIToggle>().isToggled)
+                    if (ButtonActions.UIButtons[(int)UIButton.Check].GetComponent<MyUIToggle>().isToggled)
                     {
                         SetAllActiveCheckButtonsToPressed();
                         ButtonActions.SilentlyUntoggle(UIButton.Check);
