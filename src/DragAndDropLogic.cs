@@ -427,9 +427,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                     if (slotScript.selectedID != -1)
                     {
                         NumberOfSlotsActive--; // Because they'll be replaced by the next line
-                        int index = slotScript.selectedID;
-                        
-                        ReduceButtonCounterByOne(index);
+                        ReduceButtonCounterByOne(slotScript.selectedID);
                     }
 
                     slotScript.selectedID = lastClickedDragButton.ID;
@@ -462,10 +460,9 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                     slotScript.transform.GetChild(0).GetComponent<TMP_Text>().color = ValrirexBlue;
 
                     // button logic
-                    int index2 = Buttons.IndexOf(lastClickedDragButton.gameObject);
                     // The index comes from the button's position in Buttons, which must match the
                     // button's ID order so that the counter and ListWithAllButtons stay in step.
-                    IncreaseButtonCountByOne(index2);
+                    IncreaseButtonCountByOne(Buttons.IndexOf(lastClickedDragButton.gameObject));
 
                     //check logic
                     ShowSoloCheckButton(true, slotScript.gameObject);
@@ -1450,8 +1447,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
     /// </summary>
     internal void HighlightTheSlots(bool shouldHighlight)
     {
-        bool ThereIsAnotherDragAndDrop = ThereIsAtLeastAnotherActiveDragAndDrop();
-        if (!ThereIsAnotherDragAndDrop)
+        if (!ThereIsAtLeastAnotherActiveDragAndDrop())
         {
             return;
         }
