@@ -13,8 +13,8 @@ public class ContentsLinkButton : MonoBehaviour, IPointerDownHandler, IPointerEn
     public string linkedScenePath;
     public Enviroment enviromentType;
 
-    Color peachColor = new Color(0.92f, 0.94f, 0.84f, 1);
-    Color blueColor = new Color(0.37f, 0.9f, 0.42f, 1);
+    Color restingColor = new Color(0.92f, 0.94f, 0.84f, 1);
+    Color hoverColor = new Color(0.37f, 0.9f, 0.42f, 1);
 
     bool useMyStartingColor = true;
 
@@ -26,7 +26,7 @@ public class ContentsLinkButton : MonoBehaviour, IPointerDownHandler, IPointerEn
         {
             // Hover-out colour becomes the graphic's starting colour, so exiting restores the
             // original look.
-            peachColor = myImage.color;
+            restingColor = myImage.color;
         }
     }
 
@@ -41,11 +41,11 @@ public class ContentsLinkButton : MonoBehaviour, IPointerDownHandler, IPointerEn
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        myImage.color = blueColor;
+        myImage.color = hoverColor;
     }
 
     public void OnPointerExit(PointerEventData eventData)
     {
-        myImage.color = peachColor;
+        myImage.color = restingColor;
     }
 }
