@@ -22,19 +22,19 @@ public class ItemCounterByAlpha : MonoBehaviour, ITimerEnded //keeps track of ho
 
     public void ImageClicked()
     {
-        int l = imagesToCount.Count;
+        int itemsLeft = imagesToCount.Count;
         for (int i = 0; i < imagesToCount.Count; i++)
         {
             if (imagesToCount[i].color.a == 1)
             {
-                l--;
+                itemsLeft--;
             }
         }
        
-        TextBox.text = l.ToString();
+        TextBox.text = itemsLeft.ToString();
 
         // With no well-done panel assigned the timer keeps running even when everything is found.
-        if (l == 0 && wellDonePanel != null)
+        if (itemsLeft == 0 && wellDonePanel != null)
         {
             wellDonePanel.SetActive(true);
 
