@@ -22,9 +22,7 @@ public class CircleCountGame : MonoBehaviour
 
     private void Awake()
     {
-        // Show-all toggle is taken from the eighth interaction button, so the button setup order
-        // must keep it at index 7.
-        myShowAllToggle = FindFirstObjectByType<ButtonsSetUpController>().InteractionButtons[7].GetComponent<MyUIToggle>();
+        myShowAllToggle = FindFirstObjectByType<ButtonsSetUpController>().InteractionButtons[(int)UIButton.ShowAll].GetComponent<MyUIToggle>();
         print(myShowAllToggle.gameObject.name);
         StartCoroutine(CircleChecks_coroutine());
     }
