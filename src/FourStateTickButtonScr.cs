@@ -13,20 +13,20 @@ public class FourStateTickButtonScr : MonoBehaviour
     public GameObject ShowButton;
 
     /// <summary>
-    /// Clicks are refused while UIButtons entries 6 or 7 are toggled on; that button shakes
+    /// Clicks are refused while the Check or ShowAll button is toggled on; that button shakes
     /// instead. UIButtons must hold at least eight entries.
     /// </summary>
     public void ButtonClicked()
     {
-        if (ButtonActions.UIButtons[6].GetComponent<IInteractiveButton>().isToggleOn())
+        if (ButtonActions.UIButtons[(int)UIButton.Check].GetComponent<IInteractiveButton>().isToggleOn())
         {
-                ButtonActions.UIButtons[6].GetComponent<IInteractiveButton>().Complain();
+                ButtonActions.UIButtons[(int)UIButton.Check].GetComponent<IInteractiveButton>().Complain();
             return;
         }
 
-        if (ButtonActions.UIButtons[7].GetComponent<IInteractiveButton>().isToggleOn())
+        if (ButtonActions.UIButtons[(int)UIButton.ShowAll].GetComponent<IInteractiveButton>().isToggleOn())
         {
-            ButtonActions.UIButtons[7].GetComponent<IInteractiveButton>().Complain();
+            ButtonActions.UIButtons[(int)UIButton.ShowAll].GetComponent<IInteractiveButton>().Complain();
             return;
         }
 
