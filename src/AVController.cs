@@ -20,12 +20,12 @@ public class AVController : MonoBehaviour
     {
         if (SceneDetails.soundManager && SceneDetails.soundManager.mainTrack)
         {
-            // With a main track loaded and Captions or AVSocket showing, UIButtons[15] becomes
+            // With a main track loaded and Captions or AVSocket showing, the PlayPause button becomes
             // clickable again and is untoggled.
             if (VisibleWindowModel_static.VisibleWindow == VisibleWindows.Captions || VisibleWindowModel_static.VisibleWindow == VisibleWindows.Module)
             {
-                UIButtons[15].GetComponent<RawImage>().raycastTarget = true;
-                UIButtons[15].GetComponent<MyUIAVButton>().SillentyUntoggle();
+                UIButtons[(int)UIButton.PlayPause].GetComponent<RawImage>().raycastTarget = true;
+                UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIAVButton>().SillentyUntoggle();
             }
         }
         // Stop is disabled before branching, so this covers video and audio alike.
