@@ -283,8 +283,7 @@ public class GameMaster : MonoBehaviour
 
     public void PauseButtonPressed()
     {
-        // Index 15 is used directly rather than through UIButton.
-        ButtonActions.UIButtons[15].GetComponent<NonDrawingGraphic>().raycastTarget = true; // (' . ') set pause as on
+        ButtonActions.UIButtons[(int)UIButton.PlayPause].GetComponent<NonDrawingGraphic>().raycastTarget = true; // (' . ') set pause as on
 
         ButtonActions.UIButtons[(int)UIButton.PlayPause].GetComponent<MyUIPlayPauseButton>().SetByCodeToPlayState();
 
