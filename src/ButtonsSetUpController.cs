@@ -247,9 +247,9 @@ public class ButtonsSetUpController : MonoBehaviour
 
         ButtonActions.TurnOn(UIButton.ShowVideo);
 
-        InteractionButtons[9].SetActive(false);
-        InteractionButtons[10].SetActive(false);
-        InteractionButtons[11].SetActive(false);
+        InteractionButtons[(int)UIButton.WordSearch].SetActive(false);
+        InteractionButtons[(int)UIButton.WordList].SetActive(false);
+        InteractionButtons[(int)UIButton.GrammarReference].SetActive(false);
     }
 
     internal void RevertFromShowAVComponentsANDSocket()
@@ -257,9 +257,9 @@ public class ButtonsSetUpController : MonoBehaviour
         InteractionSockets[1].SetActive(false);       //showMore
         InteractionSockets[3].SetActive(false);               //avInformation.
 
-        InteractionButtons[9].SetActive(true);
-        InteractionButtons[10].SetActive(true);
-        InteractionButtons[11].SetActive(true);
+        InteractionButtons[(int)UIButton.WordSearch].SetActive(true);
+        InteractionButtons[(int)UIButton.WordList].SetActive(true);
+        InteractionButtons[(int)UIButton.GrammarReference].SetActive(true);
     }
     #endregion
 
