@@ -243,7 +243,7 @@ public class ButtonsSetUpController : MonoBehaviour
     public void ShowAVComponentsANDSocket()
     {
         InteractionSockets[1].SetActive(true);       //showMore
-        InteractionSockets[3].SetActive(true);               //avInformation.
+        InteractionSockets[(int)ControlSocket.AVInteraction].SetActive(true);               //avInformation.
 
         ButtonActions.TurnOn(UIButton.ShowVideo);
 
@@ -255,7 +255,7 @@ public class ButtonsSetUpController : MonoBehaviour
     internal void RevertFromShowAVComponentsANDSocket()
     {
         InteractionSockets[1].SetActive(false);       //showMore
-        InteractionSockets[3].SetActive(false);               //avInformation.
+        InteractionSockets[(int)ControlSocket.AVInteraction].SetActive(false);               //avInformation.
 
         InteractionButtons[(int)UIButton.WordSearch].SetActive(true);
         InteractionButtons[(int)UIButton.WordList].SetActive(true);
