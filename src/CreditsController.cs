@@ -14,7 +14,7 @@ class CreditsController : MonoBehaviour
     }
     public void CreditButtonPressed()
     {
-        if (thisWindow == 0 || thisWindow == WindowState.Closing)
+        if (thisWindow == WindowState.Closed || thisWindow == WindowState.Closing)
         {
 
             OpenMyPanel();
