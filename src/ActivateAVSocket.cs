@@ -31,7 +31,7 @@ public class ActivateAVSocket : MonoBehaviour, IPointerDownHandler
         // ShowMoreGrammarReferenceVideoLinks.
         SceneDetails.moduleLinks = moduleLinks;
         // Popup panels change only after the AV socket is shown and the module links are stored.
-        gameMaster.GetComponent<PopUpCanvasesController>().ShowAndHidePopUpPanels(4);
+        gameMaster.GetComponent<PopUpCanvasesController>().ShowAndHidePopUpPanels(VideoManagerMain.videoPanelIndex);
 
     }
 }
