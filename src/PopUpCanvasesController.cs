@@ -100,8 +100,7 @@ public class PopUpCanvasesController : MonoBehaviour
         {
             if(SceneDetails.moduleLinks.captionsTXT != null)
             {
-                // Index 13 is read as the captions toggle state.
-                if(ButtonActions.UIButtons[13].GetComponent<MyUIToggle>().isToggled == true)
+                if(ButtonActions.UIButtons[(int)UIButton.Captions].GetComponent<MyUIToggle>().isToggled == true)
                 {
                     showVideoManager.PlayCaptions();
                 }
