@@ -67,9 +67,9 @@ public class PopUpCanvasesController : MonoBehaviour
                 PopUpCanvases[i].enabled = false;
                 CanvasGroups[i].enabled = false;
                 isCanvasOpen[i] = false;
-                // Panel toggle buttons sit at UI button indices 8 upward, so panel i maps to
-                // button i + 8.
-                ButtonActions.SilentlyUntoggle(i + 8);
+                // Panel toggle buttons start at UIButton.ShowMore, so panel i maps to
+                // button ShowMore + i.
+                ButtonActions.SilentlyUntoggle((int)UIButton.ShowMore + i);
             }
         }
         // Any panel other than the video one resets the captions label; the video panel instead
