@@ -414,10 +414,10 @@ public class Timer : MonoBehaviour
             {
 
                 timerCanvas.GetComponent<Timer>().AnimateClockToToolBar();
-                // UIButtons[14] is the toolbar timer button; it moves to x -63 while its socket
+                // The toolbar timer button moves to x -63 while its socket
                 // widens to 230 to fit the docked digits.
-                LeanTween.moveLocalX(ButtonActions.UIButtons[14], -63f, 1f);
-                LeanTween.value(ButtonActions.UIButtons[14].transform.parent.GetComponent<RectTransform>().sizeDelta.x, 230f, 0.3f).setOnUpdate(ResizeSocket);
+                LeanTween.moveLocalX(ButtonActions.UIButtons[(int)UIButton.Timer], -63f, 1f);
+                LeanTween.value(ButtonActions.UIButtons[(int)UIButton.Timer].transform.parent.GetComponent<RectTransform>().sizeDelta.x, 230f, 0.3f).setOnUpdate(ResizeSocket);
 
 
             }
@@ -434,8 +434,8 @@ public class Timer : MonoBehaviour
             if (timerCanvas.GetComponent<Timer>().isTimerOn == true)
             {
                 timerCanvas.GetComponent<Timer>().AnimateClockToTimerPanel();
-                LeanTween.moveLocalX(ButtonActions.UIButtons[14], -0.9f, 0.4f);
-                LeanTween.value(ButtonActions.UIButtons[14].transform.parent.GetComponent<RectTransform>().sizeDelta.x, 116f, 0.3f).setOnUpdate(ResizeSocket);
+                LeanTween.moveLocalX(ButtonActions.UIButtons[(int)UIButton.Timer], -0.9f, 0.4f);
+                LeanTween.value(ButtonActions.UIButtons[(int)UIButton.Timer].transform.parent.GetComponent<RectTransform>().sizeDelta.x, 116f, 0.3f).setOnUpdate(ResizeSocket);
             }
             else
             {
@@ -450,6 +450,6 @@ public class Timer : MonoBehaviour
     /// </summary>
     public void ResizeSocket(float val)
     {
-        ButtonActions.UIButtons[14].transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(val, 85.7f);
+        ButtonActions.UIButtons[(int)UIButton.Timer].transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(val, 85.7f);
     }
 }
