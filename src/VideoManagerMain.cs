@@ -39,7 +39,7 @@ public class VideoManagerMain : MonoBehaviour
             SoundManager_static.StopMusic();
         yield return new WaitForSeconds(0.8f);
 
-        popUpCanvasesController.GetComponent<ButtonsSetUpController>().InteractionSockets[3].gameObject.SetActive(true);
+        popUpCanvasesController.GetComponent<ButtonsSetUpController>().InteractionSockets[(int)ControlSocket.AVInteraction].gameObject.SetActive(true);
 
         showVideoManager = FindFirstObjectByType<ShowVideoManager>();
     }
@@ -66,7 +66,7 @@ public class VideoManagerMain : MonoBehaviour
         SceneDetails.moduleLinks = links;
 
         // Sockets 3 and 1 are enabled before the panel is toggled.
-        popUpCanvasesController.GetComponent<ButtonsSetUpController>().InteractionSockets[3].gameObject.SetActive(true);
+        popUpCanvasesController.GetComponent<ButtonsSetUpController>().InteractionSockets[(int)ControlSocket.AVInteraction].gameObject.SetActive(true);
         popUpCanvasesController.GetComponent<ButtonsSetUpController>().InteractionSockets[1].gameObject.SetActive(true);
 
         ShowAndHidePopUpPanel();
