@@ -52,7 +52,7 @@ public class VideoManagerMain : MonoBehaviour
         if(lastOpenedIndex != -1 && lastOpenedIndex != _videoIndex)
         {
             transform.GetChild(lastOpenedIndex).GetChild(0).GetComponent<TMP_Text>().fontStyle = FontStyles.Normal;
-            popUpCanvasesController.isCanvasLoaded[(int)videoPanelIndex] = false;
+            popUpCanvasesController.isCanvasLoaded[videoPanelIndex] = false;
         }
 
         lastOpenedIndex = _videoIndex;
@@ -74,7 +74,7 @@ public class VideoManagerMain : MonoBehaviour
 
     public void ShowAndHidePopUpPanel()
     {
-        popUpCanvasesController.ShowAndHidePopUpPanels((int)videoPanelIndex);
+        popUpCanvasesController.ShowAndHidePopUpPanels(videoPanelIndex);
     }
 
     public void QuestionButtonPressed()
