@@ -48,9 +48,9 @@ public class SwitchVideoSelection : MonoBehaviour, IPointerDownHandler
 
         if (popUpCanvasesController == null)
             popUpCanvasesController = FindFirstObjectByType<PopUpCanvasesController>();
-        // Marking pop-up 4 as unloaded makes the panel rebuild with the new links.
-        popUpCanvasesController.isCanvasLoaded[4] = false;
-        popUpCanvasesController.ShowAndHidePopUpPanels(4);
+        // Marking the video pop-up as unloaded makes the panel rebuild with the new links.
+        popUpCanvasesController.isCanvasLoaded[VideoManagerMain.videoPanelIndex] = false;
+        popUpCanvasesController.ShowAndHidePopUpPanels(VideoManagerMain.videoPanelIndex);
         loadDataCoroutine = null;
     }
 }
