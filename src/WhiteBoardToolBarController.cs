@@ -46,7 +46,7 @@ public class WhiteBoardToolBarController : MonoBehaviour
             WhiteboardCanvasGroup.interactable = true;
             // Keeps the selected flag in step with the visible one so the toggle socket stays when
             // the task changes.
-            SceneDetails.isWhiteboardPanelSelectedToBeVisible = true; // Fix For Task 155, Because it reset to false when user change the task and we need the toggle socket in the next tools to exist
+            SceneDetails.isWhiteboardPanelSelectedToBeVisible = true;
             ToggleWhiteBoardbutton.GetChild(0).GetChild(0).GetComponent<TMP_Text>().text = "Hide Tools";
             whiteBoardPanelRect.anchoredPosition = Vector2.zero;
             // The shown and hidden layouts come as pairs: group raised 66.65967 with offset 132.9
@@ -73,7 +73,7 @@ public class WhiteBoardToolBarController : MonoBehaviour
             WhiteboardCanvasGroup.alpha = 0;
             WhiteboardCanvasGroup.blocksRaycasts = false;
             WhiteboardCanvasGroup.interactable = false;
-            SceneDetails.isWhiteboardPanelSelectedToBeVisible = false; // Fix For Task 155, Because it reset to false when user change the task and we need the toggle socket in the next tools to exist
+            SceneDetails.isWhiteboardPanelSelectedToBeVisible = false;
             ToggleWhiteBoardbutton.GetChild(0).GetChild(0).GetComponent<TMP_Text>().text = "Show Tools";
             whiteBoardPanelRect.anchoredPosition = Vector2.down * 100f;
             uiInteractionGroupRect.anchoredPosition = Vector2.down * 11f;
@@ -90,7 +90,7 @@ public class WhiteBoardToolBarController : MonoBehaviour
         }
 
         // With the video window open, the parent alert canvas is resized to fit the new layout.
-        if(VisibleWindowModel_static.VisibleWindow == VisibleWindows.Video) // fix for scene 190 task 5 (Close After opening whiteboard)
+        if(VisibleWindowModel_static.VisibleWindow == VisibleWindows.Video)
         {
             popUpCanvasesController.transform.parent.GetComponent<AlertCanvasRectChange>().UpdateCanvasDimentions();
         }
