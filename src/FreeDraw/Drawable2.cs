@@ -87,7 +87,7 @@ namespace FreeDraw
         public RawImage scrollableRawImage;
         public RawImage notepadRawImage;
 
-        float CCRR;
+        float screenAspectRatio;
         float multiplierX;
         float multiplierY;
         float canvasAdjustedHeight;
@@ -763,9 +763,9 @@ namespace FreeDraw
         /// </summary>
         void CalculateScreenVariablesForThisBrushStroke()
         {
-            CCRR = (float)Screen.width / (float)Screen.height;
+            screenAspectRatio = (float)Screen.width / (float)Screen.height;
             multiplierX = 1920f / Screen.width;
-            canvasAdjustedHeight = 1920 / CCRR;
+            canvasAdjustedHeight = 1920 / screenAspectRatio;
             multiplierY = (float)canvasAdjustedHeight / Screen.height;
         }
 
