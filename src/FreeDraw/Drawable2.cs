@@ -607,15 +607,15 @@ namespace FreeDraw
         /// </summary>
         public IEnumerator Draw(int PanelID)
         {
-            WaitForSeconds twentyASecond;
+            WaitForSeconds sampleInterval;
 
             if ((1 / Time.deltaTime) > 40)
             {
-                twentyASecond = new WaitForSeconds(.001f);
+                sampleInterval = new WaitForSeconds(.001f);
             }
             else
             {
-                twentyASecond = new WaitForSeconds(.1f);
+                sampleInterval = new WaitForSeconds(.1f);
             }
 
             while (true)
@@ -636,7 +636,7 @@ namespace FreeDraw
                     mouse_was_previously_held_down = true;
                 }
 
-                yield return twentyASecond;
+                yield return sampleInterval;
             }
         }
 
