@@ -112,7 +112,7 @@ namespace FreeDraw
 
         public Image undoButton;
         public Image redoButton;
-        Color opaqueWhite = new Color(1, 1, 1, .5f);
+        Color dimmedWhite = new Color(1, 1, 1, .5f);
 
         public NotePadManager notePadManager;
         public bool CalculatingDimentions = false;
@@ -823,7 +823,7 @@ namespace FreeDraw
                         }
 
                         redoButton.raycastTarget = false;
-                        redoButton.color = opaqueWhite;
+                        redoButton.color = dimmedWhite;
 
                         // Drawing after some undos throws away the redo branch. With 5 steps and 2
                         // undone, stepsTaken becomes 6 and then 4, and slot 4 is overwritten.
@@ -863,7 +863,7 @@ namespace FreeDraw
                         }
 
                         redoButton.raycastTarget = false;
-                        redoButton.color = opaqueWhite;
+                        redoButton.color = dimmedWhite;
 
                         // Same redo-branch discard as on the notepad: the undone slots get
                         // overwritten by later strokes.
@@ -1164,7 +1164,7 @@ namespace FreeDraw
                 if (notepadBlocks[i].stepsTaken - notepadBlocks[i].undoCounter == 0)
                 {
                     undoButton.raycastTarget = false;
-                    undoButton.color = opaqueWhite;
+                    undoButton.color = dimmedWhite;
                 }
 
                 // The first undo makes a redo possible, so the redo button is enabled at that
@@ -1182,7 +1182,7 @@ namespace FreeDraw
                 if (stepsTaken_main - undoCounter_main == 0)
                 {
                     undoButton.raycastTarget = false;
-                    undoButton.color = opaqueWhite;
+                    undoButton.color = dimmedWhite;
                 }
 
                 // The undo button is greyed before this restore when the step reaches the
@@ -1214,7 +1214,7 @@ namespace FreeDraw
                 if (notepadBlocks[i].undoCounter == 0)
                 {
                     redoButton.raycastTarget = false;
-                    redoButton.color = undoButton.color = opaqueWhite;
+                    redoButton.color = undoButton.color = dimmedWhite;
                 }
             }
             else
@@ -1227,7 +1227,7 @@ namespace FreeDraw
                 if (undoCounter_main == 0)
                 {
                     redoButton.raycastTarget = false;
-                    redoButton.color = undoButton.color = opaqueWhite;
+                    redoButton.color = undoButton.color = dimmedWhite;
                 }
             }
 
@@ -1250,10 +1250,10 @@ namespace FreeDraw
             undoCounter_main = 0;
 
             undoButton.raycastTarget = false;
-            undoButton.color = opaqueWhite;
+            undoButton.color = dimmedWhite;
 
             redoButton.raycastTarget = false;
-            redoButton.color = opaqueWhite;
+            redoButton.color = dimmedWhite;
 
             weNeedToSaveTempCanvas = false;
 
@@ -1279,10 +1279,10 @@ namespace FreeDraw
             SetBrushToNothing();
 
             undoButton.raycastTarget = false;
-            undoButton.color = opaqueWhite;
+            undoButton.color = dimmedWhite;
 
             redoButton.raycastTarget = false;
-            redoButton.color = opaqueWhite;
+            redoButton.color = dimmedWhite;
         }
 
         public void SetBrushToNothing()
