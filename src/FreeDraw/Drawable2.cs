@@ -766,12 +766,12 @@ namespace FreeDraw
             screenAspectRatio = (float)Screen.width / (float)Screen.height;
             multiplierX = 1920f / Screen.width;
             canvasAdjustedHeight = 1920 / screenAspectRatio;
-            multiplierY = (float)canvasAdjustedHeight / Screen.height;
+            multiplierY = canvasAdjustedHeight / Screen.height;
         }
 
         public void CreateImage()
         {
-            Texture2D tex = new Texture2D((int)Screen.width, (int)GetComponent<RectTransform>().sizeDelta.y, TextureFormat.RGBA32, false);
+            Texture2D tex = new Texture2D(Screen.width, (int)GetComponent<RectTransform>().sizeDelta.y, TextureFormat.RGBA32, false);
 
             Color32[] tempShow = (tex.GetPixels32());
 
