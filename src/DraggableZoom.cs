@@ -10,7 +10,7 @@ public class DraggableZoom : MonoBehaviour, IPointerExitHandler, IDragHandler, I
     public Vector2 AreaStartingPoint;
     public Vector3 StartingPointPosiiton;
     Vector2 ZoomAreaEndPoint;
-    public float CCRR, multiplierX, multiplierY, canvasAdjustedHeight;
+    public float screenAspectRatio, multiplierX, multiplierY, canvasAdjustedHeight;
     Vector3 deltaMovement;
 
     public RectTransform contentContainerRect;
@@ -129,9 +129,9 @@ public class DraggableZoom : MonoBehaviour, IPointerExitHandler, IDragHandler, I
     {
         // For example, 1280×720 gives ratio 1.777…, multiplierX = 1.5, adjusted height = 1080 and
         // multiplierY = 1.5.
-        CCRR = (float)Screen.width / (float)Screen.height;
+        screenAspectRatio = (float)Screen.width / (float)Screen.height;
         multiplierX = 1920f / ((float)Screen.width);
-        canvasAdjustedHeight = 1920f / (float)CCRR;
+        canvasAdjustedHeight = 1920f / (float)screenAspectRatio;
         multiplierY = (float)canvasAdjustedHeight / (float)Screen.height;
     }
 }
