@@ -131,7 +131,7 @@ public class DraggableZoom : MonoBehaviour, IPointerExitHandler, IDragHandler, I
         // multiplierY = 1.5.
         screenAspectRatio = (float)Screen.width / (float)Screen.height;
         multiplierX = 1920f / ((float)Screen.width);
-        canvasAdjustedHeight = 1920f / (float)screenAspectRatio;
-        multiplierY = (float)canvasAdjustedHeight / (float)Screen.height;
+        canvasAdjustedHeight = 1920f / screenAspectRatio;
+        multiplierY = canvasAdjustedHeight / (float)Screen.height;
     }
 }
