@@ -50,7 +50,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     public bool isZoomAreaOriginSelected = false;
     IEnumerator ResizeZoomAreaCoroutine;
     IEnumerator ScaleImage_Coroutine;
-    Color opaqueWhite = new Color(1, 1, 1, 0.5f);
+    Color dimmedWhite = new Color(1, 1, 1, 0.5f);
     public Texture2D cursorZoomIn;
     public Texture2D cursorZoomDrag;
     public GameObject UIPanelBlocker;
@@ -356,7 +356,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
             else
             {
                 myDrawable.undoButton.raycastTarget = false;
-                myDrawable.undoButton.color = opaqueWhite;
+                myDrawable.undoButton.color = dimmedWhite;
             }
 
             if (myDrawable.undoCounter_main > 0)
@@ -367,7 +367,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
             else
             {
                 myDrawable.redoButton.raycastTarget = false;
-                myDrawable.redoButton.color = opaqueWhite;
+                myDrawable.redoButton.color = dimmedWhite;
             }
             NotePadCanvas.enabled = false;
             CloseLastOpenPanel();
@@ -403,7 +403,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         else
         {
             myDrawable.undoButton.raycastTarget = false;
-            myDrawable.undoButton.color = opaqueWhite;
+            myDrawable.undoButton.color = dimmedWhite;
         }
 
         if (myDrawable.notepadBlocks[Page].undoCounter > 0)
@@ -414,7 +414,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         else
         {
             myDrawable.redoButton.raycastTarget = false;
-            myDrawable.redoButton.color = opaqueWhite;
+            myDrawable.redoButton.color = dimmedWhite;
         }
     }
 
@@ -767,7 +767,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
     void DeactivateZoomInButton()
     {
-        zoomInButton.color = opaqueWhite;
+        zoomInButton.color = dimmedWhite;
         zoomInButton.raycastTarget = false;
     }
 
@@ -807,7 +807,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
     void DeactivateZoomOutButton()
     {
-        zoomOutButton.color = opaqueWhite;
+        zoomOutButton.color = dimmedWhite;
         zoomOutButton.raycastTarget = false;
     }
 
@@ -1783,9 +1783,9 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     {
         // Undo and redo start disabled on a new page, because no steps exist yet.
         myDrawable.undoButton.raycastTarget = false;
-        myDrawable.undoButton.color = opaqueWhite;
+        myDrawable.undoButton.color = dimmedWhite;
         myDrawable.redoButton.raycastTarget = false;
-        myDrawable.redoButton.color = opaqueWhite;
+        myDrawable.redoButton.color = dimmedWhite;
         //the notepad is only visable and available in game scenes
         if (SceneDetails.isSceneATask)
         {
