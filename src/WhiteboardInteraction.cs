@@ -1584,15 +1584,15 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         // listOfPageBuildID and listOfPageDrawing are parallel lists. An index in one must point
         // at the same page in the other, so entries are only appended together or replaced in
         // place.
-        int buildIndex = myXMLManager.bookData.listOfPageBuildID.IndexOf(buildindex);
-        if (buildIndex == -1) //look for if this page has been saved before but not saved in this particular go
+        int savedPageSlot = myXMLManager.bookData.listOfPageBuildID.IndexOf(buildindex);
+        if (savedPageSlot == -1) //look for if this page has been saved before but not saved in this particular go
         {
             myXMLManager.bookData.listOfPageBuildID.Add(buildindex);
             myXMLManager.bookData.listOfPageDrawing.Add(pageDrawing);
         }
         else
         {
-            myXMLManager.bookData.listOfPageDrawing[buildIndex] = pageDrawing;
+            myXMLManager.bookData.listOfPageDrawing[savedPageSlot] = pageDrawing;
         }
         yield return null;
         // This releases WaitForSceneToBeReady, which hides the UI blocker.
@@ -1754,8 +1754,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         }
         pageDrawing.notePadDrawing = notePadDrawing;
 
-        int buildIndex = myXMLManager.bookData.listOfPageBuildID.IndexOf(buildindex);
-        if (buildIndex == -1) //look for if this page has been saved before but not saved in this particular go
+        int savedPageSlot = myXMLManager.bookData.listOfPageBuildID.IndexOf(buildindex);
+        if (savedPageSlot == -1) //look for if this page has been saved before but not saved in this particular go
         {
             myXMLManager.bookData.listOfPageBuildID.Add(buildindex);
             myXMLManager.bookData.listOfPageDrawing.Add(pageDrawing);
@@ -1763,7 +1763,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         }
         else
         {
-            myXMLManager.bookData.listOfPageDrawing[buildIndex] = pageDrawing;
+            myXMLManager.bookData.listOfPageDrawing[savedPageSlot] = pageDrawing;
         }
         yield return null;
 
