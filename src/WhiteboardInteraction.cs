@@ -1269,9 +1269,9 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         print(whiteboardCursor.ToString());
         int wCursor = (int)whiteboardCursor;
 
-        // Cursor value 0 is the plain mouse and uses the default cursor. Every other value picks a
-        // whiteboard cursor by number.
-        if (wCursor == 0)
+        // The plain mouse uses the default cursor. Every other value picks a whiteboard cursor by
+        // number.
+        if (whiteboardCursor == WhiteboardCursors.mouse)
         {
             CursorControllerStatic.CursorToDefault();
         }
@@ -1291,7 +1291,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
     public void DeselectTheMouseButton()
     {
-        whiteBoardButtons[0].ButtonDeselected();
+        whiteBoardButtons[(int)WhiteboardCursors.mouse].ButtonDeselected();
     }
 
     /// <summary>
