@@ -1378,9 +1378,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         while (ZoomBox.transform.localPosition != Vector3.zero)
         {
             float distCovered = (Time.time - startTime) / (duration * zoomStepCounter);
-            var endpositon = Vector3.zero;
-            Vector3 smoothstep = Vector3.Slerp(ZoomBox.transform.localPosition, endpositon, distCovered);
-            ZoomBox.transform.localPosition = smoothstep;
+            ZoomBox.transform.localPosition = Vector3.Slerp(ZoomBox.transform.localPosition, Vector3.zero, distCovered);
             yield return null;
         }
     }
