@@ -134,8 +134,7 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleMeldTas
 				}
                 print("i=" + i);
                 print("indexB=" + indexB);
-                IEnumerator lineCreationIEnumerator = DrawLine(Senders[i].transform, Receivers[indexB].transform, true);
-                iEnumerators.Add(lineCreationIEnumerator);
+                iEnumerators.Add(DrawLine(Senders[i].transform, Receivers[indexB].transform, true));
 			}
 
             // All coroutines are built first and started afterwards; DrawLine overwrites newLine
