@@ -500,7 +500,7 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleMeldTas
                        (endX2 - entries_Container.GetComponent<RectTransform>().anchoredPosition);
             }
 
-            Vector2 dir2 = ((Vector2)endX2 - startPosition).normalized;
+            Vector2 dir2 = (endX2 - startPosition).normalized;
             float distance1 = Vector2.Distance(startPosition, endX2);
 
             float angle = Mathf.Atan2(dir2.y, dir2.x) * Mathf.Rad2Deg;
