@@ -25,10 +25,9 @@ public class CursorControllerUI : MonoBehaviour
 
     void Update()
     {
-        Vector2 einai = Input.mousePosition;
         // The mouse position is in screen pixels; dividing by the canvas scale converts it to
         // canvas units, e.g. 800 px at scale 2 gives 400.
-        TargetRect.anchoredPosition = einai *1 / CanvasRect.localScale.x;
+        TargetRect.anchoredPosition = (Vector2)Input.mousePosition / CanvasRect.localScale.x;
 
 
     }
