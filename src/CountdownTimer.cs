@@ -57,8 +57,7 @@ public class CountdownTimer : MonoBehaviour
 
         //search through all scripts for the one to notify when time ends
 
-        var targetObject = FindObjectsByType<MonoBehaviour>(FindObjectsInactive.Include, FindObjectsSortMode.None);
-        foreach (MonoBehaviour mono in targetObject)
+        foreach (MonoBehaviour mono in FindObjectsByType<MonoBehaviour>(FindObjectsInactive.Include, FindObjectsSortMode.None))
         {
             if (mono is ITimerEnded)
             {
