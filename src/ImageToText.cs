@@ -39,14 +39,12 @@ public class ImageToText :MonoBehaviour
                 {
                     // Runs compare exact Color, including alpha, but alpha is not written; five
                     // decimals keep the stored values close.
-                    string line = $"{RoundToFiveDigits(currentPixel.r)},{RoundToFiveDigits(currentPixel.g)},{RoundToFiveDigits(currentPixel.b)}-{count}";
-                    writer.WriteLine(line);
+                    writer.WriteLine($"{RoundToFiveDigits(currentPixel.r)},{RoundToFiveDigits(currentPixel.g)},{RoundToFiveDigits(currentPixel.b)}-{count}");
                     currentPixel = pixels[i];
                     count = 1;
                 }
             }
-            string finalLine = $"{RoundToFiveDigits(currentPixel.r)},{RoundToFiveDigits(currentPixel.g)},{RoundToFiveDigits(currentPixel.b)}-{count}";
-            writer.WriteLine(finalLine);
+            writer.WriteLine($"{RoundToFiveDigits(currentPixel.r)},{RoundToFiveDigits(currentPixel.g)},{RoundToFiveDigits(currentPixel.b)}-{count}");
             Debug.Log($"Compressed and precise image data saved to {filePath}");
         }
     }
