@@ -108,7 +108,6 @@ public class DrawTextController : MonoBehaviour
     {
         if (effectID == 0)
         {
-            FontStyles fontstyle = myText.fontStyle;
             myText.fontStyle = FontStyles.Underline;
             myInput.textComponent.fontStyle = FontStyles.Underline;
         }
