@@ -16,7 +16,6 @@ public class GoToLessons : MonoBehaviour
             Collider collider = hit.collider;
             if (collider != null)
             {
-                string name = collider.gameObject.name;
             }
         }
     }
