@@ -100,10 +100,6 @@ public class LessonSelector : MonoBehaviour
             lessonButtonsText[7].text = lessonDetails[unitButton.ID].Title[7];
             ButtonsLinks[7].linkedScenePath = StartingPath + (unitButton.ID + 1).ToString() + "/" + ArrayOfTaskNames[7] + (unitButton.ID + 1).ToString() + ".unity";
 
-            float distance = Vector3.Distance(Unit_SelectorRectTransform.position, unitButton.transform.position);
-
-            float currentTime = distance /(speed * 100);
-
             // Slides the unit highlight under the pressed unit button over 0.8 seconds;
             // unitSelectorOffset lines it up.
             LeanTween.moveLocal(Unit_SelectorRectTransform.gameObject, (unitButton.transform as RectTransform).anchoredPosition + unitSelectorOffset, 0.8f).setEaseOutBounce();
