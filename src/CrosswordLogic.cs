@@ -66,11 +66,6 @@ public class CrosswordLogic : MonoBehaviour , IPointerDownHandler, IPointerUpHan
             Vector2 localPoint;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(this.GetComponent<RectTransform>(), Input.mousePosition, null, out localPoint);
 
-            float X = Mathf.Abs(localPoint.x - Center.x);
-            float Y= Mathf.Abs(localPoint.y - Center.y);
-
-            float angle = Mathf.Atan2(localPoint.x - Center.x, localPoint.y - Center.y);
-
             yield return new WaitForSeconds(0.5f);
            
         }
