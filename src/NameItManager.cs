@@ -91,12 +91,12 @@ public class NameItManager : MonoBehaviour
     {
 
 
-        var twoSec = new WaitForSeconds(1);
+        var oneSecond = new WaitForSeconds(1);
 
         while (true)
         {
 
-            yield return twoSec;
+            yield return oneSecond;
 
             // Unity's Microphone.devices returns a fresh list each time. The UI only updates when
             // the state flips between none and some, so swapping one mic for another is not
