@@ -22,7 +22,7 @@ public class WELVETIX_DiceController : MonoBehaviour, IPointerDownHandler
     private WaitForSeconds extraDelayTimeInSeconds;
     public int dieResult = 1;
     public int fakeDiceRoll; //For debugging and testing.
-    WaitForSeconds pointTwo = new WaitForSeconds(0.05f);
+    WaitForSeconds frameDelay = new WaitForSeconds(0.05f);
 
     public void Awake()
     {
@@ -69,13 +69,13 @@ public class WELVETIX_DiceController : MonoBehaviour, IPointerDownHandler
         for (int i = 0; i < Frames.Count; i++)
         {
             dieIconImage.sprite = Frames[i];
-            yield return pointTwo;
+            yield return frameDelay;
         }
         //Fake animation
         for (int i = 0; i < Frames.Count; i++)
         {
             dieIconImage.sprite = Frames[i];
-            yield return pointTwo;
+            yield return frameDelay;
         }
         // Ends on frame dieResult - 1, so Frames must hold at least six sprites for a roll of 6.
         if (dieResult < 7)
@@ -83,7 +83,7 @@ public class WELVETIX_DiceController : MonoBehaviour, IPointerDownHandler
             for (int i = 0; i < dieResult; i++)
             {
                 dieIconImage.sprite = Frames[i];
-                yield return pointTwo;
+                yield return frameDelay;
             }
         }
 
