@@ -19,13 +19,13 @@ public class TimedScaleSwitcher : MonoBehaviour
 	public IEnumerator SwitchScale_coroutine()
 	{
 		// Built once per run, so changing `time` applies only after the object is enabled again.
-		WaitForSeconds halfASec = new WaitForSeconds(time);
+		WaitForSeconds switchInterval = new WaitForSeconds(time);
 		while (true)
 		{
 			for (int i = 0; i < ScaleSets.Length; i++)
 			{
 				transform.localScale = ScaleSets[i];
-				yield return halfASec;
+				yield return switchInterval;
 			}
 
 		}
