@@ -34,7 +34,7 @@ public class NORBEDOR_CanYouGiveDirectionsManagers : MonoBehaviour
     [SerializeField] private GameObject FoodprintBoard;
     [SerializeField] private List<ActivateObjectsFootPrint> activateObjectsFootPrint;
     [SerializeField] private GameObject myPanelButtons;
-    private float endYPosition = 1119f;
+    private float endXPosition = 1119f;
     private float animationDuration = 8f;
     private float animationDurationScale = 4f; // Ειδικά για την animation της κλίμακας
     private Vector3 finalScale = new Vector3(1.7f, 1.7f, 1.7f);
@@ -138,7 +138,7 @@ public class NORBEDOR_CanYouGiveDirectionsManagers : MonoBehaviour
         if (ferry != null)
         {
             // Κίνηση πλοίου
-            LeanTween.moveX(ferry, endYPosition, animationDuration).setEase(LeanTweenType.easeInOutQuad);
+            LeanTween.moveX(ferry, endXPosition, animationDuration).setEase(LeanTweenType.easeInOutQuad);
             // Αύξηση κλίμακας πλοίου
             LeanTween.scale(ferry, finalScale, animationDurationScale).setEase(LeanTweenType.easeInOutQuad);
         }
