@@ -19,9 +19,8 @@ public class RotateToNegativeZ : MonoBehaviour
 
     void RotateToTargetAngle()
     {
-        Vector3 endPosition = new Vector3(0, 0, -171);
-        // LeanTween's rotate takes Euler angles, so this is a Z rotation, not a position.
-        LeanTween.rotate(animatedObject, endPosition, moveDuration)
+        Vector3 targetAngles = new Vector3(0, 0, -171);
+        LeanTween.rotate(animatedObject, targetAngles, moveDuration)
                  .setEase(LeanTweenType.easeInOutQuad)
                  .setOnComplete(OnRotationComplete);
     }
