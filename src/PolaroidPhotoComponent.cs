@@ -111,16 +111,16 @@ public class PolaroidPhotoComponent : MonoBehaviour, IPointerDownHandler
             bounds.Encapsulate(corners[i]);
         }
 
-        Vector3[] canvasCorners = new Vector3[4];
-        TargetZone.GetWorldCorners(canvasCorners);
+        Vector3[] targetZoneCorners = new Vector3[4];
+        TargetZone.GetWorldCorners(targetZoneCorners);
 
-        Bounds canvasBounds = new Bounds(canvasCorners[0], Vector3.zero);
+        Bounds targetZoneBounds = new Bounds(targetZoneCorners[0], Vector3.zero);
         for (int i = 1; i < 4; i++)
         {
-            canvasBounds.Encapsulate(canvasCorners[i]);
+            targetZoneBounds.Encapsulate(targetZoneCorners[i]);
         }
 
-        return (bounds.min.x >= canvasBounds.min.x && bounds.max.x <= canvasBounds.max.x &&
-                bounds.min.y >= canvasBounds.min.y && bounds.max.y <= canvasBounds.max.y);
+        return (bounds.min.x >= targetZoneBounds.min.x && bounds.max.x <= targetZoneBounds.max.x &&
+                bounds.min.y >= targetZoneBounds.min.y && bounds.max.y <= targetZoneBounds.max.y);
     }
 }
