@@ -107,9 +107,9 @@ public class SnakeSearchComponent : MonoBehaviour
                     // lower index.
                     if (firstIndex > secondIndex)
                     {
-                        int smallestIndex = firstIndex;
+                        int largerIndex = firstIndex;
                         firstIndex = secondIndex;
-                        secondIndex = smallestIndex;
+                        secondIndex = largerIndex;
                     }
                     for (int i = firstIndex; i < (secondIndex+1); i += LettersPerRow)
                     {
