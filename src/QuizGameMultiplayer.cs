@@ -507,14 +507,14 @@ public class QuizGameMultiplayer : MonoBehaviour, ICreatePlayers {
 
 		winners = new int[winnerCount];
 
-		int score = 0;
+		int winnerSlot = 0;
 
 		for (int i = 0; i < numberOfPlayers; i++)
         {
 			if(scoreCounter[i].currentValue == maxValue)
             {
-				winners[score] = i;
-				score++;
+				winners[winnerSlot] = i;
+				winnerSlot++;
 			}
         }
 
