@@ -80,18 +80,18 @@ public class SceneFrameMovement : MonoBehaviour
                 {
                     if (filmFrameDetails[i].SpeachBubbles[j].transform.GetChild(l).GetComponent<TMP_Text>()) //the child of a speech bubble is either text or an empty parenting group 
                     {
-                        ColoredTextMaker coloredTMP = filmFrameDetails[i].SpeachBubbles[j].transform.GetChild(l).GetComponent<ColoredTextMaker>();
-                        if (coloredTMP == null)
+                        ColoredTextMaker coloredTextMaker = filmFrameDetails[i].SpeachBubbles[j].transform.GetChild(l).GetComponent<ColoredTextMaker>();
+                        if (coloredTextMaker == null)
                             continue;
 
                         // Caches the text component here so AnimateToGrey and BringToColor can
                         // fade it later without looking it up.
-                        coloredTMP.coloredTMP = coloredTMP.transform.GetComponent<TMP_Text>();
+                        coloredTextMaker.coloredTMP = coloredTextMaker.transform.GetComponent<TMP_Text>();
 
-                        Color newColor = coloredTMP.coloredTMP.color;
+                        Color newColor = coloredTextMaker.coloredTMP.color;
                         newColor.a = 0.1f;
 
-                        coloredTMP.coloredTMP.color = newColor;
+                        coloredTextMaker.coloredTMP.color = newColor;
 
                     }
 
@@ -184,13 +184,13 @@ public class SceneFrameMovement : MonoBehaviour
     /// </summary>
     void StopTheCoroutinesAndSetOriginalText()
     {
-        ColoredTextMaker[] colors = filmFrameDetails[position].SinglePlayButton.GetComponent<BeginColoringTextOnclick>().coloredTextMakers;
+        ColoredTextMaker[] coloredTextMakers = filmFrameDetails[position].SinglePlayButton.GetComponent<BeginColoringTextOnclick>().coloredTextMakers;
 
-        for (int i = 0; i < colors.Length; i++)
+        for (int i = 0; i < coloredTextMakers.Length; i++)
         {
-            colors[i].StopAllCoroutines();
-            colors[i].colorTextCoroutine = null;
-            colors[i].coloredTMP.text = colors[i].originalText;
+            coloredTextMakers[i].StopAllCoroutines();
+            coloredTextMakers[i].colorTextCoroutine = null;
+            coloredTextMakers[i].coloredTMP.text = coloredTextMakers[i].originalText;
 
         }
     }
@@ -223,11 +223,11 @@ public class SceneFrameMovement : MonoBehaviour
             {
                 if (filmFrameDetails[index].SpeachBubbles[i].transform.GetChild(j).GetComponent<TMP_Text>()) //the child of a speech bubble is either text or an empty parenting group 
                 {
-                    ColoredTextMaker coloredTMP = filmFrameDetails[index].SpeachBubbles[i].transform.GetChild(j).GetComponent<ColoredTextMaker>();
-                    if (coloredTMP == null)
+                    ColoredTextMaker coloredTextMaker = filmFrameDetails[index].SpeachBubbles[i].transform.GetChild(j).GetComponent<ColoredTextMaker>();
+                    if (coloredTextMaker == null)
                         continue;
 
-                    coloredTMP.coloredTMP.LeanAlphaText(0.1f,TextFadeInOutDuration);
+                    coloredTextMaker.coloredTMP.LeanAlphaText(0.1f,TextFadeInOutDuration);
                 }
             }
 
@@ -271,11 +271,11 @@ public class SceneFrameMovement : MonoBehaviour
                 {
                     if (filmFrameDetails[index].SpeachBubbles[i].transform.GetChild(j).GetComponent<TMP_Text>()) //the child of a speech bubble is either text or an empty parenting group 
                     {
-                        ColoredTextMaker coloredTMP = filmFrameDetails[index].SpeachBubbles[i].transform.GetChild(j).GetComponent<ColoredTextMaker>();
-                        if (coloredTMP == null)
+                        ColoredTextMaker coloredTextMaker = filmFrameDetails[index].SpeachBubbles[i].transform.GetChild(j).GetComponent<ColoredTextMaker>();
+                        if (coloredTextMaker == null)
                             continue;
 
-                        coloredTMP.coloredTMP.LeanAlphaText(1f, TextFadeInOutDuration);
+                        coloredTextMaker.coloredTMP.LeanAlphaText(1f, TextFadeInOutDuration);
                     }
                 }
             }
