@@ -61,15 +61,15 @@ namespace Games.WheelOfFortune
 
             TilesUsed = new List<Game_WheelOfFortune_Tile>();
 
-            string[] seperator = _phrase.Split(' ');
+            string[] words = _phrase.Split(' ');
             int q = 0;
 
-            for (int w = 0; w < seperator.Length; w++)
+            for (int w = 0; w < words.Length; w++)
             {
-                print(seperator[w]);
+                print(words[w]);
                 // Centres the word on its line; for example a 5-letter word on a 12-tile line gets
                 // (12 - 5) / 2 = 3 tiles of left padding.
-                int paddingLeft = (TilesPerLine[w] - seperator[w].Length) / 2;
+                int paddingLeft = (TilesPerLine[w] - words[w].Length) / 2;
                 print(paddingLeft);
                 // q is the index of the first tile of the current line, so after lines of 12 and
                 // 14 the third line starts at tile 26.
@@ -78,11 +78,11 @@ namespace Games.WheelOfFortune
                 print(paddingLeft); q += TilesPerLine[w];
 
                 int k = 0;
-                for (int j = paddingLeft; j < seperator[w].Length + paddingLeft; j++)
+                for (int j = paddingLeft; j < words[w].Length + paddingLeft; j++)
                 {
                     // Tiles are set up from the phrase as passed in; the caller upper-cases its
                     // own copy only after starting this coroutine.
-                    TileScript[j].Setup(seperator[w][k], whiteMaterial);
+                    TileScript[j].Setup(words[w][k], whiteMaterial);
                     TilesUsed.Add(TileScript[j]);
                     k++;
                 }
