@@ -173,13 +173,13 @@ namespace Games.WheelOfFortune
 
         internal void PlayerWonTheRound()
         {
-            string color = " <size=50>";
+            string message = " <size=50>";
             string teamName = PlayerBoxTransform[playerIndex].GetChild(1).GetComponent<TMP_Text>().text;
-            color += teamName;
+            message += teamName;
 
-            color += " Won the Round!</size>\r\nClick anywere to continue....";
+            message += " Won the Round!</size>\r\nClick anywere to continue....";
             Player_Won_Panel.SetActive(true);
-            Player_Won_Panel.transform.GetChild(1).GetComponent<TMP_Text>().text = color;
+            Player_Won_Panel.transform.GetChild(1).GetComponent<TMP_Text>().text = message;
         }
 
         internal void PlayerWonTheGame()
