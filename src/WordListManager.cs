@@ -100,28 +100,28 @@ public class WordListManager : MonoBehaviour
             return;
         }
         // The newest loaded scene decides the lesson group.
-        string firstSoundHalf = SceneManager.GetSceneAt(SceneManager.sceneCount - 1).path;
-        if (firstSoundHalf.Contains("Lessons_6-10."))
+        string loadedScenePath = SceneManager.GetSceneAt(SceneManager.sceneCount - 1).path;
+        if (loadedScenePath.Contains("Lessons_6-10."))
         {
             index += 5;
         }
-        else if (firstSoundHalf.Contains("Lessons_11-15."))
+        else if (loadedScenePath.Contains("Lessons_11-15."))
         {
             index += 10;
         }
-        else if (firstSoundHalf.Contains("Lessons_16-20."))
+        else if (loadedScenePath.Contains("Lessons_16-20."))
         {
             index += 15;
         }
-        else if (firstSoundHalf.Contains("Lessons_21-25."))
+        else if (loadedScenePath.Contains("Lessons_21-25."))
         {
             index += 20;
         }
-        else if (firstSoundHalf.Contains("Lessons_26-30."))
+        else if (loadedScenePath.Contains("Lessons_26-30."))
         {
             index += 25;
         }
-        else if (firstSoundHalf.Contains("Lessons_31-35."))
+        else if (loadedScenePath.Contains("Lessons_31-35."))
         {
             index += 30;
         }
