@@ -418,9 +418,9 @@ public class  TTF_FightTheVillainManager : MonoBehaviour
                 // ItemsPanels and cartPanel are used here without a null check.
                 ItemsPanels.SetActive(false);
                 cartPanel.SetActive(false);
-                if (check != null && check.gameObject.TryGetComponent<RawImage>(out RawImage cr))
+                if (check != null && check.gameObject.TryGetComponent<RawImage>(out RawImage checkImage))
                 {
-                    cr.texture = defaultTexture;
+                    checkImage.texture = defaultTexture;
                 }
                 var slot = villainData[villainDisplayIndex];
                 slot.isAnsweredCorrectly = true;
