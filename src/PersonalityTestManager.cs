@@ -79,7 +79,7 @@ public class PersonalityTestManager: MonoBehaviour
         int totalPoints = 0;
         for (int i = 0; i < answers.Length; i++)
         {
-            totalPoints += (int) answers[i];
+            totalPoints += answers[i];
         }
         string answer = CalculateOutcome(totalPoints);
         textAnswer.text = "Total points = "+totalPoints + Environment.NewLine + answer;
