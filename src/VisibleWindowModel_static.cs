@@ -539,7 +539,7 @@ public static class VisibleWindowModel_static
                             SceneDetails.GameCanvas.enabled = true;
 
                             //save bc we need it in 2 cases to do the same function
-                            void handlingVisibilityWhenShowMoreIsShown_MainTrack()
+                            void handlingVisibilityWhenCaptionsAreShown_MainTrack()
                             {
 
                                 if (!SceneDetails.soundManager) return;
@@ -581,7 +581,7 @@ public static class VisibleWindowModel_static
                             {
                                 case VisibleWindows.Module:
                                 case VisibleWindows.ShowMore:
-                                    handlingVisibilityWhenShowMoreIsShown_MainTrack();
+                                    handlingVisibilityWhenCaptionsAreShown_MainTrack();
                                     break;
 
                                 default:
