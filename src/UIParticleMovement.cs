@@ -52,11 +52,11 @@ public class UIParticleMovement : MonoBehaviour
             return;
         }
 
-        float _lifetime = Random.Range(4f, 6f);
-        LeanTween.move(gameObject, new Vector2(Random.Range(-130, 130), Random.Range(-30, 30)) + (Vector2)transform.position , _lifetime).setOnComplete(Move); 
+        float hopTime = Random.Range(4f, 6f);
+        LeanTween.move(gameObject, new Vector2(Random.Range(-130, 130), Random.Range(-30, 30)) + (Vector2)transform.position , hopTime).setOnComplete(Move); 
         // Counts the hop before it runs, so the total can pass LifeTime by up to one hop of 4 to 6
         // seconds.
-        duration += _lifetime;
+        duration += hopTime;
 
     }
 
