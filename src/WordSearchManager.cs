@@ -285,12 +285,12 @@ public class WordSearchManager : MonoBehaviour
                     {
                         string checkWithout2nd;
                         checkWithout2nd = MasterWordListEntries[i].english.Substring(indexGone+2, MasterWordListEntries[i].english.Length-2 - indexGone);
-                        if (DoesTheWordStartWithOurSearch(checkWithout2nd, searchText))
+                        if (DoesTheWordContainOurSearch(checkWithout2nd, searchText))
                             CurrentListEntries.Add(MasterWordListEntries[i]);
                     }
                 }
                 // An entry matched both with and without its prefix is added twice.
-                if (DoesTheWordStartWithOurSearch(MasterWordListEntries[i].english, searchText))
+                if (DoesTheWordContainOurSearch(MasterWordListEntries[i].english, searchText))
                     CurrentListEntries.Add(MasterWordListEntries[i]);
             }
         }
@@ -300,7 +300,7 @@ public class WordSearchManager : MonoBehaviour
             {
                 // Dead guard: the loop condition already keeps i below Count.
                 if (i > CurrentListEntries.Count) break;
-                if (!DoesTheWordStartWithOurSearch(CurrentListEntries[i].english, searchText))
+                if (!DoesTheWordContainOurSearch(CurrentListEntries[i].english, searchText))
                 {
                     if (CurrentListEntries[i].english[0] == '(' && searchText.Length > 0)
                     {
@@ -308,7 +308,7 @@ public class WordSearchManager : MonoBehaviour
                         string checkWithout2nd;
                         checkWithout2nd = CurrentListEntries[i].english.Substring(indexGone + 2, CurrentListEntries[i].english.Length - 2 - indexGone);
                       
-                        if (!DoesTheWordStartWithOurSearch(checkWithout2nd, searchText))
+                        if (!DoesTheWordContainOurSearch(checkWithout2nd, searchText))
                         {
                             //things like E as in E.E. or Eheu as in the word
                             CurrentListEntries.RemoveAt(i);
@@ -362,9 +362,9 @@ public class WordSearchManager : MonoBehaviour
         }
     }
 
-    public bool DoesTheWordStartWithOurSearch(string Word, string Search)
+    public bool DoesTheWordContainOurSearch(string Word, string Search)
     {
-        // Despite the name, this is a case-insensitive substring test, not a prefix test.
+        // This is a case-insensitive substring test, not a prefix test.
         if (Word.Length < Search.Length) return false;
         if (Word.ToLower().Contains(Search.ToLower())) return true;
         else return false;
