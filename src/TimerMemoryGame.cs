@@ -55,7 +55,7 @@ public class TimerMemoryGame : MonoBehaviour
         // A start value that is not a whole number would step below zero, so it is clamped before
         // the images fade.
         timeRemaining = 0;
-        ConvertImagesToPixels();
+        FadeOutImages();
 
     }
 
@@ -83,7 +83,7 @@ public class TimerMemoryGame : MonoBehaviour
         timerText.color = Color.red;
     }
 
-    private void ConvertImagesToPixels()
+    private void FadeOutImages()
     {
         Menu_Block_Images_Food.SetActive(true);
         button_Show_Icons.SetActive(true);
