@@ -90,30 +90,30 @@ public class WordListBreaker : MonoBehaviour
 
     }
 
-    bool CheckIfChangeInIndex(string v)// checks if it is time to save the list
+    bool CheckIfChangeInIndex(string tag)// checks if it is time to save the list
     {
-        int test = 0;
-        if (v.Contains("A"))
+        int tagLesson = 0;
+        if (tag.Contains("A"))
         {
-            test = 1;
+            tagLesson = 1;
         }
-        if (v.Contains("B"))
+        if (tag.Contains("B"))
         {
-            test = 2;
+            tagLesson = 2;
         }
-        if (v.Contains("C"))
+        if (tag.Contains("C"))
         {
-            test = 3;
+            tagLesson = 3;
         }
-        if (v.Contains("D"))
+        if (tag.Contains("D"))
         {
-            test = 4;
+            tagLesson = 4;
         }
-        if (v.Contains("R"))
+        if (tag.Contains("R"))
         {
-            test = 4;
+            tagLesson = 4;
         }
-        if (test != Lessonindex)
+        if (tagLesson != Lessonindex)
         {
             return true;
         }
