@@ -2,7 +2,7 @@ using UnityEngine;
 public class WhoStoppedMyaudio : MonoBehaviour
 {
     private AudioSource audioSource;
-    private bool trigger1 = false;
+    private bool hasStartedPlaying = false;
     public void Start()
     {
         // Cached once; Update reads it every frame, so the object needs an AudioSource.
@@ -10,10 +10,10 @@ public class WhoStoppedMyaudio : MonoBehaviour
     }
     void Update()
     {
-        // trigger1 flips to true on the first frame audio is playing and is never reset.
-        if(audioSource.isPlaying && !trigger1)
+        // hasStartedPlaying flips to true on the first frame audio is playing and is never reset.
+        if(audioSource.isPlaying && !hasStartedPlaying)
         {
-            trigger1 = true;
+            hasStartedPlaying = true;
         }
     }
 }
