@@ -68,9 +68,9 @@ public class SetItemsInCorrectOrder : MonoBehaviour {
             name = "dd"
         };
 
-        Transform cballoon = itemsTransform[firstIndex];
+        Transform firstItem = itemsTransform[firstIndex];
         itemsTransform[firstIndex] = itemsTransform[secondIndex];
-        itemsTransform[secondIndex] = cballoon;
+        itemsTransform[secondIndex] = firstItem;
 
         // Walking backwards and moving each to first sibling rebuilds the hierarchy in list order.
         for (int i = itemsTransform.Count - 1; i >= 0; i--) {
