@@ -39,15 +39,15 @@ public class TextBlur : MonoBehaviour, IPointerDownHandler
         }
     }
 
-    internal void ChangeThicknessValue(float _value1)
+    internal void ChangeThicknessValue(float outlineWidth)
     {
-        textMaterial.SetFloat(ShaderUtilities.ID_OutlineWidth, _value1);
+        textMaterial.SetFloat(ShaderUtilities.ID_OutlineWidth, outlineWidth);
         targetTMP.ForceMeshUpdate(); 
     }
 
-    public void ChangeFaceDilateValue(float _value2)
+    public void ChangeFaceDilateValue(float faceDilate)
     {
-        textMaterial.SetFloat(ShaderUtilities.ID_FaceDilate, _value2);
+        textMaterial.SetFloat(ShaderUtilities.ID_FaceDilate, faceDilate);
         	
     }
 
