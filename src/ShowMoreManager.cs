@@ -54,12 +54,12 @@ public class ShowMoreManager : MonoBehaviour {
             totalImageHeight += h;
         }
 
-        float c = ShowMore_Container.transform.parent.GetComponent<RectTransform>().rect.height;
+        float viewportHeight = ShowMore_Container.transform.parent.GetComponent<RectTransform>().rect.height;
 
-        if (totalImageHeight < c) {
+        if (totalImageHeight < viewportHeight) {
             // Example: viewport 800, images 500 gives a top offset of 150.
-            rawImage[0].GetComponent<RectTransform>().anchoredPosition = (Vector2.down) * (c - totalImageHeight) / 2.0f;
-            ShowMore_Container.sizeDelta = new Vector2(0, totalImageHeight + (c - totalImageHeight) / 2.0f);
+            rawImage[0].GetComponent<RectTransform>().anchoredPosition = (Vector2.down) * (viewportHeight - totalImageHeight) / 2.0f;
+            ShowMore_Container.sizeDelta = new Vector2(0, totalImageHeight + (viewportHeight - totalImageHeight) / 2.0f);
         } else {
             // Taller content gets 60 of padding with the first image 50 down.
             ShowMore_Container.sizeDelta = new Vector2(0, totalImageHeight + 60.0f);
