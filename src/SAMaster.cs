@@ -84,9 +84,9 @@ public class SAMaster : MonoBehaviour
     /// With no button, or with the button whose answer is playing, the sample answer stops. Any
     /// other button plays its answer, after the module has paused a playing main track.
     /// </summary>
-    public void RequestToPlaySASound(SAButton x = null)
+    public void RequestToPlaySASound(SAButton button = null)
     {
-        bool sameAnswerIsPlaying = x != null && audioSource.isPlaying && audioSource.clip == SAClips[x.ID];
+        bool sameAnswerIsPlaying = button != null && audioSource.isPlaying && audioSource.clip == SAClips[button.ID];
 
         if (currentSACoroutine != null)
         {
@@ -94,7 +94,7 @@ public class SAMaster : MonoBehaviour
             audioSource.Stop();
         }
 
-        if (x == null || sameAnswerIsPlaying)
+        if (button == null || sameAnswerIsPlaying)
         {
             return;
         }
@@ -104,7 +104,7 @@ public class SAMaster : MonoBehaviour
             GetComponent<IInteractiveModuleLogic>().SecondarySoundWantsMainTrackToPause();
         }
 
-        audioSource.clip = SAClips[x.ID];
+        audioSource.clip = SAClips[button.ID];
         audioSource.time = 0f;
         audioSource.Play();
         currentSACoroutine = SAPlaying_coroutine();
