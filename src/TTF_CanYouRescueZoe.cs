@@ -60,13 +60,13 @@ public class TTF_CanYouRescueZoe : MonoBehaviour
         for (int i = 0; i < currentStage.SelectionAndLocationPerson.Count; i++)
         {
             Button button = currentStage.SelectionAndLocationPerson[i];
-            string person = currentStage.stringSelectionAndLocationPerson[i];
+            string choiceLabel = currentStage.stringSelectionAndLocationPerson[i];
             RectTransform targetLocation = currentStage.LocationPerson[i];
 
             TMP_Text buttonText = button.GetComponentInChildren<TMP_Text>();
             if (buttonText != null)
             {
-                buttonText.text = person;
+                buttonText.text = choiceLabel;
             }
 
             // Clears listeners from any earlier stage that reused the same button, so one click
