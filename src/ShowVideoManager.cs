@@ -326,7 +326,7 @@ public class ShowVideoManager : MonoBehaviour
         // is already running.
         if (SceneDetails.moduleLinks.ReturnCaptions_TXT() != null && CaptionsCoroutine == null && captionsAreOn == true)
         {
-            CaptionsCoroutine = PlayCaptions_coroutine3();
+            CaptionsCoroutine = PlayCaptions_coroutine();
             StartCoroutine(CaptionsCoroutine);
         }
 
@@ -434,7 +434,7 @@ public class ShowVideoManager : MonoBehaviour
     /// <summary>
     /// THIS PLAYS CAPTIONS
     /// </summary>
-    public IEnumerator PlayCaptions_coroutine3()
+    public IEnumerator PlayCaptions_coroutine()
     {
         // the captions are seperate along their lines
         // so the array knows lines from 0 to maxlines
@@ -519,7 +519,7 @@ public class ShowVideoManager : MonoBehaviour
     {
         if (videoPlayer.isPlaying)
         {
-            CaptionsCoroutine = PlayCaptions_coroutine3();
+            CaptionsCoroutine = PlayCaptions_coroutine();
             StartCoroutine(CaptionsCoroutine);
         }
         captions.alpha = 1;
@@ -600,7 +600,7 @@ public class ShowVideoManager : MonoBehaviour
         {
             captionIndex = 0;
             CalculateTheCaptionIndex();
-            CaptionsCoroutine = PlayCaptions_coroutine3();
+            CaptionsCoroutine = PlayCaptions_coroutine();
             StartCoroutine(CaptionsCoroutine);
         }
 
@@ -657,7 +657,7 @@ public class ShowVideoManager : MonoBehaviour
 
         if (SceneDetails.moduleLinks.ReturnCaptions_TXT() != null)
         {
-            CaptionsCoroutine = PlayCaptions_coroutine3();
+            CaptionsCoroutine = PlayCaptions_coroutine();
             StartCoroutine(CaptionsCoroutine);
 
         }
