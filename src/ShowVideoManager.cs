@@ -554,7 +554,7 @@ public class ShowVideoManager : MonoBehaviour
     {
         captions.text = "";
         // allowing the user to move the slider knowing that the right frames will be shown
-        float RepositionVideoFloat = (float)slider.value * (float)videoPlayer.frameCount;
+        float RepositionVideoFloat = slider.value * (float)videoPlayer.frameCount;
         videoPlayer.frame = (long)RepositionVideoFloat;
         
         displayMinutes.text = Mathf.Floor((int)videoPlayer.time / 60).ToString("0");
