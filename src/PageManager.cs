@@ -41,7 +41,7 @@ public class PageManager : MonoBehaviour
             (settingsManager.scrollSpeed != 20) &&
             (SceneDetails.pageManager.ScrollAreaRect.transform.GetChild(0).GetComponent<ScrollRect>() != null))
         {
-            SceneDetails.pageManager.ScrollAreaRect.transform.GetChild(0).GetComponent<ScrollRect>().scrollSensitivity = (int)settingsManager.scrollSpeed;
+            SceneDetails.pageManager.ScrollAreaRect.transform.GetChild(0).GetComponent<ScrollRect>().scrollSensitivity = settingsManager.scrollSpeed;
         }
 
         // Includes inactive sources so audio enabled later in the scene also gets the settings.
