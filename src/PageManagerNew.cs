@@ -37,7 +37,7 @@ public class PageManagerNew : MonoBehaviour
             (settingsManager.scrollSpeed != 20) &&
             (SceneDetails.pageManager.ScrollAreaRect.transform.GetChild(0).GetComponent<ScrollRect>() != null))
         {
-            SceneDetails.pageManager.ScrollAreaRect.transform.GetChild(0).GetComponent<ScrollRect>().scrollSensitivity = (int)settingsManager.scrollSpeed;
+            SceneDetails.pageManager.ScrollAreaRect.transform.GetChild(0).GetComponent<ScrollRect>().scrollSensitivity = settingsManager.scrollSpeed;
         }
 
         // Inactive audio sources are included so they start with the user's settings.
