@@ -108,7 +108,7 @@ public class SmartContentContainerManager : MonoBehaviour
                     // Snaps the position down to a whole row; y = 1234 gives 1200, so downCounter
                     // becomes 12, or less near the end so the last row shows the last verb.
                     float temp = ContainerRect.anchoredPosition.y - ContainerRect.anchoredPosition.y % entryHeight;
-                    downCounter = (int)Mathf.Min((int)temp / entryHeight, Infinite.Count - numberOfRowsNeeded);
+                    downCounter = Mathf.Min((int)temp / entryHeight, Infinite.Count - numberOfRowsNeeded);
                     for (int i = 0; i < RowsUsed.Count; i++)
                     {
                         RowsUsed[i].anchoredPosition = Vector2.down * (downCounter + i) * entryHeight;
@@ -156,7 +156,7 @@ public class SmartContentContainerManager : MonoBehaviour
                 else
                 {
                     float temp = ContainerRect.anchoredPosition.y - ContainerRect.anchoredPosition.y % entryHeight;
-                    downCounter = (int)Mathf.Min((int)temp / entryHeight, Infinite.Count - numberOfRowsNeeded);
+                    downCounter = Mathf.Min((int)temp / entryHeight, Infinite.Count - numberOfRowsNeeded);
                     for (int i = 0; i < RowsUsed.Count; i++)
                     {
                         RowsUsed[i].anchoredPosition = Vector2.down * (downCounter + i) * entryHeight;
