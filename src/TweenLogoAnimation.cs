@@ -46,7 +46,7 @@ public class TweenLogoAnimation : MonoBehaviour
 
         // The pen moves at 374 units per second. A distance of -748 gives 2 s. This expects the
         // waypoint to sit left of the pen, or the time comes out negative.
-        float penEnteringTime = (float)-initialDist / 374;
+        float penEnteringTime = -initialDist / 374;
         if (!rotatePen)
         {
             PenGraphic.transform.localScale = Vector3.one;
