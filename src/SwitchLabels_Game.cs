@@ -52,8 +52,7 @@ public class SwitchLabels_Game : MonoBehaviour
     void ChangeTexts()
     {
         string temp = firstCard.cardText.text;
-        string temp2 = secondCard.cardText.text;
-        firstCard.cardText.text = temp2;
+        firstCard.cardText.text = secondCard.cardText.text;
         secondCard.cardText.text = temp;
 
         ResetCards();
@@ -100,8 +99,7 @@ public class SwitchLabels_Game : MonoBehaviour
 
         imageEndGame.SetActive(true);
         // White at 40% alpha dims the game behind the end screen.
-        Color newColor = new Color(1, 1, 1, 0.4f);
-        imageEndGame.GetComponent<RawImage>().color = newColor;
+        imageEndGame.GetComponent<RawImage>().color = new Color(1, 1, 1, 0.4f);
     }
 
     void ResetCards()
