@@ -64,8 +64,7 @@ public class TriggerASecondaryLogic : MonoBehaviour
         {
             // Each result is passed on separately, so with n secondary logics the meld interface
             // receives n results.
-            var resultObj = secondaryLogic[i].Check(true);
-            meldInteface.GetResultFromSecondaryCheck(resultObj);
+            meldInteface.GetResultFromSecondaryCheck(secondaryLogic[i].Check(true));
 
         }
     }
@@ -75,7 +74,7 @@ public class TriggerASecondaryLogic : MonoBehaviour
         for (int i = 0; i < secondaryLogic.Count; i++)
         {
             // The results of Check(false) are thrown away.
-            var resultObj = secondaryLogic[i].Check(false);
+            secondaryLogic[i].Check(false);
 
 
         }
