@@ -245,7 +245,6 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
     private void MouseExitAnimation()
     {
 
-        bool holding = isToggled;
         LeanTween.scale(gameObject, Vector3.one, animationTime).setEaseInCirc();
     }
 
