@@ -9,9 +9,6 @@ public class ReadEventSystem : MonoBehaviour
 
 	public void Update()
     {
-		// pointer is never read; only the name of the current input module is shown.
-		PointerEventData pointer = new PointerEventData(mySystem);
-
 		myText.text = mySystem.currentInputModule.ToString();
 	}
 
