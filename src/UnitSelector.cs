@@ -72,7 +72,6 @@ public class UnitSelector : MonoBehaviour
           
             }
 
-            var distant = Vector3.Distance(Unit_SelectorRectTransform.position, unitButton.transform.position) / (speed * 100);
             // Runs once per lesson button with the same target, so later calls restart the same
             // tween.
             LeanTween.moveLocal(Unit_SelectorRectTransform.gameObject, (unitButton.transform as RectTransform).anchoredPosition + unitSelectorOffset, 0.8f).setEaseOutBounce();
