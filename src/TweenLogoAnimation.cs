@@ -55,7 +55,6 @@ public class TweenLogoAnimation : MonoBehaviour
         }
         yield return new WaitForSeconds(.2f);
         Destroy(WhitePanelAtStart);
-        var PenPart = Pen.GetComponent<RectTransform>();
         // readyForNextStep is set only by this tween's completion.
         LeanTween.move(Pen, PenWayPoint1Position.anchoredPosition, penEnteringTime).setOnComplete(ConfirmNextStep).setDelay(.5f);
         publicationmovementTweenID = LeanTween.move(publication, PublicationWayPoint1Position.anchoredPosition, 1.7f).setDelay(3.7f).setEase(LeanTweenType.clamp).id;
