@@ -1577,7 +1577,6 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
         pageDrawing.notePadDrawing = notePadDrawing;
         //=======================================save the notepad data in tempsave folder
-        PageDrawing TempPageDrawing = new PageDrawing();
 
         // listOfPageBuildID and listOfPageDrawing are parallel lists. An index in one must point
         // at the same page in the other, so entries are only appended together or replaced in
