@@ -528,7 +528,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                         LeanTween.moveLocalY(backgroundOfHighlightOfSecondSlot, 1.8f, 0.15f).setLoopPingPong(3);
                         lastClickedDragButton = null;
                         lastClickedSlot = null;
-                    } else // No swapping
+                    } else // The partner slot does not hold this answer
                     {
                         // The target slot is already filled, so its old answer goes back to the
                         // pool before the moved one lands. The button turns blue again only when
