@@ -271,6 +271,7 @@ public class SettingsManager : MonoBehaviour
         cursorSizeController.SetUp(cursorSize);
         
         cursorImageIndex = initialazeCursorImageIndex;
+        PlayerPrefs.SetInt("CursorImageIndex", initialazeCursorImageIndex);
         CursorControllerStatic.SetSelectedCursor(cursorImages.GetChild(cursorImageIndex).GetComponent<UnityEngine.UI.Image>().sprite);
 
         MainMenuMusicIsOn = 1;

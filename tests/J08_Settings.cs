@@ -85,7 +85,7 @@ public class J08_Settings
         Assert.Equal("Cursor4", CursorControllerStatic.CCUI.cursorImage.sprite.name);
         Assert.True(On("ToolbarMinimized") && On("MenuMusic"));
         Assert.Equal((Vector2.down * 100, Vector3.zero), (Tools(), Arrow()));  // the shown tools are minimised, their arrow turned back
-        Assert.Equal((0, 1, 100, 1), (PlayerPrefs.GetInt("TapTap"), PlayerPrefs.GetInt("WhiteboardToolBarMinimized"), PlayerPrefs.GetInt("Volume"), PlayerPrefs.GetInt("MainMenuMusicIsOn")));
+        Assert.Equal((0, 1, 100, 1, 4), (PlayerPrefs.GetInt("TapTap"), PlayerPrefs.GetInt("WhiteboardToolBarMinimized"), PlayerPrefs.GetInt("Volume"), PlayerPrefs.GetInt("MainMenuMusicIsOn"), PlayerPrefs.GetInt("CursorImageIndex")));
         Assert.True(Load(3));
         Assert.Equal(1f, Scenes.UIObjects.fxSource.pitch);  // the default pitch reaches the next page again
         Assert.Empty(Host.Exceptions);
