@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -117,13 +118,13 @@ public class InputTableManager : MonoBehaviour
 
             foreach (var input in inputs)
             {
-                // Cells are joined with '$' and rows with '|', so typed text containing either
-                // character splits into extra cells or rows when loaded.
-                line += input.text + "$"; // Delimiter inside a line
+                // Cells are joined with '$' and rows with '|'; a typed '$', '|' or '\' is stored
+                // escaped, so it comes back inside its own cell.
+                line += EscapeCell(input.text) + "$"; // Delimiter inside a line
             }
 
             // TrimEnd strips every trailing '$', so a row whose last cells are empty saves fewer
-            // cells, and a cell ending in '$' loses it.
+            // cells.
             linesOfData.Add(line.TrimEnd('$')); // Remove last delimiter
         }
 
@@ -181,7 +182,7 @@ public class InputTableManager : MonoBehaviour
             // are ignored.
             for (int j = 0; j < inputs.Length; j++)
             {
-                inputs[j].text = j < values.Length ? values[j] : "";
+                inputs[j].text = j < values.Length ? UnescapeCell(values[j]) : "";
             }
 
             RectTransform rt = clone.GetComponent<RectTransform>();
@@ -193,4 +194,8 @@ public class InputTableManager : MonoBehaviour
         // Shows or hides the template's delete control by the same rule as create and delete.
         if (clonedEntries.Count == 1) entriesParent.GetChild(0).GetChild(4).gameObject.SetActive(false); else entriesParent.GetChild(0).GetChild(4).gameObject.SetActive(true);
     }
+
+    static string EscapeCell(string text) => text.Replace("\\", "\\\\").Replace("$", "\\d").Replace("|", "\\p");
+
+    static string UnescapeCell(string text) => Regex.Replace(text, @"\\(.)", m => m.Groups[1].Value == "d" ? "$" : m.Groups[1].Value == "p" ? "|" : m.Groups[1].Value);
 }

@@ -36,7 +36,7 @@ public class J39_ClassInputTable
         var add = Object.FindObjectsByType<RectTransform>(FindObjectsSortMode.None).First(t => t.name == "AddRow").gameObject;
         Host.Click(add);
         Assert.True(Host.UIObjectAt(Host.ScreenPointOf(Cell(0, 0).gameObject)).transform.IsChildOf(Rows().GetChild(0)));  // the new row goes below row 0
-        Host.Type(Cell(1, 0), "see"); Host.Type(Cell(1, 2), "seen");
+        Host.Type(Cell(1, 0), "see"); Host.Type(Cell(1, 2), "seen|$");
         Host.Click(add);
         Host.Type(Cell(2, 0), "drop me");
         Host.Click(Rows().GetChild(2).GetChild(4).gameObject);
@@ -47,7 +47,7 @@ public class J39_ClassInputTable
         Load(3);  // leaving the page saves its table in the class file
         var saved = JsonUtility.FromJson<ClassForInputTableData>(File.ReadAllText(dir + "/Lions.txt").TrimStart('\uFEFF'));
         Assert.Equal(new[] { table }, saved.SceneIndex);
-        Assert.Equal(new[] { "go$went$$πάω|see$$seen" }, saved.TableRawString);
+        Assert.Equal(new[] { "go$went$$πάω|see$$seen\\p\\d" }, saved.TableRawString);
 
         SelectClass("Eagles");  // another class starts with an empty table
         Load(table);
@@ -59,7 +59,7 @@ public class J39_ClassInputTable
         ClassStoredDetails_Static.BannerSelected(UI.Texture("Lions"), Color.red, "Lions class");
         Load(table);
         Assert.Equal(2, Rows().childCount);
-        Assert.Equal(new[] { "see", "", "seen", "" }, Rows().GetChild(1).GetComponentsInChildren<TMP_InputField>().Select(f => f.text));
+        Assert.Equal(new[] { "see", "", "seen|$", "" }, Rows().GetChild(1).GetComponentsInChildren<TMP_InputField>().Select(f => f.text));
         Assert.Equal("went", Cell(0, 1).text);
         Assert.Empty(Host.Exceptions);
     }
