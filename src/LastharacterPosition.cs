@@ -15,8 +15,8 @@ public class LastharacterPosition : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts are read before ForceMeshUpdate, so they come from the last render; empty text gives
-    /// index -1 and throws.
+    /// Counts are read before ForceMeshUpdate, so they come from the last render; with no character
+    /// the UI is left where it is.
     /// </summary>
     private void PlaceUIAfterLastCharacher(TMP_Text theText, RectTransform UI, float OffsetX, float OffsetY)
     {
@@ -24,6 +24,7 @@ public class LastharacterPosition : MonoBehaviour
         int totalCharacterCount = theText.textInfo.characterCount;
         int totalLineCount = theText.textInfo.lineCount;
         theText.ForceMeshUpdate();
+        if (totalCharacterCount == 0) return;
        
         Vector3 bottomRight = myText.textInfo.characterInfo[totalCharacterCount - 1].bottomRight;
         float myLineHeight = myText.textInfo.lineInfo[totalLineCount - 1].lineHeight;

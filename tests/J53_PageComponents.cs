@@ -32,6 +32,8 @@ public class J53_PageComponents
             var readout = UI.Text("Readout", module);
             var read = readout.gameObject.AddComponent<ReadEventSystem>();
             (read.mySystem, read.myText) = (EventSystem.current, readout);
+            var caret = UI.Rect("Caret", module, 10, 40).gameObject.AddComponent<LastharacterPosition>();
+            (caret.myRect, caret.myText) = ((RectTransform)caret.transform, UI.Text("Typed", module, "", 200, 50));  // nothing typed yet
         });
         Assert.True(StartOn(page));
 
