@@ -43,8 +43,8 @@ public class VisuallyIncreaseTextCounter : MonoBehaviour
 
     public void CounterRequestSetTo(int value)
     {
-        // Calls are not cancelled, so overlapping requests run side by side and can push past the
-        // target.
+        // Calls are not cancelled: overlapping requests run side by side, and each stops once the
+        // shared value reaches its target.
         StartCoroutine(SetTextCounter_coroutine(value));
     }
 
@@ -54,7 +54,7 @@ public class VisuallyIncreaseTextCounter : MonoBehaviour
         {
             // In hundred steps, a value that is not a multiple of 100 above currentValue
             // overshoots, e.g. 0 to 250 ends at 300.
-            for (int i = currentValue; i < value; i += 100)
+            while (currentValue < value)
             {
                 currentValue = currentValue + 100;
                 
@@ -66,7 +66,7 @@ public class VisuallyIncreaseTextCounter : MonoBehaviour
         else
         {
 
-            for (int i = currentValue; i < value; i++)
+            while (currentValue < value)
             {
                 currentValue = currentValue + 1;
 
@@ -79,8 +79,9 @@ public class VisuallyIncreaseTextCounter : MonoBehaviour
 
     public void Reset(bool instantly = false)
     {
-        // The running count-up coroutines are not stopped, so they can still write their count
-        // to the text during the reset.
+        // The running count-up coroutines are stopped first, so they no longer raise the value or
+        // write their count to the text during the reset.
+        StopAllCoroutines();
         StartCoroutine(DecreaseTextCounter_coroutine(instantly));
     }
 
