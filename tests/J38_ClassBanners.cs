@@ -48,6 +48,18 @@ public class J38_ClassBanners
         Assert.Equal(2, Lines().Length);
         Assert.True(b.edit.activeSelf && b.start.activeSelf);
 
+        // a cancelled edit keeps the first class's crest taken: a new class can't pick it
+        Host.Click(b.container.GetChild(0).GetChild(0).gameObject);
+        Host.Click(b.edit);
+        Host.Click(b.cancel);
+        Host.RunSeconds(1.1f);
+        Host.Click(b.create);
+        Host.Click(b.crests.GetChild(1).gameObject);
+        Host.Click(b.colours.GetChild(0).gameObject);
+        Assert.False(b.ok.activeSelf);
+        Host.Click(b.cancel);
+        Host.RunSeconds(1.1f);
+
         // edit the first class: a new crest renames its file
         Host.Click(b.container.GetChild(0).GetChild(0).gameObject);
         Host.Click(b.edit);

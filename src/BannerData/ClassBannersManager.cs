@@ -528,12 +528,16 @@ public class ClassBannersManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Restores the box from the stored details. No file is changed.
+    /// Restores the box from the stored details and takes its crest again. No file is changed.
     /// </summary>
     internal void RevertTheLastSelectedBanner()
     {
         Transform bannerBoxOfEdittedBanner = Banner_Container.GetChild(Banner_Container.transform.childCount - 1);
         bannerBoxOfEdittedBanner.SetSiblingIndex(lastSelectedBannerIndex);
+
+        RawImage rawImage = CrestIconContainer.GetChild(AllTheExistingBanners[lastSelectedBannerIndex].UserSelectedCrestIconIndex).GetComponent<RawImage>();
+        rawImage.raycastTarget = false;
+        rawImage.color = Color.grey;
 
         bannerBoxOfEdittedBanner.GetComponent<ClassPostItController>().SetUpBanner(
                 CrestIcons[AllTheExistingBanners[lastSelectedBannerIndex].UserSelectedCrestIconIndex],
