@@ -466,16 +466,17 @@ public class ShowVideoManager : MonoBehaviour
         {
             if (videoPlayer.time >= captionTotalInSeconds)
             {
-                // Advances past every caption whose start time has passed, then steps back one so
-                // the shown line is the last one already started. The Length check stops it at the
-                // final line.
+                // Advances past every caption whose start time has passed, then steps back one when
+                // it went one past, to a caption not yet started, so the shown line is the last one
+                // already started. The Length check stops it at the final line, which once started
+                // is shown without stepping back.
                 while (videoPlayer.time > captionTotalInSeconds)
                 {
                     if (CaptionsLines.Length - 1 <= captionIndex) { break; }
                     captionIndex++;
                     captionTotalInSeconds = CaptionTimes[captionIndex];
                 }
-                if (captionIndex > 0)
+                if (captionIndex > 0 && videoPlayer.time < captionTotalInSeconds)
                 {
                     captionIndex--;
                 }

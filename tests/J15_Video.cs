@@ -69,6 +69,10 @@ public class J15_Video
         Assert.Null(v.audioSource.outputAudioMixerGroup);
         Tap("Speed4");
 
+        // the final caption line (empty) replaces "Goodbye" once its time, 79 s, is passed
+        Assert.True(Host.RunUntil(() => player.time >= 79.5, 10f));
+        Assert.Equal("", v.captions.text);
+
         // at the end everything is set back as by Stop
         Host.RunSeconds(11f);
         Assert.False(player.isPlaying);
