@@ -577,9 +577,9 @@ public class ShowVideoManager : MonoBehaviour
         {
             StopCoroutine(CaptionsCoroutine);
         }
-    // Stop rather than Pause while dragging, so the player is restarted with Play in
-    // PointerUpOnSlider.
-    videoPlayer.Stop();
+    // Pause rather than Stop while dragging: Stop would rewind and unprepare the player, losing
+    // the frame the drag sets; Play in PointerUpOnSlider resumes from that frame.
+    videoPlayer.Pause();
        
     }
     /// <summary>

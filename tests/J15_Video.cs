@@ -53,6 +53,7 @@ public class J15_Video
         Host.RunSeconds(0.5f);
         Assert.Equal(64.5, player.time, 0.1);
         Assert.Equal(64.5f, v.audioSource.time, 0.1f);
+        Assert.Equal(player.time, v.audioSource.time, 0.05);
         Assert.Equal("Irregular verbs", v.captions.text);
         Assert.Equal("1", v.displayMinutes.text);
         Assert.Equal("04", v.displaySeconds.text);

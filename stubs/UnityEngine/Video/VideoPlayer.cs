@@ -42,8 +42,8 @@ namespace UnityEngine.Video
         public double length => Object.Alive(clipField) ? clipField.length : 0;
         public ulong frameCount => Object.Alive(clipField) ? clipField.frameCount : 0;
         public float frameRate => Object.Alive(clipField) ? (float)clipField.frameRate : 0f;
-        /// <summary>Playback position in seconds; setting it seeks.</summary>
-        public double time { get => position; set => position = Math.Clamp(value, 0, length); }
+        /// <summary>Playback position in seconds; setting it seeks, once the player is prepared (as in Unity, a seek before is lost).</summary>
+        public double time { get => position; set { if (prepared) position = Math.Clamp(value, 0, length); } }
         /// <summary>Index of the current frame (-1 before the player is prepared); setting it seeks.</summary>
         public long frame
         {
