@@ -531,17 +531,12 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                     } else // The partner slot does not hold this answer
                     {
                         // The target slot is already filled, so its old answer goes back to the
-                        // pool before the moved one lands. The button turns blue again only when
-                        // its count drops to exactly one below the slot count.
+                        // pool before the moved one lands. The button turns blue again when its
+                        // count drops back from the cap (the group count in grouped mode).
                         if (slotScript.selectedID != -1) //picked a value and then we click on a slot if thats the case then we have again a new value selected and the previous value can be played one more time
                         {
                             Debug.Log("we are not highlander and the slot already had a value");
-                            buttonUsageCounter[slotScript.selectedID]--;
-                                                   
-                            if (buttonUsageCounter[slotScript.selectedID] == numberOfSlots - 1)
-                            {
-                                ChangeToBlue(Buttons[slotScript.selectedID]);
-                            }
+                            ReduceButtonCounterByOne(slotScript.selectedID);
                          
                             // The active count drops here and is raised again by
                             // ShowSoloCheckButton(true) below, while ShowSoloCheckButton(false)

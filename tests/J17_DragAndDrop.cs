@@ -95,6 +95,28 @@ public class J17_DragAndDrop
     }
 
     [Fact]
+    public void InGroupsAnAnswerCanBeUsedOnceInEachGroup()
+    {
+        var logic = Open(new[] { "a", "b" }, new[] { new[] { 0, 1 }, new[] { 0, 1 } }, onlyOne: false);
+        logic.CheckByGroups = true; logic.numberOfGroups = 2;   // each sentence is a group; both answers fit both
+        for (int c = 0; c < 2; c++)
+            foreach (var s in logic.dragAndDropComponents[c].slots) s.GetComponent<DragAndDropSlot>().GroupID = c;
+        foreach (var b in logic.Buttons) b.GetComponent<DragAndDropButton>().GroupID.AddRange(new[] { 0, 1 });
+        var (first, second) = (logic.dragAndDropComponents[0], logic.dragAndDropComponents[1]);
+        var (a, b2) = (logic.Buttons[0], logic.Buttons[1]);
+
+        Tap(a.transform); Tap(first.slots[0].transform);
+        Tap(a.transform); Tap(second.slots[0].transform);
+        Assert.False(a.GetComponent<DragAndDropButton>().isEnabled);   // used once in each group
+        Tap(b2.transform); Tap(first.slots[1].transform);
+        Tap(first.slots[1].transform); Tap(second.slots[0].transform);   // "b" moved onto the second group's "a"
+        Assert.Equal("b", Text(second.slots[0]).text);
+        Assert.True(a.GetComponent<DragAndDropButton>().isEnabled);
+        Assert.True(a.GetComponent<Image>().raycastTarget);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
     public void ASlotWhoseAnswerIsBlankShowsADashAsItsCorrectAnswer()
     {
         var logic = Open(new[] { "is", "are" }, new[] { new[] { 0, 100 } }, onlyOne: true);
