@@ -1285,8 +1285,9 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
     }
     #endregion
     /// <summary>
-    /// Empties other slots in the target group that hold the same answer. Each one cleared lowers
-    /// the active count and the button's usage count by one, without changing button colour.
+    /// Empties other slots in the target group that hold the same answer. Each one cleared is
+    /// unchecked first if it was checked, its solo-check button is greyed and the active count and
+    /// the button's usage count drop by one, without changing button colour.
     /// </summary>
     void CheckIfTheEntryAlreadyExistsInTheSameGroup_ButtonToSlot(DragAndDropSlot slotSelected, int targetGroup)
     {
@@ -1303,10 +1304,14 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                         if (dragAndDropSlot.GroupID == targetGroup)
                         {
                             Debug.Log("*********************** found one at "+dragAndDropSlot.transform.parent.parent.name);
+                            if (dragAndDropComponents[i].soloCheckButtons[j].isSelected)
+                            {
+                                dragAndDropComponents[i].MonoCheckPressed(dragAndDropComponents[i].soloCheckButtons[j]);
+                            }
                             dragAndDropSlot.selectedID = -1;
                             dragAndDropSlot.selected_GroupID.Clear();
                             dragAndDropSlot.transform.transform.GetChild(0).GetComponent<TMP_Text>().text = string.Empty;
-                            NumberOfSlotsActive--;
+                            ShowSoloCheckButton(false, dragAndDropSlot.gameObject);
                             buttonUsageCounter[slotSelected.selectedID]--;
                         }
                     }
@@ -1334,10 +1339,14 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
                             if (dragAndDropSlot.GroupID == slotScript.GroupID)
                             {
                                 Debug.Log("*********************** found one at " + dragAndDropSlot.transform.parent.parent.name);
+                                if (dragAndDropComponents[i].soloCheckButtons[j].isSelected)
+                                {
+                                    dragAndDropComponents[i].MonoCheckPressed(dragAndDropComponents[i].soloCheckButtons[j]);
+                                }
                                 dragAndDropSlot.selectedID = -1;
                                 dragAndDropSlot.selected_GroupID.Clear();
                                 dragAndDropSlot.transform.transform.GetChild(0).GetComponent<TMP_Text>().text = string.Empty;
-                                NumberOfSlotsActive--;
+                                ShowSoloCheckButton(false, dragAndDropSlot.gameObject);
                                 // This runs after the move has copied the answer, so
                                 // lastClickedSlot.selectedID still holds the moved answer at this
                                 // point.

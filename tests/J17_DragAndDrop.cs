@@ -113,6 +113,13 @@ public class J17_DragAndDrop
         Assert.Equal("b", Text(second.slots[0]).text);
         Assert.True(a.GetComponent<DragAndDropButton>().isEnabled);
         Assert.True(a.GetComponent<Image>().raycastTarget);
+
+        Assert.Equal("Right", SoundOf(() => Tap(first.soloCheckButtons[0])));   // the first group's "a" is checked
+        Tap(a.transform); Tap(first.slots[1].transform);   // "a" again in that group: the checked slot is emptied
+        Assert.Equal(("", "a"), (Text(first.slots[0]).text, Text(first.slots[1]).text));
+        Assert.Equal(first.soloCheckButtons[0].Disabled, first.soloCheckButtons[0].myImage.texture);
+        Assert.Equal((2, 0), (logic.NumberOfSlotsActive, logic.NumberOfSlotsChecked));
+        Assert.True(first.slots[0].GetComponent<Image>().raycastTarget);   // the emptied slot takes answers again
         Assert.Empty(Host.Exceptions);
     }
 
