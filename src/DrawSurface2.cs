@@ -54,15 +54,14 @@ public class DrawSurface2 : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
     {
         isScrolling = true;
 
-        // The step is 10% of the current value. At 0 it never moves, and every result is clamped
-        // to [0,1].
+        // Each wheel notch moves a tenth of the scroll range, and every result is clamped to [0,1].
         if (eventData.scrollDelta.y > 0)
         {
-            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value + drawable2.ScrollBar1.value * 0.1f, 0f, 1f);
+            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value + 0.1f, 0f, 1f);
         }
         else if (eventData.scrollDelta.y < 0)
         {
-            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value - drawable2.ScrollBar1.value * 0.1f, 0f, 1f);
+            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value - 0.1f, 0f, 1f);
         }
 
         // Each scroll event starts its own reset; the earliest one to finish clears the flag.

@@ -90,6 +90,17 @@ public class J27_Drawing
         FullHistory(d.scrollableTexture);
         Host.Click(b["NotePad"]); Host.Click(b["Pen"]);
         FullHistory(d.notePadTexture);
+
+        // On a page taller than the screen the wheel over the drawing scrolls a step a notch: down
+        // to the bottom, and from there back up.
+        Host.Click(b["NotePad"]);
+        Scenes.UIObjects.gameMaster.LoadSceneById(3);
+        Assert.True(Host.RunUntil(() => SceneDetails.loadingPageComplete, 5f));
+        Host.Click(b["Pen"]);
+        for (int i = 0; i < 11; i++) Host.ScrollAt(new Vector2(300, 300), new Vector2(0, -1));
+        Assert.Equal(0f, d.ScrollBar1.value);
+        Host.ScrollAt(new Vector2(300, 300), new Vector2(0, 1));
+        Assert.Equal(0.1f, d.ScrollBar1.value, 3);
         Assert.Empty(Host.Exceptions);
     }
 }
