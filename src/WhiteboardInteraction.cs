@@ -708,6 +708,13 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
             StartCoroutine(MoveImageBackToZero());
             if (zoomStepCounter > 0)
             {
+                // A step zoom still running is stopped, with its closing toggle, so it cannot go on
+                // scaling the box against this one.
+                if (isZoomCoroutineRunning)
+                {
+                    StopCoroutine(ScaleImage_Coroutine);
+                    whiteBoardControls.TogglePlusMinnusButtons();
+                }
                 // This animates from the current step's scale straight back to zoomSteps[0] (1) in
                 // one run, not one step at a time.
                 ScaleImage_Coroutine = ScaleImage(zoomSteps[zoomStepCounter], zoomSteps[0]);
@@ -787,7 +794,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
                 if (isSmoothZoom == true)
                 {
-                    StartCoroutine(ScaleImage(zoomSteps[zoomStepCounter + 1], zoomSteps[zoomStepCounter]));
+                    ScaleImage_Coroutine = ScaleImage(zoomSteps[zoomStepCounter + 1], zoomSteps[zoomStepCounter]);
+                    StartCoroutine(ScaleImage_Coroutine);
                 }
                 else
                 {
@@ -866,6 +874,14 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
     public void ResetZoomBox()
     {
+        // A step zoom still running is stopped, with its closing toggle, so it cannot scale the
+        // box again after this reset.
+        if (isZoomCoroutineRunning)
+        {
+            StopCoroutine(ScaleImage_Coroutine);
+            whiteBoardControls.TogglePlusMinnusButtons();
+        }
+
         if (ZoomBox != null)
         {
             ZoomBox.transform.localScale = Vector3.one;

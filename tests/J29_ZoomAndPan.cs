@@ -18,6 +18,12 @@ public class J29_ZoomAndPan
         Assert.True(x.whiteBoardControls.isZoomPanelVisable);
         Host.RunSeconds(0.5f);     // the panel slides up from behind the tool row
         Host.Click(b["ZoomIn"]);
+        Host.Click(b["Zoom"]);     // closing the panel before the step has run a frame still ends at scale 1
+        Host.RunSeconds(0.3f);
+        Assert.Equal((1f, 0, false), (Scale(), x.zoomStepCounter, x.isZoomCoroutineRunning));
+        Host.Click(b["Zoom"]);
+        Host.RunSeconds(0.5f);
+        Host.Click(b["ZoomIn"]);
         Host.Click(b["ZoomIn"]);   // ignored while the first zoom runs
         Host.RunSeconds(0.3f);
         Assert.Equal(1.2f, Scale());
@@ -49,8 +55,11 @@ public class J29_ZoomAndPan
         Assert.Equal(boxAt.y, box.position.y, 3);
         Assert.Equal(contentAt.y - 50, content.anchoredPosition.y, 3);
 
-        // Leaving the board puts the page back as it was.
+        // Leaving the board puts the page back as it was, even while a wheel step out still runs.
+        Host.ScrollAt(new Vector2(300, 300), new Vector2(0, -1));
+        Host.Frames(3);
         Host.Click(b["Mouse_button"]);
+        Host.RunSeconds(0.3f);
         Assert.Equal((1f, 0, Vector2.zero), (Scale(), x.zoomStepCounter, ((RectTransform)box).offsetMax));
         Assert.True(content.GetComponentInParent<ScrollRect>().enabled);
         Host.Frames(3);
