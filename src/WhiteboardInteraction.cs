@@ -664,8 +664,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     }
 
     /// <summary>
-    /// oldInput keeps its value between calls. The first call after a pause moves the box by the
-    /// whole mouse travel since the last recorded position.
+    /// oldInput keeps its value between calls and is taken again when the pointer goes down, so a
+    /// new drag moves the box only by the mouse travel since its own start.
     /// </summary>
     public void ImageDragsCanvas()
     {
@@ -674,6 +674,10 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         if (zoomStepCounter > 0)
         {
             newInput = Input.mousePosition;
+            if (Input.GetMouseButtonDown(0))
+            {
+                oldInput = newInput;
+            }
             if (oldInput != newInput)
             {
                 Vector3 movementDelta = newInput - oldInput;
