@@ -1287,7 +1287,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic, IModuleM
     /// <summary>
     /// Empties other slots in the target group that hold the same answer. Each one cleared is
     /// unchecked first if it was checked, its solo-check button is greyed and the active count and
-    /// the button's usage count drop by one, without changing button colour.
+    /// the answer button's usage count drop by one, without changing that button's colour.
     /// </summary>
     void CheckIfTheEntryAlreadyExistsInTheSameGroup_ButtonToSlot(DragAndDropSlot slotSelected, int targetGroup)
     {
